@@ -1,0 +1,12 @@
+namespace CyviDor.Acrobat.Sdk.Enums
+{
+	/// <summary>
+	/// Backed by short, with values counting up from zero.
+	/// </summary>
+	public enum eAVAccessReadOrder : short
+	{
+		kAVAccessInferredReadOrder,
+		kAVAccessTBLRReadOrder,
+		kAVAccessWordyReadOrder
+	}
+}

@@ -1,0 +1,12 @@
+namespace CyviDor.Acrobat.Sdk.Structs
+{
+  /// <summary>
+  /// Horizontal then vertical coordinate, stored as floats.
+  /// </summary>
+  public struct ASRealPoint
+  {
+    public float h;         
+
+    public float v;         
+  }
+}

@@ -1,0 +1,10 @@
+namespace CyviDor.Acrobat.Sdk.Structs
+{
+    /// <summary>
+    /// Stands in for an opaque handle type; only pointers to it are used.
+    /// </summary>
+    public struct HDC__
+    {
+        public int unused;
+    }
+}

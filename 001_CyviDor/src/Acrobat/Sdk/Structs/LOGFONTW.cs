@@ -1,0 +1,39 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace CyviDor.Acrobat.Sdk.Structs
+{
+	using DWORD = System.UInt32;
+	using LONG = System.Int32;
+	using int64 = System.Int64;
+
+	/// <summary>
+	/// Unicode variant; CharSet makes the face name wide characters.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+	internal struct LOGFONTW
+	{
+		/// <summary>
+		/// Declared as 64-bit fields, so the five numeric fields take 40 bytes, not the 20 that
+		/// 32-bit fields would take.
+		/// </summary>
+		public int64 lfHeight;
+		public int64 lfWidth;
+		public int64 lfEscapement;
+		public int64 lfOrientation;
+		public int64 lfWeight;
+		public byte lfItalic;
+		public byte lfUnderline;
+		public byte lfStrikeOut;
+		public byte lfCharSet;
+		public byte lfOutPrecision;
+		public byte lfClipPrecision;
+		public byte lfQuality;
+		public byte lfPitchAndFamily;
+		/// <summary>
+		/// 32 wide characters stored inline.
+		/// </summary>
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+		public string lfFaceName;
+	}
+}

@@ -1,0 +1,11 @@
+namespace CyviDor.Model
+{
+    /// <summary>
+    /// A name encoding element.
+    /// </summary>
+    public interface INameEncoding : IEncoding
+    {
+        /// <summary>The name of the name encoding.</summary>
+        string GetEncodingName();
+    }
+}

@@ -1,0 +1,14 @@
+namespace GarsaNex.LanteTro.PDF.Infrastructure
+{
+    /// <summary>
+    /// This enum describes selection order type (Physical or Logical)
+    /// </summary>
+    public enum SelectionOrderType
+    {
+        /// <summary>
+        /// PhysicalOrder is the default value.
+        /// </summary>
+        PhysicalOrder,
+        LogicalOrder
+    }
+}

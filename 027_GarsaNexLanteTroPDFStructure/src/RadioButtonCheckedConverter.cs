@@ -1,0 +1,43 @@
+using System;
+using System.Windows.Data;
+
+namespace GarsaNex.LanteTro.PDF.Structure
+{
+    /// <summary>
+    /// Checks a radio button when the bound value equals its ConverterParameter, both read with
+    /// bool.Parse.
+    /// </summary>
+    class RadioButtonCheckedConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "RadioButtonCheckedConverter", "Convert", "Begin");
+            // A null value gives unchecked. Any other value, and the parameter, must parse as a
+            // boolean (case-insensitive, surrounding whitespace allowed), or FormatException is
+            // thrown.
+            if (value != null)
+            {
+                var isChecked = bool.Parse(value.ToString());
+                var radioButtonValue = bool.Parse(parameter.ToString());
+                if (isChecked == radioButtonValue)
+                {
+                    LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "RadioButtonCheckedConverter", "Convert", "Finish");
+                    return true;
+                }
+            }
+
+            LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "RadioButtonCheckedConverter", "Convert", "Finish");
+            return false;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "RadioButtonCheckedConverter", "ConvertBack", "Begin");
+            // Returns the button's own parameter as a bool, whatever value arrives; a null
+            // parameter throws.
+            var radioButtonValue = bool.Parse(parameter.ToString());
+            LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "RadioButtonCheckedConverter", "ConvertBack", "Finish");
+            return radioButtonValue;
+        }
+    }
+}

@@ -1,0 +1,197 @@
+using System.Collections.Generic;
+using CyviDor.Model;
+using GarsaNex.LanteTro.PDF.Infrastructure.Models;
+using Validation;
+using Remediation.Properties;
+using LoggerLibrary;
+
+namespace Remediation
+{
+	/// <summary>
+	/// Fix object that sets the language on each reported text run, chosen from a language
+	/// drop-down.
+	/// </summary>
+	public class ProvideTextRunLanguageFixObject : FixObjImpl
+	{
+		public TextIncorrectlyFormatted _textObj;
+		private string _language = string.Empty;
+
+		public ProvideTextRunLanguageFixObject(IRemediationServices remediationServices, ValidationResultObject vObj)
+		{
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "ProvideTextRunLanguageFixObject",
+								   		 LoggerMessages.Begin);
+
+			RemediationServices = remediationServices;
+			ValidationResu = vObj;
+			// A payload of any other type gives null here, which turns Fix into a no-op that
+			// returns true.
+			_textObj = ValidationResu.AdditionalInfo != null ? ValidationResu.AdditionalInfo as TextIncorrectlyFormatted : null;
+
+			InitializeFixObjectGUI();
+
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "ProvideTextRunLanguageFixObject",
+								   		 LoggerMessages.Finish);
+		}
+
+		/// <summary>
+		/// Initializes GUI for FixObject
+		/// </summary>
+		protected void InitializeFixObjectGUI()
+		{
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "InitializeFixObjectGUI",
+								   		 LoggerMessages.Begin);
+
+			FixObjectGUIElement fixObjGuiLanguage = new FixObjectGUIElement
+			{
+				Label = Properties.Resources.LANGUAGE,
+				GUIType = GUIElementType.GUI_ELEMENT_DROP_DOWN,
+				GuiDropDownType = DropDownType.LANGUAGE,
+				DefaultValue = GetLanguageFromCode(_textObj?.Language)
+			};
+
+			_fixObjectGuiElements.Add(fixObjGuiLanguage);
+
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+							   		 ClassName,
+							   		 "InitializeFixObjectGUI",
+							   		 LoggerMessages.Finish);
+		}
+
+		/// <summary>
+		/// That function return LanguageDescription from code
+		/// </summary>
+		/// <param name="code"></param>
+		/// <returns></returns>
+		protected string GetLanguageFromCode(string code)
+		{
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "GetLanguageFromCode",
+								   		 LoggerMessages.Begin);
+
+			if (!string.IsNullOrWhiteSpace(code))
+			{
+				if (DocumentFactory.GetDocument()!=null)
+				{
+					Dictionary<string, string> DocumentLanguages = DocumentFactory.GetDocument().Languages;
+					// The Count check short-circuits before the key lookup on an empty table.
+					if (DocumentLanguages.Count > 0 && DocumentLanguages.ContainsKey(code))
+					{
+						string result = DocumentLanguages[code].ToString();
+
+						ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "GetLanguageFromCode",
+								   		 LoggerMessages.Finish);
+
+						return result;
+					}
+				}
+			}
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "GetLanguageFromCode",
+								   		 LoggerMessages.Finish);
+			return string.Empty;
+		}
+
+		/// <summary>
+		/// Returns localized description for FixObject
+		/// </summary>
+		/// <returns>Description provided by FixObject</returns>
+		public override string GetDescription()
+		{
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "GetDescription",
+								   		 LoggerMessages.Begin);
+
+			string description = Properties.Resources.PROVIDE_TEXTRUN_LANGUAGE;
+
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "GetDescription",
+								   		 LoggerMessages.Finish);
+
+			return description;
+		}
+
+		/// <summary>
+		/// Finds corresponding parameter in _fixParameters collection and saves it, in case it's found
+		/// </summary>
+		protected void SetFixParameters()
+		{
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "SetFixParameters",
+								   		 LoggerMessages.Begin);
+
+			if (_fixParameters.ContainsKey(Properties.Resources.LANGUAGE))
+			{
+				_language = _fixParameters[Properties.Resources.LANGUAGE].ToString();
+			}
+
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "SetFixParameters",
+								   		 LoggerMessages.Finish);
+		}
+
+		/// <summary>
+		/// Indicates whether this fix is fully automated or required human intervention.
+		/// </summary>
+		public override bool HasDefaultValue()
+		{
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "HasDefaultValue",
+								   		 LoggerMessages.Begin);
+
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "HasDefaultValue",
+								   		 LoggerMessages.Finish);
+
+			return false;
+		}
+
+		/// <summary>
+		/// Executes fix object logic
+		/// </summary>
+		/// <returns>True if fix is successful</returns>
+		public override bool Fix()
+		{
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "Fix",
+								   		 LoggerMessages.Begin);
+
+			// Defaults to true, so skipped work still reports success.
+			bool result = true;
+
+			List<IModelElement> textRuns = ValidationResu.GetElementsWithIssues();
+
+			if (textRuns != null && _language != null && _textObj != null)
+			{
+				// User input is read inside the guard, after the null checks on the run list and
+				// text object.
+				SetFixParameters();
+				// Unlike the parent-tag variant, the text object is passed along with the runs and
+				// the chosen language.
+				result = RemediationServices.ProvideTextRunLanguage(textRuns, _textObj, _language);
+			}
+
+			ActionLogger.GetInstance.Log(LoggerNames.RemediationService,
+								   		 ClassName,
+								   		 "Fix",
+								   		 LoggerMessages.Finish);
+			return result;
+		}
+	}
+}

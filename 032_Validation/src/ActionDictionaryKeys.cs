@@ -1,0 +1,11 @@
+using CyviDor.Acrobat.Sdk.Constants;
+
+namespace Validation
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class ActionDictionaryKeys
+    {
+    }
+}
