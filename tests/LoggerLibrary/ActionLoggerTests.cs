@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Reflection;
+using LoggerLibrary;
+using Xunit;
+
+namespace Tests.LoggerLibraryTests
+{
+    public class ActionLoggerTests : IDisposable
+    {
+        static readonly string ConfigPath = typeof(ActionLogger).Assembly.Location + ".config";
+        readonly string original = File.ReadAllText(ConfigPath);
+        readonly string logFile = Path.Combine(Path.GetTempPath(), "actionlogger-" + Guid.NewGuid() + ".txt");
+
+        // The logger reads its own .dll.config once, when the singleton is made.
+        ActionLogger LoggerWith(string verbose)
+        {
+            File.WriteAllText(ConfigPath, original
+                .Replace("<value>False</value>", "<value>" + verbose + "</value>")
+                .Replace("<value></value>", "<value>" + logFile + "</value>"));
+            typeof(ActionLogger).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            return ActionLogger.GetInstance;
+        }
+
+        public void Dispose()
+        {
+            File.WriteAllText(ConfigPath, original);
+            typeof(ActionLogger).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            File.Delete(logFile);
+        }
+
+        [Fact]
+        public void VerboseLogWritesTheLineToTheConfiguredFile()
+        {
+            LoggerWith("True").Log("CyviDor", "ModelBuilder", "BuildModel", "Begin");
+            Assert.Contains("Library: CyviDor Class: ModelBuilder Method: BuildModel Message: Begin", File.ReadAllText(logFile));
+        }
+
+        [Fact]
+        public void ExcludedClassAndQuietLogWriteNothing()
+        {
+            LoggerWith("True").Log("CyviDor", "IntegrityValidator", "ValidateIntegrity", "Begin");
+            LoggerWith("False").Log("CyviDor", "ModelBuilder", "BuildModel", "Begin");
+            Assert.False(File.Exists(logFile));
+        }
+    }
+}
