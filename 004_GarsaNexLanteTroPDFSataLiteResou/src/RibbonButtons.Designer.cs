@@ -19,7 +19,7 @@ namespace GarsaNex.LanteTro.PDF.SataLiteResources {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("GarsaNex.CommonLook.PDF.SataLiteResources.RibbonButtons", typeof(RibbonButtons).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("GarsaNex.LanteTro.PDF.SataLiteResources.RibbonButtons", typeof(RibbonButtons).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -72,5 +72,19 @@ namespace GarsaNex.LanteTro.PDF.SataLiteResources
 
             return resources;
         }
+
+        /// <summary>
+        /// Get the enumeration values keyed by their resource strings
+        /// </summary>
+        public static Dictionary<string, Enum> GetStringResourceDictionary(Type enumType)
+        {
+            Dictionary<string, Enum> resources = new Dictionary<string, Enum>();
+            foreach (var e in Enum.GetValues(enumType).Cast<Enum>())
+            {
+                resources.Add(GetEnumResourceString(enumType, e), e);
+            }
+
+            return resources;
+        }
     }
 }
