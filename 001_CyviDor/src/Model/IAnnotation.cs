@@ -1,4 +1,3 @@
-using CyviDor.CLModel.JSONClassModel;
 
 namespace CyviDor.Model
 {

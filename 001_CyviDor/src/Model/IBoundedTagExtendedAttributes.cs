@@ -1,4 +1,3 @@
-using CyviDor.CLModel.Structs;
 
 namespace CyviDor.Model
 {

@@ -7,5 +7,8 @@ namespace CyviDor.Model
     {
         /// <summary>The name of the name encoding.</summary>
         string GetEncodingName();
+
+        /// <summary>Sets the name of the name encoding.</summary>
+        void SetEncodingName(string encodingName);
     }
 }

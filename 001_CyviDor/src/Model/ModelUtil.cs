@@ -18,6 +18,11 @@ namespace CyviDor.Model
         public const char COMMA = ',';
 
         /// <summary>
+        /// Project name written as the first field of log entries.
+        /// </summary>
+        public const string LOG_PROJECT_NAME = "CyviDor";
+
+        /// <summary>
         /// The number of decimal places to use in Serializable double precision values.
         /// </summary>
         public const short Precision = 2;

@@ -7,17 +7,13 @@ namespace CyviDor.Acrobat.StructureValidator
     using System.Runtime.InteropServices;
 
     using Acrobat.Sdk.Enums;
-    using Acrobat.Sdk.Extensions;
     using Acrobat.Sdk.Functions;
     using Acrobat.Sdk.Structs;
-    using Acrobat.Sdk.Structs.Basic;
 
     using Model;
     using Model.Impl;
     using Model.Impl.Common;
-    using Model.Impl.Structure;
 
-    using GarsaNex.ClarityModel.Utilities;
 
     using Properties;
 
@@ -224,7 +220,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 // this check also edits the document.
                 OPAQUE_64_BITS typeObj = CosLayer.CosDictGet(_pdsStructTreeRoot, Type);
 
-                if (CosLayer.CosObjGetType(typeObj) != (int) CosType.Name || CosLayer.CosNameValue(typeObj) != StructTreeRoot)
+                if (CosLayer.CosObjGetType(typeObj) != (int) eCosType.CosName || CosLayer.CosNameValue(typeObj) != StructTreeRoot)
                     CosLayer.CosDictPut(_pdsStructTreeRoot, Type, CosLayer.CosNewName(_cosDoc, 0, StructTreeRoot));
 
                 // A direct struct tree root cannot be repaired here, so it raises an error instead
@@ -290,15 +286,15 @@ namespace CyviDor.Acrobat.StructureValidator
             }
             // The nested checks return true only when every one of these five requests answers 0;
             // any other answer on any request falls through to the "Not enough permissions" path.
-            if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000002, (int) PDPerms.ModifyContents, NULL) == 0)
+            if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000002, (int) ePDPermReqOpr.PDPermReqOprModify, NULL) == 0)
             {
-                if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000002, (int) PDPerms.Accessibility, NULL) == 0)
+                if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000002, (int) ePDPermReqOpr.PDPermReqOprAccessible, NULL) == 0)
                 {
-                    if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000001, (int) PDPerms.Assemble, NULL) == 0)
+                    if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000001, (int) ePDPermReqOpr.PDPermReqOprInsert, NULL) == 0)
                     {
-                        if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000001, (int) PDPerms.EnableForMSAccessibility, NULL) == 0)
+                        if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000001, (int) ePDPermReqOpr.PDPermReqOprAccessible, NULL) == 0)
                         {
-                            if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000001, (int) PDPerms.Accessibility, NULL) == 0)
+                            if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000001, (int) ePDPermReqOpr.PDPermReqOprAccessible, NULL) == 0)
                             {
                                 LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "IsAcrobatDocumentModifiable", "Finish");
                                 return true;
@@ -321,7 +317,7 @@ namespace CyviDor.Acrobat.StructureValidator
                     // handler is then cleared so the document is no longer bound to that password.
                     // With a null or empty list, or no matching password, the method returns false
                     // and the document is left as it was.
-                    if (PDLayer.PDDocPermRequestCL(_pdDoc, 0x00000001, (int) PDPerms.Modify, password) == 0)
+                    if (PDLayer.PDDocPermRequestCL(_pdDoc, 0x00000001, (int) ePDPermReqOpr.PDPermReqOprModify, password) == 0)
                     {
                         PDLayer.PDDocSetNewCryptHandler(_pdDoc, ASAtomNull);
                         LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "IsDocumentValidatable", "Finish");
@@ -338,7 +334,7 @@ namespace CyviDor.Acrobat.StructureValidator
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "IsDocumentValidatable", "Begin");
 
-            if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000001, (int) PDPerms.Accessibility, NULL) == 0)
+            if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000001, (int) ePDPermReqOpr.PDPermReqOprAccessible, NULL) == 0)
             {
                 LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "IsDocumentValidatable", "Finish");
                 return true;
@@ -383,7 +379,7 @@ namespace CyviDor.Acrobat.StructureValidator
             {
                 throw new ModelException(Resources.EXCEPTION_READONLY);
             }
-            if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000001, (int) PDPerms.Accessibility, NULL) == 0)
+            if (PDLayer.PDDocPermRequest(_pdDoc, 0x00000001, (int) ePDPermReqOpr.PDPermReqOprAccessible, NULL) == 0)
             {
                 LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "IsAcrobatDocumentMinModifiable", "Finish");
                 return true;
@@ -553,7 +549,7 @@ namespace CyviDor.Acrobat.StructureValidator
                         {
                             ELog("Closing document");
 
-                            PDLayer.PDDocClearFlags(this._pdDoc, (int)PDDocFlags.PDDocNeedsSave);
+                            PDLayer.PDDocClearFlags(this._pdDoc, (int)ePDDocSaveFlags.PDDocNeedsSave);
 
                             var filePDPath = PDLayer.PDDocGetFile(this._pdDoc);
                             var asFilePath = ASLayer.ASFileAcquirePathName(filePDPath);
@@ -683,7 +679,7 @@ namespace CyviDor.Acrobat.StructureValidator
                     ELog("Closing document");
                     // The needs-save flag is cleared so closing discards any in-memory edits, such
                     // as the /Type fix made by the tag check.
-                    PDLayer.PDDocClearFlags(this._pdDoc, (int)PDDocFlags.PDDocNeedsSave);
+                    PDLayer.PDDocClearFlags(this._pdDoc, (int)ePDDocSaveFlags.PDDocNeedsSave);
 
                     var filePDPath = PDLayer.PDDocGetFile(this._pdDoc);
                     var asFilePath = ASLayer.ASFileAcquirePathName(filePDPath);

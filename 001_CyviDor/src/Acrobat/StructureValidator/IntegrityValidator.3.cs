@@ -4,8 +4,8 @@ using System.Linq;
 
 using CyviDor.Acrobat.IntegrityValidator;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Acrobat.Sdk.Const;
 using CyviDor.Acrobat.Sdk.Functions;
+using CosType = CyviDor.Acrobat.Sdk.Enums.eCosType;
 using CyviDor.Model;
 using CyviDor.Model.Impl.Common;
 
@@ -26,7 +26,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 UInt16 lastModified = 1;
 
                 IntPtr pde = PDELayer.PDEContentGetElem(content, pdeIdx);
-                if(PDELayer.PDEObjectGetType(pde) == (uint)PDEType.kPDEContainer)
+                if(PDELayer.PDEObjectGetType(pde) == (uint)Sdk.Enums.ePDEType.kPDEContainer)
                 {
                     if(PDELayer.PDEContainerGetDict(pde, ref pdeDict, ref lastModified) == 1)
                     {

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 
-using CyviDor.Common;
-using ACROFormats;
-using CyviDor.Acrobat.Sdk.Helpers;
 using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Acrobat.Sdk.Enums;
 using CyviDor.Acrobat.Sdk.Functions;
@@ -385,7 +382,7 @@ namespace CyviDor.Acrobat.StructureValidator
 
                 OPAQUE_64_BITS pageContentsStructArray;
 
-                if (pageStructParentsEntryType != (int)eCosType.CosInt)
+                if (pageStructParentsEntryType != (int)eCosType.CosInteger)
                 {
                     // The new StructParents value is one past the highest key in use;
                     // _lastEntryInParentTree is raised straight after, so later pages and forms
@@ -463,7 +460,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 entryInTree = CosNull;
                 OPAQUE_64_BITS pageStructParentsEntry = CosLayer.CosDictGet(formCos, StructParents);
                 int pageStructParentsEntryType = CosLayer.CosObjGetType(pageStructParentsEntry);
-                if (pageStructParentsEntryType == (int)eCosType.CosInt)
+                if (pageStructParentsEntryType == (int)eCosType.CosInteger)
                 {
                     int parentNum = CosLayer.CosIntegerValue(pageStructParentsEntry);
 

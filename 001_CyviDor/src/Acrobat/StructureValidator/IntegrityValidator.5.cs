@@ -1,4 +1,3 @@
-using CyviDor.Acrobat.Helpers;
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Model;
@@ -56,7 +55,7 @@ namespace CyviDor.Acrobat.StructureValidator
             {
                 IntPtr elem = PDELayer.PDEContentGetElem(content, elemIdx);
                 int pdType = PDELayer.PDEObjectGetType(elem);
-                if (pdType == PDEType.kPDESoftMask) return true;
+                if (pdType == (int)Sdk.Enums.ePDEType.kPDESoftMask) return true;
             }
             return false;
         }
@@ -124,7 +123,7 @@ namespace CyviDor.Acrobat.StructureValidator
             for (int i = numElems-1; i >= 0; i--)
             {
                 IntPtr pElem = PDELayer.PDEContentGetElem(content, i);
-                if (PDELayer.PDEObjectGetType(pElem) != PDEType.kPDEContainer) continue;
+                if (PDELayer.PDEObjectGetType(pElem) != (int)Sdk.Enums.ePDEType.kPDEContainer) continue;
                 IntPtr pContainedContent = PDELayer.PDEContainerGetContent(pElem);
                 if (pContainedContent == IntPtr.Zero) continue;
                 // Moves every child out before the container goes, so removing the container at i
@@ -199,7 +198,7 @@ namespace CyviDor.Acrobat.StructureValidator
                     _pagesAndIdsHashtable[cosPage][containingStm][mcid] = parent;
                 }
             }
-            else if (CosLayer.CosObjGetType(mcidObj) != CosType.CosNull)
+            else if (CosLayer.CosObjGetType(mcidObj) != CosLayer.NULL)
             {
                 Log(String.Format("MCID is not of a valid type on page {0}. Removing MCID", pageNum + 1), "Debug", "Low");
 
@@ -212,7 +211,7 @@ namespace CyviDor.Acrobat.StructureValidator
 
         private bool IsValidParentEntry(OPAQUE_64_BITS parent, int mcid, int pageNum)
         {
-            if (CosLayer.CosObjGetType(parent) != CosType.CosDict)
+            if (CosLayer.CosObjGetType(parent) != CosLayer.DICT)
             {
                 Log(String.Format("Invalid ParentTree entry for MCID {0} on page {1} (not a dictionary).",
                         mcid, pageNum + 1), "Debug", "Low");
@@ -222,15 +221,15 @@ namespace CyviDor.Acrobat.StructureValidator
             OPAQUE_64_BITS type = CosLayer.CosDictGet(parent, Type);
             // A missing Type is accepted. A Type given as a name must be StructElem, and any other
             // Type object is rejected.
-            if (CosLayer.CosObjGetType(type) != CosType.CosNull &&
-                CosLayer.CosObjGetType(type) != CosType.CosName)
+            if (CosLayer.CosObjGetType(type) != CosLayer.NULL &&
+                CosLayer.CosObjGetType(type) != CosLayer.NAME)
             {
                 Log(String.Format("Invalid ParentTree entry type for MCID {0} on page {1}.",
                     mcid, pageNum + 1), "Debug", "Low");
                 return false;
             }
 
-            if (CosLayer.CosObjGetType(type) == CosType.CosName)
+            if (CosLayer.CosObjGetType(type) == CosLayer.NAME)
             {
                 UInt16 value = CosLayer.CosNameValue(type);
                 if (value != StructElem)
@@ -255,7 +254,7 @@ namespace CyviDor.Acrobat.StructureValidator
 
             OPAQUE_64_BITS formCos = CosNull;
             PDELayer.PDEFormGetCosObj(pdeForm, ref formCos);
-            if (CosLayer.CosObjGetType(formCos) == CosType.CosNull)
+            if (CosLayer.CosObjGetType(formCos) == CosLayer.NULL)
             {
                 throw new FormXObjectInvalidContent("");
             }
@@ -375,12 +374,12 @@ namespace CyviDor.Acrobat.StructureValidator
             {
                 OPAQUE_64_BITS structParents = CosLayer.CosDictGet(formCos, entryAtom);
                 int structParentsType = CosLayer.CosObjGetType(structParents);
-                if (structParentsType != CosType.CosNull)
+                if (structParentsType != CosLayer.NULL)
                 {
                     Log("Removing StructParents in Form XObject..", "Debug", "Low");
                     CosLayer.CosDictRemove(formCos, entryAtom);
 
-                    if (structParentsType == CosType.CosInteger)
+                    if (structParentsType == CosLayer.INTEGER)
                     {
                         int structParentsEntry = (int)CosLayer.CosIntegerValue(structParents);
 
@@ -416,13 +415,13 @@ namespace CyviDor.Acrobat.StructureValidator
             {
                 OPAQUE_64_BITS structParents = CosLayer.CosDictGet(cosPage, StructParents);
                 int structParentsType = CosLayer.CosObjGetType(structParents);
-                if (structParentsType != CosType.CosNull)
+                if (structParentsType != CosLayer.NULL)
                 {
                     Log(String.Format("Removing parentTree entry and StructParents from page {0}", pageNum + 1), "Debug", "Low");
 
                     CosLayer.CosDictRemove(cosPage, StructParents);
 
-                    if (structParentsType == CosType.CosInteger)
+                    if (structParentsType == CosLayer.INTEGER)
                     {
                         int structParentsEntry = (int)CosLayer.CosIntegerValue(structParents);
                         OPAQUE_64_BITS entryInTree = CosNull;
@@ -452,7 +451,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 entryInTree = CosNull;
                 OPAQUE_64_BITS structParents = CosLayer.CosDictGet(formCos, StructParents);
                 int structParentsType = CosLayer.CosObjGetType(structParents);
-                if (structParentsType == CosType.CosInteger)
+                if (structParentsType == CosLayer.INTEGER)
                 {
                     // On full tagging pass, always rebuild parent tree for form xobj entries as each page now has a 
                     //     unique instance.
@@ -509,7 +508,7 @@ namespace CyviDor.Acrobat.StructureValidator
 
                         // Only a non-empty array is accepted as a form's parent entry. The key is
                         // then claimed as form-owned for the rest of the pass.
-                        if (CosLayer.CosObjGetType(entryInTree) == CosType.CosArray &&
+                        if (CosLayer.CosObjGetType(entryInTree) == CosLayer.ARRAY &&
                             CosLayer.CosArrayLength(entryInTree) > 0)
                         {
                             // this formXObj SP now referred to as shared by the parent tree.
@@ -526,7 +525,7 @@ namespace CyviDor.Acrobat.StructureValidator
                         }
                     }
                 }
-                else if (structParentsType != CosType.CosNull)
+                else if (structParentsType != CosLayer.NULL)
                 {
                     Log("Removing StructParents in Form XObject..", "Debug", "Low");
                     CosLayer.CosDictRemove(formCos, StructParents);
@@ -557,14 +556,14 @@ namespace CyviDor.Acrobat.StructureValidator
 
                 int pdType = PDELayer.PDEObjectGetType(elem);
 
-                if (pdType == PDEType.kPDEContainer)
+                if (pdType == (int)Sdk.Enums.ePDEType.kPDEContainer)
                 {
 
                     if (PDELayer.PDEContainerGetDict(elem, ref cosContainer, ref isInline) == 1)
                     {
                         OPAQUE_64_BITS objMCID = CosLayer.CosDictGet(cosContainer, MCID);
 
-                        if (CosLayer.CosObjGetType(objMCID) == CosType.CosInteger)
+                        if (CosLayer.CosObjGetType(objMCID) == CosLayer.INTEGER)
                         {
                             Log("Found MCID in a Form XObject entry, removing.", "Debug", "Low");
                             CosLayer.CosDictRemove(cosContainer, MCID);
@@ -578,7 +577,7 @@ namespace CyviDor.Acrobat.StructureValidator
                     // marked content is stripped at any depth.
                     RemoveMCIDsFromFormXObjectContent(pContent, cosPage, removeFromNestedFormXObjs);
                 }
-                else if (pdType == PDEType.kPDEForm && removeFromNestedFormXObjs)
+                else if (pdType == (int)Sdk.Enums.ePDEType.kPDEForm && removeFromNestedFormXObjs)
                 {
                     //remove mcid from nested form xobject
                     try
@@ -636,14 +635,14 @@ namespace CyviDor.Acrobat.StructureValidator
             OPAQUE_64_BITS pkObj = CosLayer.CosDictGet(_pdsStructTreeRoot, ParentTreeNextKey);
             // A missing or non-integer ParentTreeNextKey sets the static rebuild flag. The flag
             // stays set for later calls, because this method never clears it.
-            if (CosLayer.CosObjGetType(pkObj) == CosType.CosNull)
+            if (CosLayer.CosObjGetType(pkObj) == CosLayer.NULL)
             {
                 //PNK is not defined, have to build entire tree
                 bStaticDeleteParentTree = true;
                 ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "CheckParentTreeNextKey", "Finish");
                 return false;
             }
-            else if (CosLayer.CosObjGetType(pkObj) != CosType.CosInteger)
+            else if (CosLayer.CosObjGetType(pkObj) != CosLayer.INTEGER)
             {
                 //remove invalid PNK, have to build entire tree
                 CosLayer.CosDictRemove(_pdsStructTreeRoot, ParentTreeNextKey);
@@ -671,7 +670,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 CosLayer.CosDictRemove(_pdsStructTreeRoot, treeName);
 
             OPAQUE_64_BITS parentTree = CosLayer.CosDictGet(_pdsStructTreeRoot, treeName);
-            if (CosLayer.CosObjGetType(parentTree) != CosType.CosDict ||
+            if (CosLayer.CosObjGetType(parentTree) != CosLayer.DICT ||
                                     PDLayer.PDNumTreeIsValid(parentTree) != 1)
             {
 

@@ -3,13 +3,11 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using CyviDor.Acrobat.Sdk;
+using CyviDor.Acrobat.Sdk.Enums;
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Acrobat.Sdk.Utilities;
 using CyviDor.Model;
 using CyviDor.Model.Impl.Common;
-using CyviDor.PDF.Impl;
-using static CyviDor.Acrobat.Sdk.Utilities.Constants;
 
 namespace CyviDor.Acrobat.StructureValidator
 {
@@ -138,7 +136,7 @@ namespace CyviDor.Acrobat.StructureValidator
             try
             {
                 // if key is not a string 
-                if (CosLayer.CosObjGetType(keyObj) != (int)eCosType.CosStringType)
+                if (CosLayer.CosObjGetType(keyObj) != (int)eCosType.CosString)
                 {
                     _bInvalidIDTree = true;
                     LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "CosObjNameEnumProcCallback", "Finish");
@@ -274,7 +272,7 @@ namespace CyviDor.Acrobat.StructureValidator
 
                 // The Symbolic flag in the font metrics decides the branch. When the flag is
                 // clear, the font is treated as the non-embedded case.
-                if ((metrics.flags & (uint)eFontFlags.FontFlagSymbolic) != (uint)eFontFlags.FontFlagSymbolic)
+                if ((metrics.flags & Sdk.Util.FontFlags.PD_PI) != Sdk.Util.FontFlags.PD_PI)
                     bNonEmbedded = true;
                 else
                     bSymbolic = true;
@@ -398,7 +396,7 @@ namespace CyviDor.Acrobat.StructureValidator
             PDFontMetrics metrics = new PDFontMetrics();
             PDLayer.PDFontGetMetrics(font, ref metrics, (UInt32)Marshal.SizeOf(typeof(PDFontMetrics)));
 
-            if ((metrics.flags & (uint)eFontFlags.FontFlagSymbolic) == (uint)eFontFlags.FontFlagSymbolic)
+            if ((metrics.flags & Sdk.Util.FontFlags.PD_PI) == Sdk.Util.FontFlags.PD_PI)
                 bSymbolic = true;
 
             OPAQUE_64_BITS cosEncoding = CosLayer.CosDictGet(cosFont, ASLayer.ASAtomFromString("Encoding"));

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using CyviDor.Acrobat.Sdk;
 using CyviDor.Acrobat.Sdk.Callbacks;
-using CyviDor.Acrobat.Sdk.Constants;
+using CyviDor.Acrobat.Sdk.Enums;
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Model.Impl.Common;
@@ -22,7 +22,7 @@ namespace CyviDor.Acrobat.StructureValidator
             {
                 // A key that is not a name, or whose type cannot even be read, is skipped with 0
                 // before any name lookup, since CosNameValue needs a name object.
-                if (CosLayer.CosObjGetType(keyObj) != (int)Cos.CotName)
+                if (CosLayer.CosObjGetType(keyObj) != (int)eCosType.CosName)
                 {
                     LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "CosObjFontEnumProcCallback", "Finish");
                     return 0;
@@ -48,7 +48,7 @@ namespace CyviDor.Acrobat.StructureValidator
             try
             {
                 int type = CosLayer.CosObjGetType(value);
-                if (type != (int)Cos.CotDict)
+                if (type != (int)eCosType.CosDict)
                 {
                     Log("An invalid font object for font name " + fontName, "Error", "Low");
                     LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "CosObjFontEnumProcCallback", "Finish");
@@ -137,7 +137,7 @@ namespace CyviDor.Acrobat.StructureValidator
 
             //A name tree node shall have either a Kids or a Names entry but not both
 
-            if (namesType == (int)Cos.CotNull && kidsType == (int)Cos.CotNull && limitsType == (int)Cos.CotNull)
+            if (namesType == (int)eCosType.CosNull && kidsType == (int)eCosType.CosNull && limitsType == (int)eCosType.CosNull)
             {
                 //An empty name tree without kids or names or limits is a valid name tree.
                 LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "IsValidIDTreeSyntax", "Finish");
@@ -148,10 +148,10 @@ namespace CyviDor.Acrobat.StructureValidator
 
 
                 //if Names exist
-                if (namesType == (int)Cos.CotArray)
+                if (namesType == (int)eCosType.CosArray)
                 {
                     //Names is not null, Kids better not be an array and better be  null.
-                    if (kidsType != (int)Cos.CotNull || CosLayer.CosArrayLength(names) < 1)
+                    if (kidsType != (int)eCosType.CosNull || CosLayer.CosArrayLength(names) < 1)
                     {
                         LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "IsValidIDTreeSyntax", "Finish");
                         return false;
@@ -159,10 +159,10 @@ namespace CyviDor.Acrobat.StructureValidator
                 }
 
                 //If Kids exist
-                if (kidsType == (int)Cos.CotArray)
+                if (kidsType == (int)eCosType.CosArray)
                 {
                     //If Kids is not null, Names better not be an array and better be null.
-                    if (namesType != (int)Cos.CotNull || CosLayer.CosArrayLength(kids) < 1)
+                    if (namesType != (int)eCosType.CosNull || CosLayer.CosArrayLength(kids) < 1)
                     {
                         LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "IsValidIDTreeSyntax", "Finish");
                         return false;
@@ -171,7 +171,7 @@ namespace CyviDor.Acrobat.StructureValidator
 
                 // Limits is rejected here even when Names and Kids pass, so any root with Limits
                 // is treated as invalid.
-                if (limitsType != (int)Cos.CotNull)
+                if (limitsType != (int)eCosType.CosNull)
                 {
                     LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "IsValidIDTreeSyntax", "Finish");
                     return false;
@@ -273,7 +273,7 @@ namespace CyviDor.Acrobat.StructureValidator
             }
 
             OPAQUE_64_BITS parentTreeNextKey = CosLayer.CosDictGet(_pdsStructTreeRoot, ParentTreeNextKey);
-            if (CosLayer.CosObjGetType(parentTreeNextKey) != (long)Cos.CotInt ||
+            if (CosLayer.CosObjGetType(parentTreeNextKey) != (long)eCosType.CosInteger ||
                 CosLayer.CosIntegerValue(parentTreeNextKey) != (_lastEntryInParentTree + 1))
             {
                 UpdateParentTreeNextKey();
@@ -340,7 +340,7 @@ namespace CyviDor.Acrobat.StructureValidator
             OPAQUE_64_BITS pgDict = CosLayer.CosDictGet(pdsElement, Pg);
             bool pgIsValid = false;
             //chec if 'Pg' is a valid page value
-            if (CosLayer.CosObjGetType(pgDict) == (int)Cos.CotDict)
+            if (CosLayer.CosObjGetType(pgDict) == (int)eCosType.CosDict)
             {
                 // A page is accepted only if the page map knows it, lists content for the page
                 // itself, and the SDK can resolve a page number for it.
@@ -358,7 +358,7 @@ namespace CyviDor.Acrobat.StructureValidator
             int childrenType = CosLayer.CosObjGetType(children);
 
             //element has no kids, remove Pg entry
-            if (childrenType == (int)Cos.CotNull)
+            if (childrenType == (int)eCosType.CosNull)
             {
                 if (pgIsValid)
                 {
@@ -369,7 +369,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 return;
             }
 
-            else if (childrenType == (int)Cos.CotInt)
+            else if (childrenType == (int)eCosType.CosInteger)
             {
                 if (!pgIsValid)
                 {
@@ -379,7 +379,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 //it is valid, that's fine, no need to check MCR pages
                 return;
             }
-            else if (childrenType == (int)Cos.CotDict)
+            else if (childrenType == (int)eCosType.CosDict)
             {
                 int res = ValidateStructElementMCRs(pdsElement, pgDict, pgIsValid, children);
                 if (res == ACTION_REMOVE)
@@ -399,7 +399,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 }
                 return;
             }
-            else if (childrenType == (int)Cos.CotArray)
+            else if (childrenType == (int)eCosType.CosArray)
             {
                 // Walking from the end keeps the lower indices valid after CosArrayRemoveNth; a
                 // forward walk would skip the element that moves into the removed slot.
@@ -447,7 +447,7 @@ namespace CyviDor.Acrobat.StructureValidator
         private int ValidateStructElementMCRs(OPAQUE_64_BITS pdsElement, OPAQUE_64_BITS pg, bool validPgEntry, OPAQUE_64_BITS child)
         {
             int childType = CosLayer.CosObjGetType(child);
-            if (childType == (int)Cos.CotInt)
+            if (childType == (int)eCosType.CosInteger)
             {
 
                 if (!validPgEntry)
@@ -456,10 +456,10 @@ namespace CyviDor.Acrobat.StructureValidator
                     return ACTION_REMOVE;
                 }
             }
-            else if (childType == (int)Cos.CotDict)
+            else if (childType == (int)eCosType.CosDict)
             {
                 OPAQUE_64_BITS type = CosLayer.CosDictGet(child, Type);
-                if (CosLayer.CosObjGetType(type) == (int)Cos.CotName)
+                if (CosLayer.CosObjGetType(type) == (int)eCosType.CosName)
                 {
                     //this is MCR
                     if (CosLayer.CosNameValue(type) == MCR)
@@ -470,7 +470,7 @@ namespace CyviDor.Acrobat.StructureValidator
                         OPAQUE_64_BITS pageLocal = CosLayer.CosDictGet(child, Pg);
 
                         int pageLocalType = CosLayer.CosObjGetType(pageLocal);
-                        if (pageLocalType != (int)Cos.CotDict)
+                        if (pageLocalType != (int)eCosType.CosDict)
                         {
                             //check if parent's Pg key is a valid indirect object
                             if (!validPgEntry)
@@ -481,7 +481,7 @@ namespace CyviDor.Acrobat.StructureValidator
                             {
                                 // A Pg that exists but is not a dictionary is malformed, even when
                                 // the parent's Pg is valid.
-                                if (pageLocalType != (int)Cos.CotNull)
+                                if (pageLocalType != (int)eCosType.CosNull)
                                 {
                                     return ACTION_REMOVE;
                                 }
@@ -489,7 +489,7 @@ namespace CyviDor.Acrobat.StructureValidator
                                 {
                                     validPgKeySet = true;
                                     pageLocal = pg;
-                                    pageLocalType = (int)Cos.CotDict;
+                                    pageLocalType = (int)eCosType.CosDict;
 
                                     //We know parent's 'Pg' key is valid and there is no 'Pg' key. We shall set the 'Pg' key.
                                     CosLayer.CosDictPut(child, Pg, pg);
@@ -508,7 +508,7 @@ namespace CyviDor.Acrobat.StructureValidator
                         OPAQUE_64_BITS mcid = CosLayer.CosDictGet(child, MCID);
 
                         int mcidType = CosLayer.CosObjGetType(mcid);
-                        if (mcidType != (int)Cos.CotInt)
+                        if (mcidType != (int)eCosType.CosInteger)
                         {
                             return ACTION_REMOVE;
                         }
@@ -520,7 +520,7 @@ namespace CyviDor.Acrobat.StructureValidator
 
                         int stmValueType = CosLayer.CosObjGetType(stm);
 
-                        if (stmValueType == (int)Cos.CotNull)
+                        if (stmValueType == (int)eCosType.CosNull)
                         {
                             // The page map is keyed by page, then by content stream, where the
                             // page itself stands for its own content, then by MCID, and it gives
@@ -548,7 +548,7 @@ namespace CyviDor.Acrobat.StructureValidator
                                 return ACTION_REPLACE_WITH_MCID;
                             }
                         }
-                        else if (stmValueType == (int)Cos.CotStm)
+                        else if (stmValueType == (int)eCosType.CosStream)
                         {
                             // Form XObject content counts only when that tagging is enabled;
                             // otherwise the MCR is dropped.
@@ -600,12 +600,12 @@ namespace CyviDor.Acrobat.StructureValidator
             PDSLayer.PDSElementRemoveKidMC(pdsElement, stm, pdeElement);
 
             OPAQUE_64_BITS structParents = CosLayer.CosDictGet(stm, StructParents);
-            if (CosLayer.CosObjGetType(structParents) == (int)Cos.CotInt)
+            if (CosLayer.CosObjGetType(structParents) == (int)eCosType.CosInteger)
             {
                 int nKey = CosLayer.CosIntegerValue(structParents);
                 OPAQUE_64_BITS pdsMCPotentialArray = CosNull;
                 PDLayer.PDNumTreeGet(_parentTree, nKey, ref pdsMCPotentialArray);
-                if (CosLayer.CosObjGetType(pdsMCPotentialArray) == (int)Cos.CotArray)
+                if (CosLayer.CosObjGetType(pdsMCPotentialArray) == (int)eCosType.CosArray)
                 {
                     int length = CosLayer.CosArrayLength(pdsMCPotentialArray);
                     // Guards the slot write, since an MCID can exceed the array length; in that
@@ -619,7 +619,7 @@ namespace CyviDor.Acrobat.StructureValidator
                     for (int i = 0; i < length; ++i)
                     {
                         OPAQUE_64_BITS currentElem = CosLayer.CosArrayGet(pdsMCPotentialArray, i);
-                        if (CosLayer.CosObjGetType(currentElem) != (int)Cos.CotNull)
+                        if (CosLayer.CosObjGetType(currentElem) != (int)eCosType.CosNull)
                         {
                             arrayContainsValidElem = true;
                             break;
@@ -662,7 +662,7 @@ namespace CyviDor.Acrobat.StructureValidator
             {
                 try
                 {
-                    if (childType == (int)Cos.CotDict)
+                    if (childType == (int)eCosType.CosDict)
                         PDSLayer.PDSElementRemoveKidOBJ(parent, child);
                 }
                 catch (Exception)
@@ -681,12 +681,12 @@ namespace CyviDor.Acrobat.StructureValidator
                 {
                     OPAQUE_64_BITS parentKid = CosLayer.CosDictGet(parent, K);
                     // A single non-array K is taken to be this OBJR and removed whole.
-                    if (CosLayer.CosObjGetType(parentKid) != (int)Cos.CotNull && CosLayer.CosObjGetType(parentKid) != (int)Cos.CotArray)
+                    if (CosLayer.CosObjGetType(parentKid) != (int)eCosType.CosNull && CosLayer.CosObjGetType(parentKid) != (int)eCosType.CosArray)
                     {
                         Log("Removed invalid OBJR entry.", "Debug", "Low");
                         CosLayer.CosDictRemove(parent, K);
                     }
-                    else if (CosLayer.CosObjGetType(parentKid) == (int)Cos.CotArray)
+                    else if (CosLayer.CosObjGetType(parentKid) == (int)eCosType.CosArray)
                     {
                         // indexWithinParent may be out of range after a partial SDK removal, so
                         // the array length is checked first.
@@ -702,21 +702,21 @@ namespace CyviDor.Acrobat.StructureValidator
                     }
                 }
 
-                if (childType == (int)Cos.CotDict)
+                if (childType == (int)eCosType.CosDict)
                 {
                     OPAQUE_64_BITS objrA = CosLayer.CosDictGet(child, A_Obj);
-                    if (CosLayer.CosObjGetType(objrA) == (int)Cos.CotDict)
+                    if (CosLayer.CosObjGetType(objrA) == (int)eCosType.CosDict)
                     {
                         OPAQUE_64_BITS objrStructParent = CosLayer.CosDictGet(objrA, StructParent);
                         int objrStructObjType = CosLayer.CosObjGetType(objrStructParent);
                         // StructParent is removed whatever its type, but only an integer value can
                         // name a parent-tree key to drop.
-                        if (objrStructObjType != (int)Cos.CotNull)
+                        if (objrStructObjType != (int)eCosType.CosNull)
                         {
                             Log("Removed StructParent entry from OBJR", "Debug", "Low");
                             CosLayer.CosDictRemove(objrA, StructParent);
                         }
-                        if (objrStructObjType == (int)Cos.CotInt)
+                        if (objrStructObjType == (int)eCosType.CosInteger)
                         {
                             int nKey = CosLayer.CosIntegerValue(objrStructParent);
                             OPAQUE_64_BITS dummy = CosNull;
@@ -746,7 +746,7 @@ namespace CyviDor.Acrobat.StructureValidator
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "ValidateAndFixStructureType", "Begin");
             OPAQUE_64_BITS typeValue = CosLayer.CosDictGet(pdsElement, S);
-            if (CosLayer.CosObjGetType(typeValue) != (int)Cos.CotName)
+            if (CosLayer.CosObjGetType(typeValue) != (int)eCosType.CosName)
             {
                 CosLayer.CosDictPut(pdsElement, S, CosLayer.CosNewName(_cosDoc, 0, P));
                 Log("Added a default value of P for a missing structure type", "Debug", "Low");

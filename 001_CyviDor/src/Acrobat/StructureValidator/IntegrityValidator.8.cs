@@ -6,13 +6,11 @@ namespace CyviDor.Acrobat.StructureValidator
     using System;
     using System.Linq;
 
-    using Connections = CyviDor.Acrobat.Sdk.Functions.ConnectionsLayer;
     using AS = CyviDor.Acrobat.Sdk.Functions.ASLayer;
     using Cos = CyviDor.Acrobat.Sdk.Functions.CosLayer;
-    using CosTypes = CyviDor.Acrobat.Sdk.Functions.CosTypesLayer;
+    using CosTypes = CyviDor.Acrobat.Sdk.Enums.eCosType;
     using PD = CyviDor.Acrobat.Sdk.Functions.PDLayer;
     using PDS = CyviDor.Acrobat.Sdk.Functions.PDSLayer;
-    using PDTypes = CyviDor.Acrobat.Sdk.Functions.PDTypesLayer;
 
     public partial class IntegrityValidator
     {
@@ -25,9 +23,9 @@ namespace CyviDor.Acrobat.StructureValidator
             OPAQUE_64_BITS A_Root = Cos.CosDictGet(pdsElement, A);
             switch (Cos.CosObjGetType(A_Root))
             {
-                case CosTypes.COS_DICT:
-                case CosTypes.COS_ARRAY:
-                case CosTypes.COS_NULL:
+                case (int)CosTypes.CosDict:
+                case (int)CosTypes.CosArray:
+                case (int)CosTypes.CosNull:
                     break;
                 default:
                     Cos.CosDictRemove(pdsElement, A);
@@ -57,7 +55,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 int pdsBaseType = Cos.CosObjGetType(attrObj);
                 switch (pdsBaseType)
                 {
-                    case Acrobat.Sdk.Functions.CosTypesLayer.COS_DICT:
+                    case (int)CosTypes.CosDict:
                         break;
                     default:
                         PDS.PDSElementRemoveAttrObj(pdsElement, attrObj);
@@ -68,7 +66,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 // Validate O entry exists in attribute dictionary
                 OPAQUE_64_BITS O = Cos.CosDictGet(attrObj, this.O);
                 // An attribute dictionary without a name-typed O (owner) entry is removed.
-                if (Cos.CosObjGetType(O) != CosTypes.COS_NAME)
+                if (Cos.CosObjGetType(O) != (int)CosTypes.CosName)
                 {
                     PDS.PDSElementRemoveAttrObj(pdsElement, attrObj);
                     Log("Removed invalid attribute object for structure element", "Debug", "Low");
@@ -209,7 +207,7 @@ namespace CyviDor.Acrobat.StructureValidator
                     bool success = false;
                     // An OBJR kid is validated only when currK is a dictionary. Any other object
                     // counts as a failure and is removed.
-                    if (Cos.CosObjGetType(currK) == CosTypes.COS_DICT)
+                    if (Cos.CosObjGetType(currK) == (int)CosTypes.CosDict)
                     {
                         success = ValidateAndFixOBJR(currK, pdsElement, containingStm);
                     }
@@ -283,10 +281,10 @@ namespace CyviDor.Acrobat.StructureValidator
                 {
                     string property = InternalModelUtil.GetString(propertyAtom);
                     OPAQUE_64_BITS propertyCosObj = Cos.CosDictGet(pdsElement, propertyAtom);
-                    if (Cos.CosObjGetType(propertyCosObj) != CosTypes.COS_STRING && Cos.CosObjGetType(propertyCosObj) != CosTypes.COS_NULL)
+                    if (Cos.CosObjGetType(propertyCosObj) != (int)CosTypes.CosString && Cos.CosObjGetType(propertyCosObj) != (int)CosTypes.CosNull)
                     {
                         string val = null;
-                        if (Cos.CosObjGetType(propertyCosObj) == CosTypes.COS_NAME)
+                        if (Cos.CosObjGetType(propertyCosObj) == (int)CosTypes.CosName)
                         {
                             val = InternalModelUtil.GetString(Cos.CosNameValue(propertyCosObj));
                         }
@@ -323,12 +321,12 @@ namespace CyviDor.Acrobat.StructureValidator
                 ushort pdsElemType = PDS.PDSElementGetType(pdsElement);
                 // A wrong-typed ID is removed, and control then falls through to the new-ID code
                 // at the end, so the element always gets a fresh ID.
-                if (Cos.CosObjGetType(cosID) != CosTypes.COS_STRING && Cos.CosObjGetType(cosID) != CosTypes.COS_NULL)
+                if (Cos.CosObjGetType(cosID) != (int)CosTypes.CosString && Cos.CosObjGetType(cosID) != (int)CosTypes.CosNull)
                 {
                     Cos.CosDictRemove(pdsElement, ID);
                     Log("ID for PDS Element is of invalid type, removing ID", "Debug", "Low");
                 }
-                else if (Cos.CosObjGetType(cosID) == CosTypes.COS_STRING)
+                else if (Cos.CosObjGetType(cosID) == (int)CosTypes.CosString)
                 {
                     string id = InternalModelUtil.GetString(pdsElement, PDS.PDSElementGetID);
 
@@ -343,7 +341,7 @@ namespace CyviDor.Acrobat.StructureValidator
                         if (!_idsAndElementsHashtable.ContainsKey(id))
                         {
                             PDS.PDSTreeRootGetElementFromID(_pdsStructTreeRoot, buf, bufLenInBytes, ref existingElement);
-                            if (Cos.CosObjGetType(existingElement) != CosTypes.COS_NULL)
+                            if (Cos.CosObjGetType(existingElement) != (int)CosTypes.CosNull)
                             {
                                 // The ID tree already maps this ID to this element. The ID is set
                                 // again so the tree entry and the element's ID stay the same.
@@ -393,7 +391,7 @@ namespace CyviDor.Acrobat.StructureValidator
                     }
                 }
 
-                else if (Cos.CosObjGetType(cosID) == CosTypes.COS_NULL && pdsElemType != AS.ASAtomFromString("TH") && pdsElemType != AS.ASAtomFromString("Note"))
+                else if (Cos.CosObjGetType(cosID) == (int)CosTypes.CosNull && pdsElemType != AS.ASAtomFromString("TH") && pdsElemType != AS.ASAtomFromString("Note"))
                 { LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "ValidateIDInStructElement", "Finish"); return; }
 
 
@@ -440,7 +438,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 default:
                     Cos.CosDictRemove(parent, K);
                     break;
-                case CosTypes.COS_ARRAY:
+                case (int)CosTypes.CosArray:
                     // An index past the end removes nothing. K is still dropped if the array is
                     // already empty.
                     if (Cos.CosArrayLength(kids) > indexWithinParent) Cos.CosArrayRemoveNth(kids, indexWithinParent);
@@ -467,15 +465,15 @@ namespace CyviDor.Acrobat.StructureValidator
             int kidsType = Cos.CosObjGetType(kids);
             switch (kidsType)
             {
-                case CosTypes.COS_INT:
+                case (int)CosTypes.CosInteger:
                     Log(String.Format("Element at index {0} in the tags root is an integer, removing.", indexWithinParent), "Debug", "Low");
                     Cos.CosDictRemove(parent, K);
                     LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "TryFixRootElement", "Finish");
                     return -1;
-                case CosTypes.COS_DICT:
+                case (int)CosTypes.CosDict:
                     pdsElem = kids;
                     break;
-                case CosTypes.COS_ARRAY:
+                case (int)CosTypes.CosArray:
                     // An index past the end means there is nothing to fix. The -1 makes the caller
                     // read the count again.
                     if (Cos.CosArrayLength(kids) <= indexWithinParent) { LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "TryFixRootElement", "Finish"); return -1; }
@@ -484,7 +482,7 @@ namespace CyviDor.Acrobat.StructureValidator
 
             }
 
-            if (Cos.CosObjGetType(pdsElem) == CosTypes.COS_DICT)
+            if (Cos.CosObjGetType(pdsElem) == (int)CosTypes.CosDict)
             {
                 OPAQUE_64_BITS tp = Cos.CosDictGet(pdsElem, Type);
 
@@ -492,10 +490,10 @@ namespace CyviDor.Acrobat.StructureValidator
                 ushort tpAtom = 0;
                 // A Type of any kind other than name or absent is removed at once. A missing Type
                 // is handled as StructElem.
-                if (Cos.CosObjGetType(tp) != CosTypes.COS_NAME && Cos.CosObjGetType(tp) != CosTypes.COS_NULL)
+                if (Cos.CosObjGetType(tp) != (int)CosTypes.CosName && Cos.CosObjGetType(tp) != (int)CosTypes.CosNull)
                 {
                     Log(String.Format("Element at index {0} in the tags is a dictionary of an unknown type, removing.", indexWithinParent), "Debug", "Low");
-                    if (kidsType == CosTypes.COS_ARRAY)
+                    if (kidsType == (int)CosTypes.CosArray)
                     {
                         Cos.CosArrayRemoveNth(kids, indexWithinParent);
                         if (Cos.CosArrayLength(kids) == 0) Cos.CosDictRemove(parent, K);
@@ -508,7 +506,7 @@ namespace CyviDor.Acrobat.StructureValidator
                     return -1;
                 }
 
-                if (Cos.CosObjGetType(tp) == CosTypes.COS_NAME)
+                if (Cos.CosObjGetType(tp) == (int)CosTypes.CosName)
                 {
                     tpAtom = Cos.CosNameValue(tp);
                 }
@@ -538,7 +536,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 }
             }
 
-            if (kidsType == CosTypes.COS_ARRAY)
+            if (kidsType == (int)CosTypes.CosArray)
             {
                 Log(String.Format("Element at index {0} in the tags root is invalid, removing.", indexWithinParent), "Debug", "Low");
                 Cos.CosArrayRemoveNth(kids, indexWithinParent);
@@ -571,14 +569,14 @@ namespace CyviDor.Acrobat.StructureValidator
             int kidsType = Cos.CosObjGetType(kids);
             switch (kidsType)
             {
-                case CosTypes.COS_INT:
+                case (int)CosTypes.CosInteger:
                     pdsElem = kids;
                     break;
-                case CosTypes.COS_DICT:
+                case (int)CosTypes.CosDict:
                     //try to fix the element (OBJR)
                     pdsElem = kids;
                     break;
-                case CosTypes.COS_ARRAY:
+                case (int)CosTypes.CosArray:
                     // An index past the end returns 0, so the caller neither reads the count again
                     // nor steps the index back.
                     if (Cos.CosArrayLength(kids) <= indexWithinParent)
@@ -591,12 +589,12 @@ namespace CyviDor.Acrobat.StructureValidator
                     break;
             }
 
-            if (Cos.CosObjGetType(pdsElem) == CosTypes.COS_DICT)
+            if (Cos.CosObjGetType(pdsElem) == (int)CosTypes.CosDict)
             {
                 OPAQUE_64_BITS tp = Cos.CosDictGet(pdsElem, Type);
 
                 ushort tpAtom = StructElem;
-                if (Cos.CosObjGetType(tp) == CosTypes.COS_NAME)
+                if (Cos.CosObjGetType(tp) == (int)CosTypes.CosName)
                 {
                     tpAtom = Cos.CosNameValue(tp);
                 }
@@ -606,7 +604,7 @@ namespace CyviDor.Acrobat.StructureValidator
                     OPAQUE_64_BITS objref = Cos.CosDictGet(pdsElem, A_Obj);
                     // The OBJR is kept only when its Obj entry is a dictionary and validation
                     // passes. No containing stream is known at this point, so CosNull is passed.
-                    if (Cos.CosObjGetType(objref) == CosTypes.COS_DICT && ValidateAndFixOBJR(pdsElem, parent, CosNull))
+                    if (Cos.CosObjGetType(objref) == (int)CosTypes.CosDict && ValidateAndFixOBJR(pdsElem, parent, CosNull))
                     {
                         LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "TryFixElement", "Finish");
                         return 0;
@@ -621,7 +619,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 }
             }
 
-            if (kidsType == CosTypes.COS_ARRAY)
+            if (kidsType == (int)CosTypes.CosArray)
             {
                 Log(String.Format("Removing entry at index {0}", indexWithinParent), "Debug", "Low");
                 Cos.CosArrayRemoveNth(kids, indexWithinParent);

@@ -10,11 +10,6 @@ namespace CyviDor.Acrobat.StructureValidator
 {
     public partial class IntegrityValidator
     {
-        /// <summary>
-        /// When set, ValidateAndFixOBJR accepts an annotation even if its parent tree page differs
-        /// from the page found through the annotation.
-        /// </summary>
-        private static bool bStaticDeleteParentTree;
    /// <summary>
    /// Kinds of owner recorded in _StructParentsEntries, keyed by StructParent or StructParents
    /// value.
@@ -29,51 +24,6 @@ namespace CyviDor.Acrobat.StructureValidator
 
         private static readonly int MAX_TAG_NESTING = 50;
 
-        /// <summary>
-        /// Placeholder result passed to PDNumTreeGet before a lookup fills it in.
-        /// </summary>
-        private readonly OPAQUE_64_BITS CosNull;
-
-        private readonly UInt16 OBJR;
-        private readonly UInt16 P;
-        private readonly UInt16 StructParent;
-        private readonly UInt16 StructParents;
-        private readonly UInt16 Type;
-
-        private readonly UInt16 A_Obj;
-        private readonly UInt16 MCID;
-        private readonly UInt16 Pg;
-
-        private IntPtr _pdDoc;
-        private IntPtr _cosDoc;
-        private OPAQUE_64_BITS _parentTree;
-        /// <summary>
-        /// Highest key used in the parent tree; new entries take this value plus one, so it must be
-        /// raised after every insert.
-        /// </summary>
-        private int _lastEntryInParentTree;
-        /// <summary>
-        /// Page, then content stream, then MCID, mapped to the structure element the parent tree
-        /// names for that MCID.
-        /// </summary>
-        private Dictionary<OPAQUE_64_BITS, Dictionary<OPAQUE_64_BITS, Dictionary<Int32, OPAQUE_64_BITS>>> _pagesAndIdsHashtable;
-        /// <summary>
-        /// Page, then content stream, then MCID already claimed by a structure element during this
-        /// pass; a second claim is rejected.
-        /// </summary>
-        private Dictionary<OPAQUE_64_BITS, Dictionary<OPAQUE_64_BITS, Dictionary<Int32, bool>>> _pagesAndMCIDsFromPDSHashtable;
-        /// <summary>
-        /// Annotation mapped to its verified structure parent, or to a null object while
-        /// unverified.
-        /// </summary>
-        private Hashtable _annotationsAndParentsHashtable;
-        /// <summary>
-        /// Maps each StructParent or StructParents value to the kind of object using it, so one
-        /// number never serves both a page and an annotation.
-        /// </summary>
-        private Dictionary<int, int> _StructParentsEntries;
-
-        private StringBuilder _logBuilder;
 
         private static readonly IntPtr NULL = IntPtr.Zero;
 
@@ -92,7 +42,7 @@ namespace CyviDor.Acrobat.StructureValidator
             LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "ValidateAndFixPgEntryInOBJR", "Begin");
             int page = -1;
 
-            if (!(CosLayer.CosObjGetType(ObjR) == Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosDict && CosLayer.CosObjGetType(annot) == Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosDict && CosLayer.CosObjGetType(parent) == Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosDict))
+            if (!(CosLayer.CosObjGetType(ObjR) == (int)Acrobat.Sdk.Enums.eCosType.CosDict && CosLayer.CosObjGetType(annot) == (int)Acrobat.Sdk.Enums.eCosType.CosDict && CosLayer.CosObjGetType(parent) == (int)Acrobat.Sdk.Enums.eCosType.CosDict))
             {
                 LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "ValidateAndFixPgEntryInOBJR", "Finish");
                 return false;
@@ -105,7 +55,7 @@ namespace CyviDor.Acrobat.StructureValidator
 
             // ObjR must be a dict and have a correct Type key
             OPAQUE_64_BITS objRType = CosLayer.CosDictGet(ObjR, Type);
-            if (CosLayer.CosObjGetType(objRType) != Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosName) {
+            if (CosLayer.CosObjGetType(objRType) != (int)Acrobat.Sdk.Enums.eCosType.CosName) {
                 LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "ValidateAndFixPgEntryInOBJR", "Finish");
                 return false;
             }
@@ -117,13 +67,13 @@ namespace CyviDor.Acrobat.StructureValidator
 
             // Retrieve the Pg entry, maybe from the parent if it's not found here.
             OPAQUE_64_BITS cosPage = CosLayer.CosDictGet(ObjR, Pg);
-            if (CosLayer.CosObjGetType(cosPage) != Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosDict)
+            if (CosLayer.CosObjGetType(cosPage) != (int)Acrobat.Sdk.Enums.eCosType.CosDict)
             {
                 cosPage = CosLayer.CosDictGet(parent, Pg);
             }
 
             // If Pg entry is present and valid, we're done
-            if (CosLayer.CosObjGetType(cosPage) == Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosDict)
+            if (CosLayer.CosObjGetType(cosPage) == (int)Acrobat.Sdk.Enums.eCosType.CosDict)
             {
                 IntPtr page2 = IntPtr.Zero;
                 try
@@ -183,12 +133,12 @@ namespace CyviDor.Acrobat.StructureValidator
             OPAQUE_64_BITS annot = ObjR;
             bool hasObjRStructure = false;
             // Find the page number for the PD annotation
-            if (CosLayer.CosObjGetType(annot) != Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosDict || PDLayer.PDAnnotIsValid(annot) != 1)
+            if (CosLayer.CosObjGetType(annot) != (int)Acrobat.Sdk.Enums.eCosType.CosDict || PDLayer.PDAnnotIsValid(annot) != 1)
             {
                 annot = CosLayer.CosDictGet(ObjR, A_Obj);
                 hasObjRStructure = true;
             }
-            if(CosLayer.CosObjGetType(annot) != Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosDict || PDLayer.PDAnnotIsValid(annot) != 1)
+            if(CosLayer.CosObjGetType(annot) != (int)Acrobat.Sdk.Enums.eCosType.CosDict || PDLayer.PDAnnotIsValid(annot) != 1)
             {
                 LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "ValidateAndFixOBJR", "Finish");
                 return false;
@@ -202,7 +152,7 @@ namespace CyviDor.Acrobat.StructureValidator
             
             OPAQUE_64_BITS knownParent = (OPAQUE_64_BITS)_annotationsAndParentsHashtable[annot];
             // A non-null known parent means another tag already claimed this annotation.
-            if (CosLayer.CosObjGetType(knownParent) != Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosNull)
+            if (CosLayer.CosObjGetType(knownParent) != (int)Acrobat.Sdk.Enums.eCosType.CosNull)
             {
                 LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "ValidateAndFixOBJR", "Finish");
                 return false;
@@ -237,9 +187,9 @@ namespace CyviDor.Acrobat.StructureValidator
 
             // Verify the structure parent key of the annotation
             OPAQUE_64_BITS cosNewSP = CosLayer.CosDictGet(annot, StructParent);
-            if (CosLayer.CosObjGetType(cosNewSP) != Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosNull)
+            if (CosLayer.CosObjGetType(cosNewSP) != (int)Acrobat.Sdk.Enums.eCosType.CosNull)
             {
-                if (CosLayer.CosObjGetType(cosNewSP) == Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosInteger)
+                if (CosLayer.CosObjGetType(cosNewSP) == (int)Acrobat.Sdk.Enums.eCosType.CosInteger)
                 {
 
                     int StructParentsValue = CosLayer.CosIntegerValue(cosNewSP);
@@ -351,7 +301,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 {
                     OPAQUE_64_BITS value = pageHash[mcid];
                     // Already mapped to this same element, so it only needs marking as visited.
-                    if (CosLayer.CosObjGetType(value) == Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosDict && CosLayer.CosObjEqual(value, pdsElement) == 1)
+                    if (CosLayer.CosObjGetType(value) == (int)Acrobat.Sdk.Enums.eCosType.CosDict && CosLayer.CosObjEqual(value, pdsElement) == 1)
                     {
                         // Set that we've been in this MCID
                         if (!_pagesAndMCIDsFromPDSHashtable.ContainsKey(cosPage))
@@ -377,7 +327,7 @@ namespace CyviDor.Acrobat.StructureValidator
 
                 // If the structparent no longer exists, recreate it
                 if (PDLayer.PDNumTreeGet(_parentTree, structParentValue, ref result) != 1 ||
-                    CosLayer.CosObjGetType(result) != Acrobat.Sdk.Constants.PDSElementAttributes.CosObjType.CosArray)
+                    CosLayer.CosObjGetType(result) != (int)Acrobat.Sdk.Enums.eCosType.CosArray)
                 {
                     Log(string.Format("Invalid entry for StructParents on page {0}, recreating array.", (pageNum + 1).ToString()), "Minor", "High");
                     // Example: MCID 7 gives a new array sized 8, so index 7 exists for the put

@@ -11,7 +11,6 @@ using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Model;
 using CyviDor.Model.Impl.Common;
 using LoggerLibrary;
-using GarsaNex.ClarityModel.Utilities;
 using RGiesecke.DllExport;
 
 namespace CyviDor.Acrobat.StructureValidator
@@ -663,7 +662,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 {
                     var file = PDLayer.PDDocGetFile(_pdDoc);
                     var pathName = ASLayer.ASFileAcquirePathName(file);
-                    var retVal = (PDLayer.PDDocSaveEx(_pdDoc, PDSaveCommand.PDSaveCollectGarbage | PDSaveCommand.PDSaveFull | PDSaveCommand.PDSaveLinearized, pathName,
+                    var retVal = (PDLayer.PDDocSaveEx(_pdDoc, (short)(Sdk.Enums.ePDSaveFlags.PDSaveCollectGarbage | Sdk.Enums.ePDSaveFlags.PDSaveFull | Sdk.Enums.ePDSaveFlags.PDSaveLinearized), pathName,
                         IntPtr.Zero, IntPtr.Zero, IntPtr.Zero) == 1);
                     // The acquired path is released before the result is returned, whether or not
                     // the save succeeded.

@@ -1,10 +1,7 @@
 using CyviDor.Acrobat.Sdk;
 using CyviDor.Acrobat.Sdk.Functions;
-using CyviDor.Acrobat.Sdk.Models;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Enums;
 using CyviDor.Model;
-using CyviDor.Model.NPDF;
 using LoggerLibrary;
 using Microsoft.Win32;
 

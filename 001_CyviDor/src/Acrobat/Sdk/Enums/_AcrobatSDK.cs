@@ -1,5 +1,5 @@
 using System.Security.Policy;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 using CyviDor.Acrobat.Sdk.Enums;
 using RGiesecke.DllExport;
 using System.Diagnostics.Eventing.Reader;

@@ -14,6 +14,10 @@ namespace CyviDor.Acrobat.Sdk.Functions
     /// </summary>
     public static class CosLayer
     {
+        /// <summary>Cos object type codes as CosObjGetType returns them (the eCosType values).</summary>
+        public const int NULL = (int)Enums.eCosType.CosNull, INTEGER = (int)Enums.eCosType.CosInteger, FIXED = (int)Enums.eCosType.CosFixed,
+            NAME = (int)Enums.eCosType.CosName, DICT = (int)Enums.eCosType.CosDict, ARRAY = (int)Enums.eCosType.CosArray;
+
         //Comparison and General Interrogation
         [DllImport("CommonLookGA.api", EntryPoint = "CosObjEqual_f")]
         public static extern UInt16 CosObjEqual(OPAQUE_64_BITS obj1, OPAQUE_64_BITS obj2);

@@ -1,6 +1,5 @@
 using System;
 using CyviDor.Acrobat.Sdk.Callbacks;
-using CyviDor.Acrobat.Sdk.Types;
 
 namespace CyviDor.Acrobat.Sdk.Structs
 {

@@ -1,4 +1,3 @@
-using CyviDor.Acrobat.Sdk.Types;
 
 namespace CyviDor.Acrobat.Sdk.Structs
 {

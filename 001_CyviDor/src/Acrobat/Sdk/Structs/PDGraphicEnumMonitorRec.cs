@@ -1,5 +1,4 @@
 using CyviDor.Acrobat.Sdk.Callbacks;
-using CyviDor.Acrobat.Sdk.Types;
 
 namespace CyviDor.Acrobat.Sdk.Structs
 {

@@ -4,7 +4,6 @@ using System.Collections;
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Model.Impl.Common.Modifier;
-using CyviDor.Model.Utils;
 
 
 namespace CyviDor.Model.Impl.Common

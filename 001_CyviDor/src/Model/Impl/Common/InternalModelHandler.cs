@@ -1,4 +1,4 @@
-using System; using System.Collections; using System.IO; using System.Diagnostics; using System.Threading; using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using System; using System.Collections; using System.IO; using System.Diagnostics; using System.Threading; using LoggerLibrary;
 using System.Windows.Threading;
 using CyviDor.Acrobat.IntegrityValidator;
 using CyviDor.Acrobat.Sdk.Enums;

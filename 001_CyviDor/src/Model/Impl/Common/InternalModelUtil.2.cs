@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml;
 using System.Runtime.InteropServices;
 
-using CyviDor.Acrobat.Sdk.Constants;
 using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Enums;

@@ -3,11 +3,9 @@ using System.Text;
 using System.Runtime.InteropServices;
 
 using LoggerLibrary;
-using CyviDor.Acrobat.Sdk.Utility;
 using CyviDor.Acrobat.Sdk.Enums;
 using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Acrobat.Sdk.Functions;
-using CyviDor.Model.TextUtility;
 
 namespace CyviDor.Model.Impl.Common
 {
@@ -79,26 +77,26 @@ namespace CyviDor.Model.Impl.Common
             OPAQUE_64_BITS pdFontCosObj = PDLayer.PDFontGetCosObj(pdFont);
 
             OPAQUE_64_BITS charProcs = CosLayer.CosDictGet(pdFontCosObj, ASLayer.ASAtomFromString("CharProcs"));
-            if (CosLayer.CosObjGetType(charProcs) == (int)CosType.COS_DICT)
+            if (CosLayer.CosObjGetType(charProcs) == (int)eCosType.CosDict)
             {
                 fontInfo.charProcs = "DictionaryValue";
             }
 
             OPAQUE_64_BITS fBbox = CosLayer.CosDictGet(pdFontCosObj, ASLayer.ASAtomFromString("FontBBox"));
 
-            if (CosLayer.CosObjGetType(fBbox) == (int)CosType.COS_ARRAY)
+            if (CosLayer.CosObjGetType(fBbox) == (int)eCosType.CosArray)
             {
                 fontInfo.fontBBox = "ArrayValue";
             }
 
             OPAQUE_64_BITS fMatrix = CosLayer.CosDictGet(pdFontCosObj, ASLayer.ASAtomFromString("FontMatrix"));
-            if (CosLayer.CosObjGetType(fMatrix) == (int)CosType.COS_ARRAY)
+            if (CosLayer.CosObjGetType(fMatrix) == (int)eCosType.CosArray)
             {
                 fontInfo.fontMatrix = "ArrayValue";
             }
 
             OPAQUE_64_BITS resources = CosLayer.CosDictGet(pdFontCosObj, ASLayer.ASAtomFromString("Resources"));
-            if (CosLayer.CosObjGetType(resources) == (int)CosType.COS_DICT)
+            if (CosLayer.CosObjGetType(resources) == (int)eCosType.CosDict)
             {
                 fontInfo.resources = "DictionaryValue";
             }
@@ -140,23 +138,23 @@ namespace CyviDor.Model.Impl.Common
             OPAQUE_64_BITS encoding = CosLayer.CosDictGet(pdFontCosObj, ASLayer.ASAtomFromString("Encoding"));
             // Only an embedded CMap stream is examined here. A named predefined CMap leaves
             // hasEncodingDictionary unset.
-            if (CosLayer.CosObjGetType(encoding) == (int)CosType.COS_STREAM)
+            if (CosLayer.CosObjGetType(encoding) == (int)eCosType.CosStream)
             {
                 fontInfo.hasEncodingDictionary = true;
 
                 OPAQUE_64_BITS encodingStreamDict = CosLayer.CosStreamDict(encoding);
 
                 OPAQUE_64_BITS encodingCISSystemInfo = CosLayer.CosDictGet(encodingStreamDict, ASLayer.ASAtomFromString("CIDSystemInfo"));
-                if (CosLayer.CosObjGetType(encodingCISSystemInfo) == (int)CosType.COS_DICT)
+                if (CosLayer.CosObjGetType(encodingCISSystemInfo) == (int)eCosType.CosDict)
                 {
                     OPAQUE_64_BITS encRegistry = CosLayer.CosDictGet(encodingCISSystemInfo, ASLayer.ASAtomFromString("Registry"));
-                    if (CosLayer.CosObjGetType(encRegistry) == (int)CosType.COS_STRING) fontInfo.encRegistry = InternalModelUtil.GetString(encRegistry);
+                    if (CosLayer.CosObjGetType(encRegistry) == (int)eCosType.CosString) fontInfo.encRegistry = InternalModelUtil.GetString(encRegistry);
 
                     OPAQUE_64_BITS encOrdering = CosLayer.CosDictGet(encodingCISSystemInfo, ASLayer.ASAtomFromString("Ordering"));
-                    if (CosLayer.CosObjGetType(encOrdering) == (int)CosType.COS_STRING) fontInfo.encOrdering = InternalModelUtil.GetString(encOrdering);
+                    if (CosLayer.CosObjGetType(encOrdering) == (int)eCosType.CosString) fontInfo.encOrdering = InternalModelUtil.GetString(encOrdering);
 
                     OPAQUE_64_BITS encSupplement = CosLayer.CosDictGet(encodingCISSystemInfo, ASLayer.ASAtomFromString("Supplement"));
-                    if (CosLayer.CosObjGetType(encSupplement) == (int)CosType.COS_INTEGER) fontInfo.encSupplement = CosLayer.CosIntegerValue(encSupplement);
+                    if (CosLayer.CosObjGetType(encSupplement) == (int)eCosType.CosInteger) fontInfo.encSupplement = CosLayer.CosIntegerValue(encSupplement);
                 }
 
                 // encodingStream value printing as Uuencoding
@@ -187,19 +185,19 @@ namespace CyviDor.Model.Impl.Common
 
                 OPAQUE_64_BITS CIDSystemInfo = CosLayer.CosDictGet(pdFontCosObj, ASLayer.ASAtomFromString("CIDSystemInfo"));
 
-                if (CosLayer.CosObjGetType(CIDSystemInfo) == (int)CosType.COS_DICT)
+                if (CosLayer.CosObjGetType(CIDSystemInfo) == (int)eCosType.CosDict)
                 {
 
                     fontInfo.descendantFont.cidSystemInfo = new InternalModelUtil.CIDSystemInfo();
 
                     OPAQUE_64_BITS descendantRegistry = CosLayer.CosDictGet(CIDSystemInfo, ASLayer.ASAtomFromString("Registry"));
-                    if (CosLayer.CosObjGetType(descendantRegistry) == (int)CosType.COS_STRING) fontInfo.descendantFont.cidSystemInfo.registry = InternalModelUtil.GetString(descendantRegistry);
+                    if (CosLayer.CosObjGetType(descendantRegistry) == (int)eCosType.CosString) fontInfo.descendantFont.cidSystemInfo.registry = InternalModelUtil.GetString(descendantRegistry);
 
                     OPAQUE_64_BITS descendantOrdering = CosLayer.CosDictGet(CIDSystemInfo, ASLayer.ASAtomFromString("Ordering"));
-                    if (CosLayer.CosObjGetType(descendantOrdering) == (int)CosType.COS_STRING) fontInfo.descendantFont.cidSystemInfo.ordering = InternalModelUtil.GetString(descendantOrdering);
+                    if (CosLayer.CosObjGetType(descendantOrdering) == (int)eCosType.CosString) fontInfo.descendantFont.cidSystemInfo.ordering = InternalModelUtil.GetString(descendantOrdering);
 
                     OPAQUE_64_BITS descendantSupplement = CosLayer.CosDictGet(CIDSystemInfo, ASLayer.ASAtomFromString("Supplement"));
-                    if (CosLayer.CosObjGetType(descendantSupplement) == (int)CosType.COS_INTEGER) fontInfo.descendantFont.cidSystemInfo.supplement = CosLayer.CosIntegerValue(descendantSupplement);
+                    if (CosLayer.CosObjGetType(descendantSupplement) == (int)eCosType.CosInteger) fontInfo.descendantFont.cidSystemInfo.supplement = CosLayer.CosIntegerValue(descendantSupplement);
                     else fontInfo.descendantFont.cidSystemInfo.supplement = null;
                 }
 
@@ -209,16 +207,16 @@ namespace CyviDor.Model.Impl.Common
 
                 // Any CIDToGIDMap entry other than null counts as present. The name form (usually
                 // Identity) keeps its value, and for a stream only the type is recorded.
-                if (restype != ((int)CosType.COS_NULL))
+                if (restype != ((int)eCosType.CosNull))
                 {
                     fontInfo.descendantFont.hasCIDToGIDMap = true;
 
-                    if (restype == (int)CosType.COS_NAME)
+                    if (restype == (int)eCosType.CosName)
                     {
                         fontInfo.descendantFont.CIDToGIDMapType = "name";
                         fontInfo.descendantFont.CIDToGIDMap = InternalModelUtil.GetString(CosLayer.CosNameValue(CIDToGIDMap));
                     }
-                    else if (restype == (int)CosType.COS_STREAM)
+                    else if (restype == (int)eCosType.CosStream)
                     {
                         fontInfo.descendantFont.CIDToGIDMapType = "stream";
                     }
@@ -234,11 +232,11 @@ namespace CyviDor.Model.Impl.Common
 
                 OPAQUE_64_BITS fontBaseFont = CosLayer.CosDictGet(pdFontCosObj, ASLayer.ASAtomFromString("BaseFont"));
 
-                if (CosLayer.CosObjGetType(fontBaseFont) == (int)CosType.COS_NAME) fontInfo.descendantFont.baseFont = InternalModelUtil.GetString(CosLayer.CosNameValue(fontBaseFont));
+                if (CosLayer.CosObjGetType(fontBaseFont) == (int)eCosType.CosName) fontInfo.descendantFont.baseFont = InternalModelUtil.GetString(CosLayer.CosNameValue(fontBaseFont));
 
                 OPAQUE_64_BITS fontDescriptor = CosLayer.CosDictGet(pdFontCosObj, ASLayer.ASAtomFromString("FontDescriptor"));
 
-                if (CosLayer.CosObjGetType(fontDescriptor) == (int)CosType.COS_DICT)
+                if (CosLayer.CosObjGetType(fontDescriptor) == (int)eCosType.CosDict)
                 {
                     PopulateFontDescriptor(fontInfo.descendantFont, fontDescriptor,loadFontFile);
                 }
@@ -263,13 +261,13 @@ namespace CyviDor.Model.Impl.Common
             // The value -1 means no integer WMode was found. Valid PDF values are 0 for horizontal
             // and 1 for vertical writing.
             Int32 wmode = -1;
-            if (CosLayer.CosObjGetType(encodingStream) == (Int32)CosType.COS_STREAM)
+            if (CosLayer.CosObjGetType(encodingStream) == (Int32)eCosType.CosStream)
             {
                 OPAQUE_64_BITS encodingStreamDict = CosLayer.CosStreamDict(encodingStream);
-                if (CosLayer.CosObjGetType(encodingStreamDict) == (Int32)CosType.COS_DICT)
+                if (CosLayer.CosObjGetType(encodingStreamDict) == (Int32)eCosType.CosDict)
                 {
                     OPAQUE_64_BITS encodingDictMode = CosLayer.CosDictGet(encodingStreamDict, ASLayer.ASAtomFromString("WMode"));
-                    if (CosLayer.CosObjGetType(encodingDictMode) == (Int32)CosType.COS_INTEGER)
+                    if (CosLayer.CosObjGetType(encodingDictMode) == (Int32)eCosType.CosInteger)
                     {
                         wmode = CosLayer.CosIntegerValue(encodingDictMode);
                     }
@@ -289,13 +287,13 @@ namespace CyviDor.Model.Impl.Common
             // or because the object is not a stream.
             string useCMap = String.Empty;
 
-            if (CosLayer.CosObjGetType(encodingStream) == (Int32)CosType.COS_STREAM)
+            if (CosLayer.CosObjGetType(encodingStream) == (Int32)eCosType.CosStream)
             {
                 OPAQUE_64_BITS encodingStreamDict = CosLayer.CosStreamDict(encodingStream);
-                if (CosLayer.CosObjGetType(encodingStreamDict) == (Int32)CosType.COS_DICT)
+                if (CosLayer.CosObjGetType(encodingStreamDict) == (Int32)eCosType.CosDict)
                 {
                     OPAQUE_64_BITS encodingDictUseCMap = CosLayer.CosDictGet(encodingStreamDict, ASLayer.ASAtomFromString("UseCMap"));
-                    if (CosLayer.CosObjGetType(encodingDictUseCMap) == (Int32)CosType.COS_NAME)
+                    if (CosLayer.CosObjGetType(encodingDictUseCMap) == (Int32)eCosType.CosName)
                     {
                         useCMap = InternalModelUtil.GetString(CosLayer.CosNameValue(encodingDictUseCMap));
                     }
@@ -311,7 +309,7 @@ namespace CyviDor.Model.Impl.Common
             LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "InternalModelUtil", "GetBaseEncoding", "Begin");
 
             OPAQUE_64_BITS baseEncodingCOS = CosLayer.CosDictGet(encoding, ASLayer.ASAtomFromString("BaseEncoding"));
-            if (CosLayer.CosObjGetType(baseEncodingCOS) == (int)CosType.COS_NAME)
+            if (CosLayer.CosObjGetType(baseEncodingCOS) == (int)eCosType.CosName)
             {
                 LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "InternalModelUtil", "GetBaseEncoding", "Finish");
                 return InternalModelUtil.GetString(CosLayer.CosNameValue(baseEncodingCOS));
@@ -326,7 +324,7 @@ namespace CyviDor.Model.Impl.Common
         {
             OPAQUE_64_BITS differences = CosLayer.CosDictGet(encoding, ASLayer.ASAtomFromString("Differences"));
 
-            if (CosLayer.CosObjGetType(differences) == (int)CosType.COS_ARRAY)
+            if (CosLayer.CosObjGetType(differences) == (int)eCosType.CosArray)
             {
                 int len = CosLayer.CosArrayLength(differences);
 
@@ -338,15 +336,15 @@ namespace CyviDor.Model.Impl.Common
                 {
                     OPAQUE_64_BITS diff = CosLayer.CosArrayGet(differences, i);
 
-                    if (CosLayer.CosObjGetType(diff) == (Int32)CosType.COS_INTEGER)
+                    if (CosLayer.CosObjGetType(diff) == (Int32)eCosType.CosInteger)
                     {
                         sb.Append(CosLayer.CosIntegerValue(diff).ToString());
                     }
-                    else if (CosLayer.CosObjGetType(diff) == (Int32)CosType.COS_NAME)
+                    else if (CosLayer.CosObjGetType(diff) == (Int32)eCosType.CosName)
                     {
                         sb.Append(InternalModelUtil.GetString(CosLayer.CosNameValue(diff)));
                     }
-                    else if (CosLayer.CosObjGetType(diff) == (Int32)CosType.COS_STRING)
+                    else if (CosLayer.CosObjGetType(diff) == (Int32)eCosType.CosString)
                     {
                         sb.Append(InternalModelUtil.GetString(diff));
                     }
@@ -387,10 +385,10 @@ namespace CyviDor.Model.Impl.Common
             OPAQUE_64_BITS pdFontObj = PDLayer.PDFontGetCosObj(pdFont);
             // Subtype and encoding type are read only when the font object is a dictionary.
             // Otherwise those fields keep their prior values.
-            if (CosLayer.CosObjGetType(pdFontObj) == (int)CosType.COS_DICT)
+            if (CosLayer.CosObjGetType(pdFontObj) == (int)eCosType.CosDict)
             {
                 OPAQUE_64_BITS subType = CosLayer.CosDictGet(pdFontObj, ASLayer.ASAtomFromString("Subtype"));
-                if (CosLayer.CosObjGetType(subType) == (int)CosType.COS_NAME)
+                if (CosLayer.CosObjGetType(subType) == (int)eCosType.CosName)
                 {
                     basicFontInfo.fontSubtype = InternalModelUtil.GetString(CosLayer.CosNameValue(subType));
                 }
@@ -400,17 +398,17 @@ namespace CyviDor.Model.Impl.Common
                 // entry, are reported as "unknown".
                 switch (CosLayer.CosObjGetType(encoding))
                 {
-                    case (Int32)CosType.COS_STREAM:
+                    case (Int32)eCosType.CosStream:
                         {
                             basicFontInfo.encodingEntryType = "stream";
                         }
                         break;
-                    case (Int32)CosType.COS_DICT:
+                    case (Int32)eCosType.CosDict:
                         {
                             basicFontInfo.encodingEntryType = InternalModelUtil.EncodingEntryTypeDictionary;
                         }
                         break;
-                    case (Int32)CosType.COS_NAME:
+                    case (Int32)eCosType.CosName:
                         {
                             basicFontInfo.encodingEntryType = "name";
                         }

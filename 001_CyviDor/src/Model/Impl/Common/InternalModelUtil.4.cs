@@ -1,6 +1,7 @@
 namespace CyviDor.Model.Impl.Common
 {
     using CyviDor.Acrobat.Sdk.Enums;
+    using CosObjType = CyviDor.Acrobat.Sdk.Enums.eCosType;
     using CyviDor.Acrobat.Sdk.Functions;
     using CyviDor.Acrobat.Sdk.Structs;
     using System;
@@ -158,7 +159,7 @@ namespace CyviDor.Model.Impl.Common
         public static double? GetNumberValueFromCos(OPAQUE_64_BITS cosVal)
         {
             int cosObjType = CosLayer.CosObjGetType(cosVal);
-            if (cosObjType == (int)CosObjType.CosNone)
+            if (cosObjType == (int)CosObjType.CosNull)
                 return null;
             else if (cosObjType == (int)CosObjType.CosFixed)
             {
@@ -363,7 +364,7 @@ namespace CyviDor.Model.Impl.Common
             OPAQUE_64_BITS pdDest = PDLayer.PDActionGetDest(pdAction);
             int pdDestType = CosLayer.CosObjGetType(pdDest);
             string destKey = null;
-            if (pdDestType != (int)CosObjType.CosNone)
+            if (pdDestType != (int)CosObjType.CosNull)
             {
                 // A name or string destination is looked up among the document's named
                 // destinations instead of being resolved here.

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Translators.Api;
 
 
 namespace CyviDor.Model.Impl.Common

@@ -2,13 +2,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Acrobat.Sdk.VendArgs;
-using CyviDor.ExportModel;
-using CyviDor.Model.Common;
 using CyviDor.Model.Impl.Common;
-using CyviDor.RuleChecker.Common;
-using CyviDor.RuleChecker.Common.Tagging;
-using CyviDor.StructureTagger;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -844,7 +838,7 @@ namespace CyviDor.Model.Impl.Common
             OPAQUE_64_BITS formXObject = CosLayer.CosNewNull();
             PDELayer.PDEFormGetCosObj(pdeForm, ref formXObject);
             OPAQUE_64_BITS cosObj = CosLayer.CosDictGet(formXObject, ASLayer.ASAtomFromString("Ref"));
-            if (CosLayer.CosObjGetType(cosObj) != CosType.CosDict)
+            if (CosLayer.CosObjGetType(cosObj) != CosLayer.DICT)
             {
                 // A form with no content object also gives -1.
                 IntPtr pdeContent = PDELayer.PDEFormGetContent(pdeForm);
@@ -908,7 +902,7 @@ namespace CyviDor.Model.Impl.Common
                         break;
                     }
                     // Unknown elements are skipped, so they never count as a leaf.
-                    case ElementType.Unknown:
+                    case ElementType.None:
                     {
                         break;
                     }

@@ -6,7 +6,6 @@ using Sdk = CyviDor.Acrobat.Sdk;
 
 using LoggerLibrary;
 
-using CyviDor.PDDocHandling;
 using CyviDor.Model.Impl.Common.Modifier;
 
 namespace CyviDor.Model.Impl.Common

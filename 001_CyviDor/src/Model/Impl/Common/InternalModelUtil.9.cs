@@ -11,8 +11,7 @@ using static CyviDor.Acrobat.Sdk.Functions.CosLayer;
 using static CyviDor.Acrobat.Sdk.Functions.ASLayer;
 using static CyviDor.Acrobat.Sdk.Functions.AVLayer;
 using System.Collections.Generic;
-using static CyviDor.Acrobat.Sdk.Functions.PDFEWLayer;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 using System.Xml;
 using System.Globalization;
 using static CyviDor.Acrobat.Sdk.Functions.PDLayer;
@@ -23,10 +22,6 @@ namespace CyviDor.Model.Impl.Common
 {
     public partial class InternalModelUtil : ModelUtil
     {
-        public delegate void GetBBoxDelegate<T>(T obj, ref ASFixedRect bbox);
-        public delegate IntPtr GetPDOCMDDelegate<T>(T obj);
-        public delegate int GetSizedStringDelegate<T>(T obj, IntPtr buffer, int length);
-        public delegate int GetStringDelegate<T>(T obj, IntPtr buffer);
 
 
         [Flags]
@@ -310,10 +305,11 @@ namespace CyviDor.Model.Impl.Common
         public static readonly IntPtr NULL = IntPtr.Zero;
         public static readonly ASFixedRect EMPTY_BBOX = new ASFixedRect();
         /// <summary>
-        /// Initialised from a static field of this partial class, so it depends on
-        /// pdTextSpaceTextLen being declared in another part of it.
+        /// Made on first use (it calls the host), which also sets pdTextSpaceTextLen, declared in
+        /// another part of this class.
         /// </summary>
-        public static readonly IntPtr pdTextSpace = GetPDTextBuffer(" ", ref pdTextSpaceTextLen);
+        public static IntPtr pdTextSpace => _pdTextSpace != IntPtr.Zero ? _pdTextSpace : (_pdTextSpace = GetPDTextBuffer(" ", ref pdTextSpaceTextLen));
+        private static IntPtr _pdTextSpace;
 
 
         /// <summary>
@@ -517,10 +513,10 @@ namespace CyviDor.Model.Impl.Common
             ActionLogger.GetInstance.Log("CyviDor", "InternalModelUtil", "GetHasDisplayDocTitleValue", "Begin");
 
             OPAQUE_64_BITS viewerPreferencesValue = CosDictGet(catalogDict, ASAtomFromString("ViewerPreferences"));
-            if (CosObjGetType(viewerPreferencesValue) == (Int32)eCosObjType.CosDict)
+            if (CosObjGetType(viewerPreferencesValue) == (Int32)eCosType.CosDict)
             {
                 OPAQUE_64_BITS displayDocTitleValue = CosDictGet(viewerPreferencesValue, ASAtomFromString("DisplayDocTitle"));
-                if (CosObjGetType(displayDocTitleValue) == (Int32)eCosObjType.CosBoolean)
+                if (CosObjGetType(displayDocTitleValue) == (Int32)eCosType.CosBoolean)
                 {
                     ActionLogger.GetInstance.Log("CyviDor", "InternalModelUtil", "GetHasDisplayDocTitleValue", "Finish");
                     return true;

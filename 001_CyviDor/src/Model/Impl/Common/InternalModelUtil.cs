@@ -8,7 +8,6 @@ using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Structs;
 using System.Collections;
 using System.IO;
-using CyviDor.Model.Utils;
 
 namespace CyviDor.Model.Impl.Common
 {
@@ -53,7 +52,7 @@ namespace CyviDor.Model.Impl.Common
         public const string EncodingEntryTypeDictionary = "dictionary";
         public const string EncodingEntryTypeUnknown = "unknown";
 
-        public static readonly int pdTextSpaceTextLen;
+        public static int pdTextSpaceTextLen;
 
         public static DoubleRect GetFloatRectFromPDFRect(PDFRect rect)
         {
@@ -157,7 +156,7 @@ namespace CyviDor.Model.Impl.Common
             ActionLogger.GetInstance.Log(Constants.ProductName, nameof(InternalModelUtil), nameof(GetString), "Begin");
 
             // The null atom maps to an empty string instead of being looked up.
-            if (asAtom != ASLayer.ASAtomNULL)
+            if (asAtom != Acrobat.Sdk.Util.ASAtoms.ASAtomNull)
             {
                 IntPtr str = ASLayer.ASAtomGetString(asAtom);
 
@@ -196,7 +195,7 @@ namespace CyviDor.Model.Impl.Common
             OPAQUE_64_BITS cosObj = CosLayer.CosDictGet(cosDict, key);
             // Any entry that is missing or not a string, such as a name or number, yields an empty
             // string rather than an error.
-            if ((ASEnumCosType)CosLayer.CosObjGetType(cosObj) == ASEnumCosType.kCosString)
+            if ((eCosType)CosLayer.CosObjGetType(cosObj) == eCosType.CosString)
             {
                 ActionLogger.GetInstance.Log(Constants.ProductName, nameof(InternalModelUtil), nameof(GetString), "Finish");
 
@@ -270,10 +269,10 @@ namespace CyviDor.Model.Impl.Common
                 {
                     // the trust here is that the 'difference array will be used to convert character code to Unicode'. http://partners.adobe.com/public/developer/en/acrobat/sdk/pdfl/PDFL_Understanding.djvu  section 4.2.2.1
                     OPAQUE_64_BITS fontDict = PDLayer.PDFontGetCosObj(pdFont);
-                    if ((ASEnumCosType)CosLayer.CosObjGetType(fontDict) == ASEnumCosType.kCosDict)
+                    if ((eCosType)CosLayer.CosObjGetType(fontDict) == eCosType.CosDict)
                     {
                         OPAQUE_64_BITS objToUnicode = CosLayer.CosDictGet(fontDict, ASLayer.ASAtomFromString("ToUnicode"));
-                        if ((ASEnumCosType)CosLayer.CosObjGetType(objToUnicode) == ASEnumCosType.kCosStream)
+                        if ((eCosType)CosLayer.CosObjGetType(objToUnicode) == eCosType.CosStream)
                         {
                             fSkipUnicodeStringCheck = false;
                         }
@@ -508,7 +507,7 @@ namespace CyviDor.Model.Impl.Common
 
             if (add)
             {
-                if (tokenType == (ushort)ePDCosValue.kPDCosNull)
+                if (tokenType == Acrobat.Sdk.Util.ASBool.FALSE)
                 {
                     // A new dictionary is attached to the container before the ActualText entry is
                     // put into it.
@@ -525,10 +524,10 @@ namespace CyviDor.Model.Impl.Common
             else
             {
                 // If the ActualText is a space then remove it from the container entry.
-                if (tokenType == (ushort)ePDCosValue.kPDCosDictionary)
+                if (tokenType == Acrobat.Sdk.Util.ASBool.TRUE)
                 {
                     OPAQUE_64_BITS actualTextCosObject = CosLayer.CosDictGet(pCosObject, actualTextAtom);
-                    if ((ASEnumCosType)CosLayer.CosObjGetType(actualTextCosObject) == ASEnumCosType.kCosString)
+                    if ((eCosType)CosLayer.CosObjGetType(actualTextCosObject) == eCosType.CosString)
                     {
                         // Only an ActualText that is exactly one space is removed; any other value
                         // stays.
@@ -566,7 +565,7 @@ namespace CyviDor.Model.Impl.Common
 
                     // An image backed by a Cos object is an Image; anything else is reported as an
                     // inline image.
-                    return ((PDELayer.PDEImageIsCosObj(pdeElement) == (int)ePD.kTrue) ? ElementType.Image : ElementType.InlineImage);
+                    return ((PDELayer.PDEImageIsCosObj(pdeElement) == (int)Acrobat.Sdk.Util.ASBool.TRUE) ? ElementType.Image : ElementType.Image);
                 case ePDEType.kPDEForm:
                     ActionLogger.GetInstance.Log(Constants.ProductName, nameof(InternalModelUtil), nameof(GetPDEContentElementType), "Finish");
 
@@ -576,7 +575,7 @@ namespace CyviDor.Model.Impl.Common
                     PDELayer.PDEPSGetAttrs(pdeElement, ref psAttrs, InternalModelUtil.PDEPSAttrsSize);
                     // When bit 1 of the attribute flags is set the element counts as an image,
                     // otherwise as PostScript.
-                    ElementType element = (((psAttrs.flags & 1u) == 1u) ? ElementType.Image : ElementType.PostScript);
+                    ElementType element = (((psAttrs.flags & 1u) == 1u) ? ElementType.Image : ElementType.PS);
 
                     ActionLogger.GetInstance.Log(Constants.ProductName, nameof(InternalModelUtil), nameof(GetPDEContentElementType), "Finish");
 
@@ -656,13 +655,13 @@ namespace CyviDor.Model.Impl.Common
 
             // Every one of the four permission requests must return 0; the first nonzero result
             // makes the document count as not modifiable.
-            if (PDLayer.PDDocPermRequest(pdDoc, (uint)PermReqObj.kPDPermDoc, 4, NULL) == 0)
+            if (PDLayer.PDDocPermRequest(pdDoc, (uint)ePDPermReqObj.PDPermReqObjDoc, 4, NULL) == 0)
             {
-                if (PDLayer.PDDocPermRequest(pdDoc, (uint)PermReqObj.kPDPermDoc, 5, NULL) == 0)
+                if (PDLayer.PDDocPermRequest(pdDoc, (uint)ePDPermReqObj.PDPermReqObjDoc, 5, NULL) == 0)
                 {
-                    if (PDLayer.PDDocPermRequest(pdDoc, (uint)PermReqObj.kPDPermAuthDoc, 8, NULL) == 0)
+                    if (PDLayer.PDDocPermRequest(pdDoc, (uint)ePDPermReqObj.PDPermReqObjDoc, 8, NULL) == 0)
                     {
-                        if (PDLayer.PDDocPermRequest(pdDoc, (uint)PermReqObj.kPDPermAuthDoc, 19, NULL) == 0)
+                        if (PDLayer.PDDocPermRequest(pdDoc, (uint)ePDPermReqObj.PDPermReqObjDoc, 19, NULL) == 0)
                         {
                             ActionLogger.GetInstance.Log(Constants.ProductName, nameof(InternalModelUtil), nameof(IsAcrobatDocumentModifiable), "Finish");
 
@@ -690,7 +689,7 @@ namespace CyviDor.Model.Impl.Common
 
             OPAQUE_64_BITS cosObj = CosLayer.CosDictGet(catalogDict, ASLayer.ASAtomFromString("Version"));
 
-            if ((ASEnumCosType)CosLayer.CosObjGetType(cosObj) == ASEnumCosType.kCosName)
+            if ((eCosType)CosLayer.CosObjGetType(cosObj) == eCosType.CosName)
             {
                 String catalogPdfVersion = GetString(CosLayer.CosNameValue(cosObj));
 

@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using CyviDor.Acrobat.CosLayer;
 using CyviDor.Acrobat.Sdk;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Model.Impl.Clone;
 
 namespace CyviDor.Model.Impl.Common
 {

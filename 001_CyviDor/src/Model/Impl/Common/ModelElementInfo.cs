@@ -1,4 +1,4 @@
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace CyviDor.Model.Impl.Common
 {

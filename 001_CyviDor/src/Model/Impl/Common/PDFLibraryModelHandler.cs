@@ -6,8 +6,6 @@ using System.Diagnostics;
 
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.StructureValidator;
-using GarsaNex.Clarity.Verification;
-using GarsaNex.ClarityModel.Utilities;
 using LoggerLibrary;
 using CyviDor.Properties;
 using System.Security.Cryptography;
@@ -266,7 +264,7 @@ namespace CyviDor.Model.Impl.Common {
                     logGen += "Invalid path.\n\r";
                 _asPathName = asPathName;
                 validator.Passwords = Passwords;
-                validator.ELogger = (object)logger as GarsaNex.ClarityModel.Utilities.Logger;
+                validator.ELogger = (object)logger as Logger;
                 // 3. Open the pdf document.
                 logGen += "Calling open document\n\r";
                 IntPtr pDDoc = MyPDDocOpen(name, asPathName);

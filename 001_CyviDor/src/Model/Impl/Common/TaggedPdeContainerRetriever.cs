@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using CyviDor.Acrobat.Sdk.Enums;
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Model.Utils;
 
 
 namespace CyviDor.Model.Impl.Common
@@ -279,7 +278,7 @@ namespace CyviDor.Model.Impl.Common
         {
             if (partialModel == null)
             {
-                IInternalModelFactory internalModelFactoryfactory =
+                IModelElementFactory internalModelFactoryfactory =
                     ((IInternalModelHandler) ModelHandlerProvider.GetModelHandlerImpl(ModelElementFactoryType.Obj))
                     .GetModelElementFactory();
                 partialModel = internalModelFactoryfactory.CreateModel();

@@ -1,4 +1,3 @@
-using CyviDor.CommonLook;
 using CyviDor.Model.Impl;
 using CyviDor.Model.Impl.Common;
 using System;

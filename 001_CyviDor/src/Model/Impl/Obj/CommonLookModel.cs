@@ -7,14 +7,9 @@ using System.IO;
 
 using RGiesecke.DllExport;
 using CyviDor.Acrobat.Sdk.Functions;
-using CyviDor.Acrobat.Sdk.Structures;
-using CyviDor.Acrobat.Sdk.Types;
 using CyviDor.Model.Impl.Common;
 using CyviDor.Model.Impl.Common.Builder;
 using CyviDor.Model.Impl.Common.Modifier;
-using CyviDor.Utilities;
-using CyviDor.Model.Impl.Common.Writer;
-using CyviDor.Config;
 
 
 

@@ -35,7 +35,7 @@ namespace CyviDor.Model.Impl.Obj
 		}
 
 		/// <summary>
-		/// Not part of INameEncoding, so callers holding only the interface cannot change the name.
+		/// Sets the encoding name.
 		/// </summary>
 		public void SetEncodingName(string encodingName)
 		{

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CyviDor.Model.Impl.Common;
-using CyviDor.Util;
 
 namespace CyviDor.Model.Impl.Obj
 {

@@ -34,19 +34,19 @@ namespace CyviDor.Model.Impl.PDFLibrary
 		public IInternalModel CreateModel()
 		{
 			ActionLogger.GetInstance.Log("CyviDor", "ModelElementFactory", "CreateModel", "Begin");
-			LanteTroModel lanteTroModel = new LanteTroModel(this);
+			CommonLookModel lanteTroModel = new CommonLookModel(this);
 			ActionLogger.GetInstance.Log("CyviDor", "ModelElementFactory", "CreateModel", "Finish");
 			return lanteTroModel;
 		}
 
 		/// <summary>
 		/// Builds a model bound to native handles passed in as nint; they are handed to
-		/// LanteTroModel unchanged and not checked here.
+		/// the model unchanged and not checked here.
 		/// </summary>
 		public IInternalModel CreateModel(nint pluginExtension, nint avDoc, nint asPathName, nint pdDoc)
 		{
 			ActionLogger.GetInstance.Log("CyviDor", "ModelElementFactory", "CreateModel", "Begin");
-			LanteTroModel lanteTroModel = new LanteTroModel(this, pluginExtension, avDoc, asPathName, pdDoc);
+			CommonLookModel lanteTroModel = new CommonLookModel(this, pluginExtension, avDoc, asPathName, pdDoc);
 			ActionLogger.GetInstance.Log("CyviDor", "ModelElementFactory", "CreateModel", "Finish");
 			return lanteTroModel;
 		}

@@ -1,5 +1,5 @@
 using CyviDor.Model.Impl.Common;
-using logger = GarsaNex.LanteTro.PDF.LoggerLibrary;
+using logger = LoggerLibrary;
 
 namespace CyviDor.Model.Impl.Xml
 {

@@ -1,8 +1,6 @@
 using System;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Acrobat.Sdk.Types;
 using CyviDor.Model.Impl.Common;
-using CyviDor.Model.Impl.Resources;
 using LoggerLibrary;
 
 namespace CyviDor.Model.Impl.Xml

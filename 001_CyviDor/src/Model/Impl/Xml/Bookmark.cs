@@ -1,6 +1,5 @@
 using System;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Acrobat.Sdk.Types;
 using CyviDor.Model.Impl.Common;
 using LoggerLibrary;
 

@@ -313,7 +313,7 @@ namespace CyviDor.Model.Impl.Xml
                 // is not the one that read from file...
                 ElementType elementType = ModelUtil.GetElementType(localName);
 
-                if (elementType != ElementType.Unknown)
+                if (elementType != ElementType.None)
                 {
                     XmlElement xmlElement = (XmlElement)Create(elementType, localName, false);
                     ActionLogger.GetInstance.Log("CyviDor", this.GetType().Name, "CreateElement", "Finish");
@@ -533,6 +533,13 @@ namespace CyviDor.Model.Impl.Xml
             // saved info are left unbound.
             MapModelElements(GetDoc());
 
+            // The collections were filled with the saved copies; point them at the live nodes.
+            foreach (IList list in modelElementCollections.tagIDsToDirectChildren.Values) ToLiveElements(list);
+            ToLiveElements(modelElementCollections.rootTagDirectChildren);
+            ToLiveElements(modelElementCollections.rootBookmarkDirectChildren);
+            foreach (object pageNum in new ArrayList(modelElementCollections.pages.Keys))
+                modelElementCollections.pages[pageNum] = LiveElement(modelElementCollections.pages[pageNum]);
+
             // Need to do this only if the role map was customized.
             // we use the "loaded" flag to indicate that we are done loading.
             // Set the flag on now so the SetTagType will work.
@@ -543,6 +550,13 @@ namespace CyviDor.Model.Impl.Xml
             loaded = true;
             ActionLogger.GetInstance.Log("CyviDor", this.GetType().Name, "ReBuildModelElementsMap", "Finish");
         }
+
+        private void ToLiveElements(IList list)
+        {
+            for (int i = 0; i < list.Count; i++) list[i] = LiveElement(list[i]);
+        }
+
+        private object LiveElement(object copy) => GetModelElementInfo(((IModelElement)copy).GetID())?.modelElement ?? copy;
 
         /// <summary>
         /// Re-applies each tag's type name through SetTagTypeName, recursing into nested tags, so
@@ -704,7 +718,7 @@ namespace CyviDor.Model.Impl.Xml
             // To create model from Acrobat
             // Get modelBuildingConfig from configuration file |XMLModelBuildingConfig.json|.
             // Stock location of this file is : |C:\ProgramData\GarsaNex Technologies\CommonLook AI Service\XMLModelBuildingConfig.json|.
-            string pathModelBuildingConfig = Path.Combine(Environment.GetFolderPath(
+            string pathModelBuildingConfig = System.IO.Path.Combine(Environment.GetFolderPath(
                 Environment.SpecialFolder.CommonApplicationData), @"GarsaNex Technologies\CommonLook AI Service\XMLModelBuildingConfig.json");
             // The config is stored before building, so ModelBuilder can read it through
             // GetModelBuildingConfig.
@@ -866,7 +880,11 @@ namespace CyviDor.Model.Impl.Xml
                     "not loaded or is loading");
             }
 
-            Save(xmlFileName);
+            // The side tables go in a trailing block that a reload reads and removes; it is taken
+            // out of the live tree again once written.
+            WriteModelElementCollectionsToXML();
+            try { Save(xmlFileName); }
+            finally { DocumentElement.RemoveChild(DocumentElement.LastChild); }
 
             ActionLogger.GetInstance.Log("CyviDor", this.GetType().Name, "WriteModel", "Finish");
         }
@@ -957,7 +975,9 @@ namespace CyviDor.Model.Impl.Xml
                     "not loaded or is loading");
             }
 
-            Save(stringWriter);
+            WriteModelElementCollectionsToXML();
+            try { Save(stringWriter); }
+            finally { DocumentElement.RemoveChild(DocumentElement.LastChild); }
             ActionLogger.GetInstance.Log("CyviDor", this.GetType().Name, "WriteModel", "Finish");
         }
 

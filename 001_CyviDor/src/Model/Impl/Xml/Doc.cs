@@ -1,5 +1,4 @@
 using CyviDor.Model.Impl.Common;
-using CyviDor.Model.Impl.Xml.Helpers;
 using LoggerLibrary;
 using System;
 using System.Linq;

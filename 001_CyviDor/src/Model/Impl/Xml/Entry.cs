@@ -27,9 +27,9 @@ namespace CyviDor.Model.Impl.Xml
         public Entry(IInternalModel model)
             : base(ModelElementTypeName, model)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "Entry",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "Entry",
                 "Begin");
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "Entry",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "Entry",
                 "Finish");
         }
 
@@ -40,14 +40,14 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         protected override void Init(IInternalModel model)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "Init",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "Init",
                 "Begin");
             // Base initialisation runs before the children are added.
             base.Init(model);
             //set text children
             SetStructuralElement(ElementType.CustomTag, model);
             SetStructuralElement(ElementType.MappedTo, model);
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "Init",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "Init",
                 "Finish");
         }
 
@@ -57,62 +57,62 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public override void SetID(int newID)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "SetID",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "SetID",
                 "Begin");
             base.SetID(newID);
             SetStructuralChildrenModelElementInfos();
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "SetID",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "SetID",
                 "Finish");
         }
 
         public override ElementType GetElementType()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "GetElementType",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "GetElementType",
                 "Begin");
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "GetElementType",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "GetElementType",
                 "Finish");
             return ElementType.Entry;
         }
 
         public string GetCustomTag()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "GetCustomTag",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "GetCustomTag",
                 "Begin");
             // Casting the child to ITextModelElement requires the CustomTag child created in Init
             // to be present.
             string customTagString = ((ITextModelElement)this[CustomTagElementName]).GetText();
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "GetCustomTag",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "GetCustomTag",
                 "Finish");
             return customTagString;
         }
 
         public void SetCustomTag(string newCustomTag)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "SetCustomTag",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "SetCustomTag",
                 "Begin");
             ((ITextModelElement)this[CustomTagElementName]).SetText(newCustomTag);
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "SetCustomTag",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "SetCustomTag",
                 "Finish");
         }
 
         public string GetMappedTo()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "GetMappedTo",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "GetMappedTo",
                 "Begin");
             // Reads the tag this custom tag is mapped to, from the MappedTo text child created in
             // Init.
             string mappedToString = ((ITextModelElement)this[MappedToElementName]).GetText();
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "GetMappedTo",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "GetMappedTo",
                 "Finish");
             return mappedToString;
         }
 
         public void SetMappedTo(string newTag)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "SetMappedTo",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "SetMappedTo",
                 "Begin");
             ((ITextModelElement)this[MappedToElementName]).SetText(newTag);
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Entry", "SetMappedTo",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Entry", "SetMappedTo",
                 "Finish");
         }
     }

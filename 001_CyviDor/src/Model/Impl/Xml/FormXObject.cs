@@ -1,4 +1,3 @@
-using CyviDor.Acrobat.Sdk.Types;
 using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Model.Impl.Common;
 using LoggerLibrary;

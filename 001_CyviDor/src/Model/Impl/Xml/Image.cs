@@ -21,9 +21,9 @@ namespace CyviDor.Model.Impl.Xml
         public Image(IInternalModel model)
             : base(ModelElementTypeName, model)
         { 
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Image", "Image",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Image", "Image",
                 "Begin");
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Image", "Image",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Image", "Image",
                 "Finish");
 
         }
@@ -35,9 +35,9 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public override ElementType GetElementType()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Image", "GetElementType",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Image", "GetElementType",
                 "Begin");
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Image", "GetElementType",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Image", "GetElementType",
                 "Finish");
             return ElementType.Image;
         }

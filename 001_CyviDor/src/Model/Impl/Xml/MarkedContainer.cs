@@ -28,9 +28,9 @@ namespace CyviDor.Model.Impl.Xml
         public MarkedContainer(IInternalModel model)
             : base(ModelElementTypeName, model)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "MarkedContainer",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "MarkedContainer",
                 "Begin");
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "MarkedContainer",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "MarkedContainer",
                 "Finish");
         }
 
@@ -40,7 +40,7 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         protected override void Init(IInternalModel model)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "Init",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "Init",
                 "Begin");
             base.Init(model);
 
@@ -49,15 +49,15 @@ namespace CyviDor.Model.Impl.Xml
             SetAttribute(OptionalContentGroupMember.OptionalContentGroupMemberAttributeName, string.Empty);
             SetAttribute(MCTagAttributeName, string.Empty);
             SetAttribute(TagIDAttributeName, ModelUtil.NONE_STR);
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "Init",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "Init",
                 "Finish");
         }
 
         public override ElementType GetElementType()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "GetElementType",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "GetElementType",
                 "Begin");
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "GetElementType",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "GetElementType",
                 "Finish");
             return ElementType.MarkedContainer;
         }
@@ -68,29 +68,29 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public bool IsArtifact()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "IsArtifact",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "IsArtifact",
                 "Begin");
             bool artifact = GetMCTag() == Artifact;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "IsArtifact",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "IsArtifact",
                 "Finish");
             return artifact;
         }
 
         public string GetMCTag()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "GetMCTag",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "GetMCTag",
                 "Begin");
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "GetMCTag",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "GetMCTag",
                 "Finish");
             return this.Attributes[MCTagAttributeName].Value;
         }
 
         public void SetMCTag(string mcTag)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "SetMCTag",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "SetMCTag",
                 "Begin");
             this.Attributes[MCTagAttributeName].Value = mcTag;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "SetMCTag",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "SetMCTag",
                 "Finish");
         }
 
@@ -100,10 +100,10 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public void SetTagID(int tagID)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "SetTagID",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "SetTagID",
                 "Begin");
             this.Attributes[TagIDAttributeName].Value = tagID.ToString();
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "SetTagID",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "SetTagID",
                 "Finish");
         }
 
@@ -113,10 +113,10 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public int GetTagID()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "GetTagID",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "GetTagID",
                 "Begin");
             int tagID = XmlConvert.ToInt32(this.Attributes[TagIDAttributeName].Value);
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "GetTagID",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "GetTagID",
                 "Finish");
             return tagID;
         }
@@ -127,10 +127,10 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public bool IsDirectlyTagged()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "IsDirectlyTagged",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "IsDirectlyTagged",
                 "Begin");
             bool isDirec = GetTagID() != -1;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "IsDirectlyTagged",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "IsDirectlyTagged",
                 "Finish");
             return isDirec;
         }
@@ -141,20 +141,20 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public bool IsOptionalContentGroupMember()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "IsOptionalContentGroupMember",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "IsOptionalContentGroupMember",
                 "Begin");
             bool memberOfOptContentGroup = this.Attributes[OptionalContentGroupMember.OptionalContentGroupMemberAttributeName].Value == "1";
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "IsOptionalContentGroupMember",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "IsOptionalContentGroupMember",
                 "Finish");
             return memberOfOptContentGroup;
         }
 
         public void SetOptionalContentGroupMember(bool optionalContentGroupMember)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "SetOptionalContentGroupMember",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "SetOptionalContentGroupMember",
                 "Begin");
             this.Attributes[OptionalContentGroupMember.OptionalContentGroupMemberAttributeName].Value = optionalContentGroupMember ? "1" : "0";
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "SetOptionalContentGroupMember",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "MarkedContainer", "SetOptionalContentGroupMember",
                 "Finish");
         }
     }

@@ -40,17 +40,18 @@ namespace CyviDor.Model.Impl.Xml
         public static readonly string IsMarkedAttributeName = "isMarked";
 
         /// <summary>
-        /// Each field is set once in Init and points at a child element of this one; the getters
-        /// and setters below read and write through it.
+        /// Each one is the child element of that name, looked up on each use so that it also
+        /// works after a load from XML, where Init does not run; the getters and setters below
+        /// read and write through it.
         /// </summary>
-        private ITextModelElement title;
-        private ITextModelElement author;
-        private ITextModelElement subject;
-        private ITextModelElement keywords;
-        private ITextModelElement docLang;
-        private ITextModelElement displayDocTitle;
-        private ITextModelElement suspects;
-        private ITextModelElement xmp;
+        private ITextModelElement title => (ITextModelElement)this["Title"];
+        private ITextModelElement author => (ITextModelElement)this["Author"];
+        private ITextModelElement subject => (ITextModelElement)this["Subject"];
+        private ITextModelElement keywords => (ITextModelElement)this["Keywords"];
+        private ITextModelElement docLang => (ITextModelElement)this["DocLang"];
+        private ITextModelElement displayDocTitle => (ITextModelElement)this["DisplayDocTitle"];
+        private ITextModelElement suspects => (ITextModelElement)this["Suspects"];
+        private ITextModelElement xmp => (ITextModelElement)this["XMP"];
 
         public MetaData(IInternalModel model) : base(ModelElementTypeName, model)
         {
@@ -87,16 +88,14 @@ namespace CyviDor.Model.Impl.Xml
             SetAttribute(IsWCAG2_2CompliantAttributeName, string.Empty);
             SetAttribute(IsMarkedAttributeName, string.Empty);
 
-            // The casts assume SetStructuralElement returns an ITextModelElement for each of these
-            // types; if it returns anything else, Init throws InvalidCastException.
-            title = (ITextModelElement)SetStructuralElement(ElementType.Title, model);
-            author = (ITextModelElement)SetStructuralElement(ElementType.Author, model);
-            subject = (ITextModelElement)SetStructuralElement(ElementType.Subject, model);
-            keywords = (ITextModelElement)SetStructuralElement(ElementType.Keywords, model);
-            docLang = (ITextModelElement)SetStructuralElement(ElementType.DocLang, model);
-            displayDocTitle = (ITextModelElement)SetStructuralElement(ElementType.DisplayDocTitle, model);
-            suspects = (ITextModelElement)SetStructuralElement(ElementType.Suspects, model);
-            xmp = (ITextModelElement)SetStructuralElement(ElementType.XMP, model);
+            SetStructuralElement(ElementType.Title, model);
+            SetStructuralElement(ElementType.Author, model);
+            SetStructuralElement(ElementType.Subject, model);
+            SetStructuralElement(ElementType.Keywords, model);
+            SetStructuralElement(ElementType.DocLang, model);
+            SetStructuralElement(ElementType.DisplayDocTitle, model);
+            SetStructuralElement(ElementType.Suspects, model);
+            SetStructuralElement(ElementType.XMP, model);
             ActionLogger.GetInstance.Log("CyviDor", "MetaData", "Init", "Finish");
         }
 

@@ -1,5 +1,4 @@
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Acrobat.Sdk.Types;
 using CyviDor.Model.Impl.Common;
 using LoggerLibrary;
 

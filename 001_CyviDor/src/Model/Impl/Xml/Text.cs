@@ -1,5 +1,4 @@
 using System;
-using CyviDor.Error;
 using CyviDor.Model.Impl.Common;
 
 namespace CyviDor.Model.Impl.Xml

@@ -1,4 +1,3 @@
-using CyviDor.Error;
 using CyviDor.Model.Impl.Common;
 using System;
 

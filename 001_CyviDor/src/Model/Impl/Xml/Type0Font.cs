@@ -82,9 +82,9 @@ namespace CyviDor.Model.Impl.Xml
         public Type0Font(IInternalModel model)
             : base(model)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "Type0Font", 
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "Type0Font", 
                 "Begin");
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "Type0Font",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "Type0Font",
                 "Finish");
         }
 
@@ -100,7 +100,7 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         protected override void Init(IInternalModel model)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "Init",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "Init",
                 "Begin");
             // Base attributes are set first, so this type's attributes are added after them on the
             // same element.
@@ -117,7 +117,7 @@ namespace CyviDor.Model.Impl.Xml
             SetAttribute(Type0Font.DescendantSubtypeAttibuteName, string.Empty);
             SetAttribute(Type0Font.DescendantCIDAttibuteName, string.Empty);
             SetAttribute(Type0Font.EncodingStreamAttibuteName, string.Empty);
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "Init",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "Init",
                 "Finish");
         }
 
@@ -127,30 +127,30 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public bool HasEncodingDictionary()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "HasEncodingDictionary",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "HasEncodingDictionary",
                 "Begin");
             bool hasEncDict = this.Attributes[HasEncodingDictionaryAttributeName].Value == "1";
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "HasEncodingDictionary",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "HasEncodingDictionary",
                 "Finish");
             return hasEncDict;
         }
 
         public string GetEncodingRegistry()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingRegistry",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingRegistry",
                 "Begin");
             string encRegistry = this.Attributes[EncodingRegistryAttributeName].Value;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingRegistry",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingRegistry",
                 "Finish");
             return encRegistry;
         }
 
         public string GetEncodingOrdering()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingOrdering",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingOrdering",
                 "Begin");
             string encOrdering = this.Attributes[EncodingOrderingAttributeName].Value;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingOrdering",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingOrdering",
                 "Finish");
             return encOrdering;
         }
@@ -161,32 +161,32 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public int GetEncodingSupplement()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingSupplement",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingSupplement",
                 "Begin");
             // XmlConvert parses culture-independently, so "3" gives 3, while surrounding
             // whitespace or a sign in another format throws.
             int encSupplement = XmlConvert.ToInt32(this.Attributes[EncodingSupplementAttributeName].Value);
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingSupplement",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingSupplement",
                 "Finish");
             return encSupplement;
         }
 
         public string GetRegistry()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetRegistry",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetRegistry",
                 "Begin");
             string regsitry = this.Attributes[RegistryAttributeName].Value;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetRegistry",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetRegistry",
                 "Finish");
             return regsitry;
         }
 
         public string GetOrdering()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetOrdering",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetOrdering",
                 "Begin");
             string ordering = this.Attributes[OrderingAttributeName].Value;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetOrdering",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetOrdering",
                 "Finish");
             return ordering;
         }
@@ -197,10 +197,10 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public int GetSupplement()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetSupplement",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetSupplement",
                 "Begin");
             int supplement = XmlConvert.ToInt32(this.Attributes[SupplementAttributeName].Value);
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetSupplement",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetSupplement",
                 "Finish");
             return supplement;
         }
@@ -210,28 +210,28 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public void SetHasEncodingDictionary(bool flag)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetHasEncodingDictionary",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetHasEncodingDictionary",
                 "Begin");
             this.Attributes[HasEncodingDictionaryAttributeName].Value = flag ? "1" : "0";
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetHasEncodingDictionary",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetHasEncodingDictionary",
                 "Finish");
         }
 
         public void SetEncodingRegistry(string encRegistry)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingRegistry",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingRegistry",
                 "Begin");
             this.Attributes[EncodingRegistryAttributeName].Value = encRegistry;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingRegistry",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingRegistry",
                 "Finish");
         }
 
         public void SetEncodingOrdering(string encOrdering)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingOrdering",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingOrdering",
                 "Begin");
             this.Attributes[EncodingOrderingAttributeName].Value = encOrdering;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingOrdering",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingOrdering",
                 "Finish");
         }
 
@@ -241,37 +241,37 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public void SetEncodingSupplement(int encSupplement)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingSupplement",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingSupplement",
                 "Begin");
             this.Attributes[EncodingSupplementAttributeName].Value = encSupplement.ToString();
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingSupplement",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingSupplement",
                 "Finish");
         }
 
         public void SetRegistry(string registry)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetRegistry",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetRegistry",
                 "Begin");
             this.Attributes[RegistryAttributeName].Value = registry;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetRegistry",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetRegistry",
                 "Finish");
         }
 
         public void SetOrdering(string ordering)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetOrdering",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetOrdering",
                 "Begin");
             this.Attributes[OrderingAttributeName].Value = ordering;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetOrdering",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetOrdering",
                 "Finish");
         }
 
         public void SetSupplement(int supplement)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetSupplement",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetSupplement",
                 "Begin");
             this.Attributes[SupplementAttributeName].Value = supplement.ToString();
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetSupplement",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetSupplement",
                 "Finish");
         }
 
@@ -281,20 +281,20 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public string GetDescendantCIDFontSubtype()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetDescendantCIDFontSubtype",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetDescendantCIDFontSubtype",
                 "Begin");
             string typeSubtype = this.Attributes[DescendantSubtypeAttibuteName].Value;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetDescendantCIDFontSubtype",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetDescendantCIDFontSubtype",
                 "Finish");
             return typeSubtype;
         }
 
         public void SetDescendantCIDFontSubtype(string subtype)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetDescendantCIDFontSubtype",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetDescendantCIDFontSubtype",
                 "Begin");
             this.Attributes[DescendantSubtypeAttibuteName].Value = subtype;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetDescendantCIDFontSubtype",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetDescendantCIDFontSubtype",
                 "Finish");
         }
 
@@ -324,21 +324,21 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public void SetDescendantCIDFont(IDescendantCIDFont descFont)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetDescendantCIDFont",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetDescendantCIDFont",
                 "Begin");
             // The cast requires descFont to be a ModelElement; any other IDescendantCIDFont
             // implementation throws InvalidCastException.
             this.Attributes[DescendantCIDAttibuteName].Value = ((ModelElement)descFont).OuterXml;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetDescendantCIDFont",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetDescendantCIDFont",
                 "Finish");
         }
 
         public string GetEncodingStream()
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingStream",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingStream",
                 "Begin");
             string encodingStream = this.Attributes[EncodingStreamAttibuteName].Value;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingStream",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "GetEncodingStream",
                 "Finish");
             return encodingStream;
         }
@@ -349,10 +349,10 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public void SetEncodingStream(string stream)
         {
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingStream",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingStream",
                 "Begin");
             this.Attributes[EncodingStreamAttibuteName].Value = stream;
-            ActionLogger.GetInstance.Log(CyviDor.Model.Impl.Common.ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingStream",
+            ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "SetEncodingStream",
                 "Finish");
         }
     }

@@ -1,4 +1,3 @@
-using CyviDor.Error;
 using CyviDor.Model.Impl.Common;
 
 namespace CyviDor.Model.Impl.Xml

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
 
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 using CyviDor.Acrobat.Sdk.Callbacks;
 using CyviDor.Acrobat.Sdk.Enums;
@@ -988,7 +988,7 @@ namespace CyviDor.Model.Impl.Common.Builder
                 IntPtr pdeElement = PDELayer.PDEContentGetElem(pdeContent, i);
 
                 ElementType type = InternalModelUtil.GetPDEContentElementType(pdeElement);
-                if(type != ElementType.Null)
+                if(type != ElementType.None)
                 {
                     if(type == ElementType.MarkedContainer)
                     {
@@ -1346,7 +1346,7 @@ namespace CyviDor.Model.Impl.Common.Builder
             {
                 IntPtr pdeElement = PDELayer.PDEContentGetElem(pdeContent, i);
                 ElementType type = InternalModelUtil.GetPDEContentElementType(pdeElement);
-                if(type != ElementType.Null)
+                if(type != ElementType.None)
                 {
                     if(type == ElementType.MarkedContainer)
                     {

@@ -1,5 +1,5 @@
 using System.Collections;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace CyviDor.Model.Impl.Common.Modifier
 {

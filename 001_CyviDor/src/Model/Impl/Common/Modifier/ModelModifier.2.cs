@@ -14,7 +14,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
         /// </summary>
         private void ApplyAnnotationsChanges()
         {
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "ApplyAnnotationsChanges", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "ApplyAnnotationsChanges", "Begin");
             if (pageNumToChangedAnnotations.Count == 0)
             {
                 return;
@@ -107,7 +107,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
                 }
             }
             pageLocker.Release(false);
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "ApplyAnnotationsChanges", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "ApplyAnnotationsChanges", "Finish");
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
         /// </summary>
         private void SetAnnotationAttributes(IAnnotation annotation, Acrobat.Sdk.Structs.OPAQUE_64_BITS pdAnnotCosDict)
         {
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "SetAnnotationAttributes", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "SetAnnotationAttributes", "Begin");
             ushort atomContents = Acrobat.Sdk.Functions.ASLayer.ASAtomFromString("Contents");
             InternalModelUtil.DestroyCosObjEntryInDictionary(pdAnnotCosDict, atomContents);
             // HasContents tells an empty value apart from no value. An empty string is written as
@@ -154,7 +154,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
 
             SetAnnotationExtendedAttributes(pdAnnotCosDict, annotation);
 
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "SetAnnotationAttributes", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "SetAnnotationAttributes", "Finish");
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
         /// </summary>
         private void SetAnnotationExtendedAttributes(Acrobat.Sdk.Structs.OPAQUE_64_BITS pdAnnotCosDict, IAnnotation annotation)
         {
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "SetAnnotationExtendedAttributes", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "SetAnnotationExtendedAttributes", "Begin");
             Acrobat.Sdk.Structs.OPAQUE_64_BITS tooltipDict = Acrobat.Sdk.Functions.CosLayer.CosNewNull();
             if (annotation.GetSubtype() == "Widget")
             {
@@ -172,12 +172,12 @@ namespace CyviDor.Model.Impl.Common.Modifier
                 // For a widget with a Parent dictionary, TU goes on the widget itself when it
                 // carries its own FT entry. Otherwise it goes on the parent only when the model
                 // names a parent identifier.
-                if (Acrobat.Sdk.Functions.CosLayer.CosObjGetType(parentCosObj) == (int)CosType.CosDict)
+                if (Acrobat.Sdk.Functions.CosLayer.CosObjGetType(parentCosObj) == (int)Acrobat.Sdk.Enums.eCosType.CosDict)
                 {
                     //Only if this is merged field and has changed parent in the input model we should save the tag on parent.
                     ushort atomFT = Acrobat.Sdk.Functions.ASLayer.ASAtomFromString("FT");
                     Acrobat.Sdk.Structs.OPAQUE_64_BITS ft = Acrobat.Sdk.Functions.CosLayer.CosDictGet(pdAnnotCosDict, atomFT);
-                    if (Acrobat.Sdk.Functions.CosLayer.CosObjGetType(ft) == (int)CosType.CosName)
+                    if (Acrobat.Sdk.Functions.CosLayer.CosObjGetType(ft) == (int)Acrobat.Sdk.Enums.eCosType.CosName)
                     {
                         tooltipDict = pdAnnotCosDict;
                     }
@@ -323,7 +323,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
                     Acrobat.Sdk.Functions.PDLayer.PDLinkAnnotSetAction(pdAnnotCosDict, action);
                 }
             }
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "SetAnnotationExtendedAttributes", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "SetAnnotationExtendedAttributes", "Finish");
         }
 
         /// <summary>
@@ -332,11 +332,11 @@ namespace CyviDor.Model.Impl.Common.Modifier
         /// </summary>
         private bool AreTagDirectChildrenEqual(IList tagDirectChildren, IList originalDirectChildren)
         {
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "AreTagDirectChildrenEqual", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "AreTagDirectChildrenEqual", "Begin");
             int currentChildrenCount = tagDirectChildren.Count;
             if (currentChildrenCount != originalDirectChildren.Count)
             {
-                CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "AreTagDirectChildrenEqual", "Finish");
+                LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "AreTagDirectChildrenEqual", "Finish");
                 return false;
             }
             for (int i = 0; i < currentChildrenCount; i++)
@@ -348,11 +348,11 @@ namespace CyviDor.Model.Impl.Common.Modifier
                 }
                 if (child != originalDirectChildren[i])
                 {
-                    CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "AreTagDirectChildrenEqual", "Finish");
+                    LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "AreTagDirectChildrenEqual", "Finish");
                     return false;
                 }
             }
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "AreTagDirectChildrenEqual", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "AreTagDirectChildrenEqual", "Finish");
             return true;
         }
 
@@ -363,10 +363,10 @@ namespace CyviDor.Model.Impl.Common.Modifier
         /// </summary>
         private void VerifyVirtualTagsChanges()
         {
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualTagsChanges", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualTagsChanges", "Begin");
             if (virtualTags.Count == 0)
             {
-                CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualTagsChanges", "Finish");
+                LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualTagsChanges", "Finish");
                 return;
             }
 
@@ -458,7 +458,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
             // The root is processed only when its current children differ from the original root
             // list.
             processTagRoot = !InternalModelUtil.IsChildrenListEqualDirectChildren((model.GetDoc().GetTags()), elementCollections.rootTagDirectChildren);
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualTagsChanges", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualTagsChanges", "Finish");
         }
 
         /// <summary>
@@ -468,11 +468,11 @@ namespace CyviDor.Model.Impl.Common.Modifier
         /// </summary>
         private void VerifyChanges()
         {
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyChanges", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyChanges", "Begin");
             VerifyVirtualBookmarksChanges();
             VerifyVirtualTagsChanges();
             VerifyVirtualPagesChanges();
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyChanges", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyChanges", "Finish");
         }
 
 
@@ -482,11 +482,11 @@ namespace CyviDor.Model.Impl.Common.Modifier
         /// </summary>
         private void VerifyVirtualBookmarksChanges()
         {
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualBookmarksChanges", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualBookmarksChanges", "Begin");
             //Root changes if any bookmarks is deleted, for example.
             if (virtualBookmarks.Count == 0)
             {
-                CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualBookmarksChanges", "Finish");
+                LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualBookmarksChanges", "Finish");
                 return;
             }
 
@@ -534,15 +534,15 @@ namespace CyviDor.Model.Impl.Common.Modifier
 
             // The root is processed only when there are bookmarks left to process.
             processBookmarkRoot = virtualBookmarks.Count > 0 && !InternalModelUtil.IsChildrenListEqualDirectChildren(model.GetDoc().GetBookmarks(), elementCollections.rootTagDirectChildren);
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualBookmarksChanges", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualBookmarksChanges", "Finish");
         }
 
         private void VerifyVirtualPagesChanges()
         {
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualPagesChanges", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualPagesChanges", "Begin");
             if (virtualPages.Count == 0)
             {
-                CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualPagesChanges", "Finish");
+                LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualPagesChanges", "Finish");
                 return;
             }
 
@@ -565,23 +565,23 @@ namespace CyviDor.Model.Impl.Common.Modifier
                 int pageNum = (int)vpEntries.Key;
                 virtualPages.Remove(pageNum);
             }
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualPagesChanges", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualPagesChanges", "Finish");
         }
 
         //The goal is to determine which pages have changed so we won't need to touch all the pages.
         private void CollectPotentiallyChangedPages()
         {
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "CollectPotentiallyChangedPages", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "CollectPotentiallyChangedPages", "Begin");
             CollectPagesReferencedByChangedTags();
 
             CollectPagesWithChangedArtifacts();
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "CollectPotentiallyChangedPages", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "CollectPotentiallyChangedPages", "Finish");
         }
 
         //Collect all potentially changed containers and artifacts.
         private void BuildPotentiallyChangedPagesCollections()
         {
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildPotentiallyChangedPagesCollections", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildPotentiallyChangedPagesCollections", "Begin");
             //Basic information about elements.
             /*
             - Physical Sorted Children (PhysicalLeaf, InternalText or, eventually also FormXObject with content or Container. leaf/nested containers)
@@ -590,7 +590,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
             */
             if (virtualPages.Count == 0)
             {
-                CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildPotentiallyChangedPagesCollections", "Finish");
+                LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildPotentiallyChangedPagesCollections", "Finish");
                 return;
             }
             IDictionaryEnumerator modelElementEntires = elementCollections.modelElementsInfo.GetEnumerator();
@@ -679,12 +679,12 @@ namespace CyviDor.Model.Impl.Common.Modifier
             // This must run after the sort above, because the recursion copies the child lists in
             // their order.
             BuildOriginalTaggedContainersToOriginalLeafChildren();
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildPotentiallyChangedPagesCollections", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildPotentiallyChangedPagesCollections", "Finish");
         }
 
         private void BuildOriginalTaggedContainersToOriginalLeafChildren()
         {
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildOriginalTaggedContainersToOriginalLeafChildren", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildOriginalTaggedContainersToOriginalLeafChildren", "Begin");
             IDictionaryEnumerator modelElementEntires = virtualPages.GetEnumerator();
             while (modelElementEntires.MoveNext())
             {
@@ -700,7 +700,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
                     }
                 }
             }
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildOriginalTaggedContainersToOriginalLeafChildren", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildOriginalTaggedContainersToOriginalLeafChildren", "Finish");
         }
 
         /// <summary>
@@ -710,11 +710,11 @@ namespace CyviDor.Model.Impl.Common.Modifier
         /// </summary>
         private void BuildOriginalTaggedContainerToOriginalLeafChildren(int containerID, VirtualPage vp, IList taggedContainerLeafChildren)
         {
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildOriginalTaggedContainerToOriginalLeafChildren", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildOriginalTaggedContainerToOriginalLeafChildren", "Begin");
             IList allTaggedContainerChildren = (IList)vp.originalElementIDToSortedOriginalChildrenList[containerID];
             if (allTaggedContainerChildren == null)
             {
-                CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildOriginalTaggedContainerToOriginalLeafChildren", "Finish");
+                LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildOriginalTaggedContainerToOriginalLeafChildren", "Finish");
                 return;
             }
             int count = allTaggedContainerChildren.Count;
@@ -735,7 +735,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
                     taggedContainerLeafChildren.Add(child);
                 }
             }
-            CyviDor.LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildOriginalTaggedContainerToOriginalLeafChildren", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "BuildOriginalTaggedContainerToOriginalLeafChildren", "Finish");
         }
     }
 }

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using LogLayer = CyviDor.Acrobat.Sdk.Functions.LogLayer;
 
 namespace CyviDor.Model.Impl.Common.Modifier
 {

@@ -1,19 +1,4 @@
-using CyviDor.Model.Impl.Common.Artifact;
-using CyviDor.Model.Impl.Common.Attributes;
-using CyviDor.Model.Impl.Common.Bookmarks;
-using CyviDor.Model.Impl.Common.Document;
-using CyviDor.Model.Impl.Common.Page;
-using CyviDor.Model.Impl.Common.PageContent;
-using CyviDor.Model.Impl.Common.PDFForm;
-using CyviDor.Model.Impl.Common.StructureTags;
-using CyviDor.Model.Impl.Common.Table;
-using CyviDor.Model.Impl.Common.Table.Info;
-using CyviDor.Model.Impl.Common.Table.Util;
-using CyviDor.Model.Impl.Common.Text;
-using CyviDor.Statistics;
-using CyviDor.Util;
 using LoggerLibrary;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
 using System;
 using System.Collections;
 

@@ -1,10 +1,5 @@
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Main;
-using CyviDor.Model.Impl.Common.Utility;
-using CyviDor.TaggingRules.Util;
-using CyviDor.TaggingRules.Vocabulary;
-using CyviDor.Util.Common;
 using LoggerLibrary;
 using Newtonsoft.Json.Serialization;
 using System;

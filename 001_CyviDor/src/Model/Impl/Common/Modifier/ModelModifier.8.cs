@@ -9,7 +9,6 @@ namespace CyviDor.Model.Impl.Common.Modifier
     using CyviDor.Model;
     using CyviDor.Acrobat.Sdk.Functions;
     using CyviDor.Acrobat.Sdk.Structs;
-    using CyviDor.Utils;
 
     using Newtonsoft.Json;
 

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows;
 
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 using CyviDor;
 using CyviDor.Acrobat.Sdk.Functions;

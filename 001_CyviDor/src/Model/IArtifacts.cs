@@ -1,0 +1,9 @@
+namespace CyviDor.Model
+{
+  /// <summary>
+  /// The container of the document's artifacts.
+  /// </summary>
+  public interface IArtifacts : IModelElementContainer
+  {
+  }
+}

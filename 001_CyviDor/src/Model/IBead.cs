@@ -1,0 +1,9 @@
+namespace CyviDor.Model
+{
+  /// <summary>
+  /// A bead of an article thread.
+  /// </summary>
+  public interface IBead : IPageElement
+  {
+  }
+}

@@ -1,0 +1,9 @@
+namespace CyviDor.Model
+{
+  /// <summary>
+  /// Extended attributes of Figure tags: the bounded attributes only.
+  /// </summary>
+  public interface IFigureTagExtendedAttributes : IBoundedTagExtendedAttributes
+  {
+  }
+}

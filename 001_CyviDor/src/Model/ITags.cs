@@ -1,0 +1,9 @@
+namespace CyviDor.Model
+{
+  /// <summary>
+  /// The container of the document's tags.
+  /// </summary>
+  public interface ITags : IModelElementContainer
+  {
+  }
+}

@@ -1,0 +1,9 @@
+namespace CyviDor.Model
+{
+  /// <summary>
+  /// A TrueType font.
+  /// </summary>
+  public interface ITrueTypeFont : ISimpleFont
+  {
+  }
+}

@@ -1,0 +1,10 @@
+namespace CyviDor.Model
+{
+  /// <summary>
+  /// The untagged part of the document; holds the pages.
+  /// </summary>
+  public interface IUntaggedContent : IEnumerableModelElement
+  {
+    IPages GetPages();
+  }
+}
