@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Threading;
 using System.Runtime.InteropServices;
+using RGiesecke.DllExport;
 
 namespace GarsaNex.LanteTro.PDF.Loader
 {
@@ -14,7 +15,7 @@ namespace GarsaNex.LanteTro.PDF.Loader
         const string PRODUCT = "CommonLook PDF";
 
         //Name of the main module dll
-        const string PRODCUTUIDLL = "GarsaNex.CommonLook.PDF.UI";
+        const string PRODCUTUIDLL = "GarsaNex.LanteTro.PDF.UI";
 
         //Name of the Remediation module dll
         const string PRODUCTREMDLL = "AIRemediation";
@@ -53,6 +54,7 @@ namespace GarsaNex.LanteTro.PDF.Loader
         /// </summary>
         /// <param name="pluginExtension">Plugin extension created and manages by the Acrobat SDK with the lowlevel API</param>
         /// <returns></returns>
+        [DllExport("Init", CallingConvention.StdCall)]
         private static int Init(IntPtr pluginExtension, bool isProtectMode)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "Init", "Begin");
@@ -145,6 +147,7 @@ namespace GarsaNex.LanteTro.PDF.Loader
         /// </summary>
         /// <param name="pluginExtension">Downloaded Acrobat Sdk</param>
         /// <returns></returns>
+        [DllExport("DeleteAndValidateIntegrity", CallingConvention.StdCall)]
         private static int DeleteAndValidateIntegrity(IntPtr pluginExtension)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "DeleteAndValidateIntegrity", "Begin");
@@ -176,6 +179,7 @@ namespace GarsaNex.LanteTro.PDF.Loader
         /// </summary>
         /// <param name="pluginExtension">Downloaded Acrobat Sdk</param>
         /// <returns></returns>
+        [DllExport("ValidateIntegrity", CallingConvention.StdCall)]
         private static int ValidateIntegrity(IntPtr pluginExtension)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "ValidateIntegrity", "Begin");
@@ -196,9 +200,10 @@ namespace GarsaNex.LanteTro.PDF.Loader
             return 0;
         }
 
+        [DllExport("InsertSpaces", CallingConvention.StdCall)]
         private static int InsertSpaces(IntPtr pluginExtension)
         {
-            LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "ValidateIntegrity", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "InsertSpaces", "Begin");
             try
             {
                 // The editor's active document is used, not the passed pluginExtension. If no
@@ -274,13 +279,14 @@ namespace GarsaNex.LanteTro.PDF.Loader
                 else
                     System.Windows.Forms.MessageBox.Show(ex.Message, PRODUCT, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "ValidateIntegrity", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "InsertSpaces", "Finish");
             return 0;
         }
 
+        [DllExport("EmbedFonts", CallingConvention.StdCall)]
         private static int EmbedFonts(IntPtr pluginExtension)
         {
-            LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "ValidateIntegrity", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "EmbedFonts", "Begin");
             try
             {
                 IntPtr avActiveDoc = CyviDor.Acrobat.Sdk.Functions.AVLayer.AVAppGetActiveDoc();
@@ -342,14 +348,15 @@ namespace GarsaNex.LanteTro.PDF.Loader
                 else
                     System.Windows.Forms.MessageBox.Show(ex.Message, PRODUCT, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "ValidateIntegrity", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "EmbedFonts", "Finish");
             return 0;
         }
 
         #region FlattenDocument
+        [DllExport("FlattenDocument", CallingConvention.StdCall)]
         private static int FlattenDocument(IntPtr pluginExtension)
         {
-            LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "ValidateIntegrity", "Begin");
+            LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "FlattenDocument", "Begin");
             try
             {
                 IntPtr avActiveDoc = CyviDor.Acrobat.Sdk.Functions.AVLayer.AVAppGetActiveDoc();
@@ -414,11 +421,12 @@ namespace GarsaNex.LanteTro.PDF.Loader
                 else
                     System.Windows.Forms.MessageBox.Show(ex.Message, PRODUCT, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "ValidateIntegrity", "Finish");
+            LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "FlattenDocument", "Finish");
             return 0;
         }
         #endregion
         #region Unload
+        [DllExport("Unload", CallingConvention.StdCall)]
         private static int Unload()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "Unload", "Begin");
@@ -455,6 +463,7 @@ namespace GarsaNex.LanteTro.PDF.Loader
         /// This static entry passes selection events to the service only while mbrt is set.
         /// Otherwise the event is dropped and 0 is returned.
         /// </summary>
+        [DllExport("SelectionChanged", CallingConvention.StdCall)]
         public static int SelectionChanged(IntPtr avPageView, int selectionPageNum, CyviDor.Acrobat.Sdk.Structs.ASFixedRect asFixedRect)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "SelectionChanged", "Begin");
@@ -486,6 +495,7 @@ namespace GarsaNex.LanteTro.PDF.Loader
         /// View change flags go straight to the service without being changed. They are ignored
         /// when no service is held.
         /// </summary>
+        [DllExport("PageViewChanged", CallingConvention.StdCall)]
         private static int PageViewChanged(int changeFlags)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "PageViewChanged", "Begin");
@@ -517,6 +527,7 @@ namespace GarsaNex.LanteTro.PDF.Loader
         /// </summary>
         /// <param name="pluginExtension">Plugin Extension for Acrobat 9SDK's AVPlugins and Low Level AVPlugins</param>
         /// <returns>integer 1 (Cannot return a non number due to unmanaged code)</returns>
+        [DllExport("CheckUpdates", CallingConvention.StdCall)]
         public static int CheckUpdates(IntPtr pluginExtension)
         {
             // The manual update check sets the native filter as well, because it can be called
@@ -577,6 +588,7 @@ namespace GarsaNex.LanteTro.PDF.Loader
         /// </summary>
         /// <param name="pluginExtension">Plugin Extension for Acrobat 9SDK's AVPlugins and Low Level AVPlugins</param>
         /// <returns>integer 1 (Cannot return a non number due to unmanaged code)</returns>
+        [DllExport("AutomaticCheckUpdates", CallingConvention.StdCall)]
         public static int AutomaticCheckUpdates(IntPtr pluginExtension)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "AutomaticCheckUpdates", "Begin");
@@ -632,6 +644,7 @@ namespace GarsaNex.LanteTro.PDF.Loader
         /// IndirectInit is an instance method and the others are static. A caller reaches it
         /// through the _Loader singleton.
         /// </summary>
+        [DllExport("IndirectInit", CallingConvention.StdCall)]
         public int IndirectInit(IntPtr pluginExtension)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "IndirectInit", "Begin");
@@ -666,6 +679,7 @@ namespace GarsaNex.LanteTro.PDF.Loader
         #region AIRemediation
 
         #region AIRemediation
+        [DllExport("AIRemediation", CallingConvention.StdCall)]
         public static int AIRemediation(IntPtr pluginExtension)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", PRODUCTREMDLL, "Begin");
@@ -743,7 +757,8 @@ namespace GarsaNex.LanteTro.PDF.Loader
 
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "setAppDomainSetup", "Begin");
 
-            AppDomain.CurrentDomain.SetupInformation.ApplicationBase = System.IO.Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "CommonLook Update Manager");
+            // SetupInformation returns a copy; the domain's own base is set through SetData.
+            AppDomain.CurrentDomain.SetData("APPBASE", System.IO.Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "CommonLook Update Manager"));
 
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "setAppDomainSetup", "Finish");
         }
@@ -779,7 +794,7 @@ namespace GarsaNex.LanteTro.PDF.Loader
         }
 
 
-        System.Reflection.Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
+        static System.Reflection.Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
             var dllName = args.Name.Split(',').FirstOrDefault() + ".dll";
             var fileList = new DirectoryInfo(PluginSubFolder).GetFiles().ToList();

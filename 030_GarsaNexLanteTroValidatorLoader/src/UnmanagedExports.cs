@@ -9,9 +9,9 @@ using System.Threading;
 using System.Windows.Forms;
 using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Model;
-using CyviDor.Model.UIControls;
 using GarsaNex.LanteTro.CLUpdateChecker;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
+using RGiesecke.DllExport;
 using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace GarsaNex.LanteTro.Validator.Loader
@@ -21,7 +21,7 @@ namespace GarsaNex.LanteTro.Validator.Loader
         public static readonly UnmanagedExports Loader = new UnmanagedExports();
 
         private const string Product = "CommonLook PDF Validator";
-        private const string ProductUiDll = "GarsaNex.CommonLook.Checker";
+        private const string ProductUiDll = "GarsaNex.LanteTro.Checker";
         private const string UpdateManager = "CommonLook Update Manager";
         private static IService _service;
         private static AppDomain _secondaryAppDomain;
@@ -69,12 +69,13 @@ namespace GarsaNex.LanteTro.Validator.Loader
 
         private static void SetAppDomainSetup()
         {
-            // Changing ApplicationBase after the domain has started may not affect probing; the
+            // SetupInformation returns a copy; the domain's own base is set through SetData. The
             // update window relies on this path holding the update manager's files.
-            AppDomain.CurrentDomain.SetupInformation.ApplicationBase =
-                System.IO.Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase, UpdateManager);
+            AppDomain.CurrentDomain.SetData("APPBASE",
+                System.IO.Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase, UpdateManager));
         }
 
+        [DllExport("Init", CallingConvention.StdCall)]
         private static int Init(IntPtr pluginExtension, bool isProtectMode)
         {
             if (isProtectMode)
@@ -126,6 +127,7 @@ namespace GarsaNex.LanteTro.Validator.Loader
             return 0;
         }
 
+        [DllExport("Unload", CallingConvention.StdCall)]
         private static int Unload()
         {
             try
@@ -154,6 +156,7 @@ namespace GarsaNex.LanteTro.Validator.Loader
             return 0;
         }
 
+        [DllExport("SelectionChanged", CallingConvention.StdCall)]
         private static int SelectionChanged(IntPtr avPageView, int selectionPageNum, ASFixedRect asFixedRect)
         {
             try
@@ -168,6 +171,7 @@ namespace GarsaNex.LanteTro.Validator.Loader
             return 0;
         }
 
+        [DllExport("PageViewChanged", CallingConvention.StdCall)]
         private static int PageViewChanged(int changeFlags)
         {
             try
@@ -182,6 +186,7 @@ namespace GarsaNex.LanteTro.Validator.Loader
             return 0;
         }
 
+        [DllExport("CheckUpdates", CallingConvention.StdCall)]
         public static int CheckUpdates(IntPtr pluginExtension)
         {
             SetUnhandledExceptionFilter(n =>
@@ -211,6 +216,7 @@ namespace GarsaNex.LanteTro.Validator.Loader
             return 1;
         }
 
+        [DllExport("AutomaticCheckUpdates", CallingConvention.StdCall)]
         public static int AutomaticCheckUpdates(IntPtr pluginExtension)
         {
             SetAppDomainSetup();
