@@ -16,7 +16,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
     using System.Linq;
     using System.Runtime.InteropServices;
     using System.Windows;
-    using GarsaNex.LanteTro.PDF.LoggerLibrary;
+    using LoggerLibrary;
 
     public class ModelElementSelectionHandler
     {
@@ -219,7 +219,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                                 pageElementsCollections.selectedElements.Add(pageElement);
 
                                 // Annotations go to their own list and never to leafElements.
-                                if (pageElement.GetElementType() == ElementType.ELEMENT_ANNOTATION)
+                                if (pageElement.GetElementType() == ElementType.Annotation)
                                 {
                                     pageElementsCollections.annotations.Add(pageElement);
                                 }
@@ -556,7 +556,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                         // On an unrotated page the stored ASFixed box is already the location used
                         // for sorting. On a rotated page the device rectangle is kept, and it is
                         // converted back below with rotation forced to 0.
-                        if ((originalRotatedValue == ePDRotate.PDRotate0))
+                        if ((originalRotatedValue == ePDRotate.pdRotate0))
                         {
                             pageElementsCollections.elementIDToLocationASFixedRectBBox[currentID] = asFixedRect;
                         }
@@ -581,13 +581,13 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                     }
 
                     //In this case, rectBBox has been changed, please re-collect and sort types and page elements only according to the original ASFixedRectBBox
-                    if (originalRotatedValue != ePDRotate.PDRotate0)
+                    if (originalRotatedValue != ePDRotate.pdRotate0)
                     {
                         IntPtr firstPage = AVLayer.AVPageViewGetPage(avPageView);
                         // Rotation is set to 0 only for the device-to-page conversion, which gives
                         // the sort unrotated page coordinates, and then restored. Any exception in
                         // between would leave the page at rotation 0.
-                        PDLayer.PDPageSetRotate(firstPage, (Int16)ePDRotate.PDRotate0);
+                        PDLayer.PDPageSetRotate(firstPage, (Int16)ePDRotate.pdRotate0);
                         ASFixedRect asFixedRect = new ASFixedRect();
 
 

@@ -466,7 +466,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             Dictionary<int, List<IPageElement>> newSelection = new Dictionary<int, List<IPageElement>>();
             foreach (T vm in lst)
             {
-                foreach (var element in vm.GetPageElements())
+                foreach (IPageElement element in vm.GetPageElements())
                 {
                     if (add)
                     {
@@ -513,6 +513,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
         ~MultipleSelection() { _selectedItems.Clear(); _selectedPageElements.Clear();  _selectedItems = null; _selectedPageElements = null; _compare = null; }
     }
 
+#if INFRASTRUCTURE_009_SELECTIONTYPEHELPER // built once, from 019 SelectionTypeHelper.cs
     public static class SelectionTypeHelper
     {
         /// <summary>
@@ -683,5 +684,6 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             return (selectionTypes & selectionType) == selectionType;
         }
     }
+#endif
 
 }

@@ -2,11 +2,9 @@ using System;
 using System.ComponentModel;
 using PropertyTools.DataAnnotations;
 using CyviDor.Model;
-using CyviDor.Attribute;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
 using System.Linq.Expressions;
 using LoggerLibrary;
-using CyviDor.Document;
 using MonitoredUndo;
 
 namespace GarsaNex.LanteTro.PDF.Infrastructure

@@ -1,6 +1,6 @@
 using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
 using PropertyTools.DataAnnotations;
 using System;
@@ -9,6 +9,8 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using Validation;
+using IDestination = CyviDor.Model.IDestination;
+using INamedDestination = CyviDor.Model.INamedDestination;
 using System.Text.RegularExpressions;
 
 namespace GarsaNex.LanteTro.PDF.Infrastructure

@@ -1,4 +1,4 @@
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 using System;
 using System.Windows.Media.Imaging;
 using WinFormsCORE = System.Windows.Forms;

@@ -1,7 +1,7 @@
 namespace GarsaNex.LanteTro.PDF.Infrastructure
 {
     using System.Windows;
-    using GarsaNex.LanteTro.PDF.LoggerLibrary;
+    using LoggerLibrary;
     /// <summary>
     /// This extension is responsible for focus on UI element.
     /// We can use it in any UIElement.

@@ -1,10 +1,7 @@
 using System.Linq.Expressions;
 using CyviDor.Model;
-using CyviDor.Metadata;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
 using LoggerLibrary;
-using CyviDor.Document;
-using CyviDor.Attribute;
 
 namespace GarsaNex.LanteTro.PDF.Infrastructure
 {

@@ -8,7 +8,6 @@ using DataAnnotations = PropertyTools.DataAnnotations;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
 using Validation;
 using CyviDor;
-using GarsaNex.LanteTro.PDF.Resources;
 using LanteTroModel = CyviDor.Model;
 
 namespace GarsaNex.LanteTro.PDF.Infrastructure

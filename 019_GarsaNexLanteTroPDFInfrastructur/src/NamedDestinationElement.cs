@@ -136,7 +136,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                 LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "NamedDestinationElement", "Create", "Finish");
                 return null;
             }
-            INamedDestination namedDest = (INamedDestination)((IModelElement)DocumentFactory.GetDocument().ModelDocument).GetModel().Create(ElementType.e_ElementType_NamedDest, true);
+            INamedDestination namedDest = (INamedDestination)((IModelElement)DocumentFactory.GetDocument().ModelDocument).GetModel().Create(ElementType.NamedDestination, true);
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "NamedDestinationElement", "Create", "Finish");
             return namedDest;
         }

@@ -140,13 +140,13 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             var parents = new List<IModelElement>();
             while (
                 element != null 
-                && element.GetElementType() != ElementType.PDF_Ft_Doc 
-                && element.GetElementType() != ElementType.PDF_Ft_Part 
-                && element.GetElementType() != ElementType.PDF_Ft_Story
-                && element.GetElementType() != ElementType.PDF_Ft_BibEtnry
-                && element.GetElementType() != ElementType.PDF_Ft_Table
-                && element.GetElementType() != ElementType.PDF_Ft_TOC
-                && element.GetElementType() != ElementType.PDF_Ft_Index
+                && element.GetElementType() != ElementType.Document 
+                && element.GetElementType() != ElementType.Part 
+                && element.GetElementType() != ElementType.Art
+                && element.GetElementType() != ElementType.BibEntry
+                && element.GetElementType() != ElementType.Table
+                && element.GetElementType() != ElementType.TOC
+                && element.GetElementType() != ElementType.Index
             )
             {
                 parents.Add(element);

@@ -118,7 +118,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "PageViewHandler", "GetZoomType", "Finish");
             return zoomType;
         }
-        public static void ZoomTo(IModel m, double scale, eAVZoomType zoomType = eAVZoomType.eAVZoomNoChange)
+        public static void ZoomTo(IModel m, double scale, eAVZoomType zoomType = eAVZoomType.AVZoomNoVary)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "PageViewHandler", "ZoomTo", "Begin");
             IntPtr pageView = AVLayer.AVDocGetPageView( ((IInternalModel)m).GetAVDoc() );

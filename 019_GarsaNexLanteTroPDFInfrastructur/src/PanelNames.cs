@@ -23,6 +23,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
         TableToolsRegion,
         HelpRegion,
         FindReplaceRegion,
-        AffectedElementsRegion
+        AffectedElementsRegion,
+        // the document metadata panel (shown in the Property window)
+        MetadataRegion
     }
 }

@@ -84,7 +84,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                 return null;
             }
 
-            var result = DocumentFactory.GetDocument().ModelDocument.GetModel().Create(ElementType.RoleMap, true) as IEntry;
+            var result = DocumentFactory.GetDocument().ModelDocument.GetModel().Create(ElementType.Entry, true) as IEntry;
 
             ActionLogger.GetInstance.Log("Infrastructure", nameof(RoleMap), nameof(CreatEntry), "Finish");
 

@@ -786,12 +786,12 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                          HandleHeadersRoleMapCreation(value);
                          this.RoleMappedToType = GetOriginalStandardName(value);
 
-                         ElementType enumTag = ElementType.TagInvalid; ////default by string converter code
+                         ElementType enumTag = ElementType.None; ////default by string converter code
                          if (!string.IsNullOrWhiteSpace(this.RoleMappedToType))
                          {
                              // Enum.Parse ignores case here and throws ArgumentException when the
                              // role name is not an ElementType member. If no role is found, the
-                             // value stays TagInvalid.
+                             // value stays None.
                              enumTag = (ElementType)Enum.Parse(typeof(ElementType), this.RoleMappedToType, true);
                          }
 
@@ -1034,9 +1034,9 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                 return null;
             }
 
-            // The tag is created as TagInvalid first, and its real type name and kind are set on
+            // The tag is created as a plain Tag first, and its real type name and kind are set on
             // the next line.
-            ITag newTag = (ITag)DocumentFactory.GetDocument().ModelDocument.GetModel().Create(ElementType.TagInvalid, true);
+            ITag newTag = (ITag)DocumentFactory.GetDocument().ModelDocument.GetModel().Create(ElementType.Tag, true);
             newTag.SetTagTypeName(tagType.ToString(), tagType);
 
             LoggerLibrary.ActionLogger.GetInstance.Log(Constants.Infrastructure, Constants.RoleMappedElement, Constants.Create, Constants.Finish);
@@ -1067,7 +1067,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                     roleMap.From = value;
                     // Every heading level above six maps to the sixth level. For example, both
                     // "H7" and "H15" map to H6.
-                    roleMap.To = ElementType.TagH6.ToString();
+                    roleMap.To = ElementType.H6.ToString();
 
                     document.RoleMaps.Add(roleMap);
                 }

@@ -79,6 +79,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                 }
                 return res;
             }
+            // Children are changed through AppendChildElement, InsertChildAt and the Insert/Remove members.
+            set { throw new NotSupportedException(); }
         }
 
         [Browsable(false)]

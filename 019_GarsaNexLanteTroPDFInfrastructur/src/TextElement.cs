@@ -238,7 +238,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                 return null;
             }
 
-            var result = DocumentFactory.GetDocument().ModelDocument.GetModel().Create(ElementType.TextTag, true) as IText;
+            var result = DocumentFactory.GetDocument().ModelDocument.GetModel().Create(ElementType.Text, true) as IText;
 
             ActionLogger.GetInstance.Log("Infrastructure", nameof(TextElement), nameof(Create), "Finish");
             return result;

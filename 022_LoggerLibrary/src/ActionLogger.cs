@@ -166,6 +166,27 @@ namespace LoggerLibrary
 		}
 
 		/// <summary>
+		/// categories of the calling library, logged as its name.
+		/// </summary>
+		public enum Category { Validation }
+
+		/// <summary>
+		/// append a message for a caller that names its library by category.
+		/// </summary>
+		public void Log(Category category, string className, string methodName, string customMessage)
+		{
+			Log(category.ToString(), className, methodName, customMessage);
+		}
+
+		/// <summary>
+		/// append a begin/end event of an action category.
+		/// </summary>
+		public void Log(LogItem.ActionCategory category, string className, string methodName, LogItem.EventType eventType)
+		{
+			Log(category.ToString(), className, methodName, eventType.ToString());
+		}
+
+		/// <summary>
 		/// get the verbose log's contents; currently always returns an empty string.
 		/// </summary>
 		/// <returns></returns>

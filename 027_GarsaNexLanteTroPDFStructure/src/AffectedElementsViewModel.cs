@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
 using GarsaNex.LanteTro.PDF.Infrastructure;
-using GarsaNex.LanteTro.PDF.Infrastructure.Asynchronous;
 using GarsaNex.LanteTro.PDF.Infrastructure.Behaviors;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
@@ -202,7 +201,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
 			// The panel is announced only when the change produced at least one element.
 			if (ch != null && ch.Count > 0)
 				DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<object>>()
-							   .Publish(PanelNames.AffectedElementsView);
+							   .Publish(PanelNames.AffectedElementsRegion);
             ActionLogger.GetInstance.Log("Structure", "AffectedElementsViewModel", "ChangeOccured", "Finish");
 
         }

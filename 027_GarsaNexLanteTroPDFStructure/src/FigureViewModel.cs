@@ -63,7 +63,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
           using (UndoBatch batch = new UndoBatch(TagsRootViewModel.CurrentTagRoot, Operations.CreateCaption, false))
           {
             // create a caption as a child of the figure's parent and as the next item after the figure
-            var cap = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.Caption), Parent.StructureElement), this.Parent);
+            var cap = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.Caption), Parent.StructureElement), this.Parent);
 
             // The caption is placed right after the figure before the text is moved in, so it ends
             // up as the next sibling.

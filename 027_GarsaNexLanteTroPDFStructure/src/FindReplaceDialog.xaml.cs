@@ -1,6 +1,5 @@
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
-using GarsaNex.LanteTro.PDF.Resources;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

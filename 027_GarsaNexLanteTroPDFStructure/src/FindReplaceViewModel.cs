@@ -14,7 +14,6 @@ using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.ViewModel;
 using GarsaNex.LanteTro.PDF.Infrastructure.Behaviors;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.Infrastructure.UserManager;
 using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Threading;

@@ -1,4 +1,3 @@
-using GarsaNex.LanteTro.PDF.Resources;
 
 namespace GarsaNex.LanteTro.PDF.Structure
 {

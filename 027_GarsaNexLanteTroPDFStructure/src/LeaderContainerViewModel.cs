@@ -111,10 +111,10 @@ namespace GarsaNex.LanteTro.PDF.Structure
           FilterHelper helper = document.SelectionFilterHelper;
           if (helper != null)
           {
-            // Filtering is bypassed only while the selection type includes Figure or Artifact; it
+            // Filtering is bypassed only while the selection type includes annotations or artifacts; it
             // is switched back off after untagging.
-            escapeFiltering = SelectionTypeHelper.IncludeValue(helper.CurrentSelectionType, SelectionType.Figure) ||
-                SelectionTypeHelper.IncludeValue(helper.CurrentSelectionType, SelectionType.Artifact);
+            escapeFiltering = SelectionTypeHelper.IncludeValue(helper.CurrentSelectionType, SelectionType.AnnotationOnly) ||
+                SelectionTypeHelper.IncludeValue(helper.CurrentSelectionType, SelectionType.Artifacts);
             helper.EscapeFiltering = escapeFiltering;
           }
 

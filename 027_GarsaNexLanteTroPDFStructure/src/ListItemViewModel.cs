@@ -124,7 +124,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                     if (lBody == null)
                                         lBody = CreateLBody(li);
 
-                                    IStructureViewModel list = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.L), lBody.StructureElement), lBody);
+                                    IStructureViewModel list = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.L), lBody.StructureElement), lBody);
                                     ((StructureElementAbstractViewModel)lBody).DropModeSwitch(list, DropPosition.Child);
                                     // Clearing first leaves the new list as the only selected
                                     // node.
@@ -235,7 +235,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
             LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "ListItemViewModel", "CreateLBody", "Begin");
             // The new LBody element is created with the list item's structure element as its
             // parent. It is then attached to the tree through DropModeSwitch.
-            IStructureViewModel newChild = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.LBody), listItem.StructureElement), listItem);
+            IStructureViewModel newChild = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.LBody), listItem.StructureElement), listItem);
             // If no view model can be created, nothing is inserted and null is returned to the
             // caller.
             if (newChild != null)
@@ -260,7 +260,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
         internal static IStructureViewModel CreateLbl(ListItemViewModel listItem, bool isHighlighted = true)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "ListItemViewModel", "CreateLbl", "Begin");
-            IStructureViewModel newChild = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.Lbl), listItem.StructureElement), listItem);
+            IStructureViewModel newChild = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.Lbl), listItem.StructureElement), listItem);
             if (newChild != null)
             {
                 // A Lbl is placed with DropPosition.Inside, unlike the Child position used for an

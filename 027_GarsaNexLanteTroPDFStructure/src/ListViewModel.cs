@@ -151,7 +151,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
         internal static ListItemViewModel CreateListItem(ListViewModel list, bool isHighlighted = true)
         {
             ActionLogger.GetInstance.Log("Structure", "ListViewModel", "CreateListItem", "Begin");
-            var result = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.LI), list.StructureElement), list) as ListItemViewModel;
+            var result = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.LI), list.StructureElement), list) as ListItemViewModel;
 
             if (result != null)
             {
@@ -214,7 +214,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     StructureElementAbstractViewModel.IsFigureAParentOfXobject = true;
                     if (TagsRootViewModel.CurrentTagRoot != null && basics != null && basics.Count > 0)
                     {
-                        var sameLineBasics = basics.ElementsHasSameLine(false);
+                        var sameLineBasics = StructureViewModel.ElementsHasSameLine(basics, false);
                         ITreeModel lastCreatedTag = null;
                         // Everything below is one undoable batch. The expand and select changes on
                         // lstTags are recorded first so that undo restores them as well.
@@ -254,7 +254,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
 
                                     var vm = RoleMappedElement.Create(ElementType.L);
                                     var parent = lastItem.Parent == null ? lastItem : lastItem.Parent;
-                                    var listelement = StructureElement.CreateStructureElement(vm, parent.StructureElement) as ListElement;
+                                    var listelement = Infrastructure.StructureElement.CreateStructureElement(vm, parent.StructureElement) as ListElement;
                                     var list = TagsRootViewModel.CreateViewModel(listelement, parent) as ListViewModel;
                                     dropList.Clear();
                                     dropList.Add(list);
@@ -365,7 +365,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
 
                         if (lastCreatedTag != null)
                         {
-                            IStructureViewModel ifView = lastCreatedTag;
+                            IStructureViewModel ifView = lastCreatedTag as IStructureViewModel;
                             var doc = DocumentFactory.GetDocument();
                             if (doc != null && doc.UntaggedRoot != null && doc.UntaggedRoot.ViewModel != null)
                                 doc.UntaggedRoot.ViewModel.ClearAll();

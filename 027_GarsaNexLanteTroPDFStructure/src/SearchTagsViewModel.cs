@@ -802,17 +802,17 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                 }
                             }
 
-                            // With EqualTo, only results containing the text are kept, sorted by
+                            // With Equal, only results containing the text are kept, sorted by
                             // tree path in natural order. With any other operator, results
                             // containing the text are removed.
-                            if (SelectedTextContainOperator == Operator.EqualTo)
+                            if (SelectedTextContainOperator == Operator.Equal)
                             {
                                 _lsts.Clear();
                                 _lsts.AddRange(copy.OrderBy(e => e.TreePath, new AlphanumComparatorFast()));
                             }
                             else
                             {
-                                // Under the non-EqualTo branch, grouping elements without actual,
+                                // Under the non-Equal branch, grouping elements without actual,
                                 // alternate or expansion text are also dropped. The cast assumes
                                 // that every grouping element is a RoleMappedElement.
                                 copy.AddRange(_lsts.Where(v => v.StructureElement is GroupingElement && !((RoleMappedElement)v.StructureElement).HasActualText && !((RoleMappedElement)v.StructureElement).HasAltText && !((RoleMappedElement)v.StructureElement).HasExpansionText));
@@ -1221,7 +1221,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
             if (structureElement.StructureElement != null && structureElement is StructureElementViewModel)
             {
                 // Compare the items in the search drop-down list against structureElement.Caption
-                if (SelectedTagOperator == Operator.EqualTo ? selectedTypes.Any(type => type == structureElement.Caption) :
+                if (SelectedTagOperator == Operator.Equal ? selectedTypes.Any(type => type == structureElement.Caption) :
                     selectedTypes.All(type => type != structureElement.Caption))
                 {
                     SearchGroupProperties first = Groups.FirstOrDefault();
@@ -1312,11 +1312,11 @@ namespace GarsaNex.LanteTro.PDF.Structure
                         // isFilled.Value assumes the subgroup produced a result. A non-empty
                         // subgroup whose rules all have blank property names leaves isFilled null,
                         // and this line then throws InvalidOperationException.
-                        flag = group.LogicalOperation == Operator.And ? isFilled.Value && flag.Value : isFilled.Value || flag.Value;
+                        flag = group.LogicalOperation == LogicalOperationType.AND ? isFilled.Value && flag.Value : isFilled.Value || flag.Value;
                     }
                     // With And, the first false result stops evaluating further subgroups. With
                     // Or, every subgroup is always evaluated.
-                    if(flag == false && group.LogicalOperation == Operator.And)
+                    if(flag == false && group.LogicalOperation == LogicalOperationType.AND)
                     {
                         break;
                     }
@@ -1366,11 +1366,11 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     // Rule results fold left to right into the result the subgroups produced. For
                     // example, with Or, a subgroup result of false and rule results false, true
                     // give true.
-                    flag = group.LogicalOperation == Operator.And ? isMatch && flag.Value : isMatch || flag.Value; 
+                    flag = group.LogicalOperation == LogicalOperationType.AND ? isMatch && flag.Value : isMatch || flag.Value; 
                 }
                 // Returning early under And skips the remaining rules. The caller only reads flag,
                 // so the result is the same as evaluating them all.
-                if(flag == false && group.LogicalOperation == Operator.And)
+                if(flag == false && group.LogicalOperation == LogicalOperationType.AND)
                 {
                     LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "SearchTagsViewModel", "CheckProperties", "Finish");
                     return;

@@ -367,8 +367,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
 
 
         /// <summary>
-        /// Returns false when any selected tag is a definition-list or table-row or table-cell type
-        /// (DT, DD, DL, TD, TH, TR). It also returns false when nothing is selected.
+        /// Returns false when any selected tag is a table-row or table-cell type (TD, TH, TR); the
+        /// model's ElementType has no definition-list types. It also returns false when nothing is selected.
         /// </summary>
         public static bool CanCreateTagexceptTable()
         {
@@ -379,10 +379,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 var mvc = TagsRootViewModel.CurrentTagRoot.MultipleSelectionService;
                 if (mvc != null && mvc.SelectedItems != null && mvc.SelectedItems.Count > 0)
                 {
-                    if (mvc.SelectedItems.ToList().Any(a=>a.StructureElement.ModelElement.GetElementType() == ElementType.DT ||
-                    a.StructureElement.ModelElement.GetElementType() == ElementType.DD ||
-                    a.StructureElement.ModelElement.GetElementType() == ElementType.DL ||
-                    a.StructureElement.ModelElement.GetElementType() == ElementType.TD||
+                    if (mvc.SelectedItems.ToList().Any(a=>a.StructureElement.ModelElement.GetElementType() == ElementType.TD||
                     a.StructureElement.ModelElement.GetElementType() == ElementType.TH || 
                     a.StructureElement.ModelElement.GetElementType() == ElementType.TR))
                     {

@@ -9,7 +9,7 @@ using MonitoredUndo;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
 using PropertyTools;
 

@@ -6,7 +6,6 @@ using Microsoft.Practices.Prism.ViewModel;
 using MonitoredUndo;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
-using GarsaNex.LanteTro.PDF.Infrastructure.ViewModels;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
 using PropertyTools;
 using System;
@@ -470,6 +469,9 @@ namespace GarsaNex.LanteTro.PDF.Structure
         {
             ActionLogger.GetInstance.Log("Structure", "StructureElementAbstractViewModel", "CanDrop", "Begin");
             bool valid = false;
+            // The other names of the drop places (see CanonicalDropPosition) are checked as Inside, Before or After.
+            var place = CanonicalDropPosition(mode, false);
+            mode = place == DropPosition.Body || place == DropPosition.BeforeParent ? DropPosition.Inside : place == DropPosition.BeforeElement ? DropPosition.Before : place == DropPosition.AfterParent ? DropPosition.After : mode;
             if (node is IStructureViewModel)
             {
                 if (copy && !CanCopy())

@@ -8,13 +8,10 @@ using MonitoredUndo;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.Infrastructure.ViewModels;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
-using GarsaNex.LanteTro.PDF.Resources;
+using LoggerLibrary;
 using Microsoft.Practices.Prism.ViewModel;
 using PropertyTools;
 using CyviDor.Model;
-using CyviDor.ReadWriter;
 
 namespace GarsaNex.LanteTro.PDF.Structure
 {
@@ -24,8 +21,34 @@ namespace GarsaNex.LanteTro.PDF.Structure
         #region Methods
 
 
+        /// <summary>
+        /// The tree's callers name the four places a dropped node can go in several ways; they are
+        /// brought to the four names Drop and DropModeSwitch handle: Body (last child), BeforeParent
+        /// (first child), BeforeElement (previous sibling) and AfterParent (next sibling). Over means
+        /// into the target for DropModeSwitch and in place of (before) the target for Drop.
+        /// </summary>
+        internal static DropPosition CanonicalDropPosition(DropPosition mode, bool overIsInto)
+        {
+            switch (mode)
+            {
+                case DropPosition.Inside: case DropPosition.Into: case DropPosition.Add: case DropPosition.Append: case DropPosition.Child:
+                    return DropPosition.Body;
+                case DropPosition.Over:
+                    return overIsInto ? DropPosition.Body : DropPosition.BeforeElement;
+                case DropPosition.BelowIsChild:
+                    return DropPosition.BeforeParent;
+                case DropPosition.After: case DropPosition.InsertAfter: case DropPosition.Below:
+                    return DropPosition.AfterParent;
+                case DropPosition.Before: case DropPosition.InsertBefore: case DropPosition.Deep:
+                    return DropPosition.BeforeElement;
+                default:
+                    return mode;
+            }
+        }
+
         public virtual void Drop(object node, DropPosition mode, bool copy) {
             ActionLogger.GetInstance.Log("Structure", "StructureElementAbstractViewModel", "Drop", "Begin");
+            mode = CanonicalDropPosition(mode, false);
             try
             {
                 if (node is IList<IDragSource>)
@@ -33,10 +56,10 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     List<IDragSource> nodes = (node as IList<IDragSource>).ToList();
 
                     var doc = DocumentFactory.GetDocument();
-                    // When the filter excludes paragraphs and items were picked from the physical
-                    // view in document order, those picked items replace the dragged list. The
+                    // When the filter excludes Tags and items were picked from the physical
+                    // view in physical order, those picked items replace the dragged list. The
                     // list is cleared afterwards so the next drop does not reuse it.
-                    if (doc.SelectionFilterHelper != null && !doc.SelectionFilterHelper.CurrentSelectionType.IncludeValue(SelectionType.Paragraph) && doc.ListWhileSelectedFromPhysical != null && doc.ListWhileSelectedFromPhysical.Count > 0 && doc.SelectionOrder == SelectionOrderType.Document)
+                    if (doc.SelectionFilterHelper != null && !doc.SelectionFilterHelper.CurrentSelectionType.IncludeValue(SelectionType.Tags) && doc.ListWhileSelectedFromPhysical != null && doc.ListWhileSelectedFromPhysical.Count > 0 && doc.SelectionOrder == SelectionOrderType.PhysicalOrder)
                     {
                         nodes = new List<IDragSource>();
                         foreach (IModelElement modelElements in doc.ListWhileSelectedFromPhysical)
@@ -63,10 +86,10 @@ namespace GarsaNex.LanteTro.PDF.Structure
                             else
                                 type = (elem as IUntaggedViewModel).PDFElement.ModelElement.GetElementType();
 
-                            // Pag elements are kept out of the reversal. They are put back at
+                            // Page elements are kept out of the reversal. They are put back at
                             // their original index in the list, so their position in the sequence
                             // does not change.
-                            if (type == ElementType.Pag)
+                            if (type == ElementType.Page)
                             {
                                 // IndexOf returns the first match, so if the same node appears
                                 // twice, only one index is recorded for it.
@@ -274,6 +297,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
         public void DropModeSwitch(IStructureViewModel child, DropPosition mode)
         {
             ActionLogger.GetInstance.Log("Structure", "StructureElementAbstractViewModel", "DropModeSwitch", "Begin");
+            mode = CanonicalDropPosition(mode, true);
             // This guard prevents an element from being dropped onto itself, which would make it
             // its own parent.
             if (child != this)
@@ -373,7 +397,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                         MultipleSelectionService.AddOrRemoveFromSelectedItems(this, IsUserSelected);
                         if (filterHelper != null)
                         {
-                            if (filterHelper.CurrentSelectionType.IncludeValue(SelectionType.Content) || filterHelper.CurrentSelectionType.IncludeValue(SelectionType.List))
+                            if (filterHelper.CurrentSelectionType.IncludeValue(SelectionType.TextOnly) || filterHelper.CurrentSelectionType.IncludeValue(SelectionType.ImagesOnly))
                             {
                                 // Under the content or list filter, once every sibling text run is
                                 // selected, their parent is selected as well. The parent is then

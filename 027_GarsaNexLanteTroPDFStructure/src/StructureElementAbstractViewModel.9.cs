@@ -15,14 +15,7 @@ using MonitoredUndo;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using WpfTreeControl;
-using Model_Link = CyviDor.Model.Link;
-using Model_BaseElement = CyviDor.Model.BaseElement;
-using Model_Table = CyviDor.Model.Table;
-using Model_Table_Row = CyviDor.Model.TableRow;
-using Model_Table_Cell = CyviDor.Model.TableCell;
-using Infrastructure_Link = GarsaNex.LanteTro.PDF.Infrastructure.Link;
 using System.Windows.Documents;
-using GarsaNex.LanteTro.PDF.Infrastructure.CommonClasses;
 using LoggerLibrary;
 
 #pragma warning disable CS0169
@@ -150,19 +143,19 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     {
                         // Table building also takes the document's reading direction, so cell
                         // order can follow right-to-left documents.
-                        TableViewModel.CreateTableFormSelection(children, DocumentFactory.GetDocument().isLefttoRight);
+                        TableViewModel.CreateTableFormSelection(children, DocumentFactory.GetDocument().isLefttoRight, vm);
                         isReGenerated = true;
                         break;
                     }
-                case ElementType.List:
+                case ElementType.L:
                     {
-                        ListViewModel.CreateListFormSelection(children);
+                        ListViewModel.CreateListFormSelection(children, vm);
                         isReGenerated = true;
                         break;
                     }
                 case ElementType.TOC:
                     {
-                        TableOfContentViewModel.CreateTOCFormSelection(children);
+                        TableOfContentViewModel.CreateTOCFormSelection(children, vm);
                         isReGenerated = true;
                         break;
                     }

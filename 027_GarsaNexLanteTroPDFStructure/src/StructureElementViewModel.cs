@@ -12,6 +12,7 @@ using CyviDor.Model.Impl;
 using CyviDor.Model.Impl.Common;
 using PropertyTools.DataAnnotations;
 using System;
+using System.ComponentModel;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -22,7 +23,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace GarsaNex.LanteTro.PDF.Structure
 {

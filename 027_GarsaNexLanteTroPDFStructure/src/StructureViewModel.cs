@@ -1,7 +1,6 @@
 namespace GarsaNex.LanteTro.PDF.Structure
 {
     using CyviDor;
-    using CyviDor.Acrobat.Sdk.CosObjects;
     using CyviDor.Acrobat.Sdk.Structs;
     using CyviDor.Model;
     using LoggerLibrary;
@@ -340,7 +339,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     // When the parameter is the Operation object itself, or only names one of the
                     // create commands, no concrete tag type was chosen, so the new tag falls back
                     // to Span.
-                    if (insertType.EndsWith("GarsaNex.CommonLook.PDF.Infrastructure.Operation") || insertType == Operations.CreateTagAsChild
+                    if (insertType.EndsWith(typeof(Operation).FullName) || insertType == Operations.CreateTagAsChild
                         || insertType == Operations.CreateTagAsParent || insertType == Operations.CreateTagAfterAsSibling)
                     {
                         insertType = ElementType.Span.ToString();
@@ -687,11 +686,11 @@ namespace GarsaNex.LanteTro.PDF.Structure
 
                 if (!string.IsNullOrEmpty(stndandardName))
                 {
-                    // A standard name that does not parse as an ElementType gives Unknown rather
+                    // A standard name that does not parse as an ElementType gives None rather
                     // than throwing.
                     if (Enum.TryParse(stndandardName, out type) == false)
                     {
-                        type = ElementType.Unknown;
+                        type = ElementType.None;
                     }
                 }
                 else if (insertType == "ReversedChars")
@@ -704,12 +703,12 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     }
                     else
                     {
-                        type = ElementType.Unknown;
+                        type = ElementType.None;
                     }
                 }
                 else
                 {
-                    type = ElementType.Unknown;
+                    type = ElementType.None;
                 }
             }
 
@@ -742,10 +741,10 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 List<IDragSource> dragElements = new List<IDragSource>();
                 List<BasicElement> basics = null;
 
-                // Items picked on the page are used only when they are not line selections and no
-                // selection order is in force; the list is cleared after it is read so a later
+                // Items picked on the page are used only when Tags is not selected and the
+                // physical order is in force; the list is cleared after it is read so a later
                 // call does not reuse it.
-                if (document.SelectionFilterHelper != null && !SelectionTypeHelper.IncludeValue(document.SelectionFilterHelper.CurrentSelectionType, SelectionType.Lines) && document.ListWhileSelectedFromPhysical != null && document.ListWhileSelectedFromPhysical.Count > 0 && document.SelectionOrder == SelectionOrderType.None)
+                if (document.SelectionFilterHelper != null && !SelectionTypeHelper.IncludeValue(document.SelectionFilterHelper.CurrentSelectionType, SelectionType.Tags) && document.ListWhileSelectedFromPhysical != null && document.ListWhileSelectedFromPhysical.Count > 0 && document.SelectionOrder == SelectionOrderType.PhysicalOrder)
                 {
                     foreach (IModelElement item in document.ListWhileSelectedFromPhysical)
                     {
@@ -921,7 +920,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                         // Basic elements from a page pick are sorted into link, widget and
                         // annotation tags next to their text, unless the new tag is already one of
                         // those types; then all dragged items are simply dropped in.
-                        if (basics != null && basics.Count > 0 && elementType != ElementType.Link && elementType != ElementType.Form && elementType != ElementType.Annot && elementType != ElementType.Widget)
+                        if (basics != null && basics.Count > 0 && elementType != ElementType.Link && elementType != ElementType.Form && elementType != ElementType.Annot && elementType != ElementType.Form)
                         {
                             HandelCreationOfLinkOrForm(newTag, basics);
                         }
@@ -972,7 +971,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     }
                     else if (b is WidgetAnnotationElement)
                     {
-                        IStructureViewModel vm = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.Widget), view.StructureElement), view);
+                        IStructureViewModel vm = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.Form), view.StructureElement), view);
                         vm.Drop(new List<IDragSource>() { b.ViewModel as IDragSource }, DropPosition.Add, false);
                         dropList.Add(vm);
                         _annot.Add(b);
@@ -1468,7 +1467,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
             // the element keeps its real location.
             annot.LocationInformation.Left = firstLeft;
             annot.LocationInformation.Right = DocumentFactory.GetDocument().UntaggedRoot.Pages[annot.PageNumber].CropBox.Right;
-            List<IPageContentElement> things = ValidationUtilities.GetElementsWithinBoundingBox(annot.ModelElement.GetModel(), annot.PageNumber, annot.BoundingBox, true, 80);
+            List<IPageContentElement> things = ValidationUtilities.GetElementsWithinBoundingBox(annot.ModelElement.GetModel().GetDoc().GetTags(), annot.PageNumber, annot.BoundingBox, 80);
             for (int i = 0; i < things.Count; i++)
             {
                 firstElementOlEelements = things[i] as ITextRun;
@@ -1551,7 +1550,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 original = firstElementOlEelements;
             }
 
-            long intersection = ValidationUtilities.GetBoundingBoxesIntersectionRatio(boundingBox, (firstElementOlEelements.StructureElement as TextRunElement).BoundingBox);
+            double intersection = ValidationUtilities.GetBoundingBoxesIntersectionRatio(boundingBox, (firstElementOlEelements.StructureElement as TextRunElement).BoundingBox);
             // Runs at 80 percent or more, or with no overlap, are left whole.
             if (intersection > 0 && intersection < 80)
             {
@@ -1702,10 +1701,9 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                     {
                                         selectedElement = null;
                                         txt.Clear();
-                                        // Links collect text that overlaps at least 40 percent,
-                                        // including partial runs; other annotations use the same
-                                        // threshold without partial runs.
-                                        List<IPageContentElement> elements = ValidationUtilities.GetElementsWithinBoundingBox(annot.ModelElement.GetModel(), annot.PageNumber, annot.BoundingBox, annot is LinkAnnotationElement, 40);
+                                        // Tagged content on the page that overlaps the annotation
+                                        // by at least 40 percent.
+                                        List<IPageContentElement> elements = ValidationUtilities.GetElementsWithinBoundingBox(annot.ModelElement.GetModel().GetDoc().GetTags(), annot.PageNumber, annot.BoundingBox, 40);
 
                                         #region Special Cases
 
@@ -1840,7 +1838,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                             }
                                             else if (annot is WidgetAnnotationElement)
                                             {
-                                                operation.CommandParameter = ElementType.Widget;
+                                                operation.CommandParameter = ElementType.Form;
 
                                                 if ((annot as WidgetAnnotationElement).FieldType == "Text Field")
                                                 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Infrastructure;
-using LoggerLibrary = GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace GarsaNex.LanteTro.PDF.Structure
 {

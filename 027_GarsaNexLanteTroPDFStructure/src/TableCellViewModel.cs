@@ -8,7 +8,6 @@ using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.Resources;
 using PropertyTools;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using System.Windows.Media.Imaging;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
-using LoggerLibrary = GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace GarsaNex.LanteTro.PDF.Structure
 {

@@ -17,14 +17,7 @@ using MonitoredUndo;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using WpfTreeControl;
-using Model_Link = CyviDor.Model.Link;
-using Model_BaseElement = CyviDor.Model.BaseElement;
-using Model_Table = CyviDor.Model.Table;
-using Model_Table_Row = CyviDor.Model.TableRow;
-using Model_Table_Cell = CyviDor.Model.TableCell;
-using Infrastructure_Link = GarsaNex.LanteTro.PDF.Infrastructure.Link;
 using System.Windows.Documents;
-using GarsaNex.LanteTro.PDF.Infrastructure.CommonClasses;
 using LoggerLibrary;
 
 
@@ -73,50 +66,50 @@ namespace GarsaNex.LanteTro.PDF.Structure
 
                     // The TagSimilar option is dropped from the inherited menu before the insert
                     // options are appended, once per instance.
-                    var firstOptionThatIsToBeReplaced = _operations.Where(oo => oo.Text == CommonLook.PDF.SataLiteResources.Operations.TagSimilar).FirstOrDefault();
+                    var firstOptionThatIsToBeReplaced = _operations.Where(oo => oo.Text == SataLiteResources.Operations.TagSimilar).FirstOrDefault();
                     if (firstOptionThatIsToBeReplaced != null)
                     {
                         _operations.Remove(firstOptionThatIsToBeReplaced);
                     }
 
-                    var insertReference = new Operation(CommonLook.PDF.SataLiteResources.Operations.InsertReference);
+                    var insertReference = new Operation(SataLiteResources.Operations.InsertReference);
                     insertReference.Command = InsertReferenceCommand;
                     insertReference.AccessKey = "1";
                     insertReference.Shortcut = "(CTRL+R)";
                     insertReference.Image = new BitmapImage(new Uri("Images/Reference.png", UriKind.RelativeOrAbsolute));
-                    insertReference.ToolTip = CommonLook.PDF.SataLiteResources.RibbonButtons.InsertReferenceToolTip;
+                    insertReference.ToolTip = SataLiteResources.RibbonButtons.InsertReferenceToolTip;
                     _operations.Add(insertReference);
 
-                    var insertLbl = new Operation(CommonLook.PDF.SataLiteResources.Operations.InsertLbl);
+                    var insertLbl = new Operation(SataLiteResources.Operations.InsertLbl);
                     insertLbl.Command = InsertLblCommand;
                     insertLbl.AccessKey = "2";
                     insertLbl.Shortcut = "(CTRL+L)";
                     insertLbl.Image = new BitmapImage(new Uri("Images/Insert-Lbl.png", UriKind.RelativeOrAbsolute));
-                    insertLbl.ToolTip = CommonLook.PDF.SataLiteResources.RibbonButtons.InsertTOCLblToolTip;
+                    insertLbl.ToolTip = SataLiteResources.RibbonButtons.InsertTOCLblToolTip;
                     _operations.Add(insertLbl);
 
-                    var insertNonStruct = new Operation(CommonLook.PDF.SataLiteResources.Operations.InsertNonStruct);
+                    var insertNonStruct = new Operation(SataLiteResources.Operations.InsertNonStruct);
                     insertNonStruct.Command = InsertNonStructCommand;
                     insertNonStruct.AccessKey = "3";
                     insertNonStruct.Image = new BitmapImage(new Uri("Images/InsertNonStruct.png", UriKind.RelativeOrAbsolute));
-                    insertNonStruct.ToolTip = CommonLook.PDF.SataLiteResources.RibbonButtons.InsertNonStructToolTip;
+                    insertNonStruct.ToolTip = SataLiteResources.RibbonButtons.InsertNonStructToolTip;
                     _operations.Add(insertNonStruct);
 
-                    var insertP = new Operation(CommonLook.PDF.SataLiteResources.Operations.InsertP);
+                    var insertP = new Operation(SataLiteResources.Operations.InsertP);
                     insertP.Command = InsertPCommand;
 
                     insertP.AccessKey = "4";
                     insertP.Shortcut = "(CTRL+7)";
                     insertP.Image = new BitmapImage(new Uri("Images/paragraph.png", UriKind.RelativeOrAbsolute));
-                    insertP.ToolTip = CommonLook.PDF.SataLiteResources.RibbonButtons.InsertPToolTip;
+                    insertP.ToolTip = SataLiteResources.RibbonButtons.InsertPToolTip;
 
                     _operations.Add(insertP);
 
-                    var insertTOC = new Operation(CommonLook.PDF.SataLiteResources.Operations.InsertTOC);
+                    var insertTOC = new Operation(SataLiteResources.Operations.InsertTOC);
                     insertTOC.Command = InsertTOCCommand;
                     insertTOC.AccessKey = "5";
                     insertTOC.Image = new BitmapImage(new Uri("Images/TOC.png", UriKind.RelativeOrAbsolute));
-                    insertTOC.ToolTip = CommonLook.PDF.SataLiteResources.RibbonButtons.InsertTOCToolTip;
+                    insertTOC.ToolTip = SataLiteResources.RibbonButtons.InsertTOCToolTip;
                     _operations.Add(insertTOC);
 
                 }
@@ -151,7 +144,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 {
                     // The new element and its drop are grouped into one undo batch, so a single
                     // undo removes the whole insertion.
-                    using (var undoBatch = new UndoBatch(TagsRootViewModel.CurrentTagRoot, CommonLook.PDF.SataLiteResources.Operations.InsertTOCI))
+                    using (var undoBatch = new UndoBatch(TagsRootViewModel.CurrentTagRoot, SataLiteResources.Operations.InsertTOCI))
                     {
                         // Target
                         relativeToViewModel = TagsRootViewModel.CurrentTagRoot.MultipleSelectionService.SelectedItems.FirstOrDefault() as TableOfContentItemViewModel;
@@ -161,7 +154,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                         if (relativeToViewModel != null)
                         {
                             // Source
-                            IStructureViewModel insertedVM = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(RoleMappedElement.Create(type), relativeToViewModel.StructureElement), relativeToViewModel);
+                            IStructureViewModel insertedVM = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(RoleMappedElement.Create(type), relativeToViewModel.StructureElement), relativeToViewModel);
                             // A Lbl is dropped as a child of the entry, and every other type goes
                             // below it as a sibling.
                             if (type == ElementType.Lbl)
@@ -201,7 +194,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 IStructureViewModel relativeToViewModel = null;
                 if (TagsRootViewModel.CurrentTagRoot != null && TagsRootViewModel.CurrentTagRoot.MultipleSelectionService != null && TagsRootViewModel.CurrentTagRoot.MultipleSelectionService.SelectedItems.Count == 1)
                 {
-                    using (var undoBatch = new UndoBatch(TagsRootViewModel.CurrentTagRoot, CommonLook.PDF.SataLiteResources.Operations.InsertTOC))
+                    using (var undoBatch = new UndoBatch(TagsRootViewModel.CurrentTagRoot, SataLiteResources.Operations.InsertTOC))
                     {
                         // Target
                         relativeToViewModel = TagsRootViewModel.CurrentTagRoot.MultipleSelectionService.SelectedItems.FirstOrDefault() as TableOfContentItemViewModel;
@@ -210,7 +203,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                         {
 
                             // Source
-                            IStructureViewModel insertedVM = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.TOC), relativeToViewModel.StructureElement), relativeToViewModel);
+                            IStructureViewModel insertedVM = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.TOC), relativeToViewModel.StructureElement), relativeToViewModel);
 
                             relativeToViewModel.Drop(new List<IDragSource>() { insertedVM }, DropPosition.Below, false);
                         }

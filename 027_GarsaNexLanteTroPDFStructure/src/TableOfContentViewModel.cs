@@ -94,7 +94,7 @@ namespace GarsaNex.LanteTro.PDF.Structure {
       internal static TableOfContentItemViewModel CreateTOCI(TableOfContentViewModel toc, bool isHighlighted = true)
       {
          LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "TableOfContentViewModel", "CreateTOCI", "Begin");
-         TableOfContentItemViewModel vm = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.TOCI), toc.StructureElement), toc) as TableOfContentItemViewModel;
+         TableOfContentItemViewModel vm = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.TOCI), toc.StructureElement), toc) as TableOfContentItemViewModel;
          if (vm != null)
          {
             toc.DropModeSwitch(vm, DropPosition.Add);
@@ -193,7 +193,7 @@ namespace GarsaNex.LanteTro.PDF.Structure {
                            // The TOC is created under the anchor's parent and dropped after the
                            // anchor; a root-level anchor becomes its own parent.
                            IStructureViewModel lastTagParent = lastTag.Parent == null ? lastTag : lastTag.Parent;
-                           TableOfContentViewModel toc = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(tagModelTOC, lastTagParent.StructureElement), lastTagParent) as TableOfContentViewModel;
+                           TableOfContentViewModel toc = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(tagModelTOC, lastTagParent.StructureElement), lastTagParent) as TableOfContentViewModel;
                            dropList.Clear();
                            dropList.Add(toc);
                            lastTag.Drop(dropList, DropPosition.InsertAfter);
@@ -226,10 +226,10 @@ namespace GarsaNex.LanteTro.PDF.Structure {
                               if (itemTOC != null)
                               {
                                  ITag tagModelTOCi = RoleMappedElement.Create(ElementType.Reference);
-                                 IStructureViewModel vmTOCI = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(tagModelTOCi, itemTOC.StructureElement), itemTOC);
+                                 IStructureViewModel vmTOCI = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(tagModelTOCi, itemTOC.StructureElement), itemTOC);
                                  dropList.Clear();
                                  dropList.Add(vmTOCI);
-                                 itemTOC.Drop(dropList, DropPosition.Add);
+                                 itemTOC.Drop(dropList, DropPosition.Add, false);
 
 
                                  dropList.Clear();
@@ -255,11 +255,11 @@ namespace GarsaNex.LanteTro.PDF.Structure {
                                  if(toci.Annot.Count > 0)
                                  {
                                     ITag tagModelLBL = RoleMappedElement.Create(ElementType.Lbl);
-                                    IStructureViewModel vmLBL = TagsRootViewModel.CreateViewModel(StructureElement.CreateStructureElement(tagModelLBL, vmTOCI.StructureElement), vmTOCI);
-                                    vmTOCI.Drop(new List<IDragSource>() { vmLBL });
-                                    vmLBL.Drop(dropList);
+                                    IStructureViewModel vmLBL = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(tagModelLBL, vmTOCI.StructureElement), vmTOCI);
+                                    vmTOCI.Drop(new List<IDragSource>() { vmLBL }, DropPosition.Add);
+                                    vmLBL.Drop(dropList, DropPosition.Add);
                                  } else
-                                 vmTOCI.Drop(dropList);
+                                 vmTOCI.Drop(dropList, DropPosition.Add);
                               }
                            }
                            // Only the TOC built from the top-level group, whose key has a null

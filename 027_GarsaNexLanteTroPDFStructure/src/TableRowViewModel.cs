@@ -11,8 +11,7 @@ using GarsaNex.LanteTro.PDF.Infrastructure;
 using Microsoft.Practices.Prism.Commands;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
-using PropertyTools = PropertyTools;
-using LoggerLibrary = GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace GarsaNex.LanteTro.PDF.Structure
 {

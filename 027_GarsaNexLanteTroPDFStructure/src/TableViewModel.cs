@@ -1110,7 +1110,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
             TableRowViewModel newRow = null;
             try
             {
-                IStructureViewModel newElem = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.TableRow), table.StructureElement), table);
+                IStructureViewModel newElem = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.TR), table.StructureElement), table);
                 table.DropModeSwitch(newElem, DropPosition.Inside);
                 newRow = newElem as TableRowViewModel;
             }
@@ -1538,7 +1538,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
             {
                 foreach (IStructureViewModel view in tagsRoot.MultipleSelectionService.SelectedItems)
                 {
-                    if (ValidationUtilities.GetElementsOfType(view.StructureElement.ModelElement as ITag, ElementType.TableHeader, true).Count > 0)
+                    if (ValidationUtilities.GetElementsOfType(view.StructureElement.ModelElement as ITag, ElementType.TH, true).Count > 0)
                     {
                         canDo = true;
                         break;
@@ -1598,7 +1598,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                             // does not use.
                             if (height >= 131072 && width >= 131072)
                             {
-                                if (b.Type == BasicElementType.GraphicPath || b.Type == BasicElementType.InlineImage)
+                                if (b.Type == BasicElementType.Path || b.Type == BasicElementType.Image)
                                 {
                                     text.Add(b);
                                 }

@@ -101,7 +101,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 // DeleteAndUntag, run on the selected root, acts only on those. The saved value is
                 // put back afterwards.
                 var selectionType = AppConfig.GetUserSettings("SelectionType");
-                AppConfig.SetUserSettings("SelectionType", String.Format("{0},{1}", SelectionType.Image, SelectionType.ImageMap));
+                AppConfig.SetUserSettings("SelectionType", String.Format("{0},{1}", SelectionType.ImagesOnly, SelectionType.Tagged));
                 MultipleSelectionService.Clear();
                 // Only the root is selected, after the multi-selection is cleared, so the untag
                 // runs on the whole tree.
@@ -132,6 +132,18 @@ namespace GarsaNex.LanteTro.PDF.Structure
             bool b = Children != null && Children.Count > 0;
             LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "TagsRootViewModel", "CanArtifactAllImages", "Finish");
             return b;
+        }
+
+        /// <summary>
+        /// A Document tag can wrap the top-level tags when there are any and they are not already
+        /// one tag that stands for Document.
+        /// </summary>
+        public bool CanCreateDocumentTag()
+        {
+            if (Children == null || Children.Count == 0)
+                return false;
+            var only = Children.Count == 1 ? Children[0].StructureElement as RoleMappedElement : null;
+            return only == null || only.RoleMappedToType != ElementType.Document.ToString();
         }
 
         public static TagsRootViewModel CurrentTagRoot { get; set; }
@@ -204,12 +216,12 @@ namespace GarsaNex.LanteTro.PDF.Structure
 
         public override string Caption
         {
-            get { return UI.Tags; } 
+            get { return SataLiteResources.UI.Tags; } 
             set { throw new InvalidOperationException(); }
         }
         public override string ToolTip
         {
-            get { return UI.Tags; }
+            get { return SataLiteResources.UI.Tags; }
         }
         public override ImageSource Image
         {

@@ -12,7 +12,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace GarsaNex.LanteTro.PDF.Structure
 {
@@ -198,13 +198,13 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 {
                     var items = (node as IList<IDragSource>).ToList();
                     var document = DocumentFactory.GetDocument();
-                    // When text is not part of the selection filter but a physical selection
-                    // exists in text order, that physical selection replaces the dragged items. It
+                    // When Tags is not part of the selection filter but a physical selection
+                    // exists in physical order, that physical selection replaces the dragged items. It
                     // is consumed and cleared here.
                     if (document.SelectionFilterHelper != null
-                        && !SelectionTypeHelper.IncludeValue(document.SelectionFilterHelper.CurrentSelectionType, SelectionType.Text)
+                        && !SelectionTypeHelper.IncludeValue(document.SelectionFilterHelper.CurrentSelectionType, SelectionType.Tags)
                         && document.ListWhileSelectedFromPhysical != null && document.ListWhileSelectedFromPhysical.Count > 0
-                        && document.SelectionOrder == SelectionOrderType.Text)
+                        && document.SelectionOrder == SelectionOrderType.PhysicalOrder)
                     {
                         items = new List<IDragSource>();
                         foreach (var modelElement in document.ListWhileSelectedFromPhysical)

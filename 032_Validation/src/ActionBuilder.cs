@@ -3,7 +3,6 @@ using CyviDor.Model;
 using CyviDor.Acrobat.Sdk;
 using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Acrobat.Sdk.Functions;
-using CyviDor.Acrobat.Sdk.Enum;
 
 namespace Validation
 {
@@ -82,7 +81,7 @@ namespace Validation
             OPAQUE_64_BITS caller = ActionUtilitiesObj.GetCosObjDocumentOpenAction(document);           
             // A dictionary yields a destination only when it builds to a GoTo action; any other
             // action type falls through to the null return.
-            if (CosLayer.CosObjGetType(caller) == (int)CosObjType.CosDict)
+            if (CosLayer.CosObjGetType(caller) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosDict)
             {
                 IAction action = ActionUtilitiesObj.BuildAction(document,
                                                caller,
@@ -96,7 +95,7 @@ namespace Validation
                 }
                 
             }
-            else if (CosLayer.CosObjGetType(caller) == (int)CosObjType.CosArray)
+            else if (CosLayer.CosObjGetType(caller) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosArray)
             {
                 IDestination destination = ActionUtilitiesObj.GetDestinationFromArray(caller, null);                
                 LoggerLibrary.ActionLogger.GetInstance.Log(Constants.APP_NAME, "ActionBuilder", "BuildOpenAction", "Finish");

@@ -1,6 +1,5 @@
 using CyviDor.Model;
 using CyviDor.Acrobat.Sdk;
-using CyviDor.Acrobat.Sdk.Enum;
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Structs;
 
@@ -191,7 +190,7 @@ namespace Validation
             string returnValue;
             switch (GetDestinationType())
             {
-                case DestinationType.NONE:
+                case DestinationType.UNKNOWN:
                     LoggerLibrary.ActionLogger.GetInstance.Log(Constants.APP_NAME, "ActionDestinationImpl", "GetDestinationAsString", "Finish");
                     // NONE gives an empty string rather than null, so callers can concatenate it
                     // without a check.

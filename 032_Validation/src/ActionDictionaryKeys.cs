@@ -1,4 +1,3 @@
-using CyviDor.Acrobat.Sdk.Constants;
 
 namespace Validation
 {

@@ -1,7 +1,6 @@
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Model;
-using CyviDor.Model.Enums;
 using CyviDor.Model.Impl.Common;
 using LoggerLibrary;
 using System;
@@ -309,9 +308,9 @@ namespace Validation
                 Initialize(model);
             }
 
-            // The Access permission is requested for viewing. Any reply other than PDPermReqOk,
+            // The Access permission is requested for viewing. Any reply other than PDPermReqGranted,
             // such as denied or unknown, counts as the flag being off.
-            if (PDLayer.PDDocPermRequest(_PDDoc, (uint)PDPermTypes.Access, (uint)PDPermReqOpValues.PDPermReqOpView, IntPtr.Zero) == (uint)PDPermReqTypes.PDPermReqOk)
+            if (PDLayer.PDDocPermRequest(_PDDoc, (uint)CyviDor.Acrobat.Sdk.Enums.ePDPermReqObj.PDPermReqObjDoc, (uint)CyviDor.Acrobat.Sdk.Enums.ePDPermReqOpr.PDPermReqOprAccessible, IntPtr.Zero) == (short)CyviDor.Acrobat.Sdk.Enums.ePDPermReqStatus.PDPermReqGranted)
             {
                 ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "IsAccessibilityFlagOn", "Finish");
                 return true;
@@ -340,7 +339,7 @@ namespace Validation
             // and leaves value unchanged.
             OPAQUE_64_BITS fsCosObj = CosLayer.CosDictGet(annotCosObj, ASLayer.ASAtomFromString("FS"));
 
-            if (CosLayer.CosObjGetType(fsCosObj) != CosTypes.CosDictionary)
+            if (CosLayer.CosObjGetType(fsCosObj) != (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosDict)
             {
                 ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "GetFileAttachmentAnnotAttribute", "Finish");
                 return false;
@@ -348,7 +347,7 @@ namespace Validation
 
             OPAQUE_64_BITS entryCosObj = CosLayer.CosDictGet(fsCosObj, ASLayer.ASAtomFromString(key));
 
-            if (CosLayer.CosObjGetType(entryCosObj) != CosTypes.CosString)
+            if (CosLayer.CosObjGetType(entryCosObj) != (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosString)
             {
                 ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "GetFileAttachmentAnnotAttribute", "Finish");
                 return false;
@@ -446,7 +445,7 @@ namespace Validation
         {
             ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "BuildSortedOriginalBookmarkCosObjs", "Begin");
             for (OPAQUE_64_BITS childBookmarkCosObj = PDLayer.PDBookmarkGetFirstChild(parentBookmarkCosObj);
-                CosLayer.CosObjGetType(childBookmarkCosObj) != CosTypes.CosNull && PDLayer.PDBookmarkIsValid(childBookmarkCosObj) == 1;
+                CosLayer.CosObjGetType(childBookmarkCosObj) != (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosNull && PDLayer.PDBookmarkIsValid(childBookmarkCosObj) == 1;
                 childBookmarkCosObj = PDLayer.PDBookmarkGetNext(childBookmarkCosObj))
             {
                 sortedOriginalBookmarkCosObjList.Add(childBookmarkCosObj);
@@ -634,38 +633,38 @@ namespace Validation
             // The keys are tried in this fixed order: Mac, Unix, DOS, UF, F. The first one holding
             // a string wins, so a platform specific name is chosen over UF even when both are
             // present.
-            if (CosLayer.CosObjGetType(filenameCosObj) == CosTypes.CosDictionary)
+            if (CosLayer.CosObjGetType(filenameCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosDict)
             {
                 OPAQUE_64_BITS macCosObj = CosLayer.CosDictGet(filenameCosObj, ASLayer.ASAtomFromString("Mac"));
-                if (CosLayer.CosObjGetType(macCosObj) == CosTypes.CosString)
+                if (CosLayer.CosObjGetType(macCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosString)
                 {
                     filename = this.GetString(macCosObj);
                 }
                 else
                 {
                     OPAQUE_64_BITS unixCosObj = CosLayer.CosDictGet(filenameCosObj, ASLayer.ASAtomFromString("Unix"));
-                    if (CosLayer.CosObjGetType(unixCosObj) == CosTypes.CosString)
+                    if (CosLayer.CosObjGetType(unixCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosString)
                     {
                         filename = this.GetString(unixCosObj);
                     }
                     else
                     {
                         OPAQUE_64_BITS dosCosObj = CosLayer.CosDictGet(filenameCosObj, ASLayer.ASAtomFromString("DOS"));
-                        if (CosLayer.CosObjGetType(dosCosObj) == CosTypes.CosString)
+                        if (CosLayer.CosObjGetType(dosCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosString)
                         {
                             filename = this.GetString(dosCosObj);
                         }
                         else
                         {
                             OPAQUE_64_BITS ufCosObj = CosLayer.CosDictGet(filenameCosObj, ASLayer.ASAtomFromString("UF"));
-                            if (CosLayer.CosObjGetType(ufCosObj) == CosTypes.CosString)
+                            if (CosLayer.CosObjGetType(ufCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosString)
                             {
                                 filename = this.GetString(ufCosObj);
                             }
                             else
                             {
                                 OPAQUE_64_BITS fCosObj = CosLayer.CosDictGet(filenameCosObj, ASLayer.ASAtomFromString("F"));
-                                if (CosLayer.CosObjGetType(fCosObj) == CosTypes.CosString)
+                                if (CosLayer.CosObjGetType(fCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosString)
                                 {
                                     filename = this.GetString(fCosObj);
                                 }
@@ -674,7 +673,7 @@ namespace Validation
                     }
                 }
             }
-            else if (CosLayer.CosObjGetType(filenameCosObj) == CosTypes.CosString)
+            else if (CosLayer.CosObjGetType(filenameCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosString)
             {
                 filename = this.GetString(filenameCosObj);
             }
@@ -693,7 +692,7 @@ namespace Validation
         public IAction BuildAction(IModelElement element, OPAQUE_64_BITS cosAction, ushort trigger)
         {
             ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "BuildAction", "Begin");
-            if (CosLayer.CosObjGetType(cosAction) != CosTypes.CosNull)
+            if (CosLayer.CosObjGetType(cosAction) != (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosNull)
             {
                 ushort actionSybtype = this.GetActionSubtype(cosAction);
                 if (actionSybtype == ASLayer.ASAtomFromString("GoTo"))
@@ -766,10 +765,10 @@ namespace Validation
             ushort asAnnotationType = 0;
 
             OPAQUE_64_BITS elementCosObj = this.GetCosObjectForElement(element);
-            if (CosLayer.CosObjGetType(elementCosObj) == CosTypes.CosDictionary)
+            if (CosLayer.CosObjGetType(elementCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosDict)
             {
                 OPAQUE_64_BITS subtype = CosLayer.CosDictGet(elementCosObj, ASLayer.ASAtomFromString("Subtype"));
-                if (CosLayer.CosObjGetType(subtype) == CosTypes.CosName)
+                if (CosLayer.CosObjGetType(subtype) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosName)
                 {
                     // A missing or non-name Subtype gives 0. That value is never equal to the
                     // Widget atom, so the form field parent lookup is skipped.
@@ -787,10 +786,10 @@ namespace Validation
             OPAQUE_64_BITS formFieldAAObj = nullObj;
 
             OPAQUE_64_BITS elementCosObj = this.GetCosObjectForElement(element);
-            if (CosLayer.CosObjGetType(elementCosObj) == CosTypes.CosDictionary)
+            if (CosLayer.CosObjGetType(elementCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosDict)
             {
                 OPAQUE_64_BITS parent = CosLayer.CosDictGet(elementCosObj, ASLayer.ASAtomFromString("Parent"));
-                if (CosLayer.CosObjGetType(parent) == CosTypes.CosDictionary)
+                if (CosLayer.CosObjGetType(parent) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosDict)
                 {
                     OPAQUE_64_BITS formFieldAA = CosLayer.CosDictGet(parent, ASLayer.ASAtomFromString("AA"));
 
@@ -934,7 +933,7 @@ namespace Validation
                 return nextList;
             }
 
-            if (CosLayer.CosObjGetType(nextObj) == CosTypes.CosArray)
+            if (CosLayer.CosObjGetType(nextObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosArray)
             {
                 int numActions = CosLayer.CosArrayLength(nextObj);
                 for (int j = 0; j < numActions; ++j)
@@ -943,7 +942,7 @@ namespace Validation
                     nextList.Add(this.BuildAction(element, arrayElement, trigger));
                 }
             }
-            else if (CosLayer.CosObjGetType(nextObj) == CosTypes.CosDictionary)
+            else if (CosLayer.CosObjGetType(nextObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosDict)
             {
                 nextList.Add(this.BuildAction(element, nextObj, trigger));
             }
@@ -1009,7 +1008,7 @@ namespace Validation
                     //here, but rather interpret them as integers directly.
                     if (owner is IGoToRAction || owner is IGoToEAction)
                     {
-                        if (CosLayer.CosObjGetType(page) == CosTypes.CosInteger)
+                        if (CosLayer.CosObjGetType(page) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosInteger)
                         {
                             actionDestination.SetPageNumber((int)CosLayer.CosIntegerValue(page));
                         }
@@ -1067,7 +1066,7 @@ namespace Validation
                 return;
             }
 
-            if (CosLayer.CosObjGetType(fitType) != CosTypes.CosName)
+            if (CosLayer.CosObjGetType(fitType) != (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosName)
             {
                 //Log an error.  A fit type should always be a Cos Name.
                 (actionDestination.GetOwnerAction() as ActionImpl)?.GetErrors().Add("INVALID_FIT_TYPE");
@@ -1094,21 +1093,21 @@ namespace Validation
                 OPAQUE_64_BITS leftObj = CosLayer.CosArrayGet(array, 2);
                 // Only integer values are taken. Real numbers and null coordinates are left unset,
                 // so the destination does not give a value for them.
-                if (CosLayer.CosObjGetType(leftObj) == CosTypes.CosInteger)
+                if (CosLayer.CosObjGetType(leftObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosInteger)
                 {
                     actionDestination.SetLeft(CosLayer.CosIntegerValue(leftObj));
                 }
 
                 //Top
                 OPAQUE_64_BITS topObj = CosLayer.CosArrayGet(array, 3);
-                if (CosLayer.CosObjGetType(topObj) == CosTypes.CosInteger)
+                if (CosLayer.CosObjGetType(topObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosInteger)
                 {
                     actionDestination.SetTop(CosLayer.CosIntegerValue(topObj));
                 }
 
                 //Zoom
                 OPAQUE_64_BITS zoomObj = CosLayer.CosArrayGet(array, 4);
-                if (CosLayer.CosObjGetType(zoomObj) == CosTypes.CosInteger)
+                if (CosLayer.CosObjGetType(zoomObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosInteger)
                 {
                     actionDestination.SetZoom(CosLayer.CosIntegerValue(zoomObj));
                 }
@@ -1127,7 +1126,7 @@ namespace Validation
                     return;
                 }
                 OPAQUE_64_BITS topObj = CosLayer.CosArrayGet(array, 2);
-                if (CosLayer.CosObjGetType(topObj) == CosTypes.CosInteger)
+                if (CosLayer.CosObjGetType(topObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosInteger)
                 {
                     actionDestination.SetTop(CosLayer.CosIntegerValue(topObj));
                 }
@@ -1140,7 +1139,7 @@ namespace Validation
                     return;
                 }
                 OPAQUE_64_BITS leftObj = CosLayer.CosArrayGet(array, 2);
-                if (CosLayer.CosObjGetType(leftObj) == CosTypes.CosInteger)
+                if (CosLayer.CosObjGetType(leftObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosInteger)
                 {
                     actionDestination.SetLeft(CosLayer.CosIntegerValue(leftObj));
                 }
@@ -1153,24 +1152,24 @@ namespace Validation
                     return;
                 }
                 OPAQUE_64_BITS leftObj = CosLayer.CosArrayGet(array, 2);
-                if (CosLayer.CosObjGetType(leftObj) == CosTypes.CosInteger)
+                if (CosLayer.CosObjGetType(leftObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosInteger)
                 {
                     actionDestination.SetLeft(CosLayer.CosIntegerValue(leftObj));
                 }
                 OPAQUE_64_BITS bottomObj = CosLayer.CosArrayGet(array, 3);
                 // The FitR order in the array is left, bottom, right, top, which is not the order
                 // the setter calls would suggest.
-                if (CosLayer.CosObjGetType(bottomObj) == CosTypes.CosInteger)
+                if (CosLayer.CosObjGetType(bottomObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosInteger)
                 {
                     actionDestination.SetBottom(CosLayer.CosIntegerValue(bottomObj));
                 }
                 OPAQUE_64_BITS rightObj = CosLayer.CosArrayGet(array, 4);
-                if (CosLayer.CosObjGetType(rightObj) == CosTypes.CosInteger)
+                if (CosLayer.CosObjGetType(rightObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosInteger)
                 {
                     actionDestination.SetRight(CosLayer.CosIntegerValue(rightObj));
                 }
                 OPAQUE_64_BITS topObj = CosLayer.CosArrayGet(array, 5);
-                if (CosLayer.CosObjGetType(topObj) == CosTypes.CosInteger)
+                if (CosLayer.CosObjGetType(topObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosInteger)
                 {
                     actionDestination.SetTop(CosLayer.CosIntegerValue(topObj));
                 }
@@ -1217,18 +1216,18 @@ namespace Validation
                 ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "GetActionDestination", "Finish");
                 return null;
             }
-            else if (CosLayer.CosObjGetType(destCosObj) == CosTypes.CosArray)
+            else if (CosLayer.CosObjGetType(destCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosArray)
             {
                 IDestination actionDestination = this.GetDestinationFromArray(destCosObj, owner);
 
                 ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "GetActionDestination", "Finish");
                 return actionDestination;
             }
-            else if (CosLayer.CosObjGetType(destCosObj) == CosTypes.CosString)
+            else if (CosLayer.CosObjGetType(destCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosString)
             {
                 destString = this.GetString(destCosObj);
             }
-            else if (CosLayer.CosObjGetType(destCosObj) == CosTypes.CosName)
+            else if (CosLayer.CosObjGetType(destCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosName)
             {
                 ushort asStr = CosLayer.CosNameValue(destCosObj);
                 destString = this.GetString(asStr);
@@ -1312,7 +1311,7 @@ namespace Validation
         {
             ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "GetString", "Begin");
             OPAQUE_64_BITS uriCosObj = CosLayer.CosDictGet(cosDict, key);
-            if (CosLayer.CosObjGetType(uriCosObj) == CosTypes.CosString)
+            if (CosLayer.CosObjGetType(uriCosObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosString)
             {
                 string str = GetString(uriCosObj);
 
@@ -1413,7 +1412,7 @@ namespace Validation
             }
 
             OPAQUE_64_BITS viewDest = GetDestinationFromString(destination);
-            if (CosLayer.CosObjGetType(viewDest) != CosTypes.CosNull)
+            if (CosLayer.CosObjGetType(viewDest) != (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosNull)
             {
                 // An invalid view destination or action makes navigation quietly stop, with no
                 // error recorded.
@@ -1440,9 +1439,9 @@ namespace Validation
         {
             ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "NavigateToTarget", "Begin");
             // Targets other than destinations are ignored, and a null target is ignored too.
-            if (target is IDestination)
+            if (target is CyviDor.Model.IDestination)
             {
-                this.NavigateToDestination(target as IDestination);
+                this.NavigateToDestination(target as CyviDor.Model.IDestination);
             }
             else
             {
@@ -1453,7 +1452,7 @@ namespace Validation
             ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "NavigateToTarget", "Finish");
         }
 
-        public void NavigateToDestination(IDestination destination)
+        public void NavigateToDestination(CyviDor.Model.IDestination destination)
         {
             ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "NavigateToDestination", "Begin");
             if (!Initialized)
@@ -1464,7 +1463,7 @@ namespace Validation
             }
 
             OPAQUE_64_BITS viewDest = GetViewDestinationFromDestination(destination);
-            if (CosLayer.CosObjGetType(viewDest) != CosTypes.CosNull)
+            if (CosLayer.CosObjGetType(viewDest) != (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosNull)
             {
                 if (PDLayer.PDViewDestIsValid(viewDest) == 0)
                 {
@@ -1485,7 +1484,7 @@ namespace Validation
             ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "NavigateToDestination", "Finish");
         }
 
-        protected OPAQUE_64_BITS GetViewDestinationFromDestination(IDestination destination)
+        protected OPAQUE_64_BITS GetViewDestinationFromDestination(CyviDor.Model.IDestination destination)
         {
             ActionLogger.GetInstance.Log("Validation", "ActionUtilities", "GetViewDestinationFromDestination", "Begin");
             if (destination != null)

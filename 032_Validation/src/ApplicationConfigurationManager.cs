@@ -4,8 +4,8 @@ using Microsoft.Win32;
 namespace Validation
 {
 	/// <summary>
-	/// Reads where checkpoint configuration files are kept from a registry value, falling back to a
-	/// fixed folder.
+	/// Reads where checkpoint configuration files are kept from a registry value, falling back to the
+	/// folder of the DefaultConfigurationPath setting.
 	/// </summary>
 	public class ApplicationConfigurationManager
 	{
@@ -34,11 +34,11 @@ namespace Validation
 		{
 			ActionLogger.GetInstance.Log("Validation","ApplicationConfigurationManager", "GetCheckpointConfigurationPath","Begin");
 			//uses the Checker key to store the CheckpointConfiguration path
-			string retValue=(string)Registry.GetValue(Settings.Default.CheckerConfigurationPath,"ConfigurationPath",@"c:\tmp\");
+			string retValue=(string)Registry.GetValue(Settings.Default.CheckerConfigurationPath,"ConfigurationPath",Settings.Default.DefaultConfigurationPath);
 			// Registry.GetValue returns null when the key itself is missing, so the default must
 			// be applied again here.
 			if(retValue == null)
-				retValue=@"c:\tmp\";
+				retValue=Settings.Default.DefaultConfigurationPath;
 			ActionLogger.GetInstance.Log("Validation","ApplicationConfigurationManager", "GetCheckpointConfigurationPath","Finish");
 			return retValue;
 		}

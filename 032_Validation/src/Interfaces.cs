@@ -52,6 +52,13 @@ namespace Validation
     }
 
     /// <summary>
+    /// Represents embedded GoTo action.
+    /// </summary>
+    public interface IGoToEAction : IGoToAction
+    {
+    }
+
+    /// <summary>
     /// Represents Named action.
     /// </summary>
     public interface INamedAction : INavigationAction

@@ -25,7 +25,7 @@ namespace Validation
 		{
 			ActionLogger.GetInstance.Log("Validation","MovieActionImpl", "MovieActionImpl","Begin");
 			// For any other Cos type, title and operation stay empty strings.
-			if (CosLayer.CosObjGetType(_Action) == CosTypes.CosDict)
+			if (CosLayer.CosObjGetType(_Action) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosDict)
 			{
 				SetTitle(actionUtilities);
 				SetAnnotation();
@@ -40,7 +40,7 @@ namespace Validation
 			ActionLogger.GetInstance.Log("Validation","MovieActionImpl", "SetTitle","Begin");
 			OPAQUE_64_BITS titleObj=CosLayer.CosDictGet(_Action,ASLayer.ASAtomFromString("T"));
 			// A title of any other type leaves _Title empty.
-			if (CosLayer.CosObjGetType(titleObj) == CosTypes.CosString)
+			if (CosLayer.CosObjGetType(titleObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosString)
 				_Title=actionUtilities.GetString(titleObj);
 			ActionLogger.GetInstance.Log("Validation","MovieActionImpl", "SetTitle","Finish");
 		}
@@ -58,7 +58,7 @@ namespace Validation
 			OPAQUE_64_BITS operObj=CosLayer.CosDictGet(_Action,ASLayer.ASAtomFromString("Operation"));
 			// Operation is a PDF name, so its value is converted to a string; any other type
 			// leaves it empty.
-			if ( CosLayer.CosObjGetType(operObj) == CosTypes.CosName)
+			if ( CosLayer.CosObjGetType(operObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosName)
 				_Operation=actionUtilities.GetString(CosLayer.CosNameValue(operObj));
 			ActionLogger.GetInstance.Log("Validation","MovieActionImpl", "SetOperation","Finish");
 		}

@@ -3,9 +3,7 @@ using System.Linq;
 using System.Text;
 using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Acrobat.Sdk.Enums;
-using CyviDor.Acrobat.Sdk.Constants;
 using CyviDor.Acrobat.Sdk.Functions;
-using CyviDor.Operator;
 using CyviDor.Model;
 
 namespace Validation
@@ -35,7 +33,7 @@ namespace Validation
 
             // Only a dictionary can carry the N entry; for any other object the name is left empty
             // and no "Invalid named action" error is recorded here.
-            if (CosLayer.CosObjGetType(_Action) == CosTypes.CosDataTypeDict)     // Some PDFs do not have a dictionary for the named action.
+            if (CosLayer.CosObjGetType(_Action) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosDict)     // Some PDFs do not have a dictionary for the named action.
             {
                 setName(actionUtilities);
             }
@@ -55,7 +53,7 @@ namespace Validation
             OPAQUE_64_BITS nameObj = CosLayer.CosDictGet(_Action, ASLayer.ASAtomFromString("N"));
             // A missing or non-name N entry leaves the name empty, which the check below then
             // reports as an error.
-            if (CosLayer.CosObjGetType(nameObj) == CosTypes.CosDataTypeName)
+            if (CosLayer.CosObjGetType(nameObj) == (int)CyviDor.Acrobat.Sdk.Enums.eCosType.CosName)
             {
                 ushort nameAtom = CosLayer.CosNameValue(nameObj);
                 _Name = actionUtilities.GetString(nameAtom);

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using LoggerLibrary;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Acrobat.Sdk.Records;
-using CyviDor.Acrobat.Sdk.Constants;
 using CyviDor.Acrobat.Sdk.Functions;
-using CyviDor.Settings;
 using CyviDor.Model;
-using GarsaNex.LanteTro.PDF.ProgressBar;
 
 namespace Validation
 {

@@ -65,6 +65,7 @@ namespace Validation
             _results[Standards.OBNERIA_2018] = new List<ValidationResultObject>();
             _results[Standards.WCAG2_1] = new List<ValidationResultObject>();
             _results[Standards.WCAG2_2] = new List<ValidationResultObject>();
+            _results[Standards.OBNERIA_2021] = new List<ValidationResultObject>();
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "ReportGeneratorImpl", "ResetResultsHashtable", "Finish");
         }
 
@@ -158,6 +159,8 @@ namespace Validation
                 case Standards.WCAG2_2:
                     LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "ReportGeneratorImpl", "GetStandardName", "Finish");
                     return Validation.Properties.WCAG22_Resources.WCAG2_2;
+                case Standards.OBNERIA_2021:
+                    return Validation.Properties.OBNERIA21_Resources.OBNERIA_2021;
                 default:
                     LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "ReportGeneratorImpl", "GetStandardName", "Finish");
                     return "Unknown Standard";
@@ -331,14 +334,14 @@ namespace Validation
                     count++;
                     // On every 500th counted row, memory is reclaimed and the UI dispatcher is
                     // pumped. The empty delegate is invoked at Background priority and blocks
-                    // until it runs, which lets pending UI work proceed during long reports. This
-                    // needs Application.Current to be set.
+                    // until it runs, which lets pending UI work proceed during long reports. With
+                    // no WPF Application there is no UI to pump.
                     if(count%500 == 0)
                     {
                         GC.Collect();
                         GC.WaitForPendingFinalizers();
                         GC.GetTotalMemory(true);
-                        Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, new Action(delegate () { }));
+                        PumpApplicationDispatcher();
                     }
 
 
@@ -424,6 +427,15 @@ namespace Validation
             }
 
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "ReportGeneratorImpl", "populateTableResults", "Finish");
+        }
+
+        /// <summary>
+        /// Lets pending UI work of the WPF Application run. Kept apart from the table code so that
+        /// the report can be written where WPF is absent.
+        /// </summary>
+        protected void PumpApplicationDispatcher()
+        {
+            Application.Current?.Dispatcher.Invoke(DispatcherPriority.Background, new Action(delegate () { }));
         }
 
         /// <summary>

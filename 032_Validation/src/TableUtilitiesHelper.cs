@@ -45,18 +45,4 @@ namespace Validation
             return valid;
         }
     }
-
-    public enum TableType
-    {
-        NoHeaders = 0,
-        SingleRowHeaderOnly = 1,
-        SingleColumnHeaderOnly = 2,
-        MoreThanOneColumnOrRowHeader = 3,
-        SingleColumnHeaderSingleRowHeader = 4,
-        IrregularTable = 5,
-        /// <summary>
-        /// Also the fallback when no other layout matches.
-        /// </summary>
-        MissingColumnOrRowHeaders = 6, //Supports single column and single row, does not support anything more complex.
-    }
 }

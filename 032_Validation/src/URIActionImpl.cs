@@ -1,6 +1,5 @@
 using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Acrobat.Types;
 using CyviDor.Model;
 using LoggerLibrary;
 

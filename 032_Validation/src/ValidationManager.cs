@@ -36,7 +36,7 @@ namespace Validation
         /// with a null list, which takes the default configuration path. Every later call returns
         /// that same instance, whatever is passed in.
         /// </summary>
-        public static ValidationManager GetInstance(object configurations)
+        public static ValidationManager GetInstance(object configurations = null)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "ValidationManager", "GetInstance", "Begin");
             if (_validationManagerInstance == null)
@@ -137,6 +137,7 @@ namespace Validation
         {
             loadStructuralValidators();
             loadAccessibilityValidators();
+            loadDiscoveredValidators();
             loadMatterhornFailureConditions();
 
         }
@@ -219,8 +220,7 @@ namespace Validation
                 Directory.CreateDirectory(dirPath);
             }
 
-            // The path is built with a backslash, so it is only valid for Windows file paths.
-            dirPath = dirPath + "\\" + "Configuration.xml";
+            dirPath = Path.Combine(dirPath, "Configuration.xml");
 
 
             _configManager.LoadConfiguration(dirPath);
@@ -350,6 +350,38 @@ namespace Validation
             }
         }
 
+        /// <summary>
+        /// Joins the validators that no list above registers, such as the OBNERIA 2021 checks
+        /// that carry the Standards and Validator attributes: every validator class of this
+        /// library that sets up a profile for a standard under an unused sID. Base classes that
+        /// cannot set themselves up are left out.
+        /// </summary>
+        protected void loadDiscoveredValidators()
+        {
+            HashSet<Type> registered = new HashSet<Type>(_validators.Values.Select(v => v.GetType()));
+            foreach (Type type in typeof(ValidationManager).Assembly.GetTypes().OrderBy(t => t.FullName))
+            {
+                if (type.IsAbstract || !typeof(IValidator).IsAssignableFrom(type) || registered.Contains(type) || type.GetConstructor(Type.EmptyTypes) == null)
+                {
+                    continue;
+                }
+                IValidator validator;
+                try
+                {
+                    validator = (IValidator)Activator.CreateInstance(type);
+                    validator.Initialize();
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+                if (!string.IsNullOrEmpty(validator.sID) && !_validators.ContainsKey(validator.sID) && validator.GetStandardProfiles().Count > 0)
+                {
+                    AddValidator(validator);
+                }
+            }
+        }
+
         // Loading Accessibility validators into execution manager
         protected void loadAccessibilityValidators()
         {
@@ -370,7 +402,7 @@ namespace Validation
             
             AddValidator(new OBNERIAFileNameNoSpecialAdditional_Checks());       
             AddValidator(new OBNERIAMeaningfulFileNameAdditional_Checks());
-            AddValidator(new OBNERIAIsDocumentTagged());
+            AddValidator(new OBNERIADocumentIsTagged());
             AddValidator(new OBNERIAMetaDataSection_A());
             AddValidator(new OBNERIALanguageIdentifier());
             AddValidator(new OBNERIAAccessibilityCheckerSection_A());

@@ -61,7 +61,7 @@ namespace Validation
         }
 
         /// <summary>
-        /// Any entry of types may match. Putting ElementType.AllElements anywhere in types makes
+        /// Any entry of types may match. Putting ElementType.None anywhere in types makes
         /// every top-level element match, whatever else the array holds.
         /// </summary>
         public static List<IModelElement> GetElementsOfType(IModel model, ElementType[] types)
@@ -76,7 +76,7 @@ namespace Validation
                 {
                     // Top-level matches are taken first, and each child's descendants are appended
                     // after them, so top-level elements lead the list.
-                    elems = docTag.Cast<IModelElement>().Where(tag => types.Contains(tag.GetElementType()) || types.Contains(ElementType.AllElements)).ToList();
+                    elems = docTag.Cast<IModelElement>().Where(tag => types.Contains(tag.GetElementType()) || types.Contains(ElementType.None)).ToList();
                     foreach (ITag child in docTag)
                     {
                         elems.AddRange(GetElementsOfType(child, types));
@@ -201,7 +201,7 @@ namespace Validation
         public static List<IModelElement> GetTableHeaders(IModel model)
         {
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetTableHeaders", "Begin");
-            List<IModelElement> Ret = GetElementsOfType(model, ElementType.THeader);
+            List<IModelElement> Ret = GetElementsOfType(model, ElementType.TH);
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetTableHeaders", "Finish");
             return Ret;
         }
@@ -233,7 +233,7 @@ namespace Validation
         public static List<IModelElement> GetLists(IModel model)
         {
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetLists", "Begin");
-            List<IModelElement> Ret = GetElementsOfType(model, ElementType.List);
+            List<IModelElement> Ret = GetElementsOfType(model, ElementType.L);
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetLists", "Finish");
             return Ret;
         }
@@ -277,7 +277,7 @@ namespace Validation
         {
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetTableCells", "Begin");
             // Header cells are counted as cells here, so this list overlaps with GetTableHeaders.
-            ElementType[] types = { ElementType.TD, ElementType.THeader };
+            ElementType[] types = { ElementType.TD, ElementType.TH };
             List<IModelElement> Ret = GetElementsOfType(model, types);
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetTableCells", "Finish");
             return Ret;

@@ -24,7 +24,7 @@ namespace Validation
 
             // The "as" cast yields null when elem is not an ITag, and enumerating null throws.
             // Callers must pass a tag.
-            var childList = from modElem in elem as ITag select modElem;
+            var childList = from IModelElement modElem in elem as ITag select modElem;
             var tagChildList = (from modElem in childList
                                where modElem is ITag
                                select modElem).ToList<IModelElement>();
@@ -164,7 +164,7 @@ namespace Validation
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetPages", "Begin");
             // Pages come from the untagged content, so every page is listed whether or not it has
             // tagged content.
-            List<IModelElement> pageList = (from page in model.GetDoc().GetUntaggedContent().GetPages()
+            List<IModelElement> pageList = (from IPage page in model.GetDoc().GetUntaggedContent().GetPages()
                                            select (page as IModelElement)).ToList<IModelElement>();
 
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetPages", "Finish");
@@ -182,7 +182,7 @@ namespace Validation
 
             // The "as" cast yields null for anything that is not a bookmark, and enumerating null
             // throws.
-            var childList = (from childBookmark in elem as IBookmark select childBookmark);
+            var childList = (from IModelElement childBookmark in elem as IBookmark select childBookmark);
             var bookmarkChildList = (from modElem in childList
                                     where modElem is IBookmark
                                     select modElem).ToList<IModelElement>();
@@ -225,9 +225,9 @@ namespace Validation
 
             // Pages with null or empty artifacts are filtered out first, so GetArtifacts is called
             // again only for pages that have some. The result follows page order.
-            foreach (IArtifacts artifacts in (from page in model.GetDoc().GetUntaggedContent().GetPages() where page.GetArtifacts() != null && page.GetArtifacts().GetChildrenCount() > 0 select page.GetArtifacts()).ToList<IArtifacts>())
+            foreach (IArtifacts artifacts in (from IPage page in model.GetDoc().GetUntaggedContent().GetPages() where page.GetArtifacts() != null && page.GetArtifacts().GetChildrenCount() > 0 select page.GetArtifacts()).ToList<IArtifacts>())
             {
-                List<IModelElement> pageArtifacts = (from artifact in artifacts 
+                List<IModelElement> pageArtifacts = (from IModelElement artifact in artifacts 
                                                      select artifact as IModelElement).ToList<IModelElement>();
 
                 artifactList.AddRange(pageArtifacts);
@@ -243,7 +243,7 @@ namespace Validation
         public static List<IModelElement> GetRoleMaps(IModel model)
         {
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetRoleMaps", "Begin");
-            List<IModelElement> roleMapItems = (from entry in model.GetDoc().GetRoleMap()
+            List<IModelElement> roleMapItems = (from IModelElement entry in model.GetDoc().GetRoleMap()
                                                 select entry as IModelElement).ToList<IModelElement>();
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetRoleMaps", "Finish");
             return roleMapItems;
@@ -256,7 +256,7 @@ namespace Validation
         public static List<IModelElement> GetUnmappedTags(IModel model)
         {
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetUnmappedTags", "Begin");
-            List<IModelElement> unmappedTags = (from elem in GetElementsOfType(model, ElementType.kTag)
+            List<IModelElement> unmappedTags = (from elem in GetElementsOfType(model, ElementType.Tag)
                                                 where elem is ITag && model.GetStandardTagForTagName((elem as ITag).GetTagTypeName(), true) == string.Empty
                                                 select elem).ToList<IModelElement>();
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetUnmappedTags", "Finish");
@@ -266,7 +266,7 @@ namespace Validation
         public static List<IModelElement> GetXObjects(IModel model)
         {
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetXObjects", "Begin");
-            List<IModelElement> xObjContents = GetElementsOfType(model, ElementType.kXObject);
+            List<IModelElement> xObjContents = GetElementsOfType(model, ElementType.XObject);
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetXObjects", "Finish");
             return xObjContents;
         }
@@ -420,7 +420,7 @@ namespace Validation
             // Cells are gathered from the whole table subtree, so TD and TH inside nested tags are
             // checked too. Any failing cell makes the table not simple; an empty cell list leaves
             // only the regularity test to decide.
-            List<IModelElement> tableCells = GetElementsOfType(table, ElementType.kTD, ElementType.kTH);
+            List<IModelElement> tableCells = GetElementsOfType(table, ElementType.TD, ElementType.TH);
             TableUtilities tableUtil = new TableUtilities(table);
 
             // The structural test runs before any cell is examined, so an irregular table returns
@@ -453,7 +453,7 @@ namespace Validation
                     return false;
                 }
 
-                if (elem.GetElementType() == ElementType.kTD)
+                if (elem.GetElementType() == ElementType.TD)
                 {
                     // Only data cells are placed on the grid. A null index means the cell could
                     // not be located, and the position checks are skipped for it.
@@ -490,7 +490,7 @@ namespace Validation
             // Direct page-content children are checked first, and the page of the first one in
             // child order wins. Only when there are none are child containers searched
             // depth-first.
-            List<IPageContentElement> pageElems = (from elem in tag
+            List<IPageContentElement> pageElems = (from IModelElement elem in tag
                                                    where elem is IPageContentElement
                                                    select (IPageContentElement)elem).ToList<IPageContentElement>();
 
@@ -503,7 +503,7 @@ namespace Validation
                 return pageIndex;
             }
 
-            List<IModelElementContainer> kidElems = (from elem in tag
+            List<IModelElementContainer> kidElems = (from IModelElement elem in tag
                                                      where elem is IModelElementContainer
                                                      select (IModelElementContainer)elem).ToList<IModelElementContainer>();
 
@@ -536,7 +536,7 @@ namespace Validation
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "TagContainsBasicElements", "Begin");
             // The direct children are tested for these basic kinds only. Text in the IText sense
             // does not count unless it is also one of these types.
-            if ((from elem in tag
+            if ((from IModelElement elem in tag
                  where elem is ITextRun || elem is IAnnotation ||
                        elem is IPath || elem is IXObject ||
                        elem is IShading || elem is IFormXObject ||
@@ -551,7 +551,7 @@ namespace Validation
             {
                 // Containers are visited in order, and the search stops at the first one with
                 // basic content.
-                List<IModelElementContainer> kidElems = (from elem in tag
+                List<IModelElementContainer> kidElems = (from IModelElement elem in tag
                                                          where elem is IModelElementContainer
                                                          select (IModelElementContainer)elem).ToList<IModelElementContainer>();
 

@@ -13,14 +13,9 @@ namespace Validation
     using System.Windows;
     using CyviDor.Acrobat.Sdk.Structs;
     using CyviDor.Model;
-    using CyviDor.Acrobat.Sdk.Enumerations;
-    using CyviDor.AcrobatModel;
     using CyviDor;
-    using CyviDor.DictionaryModel;
-    using CyviDor.StreamModel;
     using NHunspell;
     using System.IO.Compression;
-    using CyviDor.Acrobat.Sdk.Interfaces;
     using System.Windows.Shapes;
     using System.Xml.Serialization;
     using HtmlAgilityPack;
@@ -114,7 +109,7 @@ namespace Validation
         /// <param name="box">Rectangle value to be checked for</param>
         /// <param name="intersectionRatio">Intersection ratio</param>
         /// <returns>List of elements matching the given condition</returns>
-        private static List<IPageContentElement> GetElementsWithinBoundingBox(IModelElementContainer element, int pageNo, CyviDor.Acrobat.Sdk.Structs.ASFixedRect box, int intersectionRatio)
+        public static List<IPageContentElement> GetElementsWithinBoundingBox(IModelElementContainer element, int pageNo, CyviDor.Acrobat.Sdk.Structs.ASFixedRect box, int intersectionRatio)
         {
             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "GetElementsWithinBoundingBox", "Begin");
             // An element is collected only if it is page content on pageNo, is not an artifact,

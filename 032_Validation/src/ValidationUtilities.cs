@@ -264,7 +264,7 @@ namespace Validation
 					// Top-level tags are matched through the standard tag the model maps their tag
 					// name to, not through the raw name. ANY matches every tag.
 					retVal = tagRoot.Cast<ITag>().Where(tag => 
-						type == ElementType.ANY || 
+						type == ElementType.None || 
 						ModelUtil.GetElementType( model.GetStandardTagForTagName(tag.GetTagTypeName(), false) ) == type).Select(tag => (IModelElement)tag).ToList();
 						
 					// Then get any tagged children
@@ -291,7 +291,7 @@ namespace Validation
 			// Children are matched on their own element type. If the array contains ANY, every
 			// child is taken. A matching tag is listed and then searched as well, so both it and
 			// its matching descendants appear.
-			tagsList = elem.Cast<IModelElement>().Where(tag => types.Contains( tag.GetElementType() ) || types.Contains(ElementType.ANY)).Select(tag => tag).ToList();
+			tagsList = elem.Cast<IModelElement>().Where(tag => types.Contains( tag.GetElementType() ) || types.Contains(ElementType.None)).Select(tag => tag).ToList();
 			List<ITag> modList = elem.Cast<IModelElement>().Where(tag => tag is ITag).Select(tag => (ITag)tag).ToList();
 
 			if (modList != null)

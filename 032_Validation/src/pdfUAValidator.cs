@@ -1,4 +1,3 @@
-using CommonLook.PDF.ProgressBar;
 using System.Collections.ObjectModel;
 using System.Media;
 using System.Resources;
@@ -18,6 +17,12 @@ namespace Validation
         /// Resource for test description and title
         /// </summary>
         public ResourceManager resourceManager;
+
+        /// <summary>
+        /// Alternative texts found, and the texts found otherwise, in the order they were found.
+        /// </summary>
+        internal static DQueue alt_text;
+        internal static DQueue stoExt;
 
         // base class for ResultsTreeItem and ResultsTreeTest
         public class ResultsTreeItemBase

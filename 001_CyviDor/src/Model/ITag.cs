@@ -3,7 +3,7 @@ namespace CyviDor.Model
   /// <summary>
   /// A structure element (tag) with its type and attributes.
   /// </summary>
-  public interface ITag : IModelElementContainer
+  public interface ITag : IModelElementContainer, IExtensibleModelElement
   {
     string GetTagTypeName();
     void SetTagTypeName(string newTypeName, ElementType newElementType);

@@ -40,7 +40,11 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
         /// <summary>
         /// Initializes a new instance of the <see cref="TableToolsViewModel"/> class.
         /// </summary>
-        /// <param name="eventAggregator">The event aggregator.</param>
+        /// <param name="eventAggregator">The event aggregator (DocumentFactory.TheEventAggregator when not given).</param>
+        public TableToolsViewModel() : this(DocumentFactory.TheEventAggregator)
+        {
+        }
+
         [ImportingConstructor]
         public TableToolsViewModel(IEventAggregator eventAggregator)
         {
@@ -567,7 +571,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
             List<IStructureViewModel> rows = new List<IStructureViewModel>();
             if (view.Children != null && view.Children.Count > 0 && !(view.StructureElement is TextElement))
             {
-                if (view.StructureElement.ModelElement.GetElementType() == ElementType.TableRow)
+                if (view.StructureElement.ModelElement.GetElementType() == ElementType.TR)
                 {
                     rows.Add(view);
                 }
@@ -606,11 +610,11 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
                         switch (eType)
                         {
                             case ElementType.Table:
-                            case ElementType.TableRow:
-                            case ElementType.TableHeader:
-                            case ElementType.TableData:
+                            case ElementType.TR:
+                            case ElementType.TH:
+                            case ElementType.TD:
                             case ElementType.LBody:
-                            case ElementType.LBL:
+                            case ElementType.Lbl:
                             case ElementType.LI:
                                 // When the selection is inside the table already shown, only the
                                 // highlights change. The trailing comma in the prefix keeps a
@@ -621,11 +625,11 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
 
                                     // When a row is selected, every cell in each selected row is
                                     // highlighted together with its headers.
-                                    if (eType == ElementType.TableRow && view.IsSelected)
+                                    if (eType == ElementType.TR && view.IsSelected)
                                     {
                                         foreach (var tr in selectionList)
                                         {
-                                            if (tr.StructureElement.ModelElement.GetElementType() == ElementType.TableRow)
+                                            if (tr.StructureElement.ModelElement.GetElementType() == ElementType.TR)
                                             {
                                                 tr.Children.ToList().ForEach(c =>
                                                 {
@@ -1165,7 +1169,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
         /// </summary>
         private void GetNextTable()
         {
-            List<IModelElement> tables = Validation.ValidationUtilities.GetElementsOfType(((IModelElement)DocumentFactory.GetDocument().ModelDocument).GetModel(), ElementType.Table);
+            List<IModelElement> tables = global::Validation.ValidationUtilities.GetElementsOfType(((IModelElement)DocumentFactory.GetDocument().ModelDocument).GetModel(), ElementType.Table);
             if (tables != null && tables.Count > 0)
             {
                 IModelElement table = null;
@@ -1212,7 +1216,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
 
         private void GetPreviousTable()
         {
-            List<IModelElement> tables = Validation.ValidationUtilities.GetElementsOfType(((IModelElement)DocumentFactory.GetDocument().ModelDocument).GetModel(), ElementType.Table);
+            List<IModelElement> tables = global::Validation.ValidationUtilities.GetElementsOfType(((IModelElement)DocumentFactory.GetDocument().ModelDocument).GetModel(), ElementType.Table);
             if (tables != null && tables.Count > 0)
             {
                 IModelElement table = null;

@@ -1,4 +1,4 @@
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using System;

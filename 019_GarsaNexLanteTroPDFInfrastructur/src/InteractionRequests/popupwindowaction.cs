@@ -45,7 +45,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests
         /// Indicate if the pop up should be modal (call showDialog).
         /// </summary>
         public static readonly DependencyProperty IsModalProperty =
-            DependencyProperty.Register("IsModal", typeof(bool), typeof(PopupWindowAction), new PropertyMetadata(null));
+            DependencyProperty.Register("IsModal", typeof(bool), typeof(PopupWindowAction), new PropertyMetadata(false));
 
         public bool IsModal
         {
@@ -54,10 +54,10 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests
         }
 
         /// <summary>
-        /// The metadata default is null for a bool property.
+        /// Centre the window over the associated object (default false).
         /// </summary>
         public static readonly DependencyProperty CenterOverAssociatedObjectProperty =
-            DependencyProperty.Register("CenterOverAssociatedObject", typeof(bool), typeof(PopupWindowAction), new PropertyMetadata(null));
+            DependencyProperty.Register("CenterOverAssociatedObject", typeof(bool), typeof(PopupWindowAction), new PropertyMetadata(false));
 
         public bool CenterOverAssociatedObject
         {

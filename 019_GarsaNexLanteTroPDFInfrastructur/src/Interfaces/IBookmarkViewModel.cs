@@ -1,6 +1,4 @@
-using CyviDor.Graphics;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
-using GarsaNex.LanteTro.PDF.Resources;
 using PropertyTools;
 using System.Collections.Generic;
 using System.Windows.Media;
@@ -10,8 +8,13 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Interfaces
     /// <summary>
     /// Bookmark tree node that supports drag and drop and multiple selection.
     /// </summary>
-    public interface IBookmarkViewModel : IDragSource, IDropTarget, IMultipleSelection<IBookmarkViewModel>
+    public interface IBookmarkViewModel : IDragSource, IDropTarget, IMultipleSelection<IBookmarkViewModel>, ITreeModel
     {
+        // IsSelected, IsExpanded and IsUserSelected come from both ITreeModel and IMultipleSelection; one member each.
+        new bool IsSelected { get; set; }
+        new bool IsExpanded { get; set; }
+        new bool IsUserSelected { get; set; }
+
         /// <summary>
         /// Multieselection service
         /// </summary>

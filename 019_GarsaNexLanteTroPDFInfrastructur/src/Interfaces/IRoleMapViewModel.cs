@@ -1,4 +1,3 @@
-using CyviDor.Graphics;
 using System.Collections.ObjectModel;
 
 namespace GarsaNex.LanteTro.PDF.Infrastructure.Interfaces

@@ -9,8 +9,13 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Interfaces
     /// <summary>
     /// Represent tag object in PDF
     /// </summary>
-    public interface IStructureViewModel : IDragSource, IDropTarget, IMultipleSelection<IStructureViewModel>
+    public interface IStructureViewModel : IDragSource, IDropTarget, IMultipleSelection<IStructureViewModel>, ITreeModel
     {
+        // IsSelected, IsExpanded and IsUserSelected come from both ITreeModel and IMultipleSelection; one member each.
+        new bool IsSelected { get; set; }
+        new bool IsExpanded { get; set; }
+        new bool IsUserSelected { get; set; }
+
         /// <summary>
         /// Multiselection service
         /// </summary>

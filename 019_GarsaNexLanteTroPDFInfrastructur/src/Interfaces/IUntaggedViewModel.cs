@@ -8,8 +8,13 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Interfaces
     /// <summary>
     /// Untagged content node with its own parent and child links.
     /// </summary>
-    public interface IUntaggedViewModel: IDragSource, IDropTarget, IMultipleSelection<IUntaggedViewModel>
+    public interface IUntaggedViewModel: IDragSource, IDropTarget, IMultipleSelection<IUntaggedViewModel>, ITreeModel
     {
+        // IsSelected, IsExpanded and IsUserSelected come from both ITreeModel and IMultipleSelection; one member each.
+        new bool IsSelected { get; set; }
+        new bool IsExpanded { get; set; }
+        new bool IsUserSelected { get; set; }
+
         /// <summary>
         /// Generic MultipleSelectionService
         /// </summary>

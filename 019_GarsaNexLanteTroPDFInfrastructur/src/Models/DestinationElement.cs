@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Validation;
+using IDestination = CyviDor.Model.IDestination;
 
 namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
 {

@@ -14,7 +14,6 @@ using LogLibrary = LoggerLibrary;
 using SataLiteRes = GarsaNex.LanteTro.PDF.SataLiteResources;
 using CommonLookLicense = GarsaNex.LanteTro.PDF.LicenseManager;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
-using GarsaNex.LanteTro.PDF.Infrastructure.Validation;
 
 namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
 {
@@ -289,7 +288,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
 						// the selection handler is bound to its model below.
 						Document = new PDFDocument(doc);
 
-						ValidationUtilities.ResetCachedElements();
+						Validation.ValidationUtilities.ResetCachedElements();
 						IModel model = doc.GetModel();
 						ModelElementSelectionHandler.SetInternalModel(model);
 						ModelElementSelectionHandler.RegisterSelectionTool(model);

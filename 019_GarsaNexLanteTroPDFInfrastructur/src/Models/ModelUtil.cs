@@ -20,7 +20,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
 			}
 
 			IDoc _InternalModel = DocumentFactory.GetDocument().ModelDocument;
-			IEntry entry = _InternalModel.GetModel().Create(ElementType.EntryElement, true) as IEntry;
+			IEntry entry = _InternalModel.GetModel().Create(ElementType.Entry, true) as IEntry;
 			_InternalModel.GetRoleMap().AppendChildElement(entry);
 			LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "ModelUtil", "CreatEntry", "Finish");
 			return entry;

@@ -6,12 +6,13 @@ using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Controls;
 using CyviDor.Model;
-using GarsaNex.LanteTro.PDF.Infrastructure.Annotations;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using LoggerLibrary;
 
 namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
 {
+    using Control = System.Windows.Controls.Control; // not the namespace Infrastructure.Control
+
     public class TableCell : DockPanel
     {
         #region Private constant fields

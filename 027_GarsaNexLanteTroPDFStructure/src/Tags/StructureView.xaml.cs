@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using WpfTreeControl.Tree;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace GarsaNex.LanteTro.PDF.Structure.Tags
 {

@@ -21,18 +21,18 @@ namespace Validation.Accessibility
         protected ElementType[] _supportedElements = { ElementType.Annotation };
         public WidgetAnnotationsTooltipOrAlt()
         {
-            Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "WidgetAnnotationsTooltipOrAlt", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "WidgetAnnotationsTooltipOrAlt", Constants.LOG_BEGIN);
             Initialized = false;
-            Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "WidgetAnnotationsTooltipOrAlt", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "WidgetAnnotationsTooltipOrAlt", Constants.LOG_FINISH);
         }
 
         /// <summary>
         /// Virtual so subclasses can register the same check under another standard and id; guarded
         /// so repeated calls do not re-add the S508 profile.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
-            Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "Initialize", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "Initialize", Constants.LOG_BEGIN);
             if (!Initialized)
             {
                 Initialized = true;
@@ -50,14 +50,14 @@ namespace Validation.Accessibility
                 // come first.
                 _standardProfiles.Add(Standards.S508, accessibilityProfile);
             }
-            Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "Initialize", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "Initialize", Constants.LOG_FINISH);
             return true;
         }
 
         public ElementType[] GetElementSpecificName()
         {
-            Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "GetElementSpecificName", Constants.LOG_BEGIN);
-            Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "GetElementSpecificName", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "GetElementSpecificName", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "GetElementSpecificName", Constants.LOG_FINISH);
             return _supportedElements;
         }
 
@@ -68,7 +68,7 @@ namespace Validation.Accessibility
         /// </summary>
         protected ValidationResult ValidateParentTag(ITag tag, ref List<ValidationResultObject> resList, bool bWarningOnly)
         {
-            Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "ValidateParentTag", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "ValidateParentTag", Constants.LOG_BEGIN);
             ValidationResult validationResult = ValidationResult.PASSED;
             // Null and empty Alt are both treated as missing.
             if ((string.IsNullOrEmpty(tag.GetAltText())))
@@ -95,7 +95,7 @@ namespace Validation.Accessibility
                 ValidationResultObject resultObject = ValidationUtilities.CreateUserVerifyEntry(sID, string.Format(Resources.USER_VERIFY_ALT_ACTUAL_VALUE, "Alt", tag.GetAltText()), tag);
                 resList.Add(resultObject);
             }
-            Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "ValidateParentTag", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "ValidateParentTag", Constants.LOG_FINISH);
             return validationResult;
         }
 
@@ -105,7 +105,7 @@ namespace Validation.Accessibility
         /// </summary>
         public override ValidationResult Validate(IModelElement tag, ref List<ValidationResultObject> resList)
         {
-            Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_BEGIN);
             ValidationResult validationResult = ValidationResult.PASSED;
             IAnnotation anno = (IAnnotation)tag;
             // Starts empty so annotations without widget extended attributes fall into the failure
@@ -147,7 +147,7 @@ namespace Validation.Accessibility
                 validationResult = ValidationResult.USER_VERIFICATION;
                 resList.Add(resultObject);
             }
-            Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_FINISH);
             return validationResult;
         }
 
@@ -157,12 +157,12 @@ namespace Validation.Accessibility
         /// </summary>
         public override ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
         {
-            Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_BEGIN);
             ValidationResult validationResult = ValidationResult.PASSED;
             // A disabled check returns SKIPPED without adding any entry to resList.
             if (Enabled == false)
             {
-                Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_FINISH);
+                Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_FINISH);
                 return ValidationResult.SKIPPED;
             }
             List<IModelElement> elements = getMethod(model);
@@ -172,7 +172,7 @@ namespace Validation.Accessibility
             {
                 ValidationResultObject resultObject = ValidationUtilities.CreateNotApplicableEntry(sID, NotApplicableMessage);
                 resList.Add(resultObject);
-                Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_FINISH);
+                Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_FINISH);
                 return ValidationResult.NOT_APPLICABLE;
             }
             // Every element is validated, so each widget adds its own entry; results never
@@ -205,7 +205,7 @@ namespace Validation.Accessibility
                 ValidationResultObject resultObject = ValidationUtilities.CreatePassedEntry(sID, PassedMessage);
                 resList.Add(resultObject);
             }
-            Logger.GetInstance.Log(Validation.PluginId, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_FINISH);
             return validationResult;
         }
     }
@@ -233,17 +233,17 @@ namespace Validation.Accessibility
 
         public NonInteractiveFormsAccessibility()
         {
-            Logger.GetInstance.Log(Validation.PluginId, "NonInteractiveFormsAccessibility", "NonInteractiveFormsAccessibility", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "NonInteractiveFormsAccessibility", "NonInteractiveFormsAccessibility", Constants.LOG_BEGIN);
             Initialized = false;
-            Logger.GetInstance.Log(Validation.PluginId, "NonInteractiveFormsAccessibility", "NonInteractiveFormsAccessibility", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "NonInteractiveFormsAccessibility", "NonInteractiveFormsAccessibility", Constants.LOG_FINISH);
         }
 
         /// <summary>
         /// Runs once per instance and registers the PDF/UA-1 profile under id ACCESS_62.
         /// </summary>
-        public bool Initialize()
+        public override bool Initialize()
         {
-            Logger.GetInstance.Log(Validation.PluginId, "NonInteractiveFormsAccessibility", "Initialize", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "NonInteractiveFormsAccessibility", "Initialize", Constants.LOG_BEGIN);
             if (!Initialized)
             {
                 Initialized = true;
@@ -262,22 +262,22 @@ namespace Validation.Accessibility
 
                 _standardProfiles.Add(Standards.PDF_UA_1, accessibilityProfile);
             }
-            Logger.GetInstance.Log(Validation.PluginId, "NonInteractiveFormsAccessibility", "Initialize", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "NonInteractiveFormsAccessibility", "Initialize", Constants.LOG_FINISH);
             return true;
         }
 
         public ElementType[] GetElementSpecificName()
         {
-            Logger.GetInstance.Log(Validation.PluginId, "NonInteractiveFormsAccessibility", "GetElementSpecificName", Constants.LOG_BEGIN);
-            Logger.GetInstance.Log(Validation.PluginId, "NonInteractiveFormsAccessibility", "GetElementSpecificName", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "NonInteractiveFormsAccessibility", "GetElementSpecificName", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "NonInteractiveFormsAccessibility", "GetElementSpecificName", Constants.LOG_FINISH);
             return _supportedElements;
         }
 
         public override ValidationResult Validate(IModelElement tag, ref List<ValidationResultObject> resList)
         {
-            Logger.GetInstance.Log(Validation.PluginId, "NonInteractiveFormsAccessibility", "Validate", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "NonInteractiveFormsAccessibility", "Validate", Constants.LOG_BEGIN);
 
-            Logger.GetInstance.Log(Validation.PluginId, "NonInteractiveFormsAccessibility", "Validate", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "NonInteractiveFormsAccessibility", "Validate", Constants.LOG_FINISH);
             // The cast assumes only Form tags are passed in, as _supportedElements declares; any
             // other element type throws InvalidCastException.
             return Validate((ITag)tag, ref resList);
@@ -289,7 +289,7 @@ namespace Validation.Accessibility
         /// </summary>
         public ValidationResult Validate(ITag tag, ref List<ValidationResultObject> resList)
         {
-            Logger.GetInstance.Log(Validation.PluginId, "NonInteractiveFormsAccessibility", "Validate", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "NonInteractiveFormsAccessibility", "Validate", Constants.LOG_BEGIN);
             ValidationResult validationResult = ValidationResult.PASSED;
 
             //308: If Form contains at least one Annot -> Not Applicable
@@ -298,7 +298,7 @@ namespace Validation.Accessibility
             // document-level not-applicable path.
             if (notApplicable)
             {
-                Logger.GetInstance.Log(Validation.PluginId, "NonInteractiveFormsAccessibility", "Validate", Constants.LOG_FINISH);
+                Logger.GetInstance.Log(Constants.APP_NAME, "NonInteractiveFormsAccessibility", "Validate", Constants.LOG_FINISH);
                 return ValidationResult.NOT_APPLICABLE;
             }
 
@@ -376,7 +376,7 @@ namespace Validation.Accessibility
                 }
             }
 
-            Logger.GetInstance.Log(Validation.PluginId, "NonInteractiveFormsAccessibility", "Validate", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "NonInteractiveFormsAccessibility", "Validate", Constants.LOG_FINISH);
             // This path never returns PASSED: the description step always yields FAILED or
             // USER_VERIFICATION.
             return validationResult;
@@ -394,9 +394,9 @@ namespace Validation.Accessibility
 
         public PDFUAGraphicsMostAccessibleRepresentation()
         {
-            Logger.GetInstance.Log(Validation.PluginId, "PDFUAGraphicsMostAccessibleRepresentation", "PDFUAGraphicsMostAccessibleRepresentation", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "PDFUAGraphicsMostAccessibleRepresentation", "PDFUAGraphicsMostAccessibleRepresentation", Constants.LOG_BEGIN);
             Initialized = false;
-            Logger.GetInstance.Log(Validation.PluginId, "PDFUAGraphicsMostAccessibleRepresentation", "PDFUAGraphicsMostAccessibleRepresentation", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "PDFUAGraphicsMostAccessibleRepresentation", "PDFUAGraphicsMostAccessibleRepresentation", Constants.LOG_FINISH);
         }
 
         /// <summary>
@@ -405,20 +405,20 @@ namespace Validation.Accessibility
         /// </summary>
         public override ValidationResult Validate(IModelElement tag, ref List<ValidationResultObject> resList)
         {
-            Logger.GetInstance.Log(Validation.PluginId, "PDFUAGraphicsMostAccessibleRepresentation", "Validate", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "PDFUAGraphicsMostAccessibleRepresentation", "Validate", Constants.LOG_BEGIN);
             ValidationResult validationResult = ValidationResult.USER_VERIFICATION; 
 
             ValidationResultObject resultObject = ValidationUtilities.CreateUserVerifyEntry(sID, Resources.USER_VERIFY_GRAPHICS_MOST_ACCESSIBLE_REPRESENTATION, tag, "13-007");
             resList.Add(resultObject);
 
-            Logger.GetInstance.Log(Validation.PluginId, "PDFUAGraphicsMostAccessibleRepresentation", "Validate", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "PDFUAGraphicsMostAccessibleRepresentation", "Validate", Constants.LOG_FINISH);
             return validationResult;
         }
 
         public ElementType[] GetElementSpecificName()
         {
-            Logger.GetInstance.Log(Validation.PluginId, "PDFUAGraphicsMostAccessibleRepresentation", "GetElementSpecificName", Constants.LOG_BEGIN);
-            Logger.GetInstance.Log(Validation.PluginId, "PDFUAGraphicsMostAccessibleRepresentation", "GetElementSpecificName", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "PDFUAGraphicsMostAccessibleRepresentation", "GetElementSpecificName", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "PDFUAGraphicsMostAccessibleRepresentation", "GetElementSpecificName", Constants.LOG_FINISH);
             return _supportedElements;
         }
 
@@ -428,9 +428,9 @@ namespace Validation.Accessibility
         /// Runs once per instance; registers the PDF/UA-1 graphics profile under id ACCESS_104 with
         /// figures as the element source.
         /// </summary>
-        public bool Initialize()
+        public override bool Initialize()
         {
-            Logger.GetInstance.Log(Validation.PluginId, "PDFUAGraphicsMostAccessibleRepresentation", "Initialize", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "PDFUAGraphicsMostAccessibleRepresentation", "Initialize", Constants.LOG_BEGIN);
             if (!Initialized)
             {
                 Initialized = true;
@@ -442,7 +442,7 @@ namespace Validation.Accessibility
 
                 _standardProfiles.Add(Standards.PDF_UA_1, accessibilityProfile);
             }
-            Logger.GetInstance.Log(Validation.PluginId, "PDFUAGraphicsMostAccessibleRepresentation", "Initialize", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "PDFUAGraphicsMostAccessibleRepresentation", "Initialize", Constants.LOG_FINISH);
             return true;
         }
     }

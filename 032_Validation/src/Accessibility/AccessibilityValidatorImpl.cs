@@ -4,7 +4,7 @@ using CyviDor.Model;
 
 namespace Validation.Accessibility
 {
-    public class AccessibilityValidatorImpl : ValidatorImpl
+    public class AccessibilityValidatorImpl : ValidatorImpl, IAccessibilityValidator
     {
         public AccessibilityValidatorImpl()
             : base()
@@ -27,6 +27,28 @@ namespace Validation.Accessibility
         }
 
         protected string MatterhornIndex { get; set; }
+
+        /// <summary>
+        /// Library and class names given to log calls.
+        /// </summary>
+        protected string sPackageName = "Validation";
+        protected string sClassName { get { return GetType().Name; } }
+
+        /// <summary>
+        /// Sets up the profiles and settings of the check; each check overrides it.
+        /// </summary>
+        public virtual bool Initialize()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Checks one element of the list that getMethod returns; each check overrides it.
+        /// </summary>
+        public virtual ValidationResult Validate(IModelElement element, ref List<ValidationResultObject> resList)
+        {
+            return ValidationResult.PASSED;
+        }
 
         public virtual ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
         {

@@ -1,4 +1,3 @@
-using CyviDor.Model.Annotation;
 using System;
 using Validation.Properties;
 using ResourceManager = Validation.Properties.Resources;
@@ -19,7 +18,7 @@ namespace Validation.Accessibility
                 UserVerifyString = ResourceManager.USER_VERIFY_ALTERNATE_TEXT_ONLY;
                 // The per-document result is fixed at USER_VERIFICATION. This check always asks
                 // the user to confirm the alternate format and never passes or fails on its own.
-                PerDocumentValidationStatus = CyviDor.Model.ValidationResult.USER_VERIFICATION;
+                PerDocumentValidationStatus = ValidationResult.USER_VERIFICATION;
                 CustomMessage = String.Empty;
                 StandardProfile si508 = new StandardProfile
                 {

@@ -10,7 +10,7 @@ namespace Validation.Accessibility
     /// </summary>
     internal class AnnotationsAlternativeDescription : AccessibilityValidatorImpl, IAccessibilityValidator
     {
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",this.GetType().Name,"Initialize", "Begin");
 

@@ -1,7 +1,6 @@
 using System.Linq;
 using CyviDor;
 using CyviDor.Model;
-using CyviDor.Model.Action;
 using Validation.Properties;
 
 namespace Validation.Accessibility
@@ -39,7 +38,7 @@ namespace Validation.Accessibility
         }
 
 
-        public bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",this.GetType().Name,"Initialize", "Begin");
 

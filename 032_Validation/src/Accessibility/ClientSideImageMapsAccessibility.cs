@@ -9,7 +9,7 @@ namespace Validation.Accessibility
     /// </summary>
     internal class ClientSideImageMapsAccessibility : AccessibilityValidatorImpl, IAccessibilityValidator
     {
-        public bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", this.GetType().Name, "Initialize", "Begin");
 

@@ -15,7 +15,7 @@ namespace Validation.Accessibility {
         /// Runs its setup only once, guarded by Initialized, because a second call would add the
         /// same key to _standardProfiles again. It always returns true.
         /// </summary>
-        public bool Initialize() {
+        public override bool Initialize() {
             ActionLogger.GetInstance.Log("Validation", "FontNotEmbeddedAccessibility", "Initialize", "Begin");
             if (!Initialized) {
                 Initialized = true;

@@ -20,7 +20,7 @@ namespace Validation.Accessibility
         private const string MacExpertEncoding = "MacExpertEncoding";
         private const string WinAnsiEncoding = "WinAnsiEncoding";
 
-        public bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "FontTrueTypeValidEncoding", "Initialize", "Begin");
             // Repeat calls return early, so the profile below is registered only once per

@@ -19,7 +19,7 @@ namespace Validation.Accessibility {
             Initialized = false;
         }
 
-        public bool Initialize() {
+        public override bool Initialize() {
             ActionLogger.GetInstance.Log("Validation", "FontsCIDFontType2CIDToGIDMapType", "Initialize", "Begin");
             if (!Initialized) {
                 Initialized = true;

@@ -15,7 +15,7 @@ namespace Validation.Accessibility {
             Initialized = false;
         }
 
-        public bool Initialize() {
+        public override bool Initialize() {
             ActionLogger.GetInstance.Log("Validation", "FontsCIDFontType2NoCIDToGIDMap", "Initialize", "Begin");
             if (!Initialized) {
                 Initialized = true;

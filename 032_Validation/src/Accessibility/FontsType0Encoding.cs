@@ -11,7 +11,7 @@ namespace Validation.Accessibility {
     /// stream.
     /// </summary>
     class FontsType0Encoding : AccessibilityValidatorImpl, IAccessibilityValidator {
-        public bool Initialize() {
+        public override bool Initialize() {
             ActionLogger.GetInstance.Log("Validation", "FontsType0Encoding", "Initialize", "Begin");
             if (!Initialized) {
                 Initialized = true;

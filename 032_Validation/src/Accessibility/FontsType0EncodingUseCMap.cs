@@ -11,7 +11,7 @@ namespace Validation.Accessibility {
     /// UseCMap. It fails when that parent is a predefined CMap.
     /// </summary>
     class FontsType0EncodingUseCMap : AccessibilityValidatorImpl, IAccessibilityValidator {
-        public bool Initialize() {
+        public override bool Initialize() {
             ActionLogger.GetInstance.Log("Validation", "FontsType0EncodingUseCMap", "Initialize", "Begin");
             if (!Initialized) {
                 Initialized = true;

@@ -17,7 +17,7 @@ namespace Validation.Accessibility {
             ActionLogger.GetInstance.Log("Validation", "FontsType0IncosistentWMode", "FontsType0IncosistentWMode", "Finish");
         }
 
-        public bool Initialize() {
+        public override bool Initialize() {
             ActionLogger.GetInstance.Log("Validation", "FontsType0IncosistentWMode", "Initialize", "Begin");
             if (!Initialized) {
                 Initialized = true;

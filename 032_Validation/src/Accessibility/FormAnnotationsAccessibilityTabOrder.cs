@@ -21,7 +21,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// Repeat calls return early, so the profile is registered only once per instance.
         /// </summary>
-        public bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "FormAnnotationsAccessibilityTabOrder", "Initialize", "Begin");
             if (Initialized)

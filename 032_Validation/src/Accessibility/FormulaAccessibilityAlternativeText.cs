@@ -11,7 +11,7 @@ namespace Validation.Accessibility
     /// </summary>
     internal class FormulaAccessibilityAlternativeText : AccessibilityValidatorImpl, ITagValidator
     {
-        protected ElementType[] _supportedElements = new ElementType[1] { ElementType.FORMULA_TAG };
+        protected ElementType[] _supportedElements = new ElementType[1] { ElementType.Formula };
 
         /// <summary>
         /// Default initialization flag to false in the default constructor
@@ -25,7 +25,7 @@ namespace Validation.Accessibility
         /// Initialize the private variables within the member functions
         /// </summary>
         /// <returns>always true</returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "FormulaAccessibilityAlternativeText", "Initialize", "Begin");
             // Initialization runs once. A second call returns early so the S508 profile is not

@@ -15,7 +15,7 @@ namespace Validation.Accessibility
         /// Initialize the validator.
         /// </summary>
         /// <returns>always true</returns>
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "FramesAccessibility", "Initialize", "Begin");
             // Initialize is idempotent, so repeated calls do not add the S508 profile to

@@ -12,7 +12,7 @@ namespace Validation.Accessibility
     /// </summary>
     class HHSTOCFunctioning : AccessibilityValidatorImpl, IValidator
     {
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", nameof(HHSTOCFunctioning), "Initialize", "Begin");
 

@@ -32,7 +32,7 @@ namespace Validation.Accessibility
         protected ElementType[] _tociValidChildren;
 
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", nameof(HHSTOCTOCI), "Initialize", "Begin");
             if (Initialized)

@@ -17,7 +17,7 @@ namespace Validation.Accessibility
         /// Initialize the validator.
         /// </summary>
         /// <returns>always true</returns>
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "HeadingAccessibilityArabicNumerals", "Initialize", "Begin");
             if (!Initialized)

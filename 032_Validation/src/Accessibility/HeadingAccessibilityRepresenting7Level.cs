@@ -17,7 +17,7 @@ namespace Validation.Accessibility
         /// Initialize the validator.
         /// </summary>
         /// <returns>always true</returns>
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "HeadingAccessibilityRepresenting7Level", "Initialize", "Begin");
             if (!Initialized)
@@ -56,7 +56,7 @@ namespace Validation.Accessibility
             }
             // The nested elements are fetched before the heading test, but they are used only when
             // no level-7 heading exists.
-            List<IModelElement> nestedList = ValidationUtilities.GetElementsOfType(model, ElementType.NESTED);
+            List<IModelElement> nestedList = ValidationUtilities.GetElementsOfType(model, ElementType.H);
 
 
             // Headings are fetched directly here rather than through getMethod, although both

@@ -19,7 +19,7 @@ namespace Validation.Accessibility
         /// This validator is set up in Initialize and Validate but is never assigned in this class.
         /// Both would throw if it were still null.
         /// </summary>
-        protected IValidator _mixedHeadings;
+        protected IValidator _mixedHeadings = new MixedHeadingsAccessibility();
 
         /// <summary>
         /// Gets the element types supported by this validator
@@ -44,7 +44,7 @@ namespace Validation.Accessibility
         /// Initialize the validator.
         /// </summary>
         /// <returns>always true</returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "HeadingsAccessibilityNestingLevels", "Initialize", "Begin");
             if (!Initialized)

@@ -16,7 +16,7 @@ namespace Validation.Accessibility
         protected ElementType[] _supportedElements =
         {
             ElementType.Image, 
-            ElementType.InlineForm
+            ElementType.FormXObject
         };
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace Validation.Accessibility
         protected ElementType[] allowedParents =
         {
             ElementType.Document,
-            ElementType.ObjectRef,
+            ElementType.MarkedContainer,
             ElementType.Form,
             ElementType.Figure,
             ElementType.Artifact,
@@ -34,7 +34,7 @@ namespace Validation.Accessibility
             ElementType.Annotation, 
         };
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "ImagesAccessibilityFigureParent", "Initialize", "Begin");
 

@@ -49,7 +49,7 @@ namespace Validation.Accessibility
 		/// Initializes the Language Identifier Accessibility validator
 		/// </summary>
 		/// <returns>Always returns true</returns>
-		public virtual bool Initialize()
+		public override bool Initialize()
 		{
 			ActionLogger.GetInstance.Log("Validation", "LanguageIdentifierAccessibility", "Initialize", "Begin");
 			// A second call returns early, so the PDF_UA_1 profile is added only once and a

@@ -12,7 +12,7 @@ namespace Validation.Accessibility
         /// Unlike the language validator, this is initialized inline, so GetElementSpecificName
         /// never returns null here.
         /// </summary>
-        protected ElementType[] _supportedElements = { ElementType.LinkAnnotation };
+        protected ElementType[] _supportedElements = { ElementType.Annotation };
 
         public LinkAnnotationsContentsOrAltText()
         {
@@ -22,7 +22,7 @@ namespace Validation.Accessibility
             ActionLogger.GetInstance.Log("Validation", "LinkAnnotationsContentsOrAltText", "LinkAnnotationsContentsOrAltText", "Finish");
         }
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "LinkAnnotationsContentsOrAltText", "Initialize", "Begin");
 

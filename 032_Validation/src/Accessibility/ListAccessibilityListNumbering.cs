@@ -23,7 +23,7 @@ namespace Validation.Accessibility {
     /// Runs its setup only once; repeat calls leave state untouched and still return true, so
     /// adding the same profile key twice cannot happen.
     /// </summary>
-    public virtual bool Initialize() {
+    public override bool Initialize() {
       ActionLogger.GetInstance.Log("Validation", "ListAccessibilityListNumbering", "Initialize", "Begin");
       if (!Initialized) {
         Initialized = true;

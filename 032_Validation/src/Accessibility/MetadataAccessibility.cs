@@ -18,7 +18,7 @@ namespace Validation.Accessibility {
       ActionLogger.GetInstance.Log("Validation", "MetadataAccessibility", "MetadataAccessibility", "Finish");
     }
 
-    public virtual bool Initialize() {
+    public override bool Initialize() {
       ActionLogger.GetInstance.Log("Validation", "MetadataAccessibility", "Initialize", "Begin");
       if (!Initialized) {
         Initialized = true;

@@ -32,7 +32,7 @@ namespace Validation.Accessibility
       /// overriden Initialize() method
       /// </summary>
       /// <returns></returns>
-      public bool Initialize()
+      public override bool Initialize()
       {
          ActionLogger.GetInstance.Log(AssemblyReferenceClass.AssemblyName,
                                       AssemblyReferenceClass.GetFullTypeName, ActionLoggerConstants.Initialize,
@@ -108,9 +108,9 @@ namespace Validation.Accessibility
          List<CyviDor.Model.IModelElement> headers =  getMethod.Invoke(model);
 
 
-         // A document with no structure elements has no heading tags to compare, so it passes
-         // before the heading list is examined.
-         if ( ValidationUtilities.GetElementsOfType(model, CyviDor.Model.ElementType.Structure).Count == 0) {
+         // A document with no structural (unnumbered H) headings cannot mix them with numbered
+         // ones, so it passes before the heading list is examined.
+         if ( ValidationUtilities.GetElementsOfType(model, CyviDor.Model.ElementType.H).Count == 0) {
              ValidationResultObject passedObject = ValidationUtilities.CreatePassedEntry(sID, Properties.Resources.MIXED_HEADINGS_PASSED);
              resList.Add(passedObject);
              ActionLogger.GetInstance.Log(AssemblyReferenceClass.AssemblyName, AssemblyReferenceClass.GetFullTypeName,

@@ -60,7 +60,7 @@ namespace Validation.Accessibility
       /// Overriden Initialize() method.
       /// </summary>
       /// <returns>True if it initializes properly, false otherwise.</returns>
-      public virtual bool Initialize()
+      public override bool Initialize()
       {
          ActionLogger.GetInstance.Log(AssemblyReferenceClass.AssemblyName,
                                       AssemblyReferenceClass.GetFullTypeName, ActionLoggerConstants.Initialize,

@@ -2,7 +2,6 @@ using CyviDor.Model;
 using System.Collections.Generic;
 using System.Linq;
 
-using LoggerLibrary = GarsaNex.LanteTro.PDF.LoggerLibrary;
 
 
 namespace Validation.Accessibility
@@ -34,7 +33,7 @@ namespace Validation.Accessibility
         #endregion
 
         #region IValidator Interface
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", 
                 "NoteTagIDsAccessibility", "Initialize", "Begin");

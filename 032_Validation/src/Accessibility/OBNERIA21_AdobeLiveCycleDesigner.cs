@@ -15,7 +15,7 @@ namespace Validation.Accessibility
     class OBNERIA21_AdobeLiveCycleDesigner : AccessibilityValidatorImpl, IAccessibilityValidator
     {
         // Setup runs only once. Because getMethod is null, Validate must never call it.
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_AdobeLiveCycleDesigner", "Initialize", "Begin");
             if (!Initialized)

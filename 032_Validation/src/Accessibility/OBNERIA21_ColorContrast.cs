@@ -21,6 +21,9 @@ namespace Validation.Accessibility
             {
                 Initialized = true;
                 _id = "ACCESS_334";
+                UserVerifyString = Validation.Properties.Resources.PDFUA_USER_VERIFY_COLOR_CONTRAST;
+                PerDocumentValidationStatus = ValidationResult.USER_VERIFICATION;
+                CustomMessage = String.Empty;
 
                 StandardProfile profile = new StandardProfile
                 {

@@ -16,7 +16,7 @@ namespace Validation.Accessibility
     {
         // The Initialized guard keeps the profile from being added twice to the dictionary keyed
         // by standard.
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_ContentCopyingAccessibility", "Initialize", "Begin");
             if (!Initialized)

@@ -15,7 +15,7 @@ namespace Validation.Accessibility
     class OBNERIA21_CorrectContents : AccessibilityValidatorImpl, IAccessibilityValidator
     {
         // Setup runs once. getMethod stays null, so Validate must not call it.
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_CorrectContents", "Initialize", "Begin");
             if (!Initialized)

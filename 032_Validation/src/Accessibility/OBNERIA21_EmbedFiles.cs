@@ -15,7 +15,7 @@ namespace Validation.Accessibility
     class OBNERIA21_EmbedFiles : AccessibilityValidatorImpl, IAccessibilityValidator
     {
         // The guard keeps the profile from being registered twice under the OBNERIA 2021 key.
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_EmbedFiles", "Initialize", "Begin");
             if (!Initialized)

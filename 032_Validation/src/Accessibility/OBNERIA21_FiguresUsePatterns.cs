@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CyviDor.Model;
 using LoggerLibrary;
-using Validation.Ext;
 using Validation.Properties;
 
 namespace Validation.Accessibility
@@ -31,7 +30,7 @@ namespace Validation.Accessibility
         }
 
         // Images are the elements reviewed. Having no images makes the rule not applicable.
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_FiguresUsePatterns", "Initialize", "Begin");
             if (!Initialized)

@@ -31,7 +31,7 @@ namespace Validation.Accessibility
 
         #region Methods
         // Setup runs once. It also sets the default so that scripts are sent for user review.
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_FormValidationErrors", "Initialize", "Begin");
             if (!Initialized)

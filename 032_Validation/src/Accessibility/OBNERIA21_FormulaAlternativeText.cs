@@ -1,7 +1,5 @@
 using System.Resources;
 using CyviDor.Model;
-using CyviDor.Utilities;
-using PDFLibrary;
 using LoggerLibrary;
 using Validation.Properties;
 

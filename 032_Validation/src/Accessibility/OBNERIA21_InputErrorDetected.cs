@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CyviDor.Model;
 using LoggerLibrary;
-using Validation.Ext;
 using Validation.Properties;
 
 /*
@@ -37,7 +36,7 @@ namespace Validation.Accessibility
         #region Methods
         // Setup runs once. It stores the default review behaviour, which the property getter
         // relies on being present.
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_InputErrorDetected", "Initialize", "Begin");
             if (!Initialized)

@@ -22,7 +22,7 @@ namespace Validation.Accessibility
         public const string RichMedia = "RichMedia";
         public const string Gif = "3D";
 
-        private ElementType[] _supportedElements = new ElementType[1] { ElementType.ANNOT };
+        private ElementType[] _supportedElements = new ElementType[1] { ElementType.Annot };
 
         /// <summary>
         /// Key for multimedia annotations able to be examined within this class
@@ -41,7 +41,7 @@ namespace Validation.Accessibility
         /// Initialize the private variables within the member functions
         /// </summary>
         /// <returns>always true</returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_MultimediaAutoPlay", "Initialize", "Begin");
             if (!Initialized)

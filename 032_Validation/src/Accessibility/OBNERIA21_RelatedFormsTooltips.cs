@@ -16,7 +16,7 @@ namespace Validation.Accessibility
     {
         // Only the first call sets up state, so calling it again is harmless. The guard matters
         // because registering the profile a second time under the same key would fail.
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_RelatedFormsTooltips", "Initialize", "Begin");
             if (!Initialized)

@@ -8,7 +8,7 @@ namespace Validation.Accessibility
     // OBNERIA21_ScriptsManualCheck
     internal class OBNERIA21_ScriptsManualCheck : AccessibilityValidatorImpl, IAccessibilityValidator
     {
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_ScriptsManualCheck", "Initialize", "Begin");
             if (!base.Initialized)
@@ -17,6 +17,7 @@ namespace Validation.Accessibility
                 _id = "ACCESS_315";
                 getMethod = null;
                 PassedMessage = Validation.Properties.Resources.Orientation_Passed;
+                NotApplicableMessage = Validation.Properties.Resources.SCRIPTS_NOT_APPLICABLE;
 
                 StandardProfile profile = new StandardProfile
                 {

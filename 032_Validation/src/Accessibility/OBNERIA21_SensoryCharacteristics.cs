@@ -22,13 +22,14 @@ namespace Validation.Accessibility
         /// </summary>
         protected ElementType[] _supportedElements;
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_SensoryCharacteristics", "Initialize", "Begin");
             if (!base.Initialized)
             {
                 base.Initialized = true;
                 _id = "ACCESS_1";
+                GenerateDetailedLog = false;
 
                 getMethod = ValidationUtilities.GetImages;
                 PassedMessage = Validation.Properties.Resources.FIGURES_ALT_PASSED;

@@ -1,7 +1,4 @@
-using CyviDor.FormFiller;
 using CyviDor.Model;
-using CyviDor.Objects;
-using CyviDor.ACLIFunctions;
 using Validation.Properties;
 
 namespace Validation.Accessibility

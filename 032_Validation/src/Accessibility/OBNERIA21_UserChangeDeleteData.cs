@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using CyviDor.Model;
-using CyviDor.Objects;
-using CyviDor.PDF.Spoofing;
-using CyviDor.ACLIFunctions;
-using CyviDor.PDF;
 using Validation.Properties;
 using LoggerLibrary;
 
@@ -15,7 +11,7 @@ namespace Validation.Accessibility
     /// </summary>
     class OBNERIA21_UserChangeDeleteData : AccessibilityValidatorImpl, IAccessibilityValidator, IValidator
     {
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_UserChangeDeleteData", "Initialize", "Begin");
             if (!Initialized)

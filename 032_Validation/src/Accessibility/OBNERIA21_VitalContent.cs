@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CyviDor.Model;
-using CyviDor.Objects;
-using CyviDor.ACLIFunctions;
 using Validation.Properties;
 using LoggerLibrary;
 
@@ -35,7 +33,7 @@ namespace Validation.Accessibility
             Initialized = false;
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_VitalContent", "UntaggedElementsAccessibility", "Finish");
         }
-        virtual public bool Initialize()
+        override public bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_VitalContent", "Initialize", "Begin");
             // Repeat calls only log and return, so the OBNERIA_2021 profile key is never added twice.

@@ -1,8 +1,5 @@
 using System.Text;
-using CyviDor.FormFiller;
 using CyviDor.Model;
-using CyviDor.Objects;
-using CyviDor.ACLIFunctions;
 using Validation.Properties;
 
 namespace Validation.Accessibility

@@ -1,8 +1,4 @@
-using CyviDor.Objects;
 using CyviDor.Model;
-using CyviDor.PDF.Spoofing;
-using CyviDor.ACLIFunctions;
-using CyviDor.PDF;
 using Validation.Properties;
 using LoggerLibrary;
 

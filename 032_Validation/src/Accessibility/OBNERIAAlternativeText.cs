@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using CyviDor.FormFiller;
 using CyviDor.Model;
-using CyviDor.Objects;
-using CyviDor.ACLIFunctions;
 using Validation.Properties;
 using LoggerLibrary;
 
@@ -20,7 +17,7 @@ namespace Validation.Accessibility
         /// </summary>
         protected IValidator _figureAltText = new FigureAccessibilityAlternativeText();
         protected IValidator _formulaAltText = new FormulaAccessibilityAlternativeText();
-        virtual public bool Initialize()
+        override public bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAAlternativeText", "Initialize", "Begin");
             if (!Initialized)

@@ -46,7 +46,7 @@ namespace Validation.Accessibility
         /// makes repeat calls no-ops, which also keeps _standardProfiles.Add from seeing the same
         /// key twice.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIABlankCells", "Initialize", "Begin");
             if (!Initialized)

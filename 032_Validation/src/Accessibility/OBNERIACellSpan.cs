@@ -15,7 +15,7 @@ namespace Validation.Accessibility
         private ElementType[] _supportedElements = new ElementType[] { ElementType.TD, ElementType.TH };
         #endregion
 
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIACellSpan", "Initialize", "Begin");
             if (!Initialized)

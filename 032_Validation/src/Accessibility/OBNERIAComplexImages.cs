@@ -23,7 +23,7 @@ namespace Validation.Accessibility
             Initialized = false;
             ActionLogger.GetInstance.Log("Validation", "OBNERIAComplexImages", "OBNERIAComplexImages", "Finish");
         }
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAComplexImages", "Initialize", "Begin");
             if (!Initialized)

@@ -11,7 +11,7 @@ namespace Validation.Accessibility
     /// </summary>
     class OBNERIAComplexTablesLinkedHeaders : AccessibilityValidatorImpl, IAccessibilityValidator
     {
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAComplexTablesLinkedHeaders", "Initialize", "Begin");
             if (!Initialized)

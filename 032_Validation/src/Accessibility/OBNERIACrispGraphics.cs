@@ -25,7 +25,7 @@ namespace Validation.Accessibility
         /// elements are collected and which are reported as supported.
         /// </summary>
         protected ElementType[] _supportedElements = { ElementType.Figure, ElementType.Formula };
-        public bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIACrispGraphics", "Initialize", "Begin");
 

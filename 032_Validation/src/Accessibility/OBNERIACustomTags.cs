@@ -58,8 +58,8 @@ namespace Validation.Accessibility
             // element type it resolves to. Root is excluded even when the names differ.
             List<ITag> possibleCustomTags = ((from IModelElement element in ValidationUtilities.GetElementsOfType(model, ElementType.Document)
                 where element is ITag
-                      && (element as ITag).GetTagTypeName() != element.GetElementType().GetElementTypeName()
-                      && element.GetElementType() != ElementType.Root
+                      && (element as ITag).GetTagTypeName() != ModelUtil.GetElementTypeName(element.GetElementType())
+                      && element.GetElementType() != ElementType.Tags
                 select element as ITag)).ToList();
 
             // Keyed by tag type name, so each distinct custom name produces one result entry.
@@ -74,7 +74,7 @@ namespace Validation.Accessibility
                 else
                 {
                     ValidationResultObject resultObject = ValidationUtilities.CreateUserVerifyEntry(sID,
-                        string.Format(Resources.OBNERIA_CUSTOM_TAGS_ROLE_MAPPED_USER_VERIFY, tag.GetTagTypeName(), tag.GetElementType().GetElementTypeName()),
+                        string.Format(Resources.OBNERIA_CUSTOM_TAGS_ROLE_MAPPED_USER_VERIFY, tag.GetTagTypeName(), ModelUtil.GetElementTypeName(tag.GetElementType())),
                         tag);
 
                     resultObject.AdditionalInfo = tag.GetTagTypeName();

@@ -12,7 +12,7 @@ namespace Validation.Accessibility
     internal class OBNERIADistinguishableLinks : AccessibilityValidatorImpl, IAccessibilityValidator
     {
         
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIADistinguishableLinks", "Initialize", "Begin");
             if (!Initialized)

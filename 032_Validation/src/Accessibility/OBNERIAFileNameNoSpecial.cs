@@ -36,7 +36,7 @@ namespace Validation.Accessibility
         #endregion
 
         #region Validation Methods
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAFileNameNoSpecial", "Initialize", "Begin");
 

@@ -16,7 +16,7 @@ namespace Validation.Accessibility
         /// </summary>
         public string AcceptedFontNames
         {
-            get { return (string)GetProperty("ACCEPTED_FONT_LIST"); }
+            get { return (string)GetProperty("ACCEPTED_FONTS_LIST"); }
             set
             {
                 SetProperty("ACCEPTED_FONTS_LIST", value);
@@ -59,7 +59,7 @@ namespace Validation.Accessibility
         }
         #endregion
 
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAFontsUsedAccessibility", "Initialize", "Begin");
 

@@ -28,7 +28,7 @@ namespace Validation.Accessibility
         #endregion
         #region Validation Methods
 
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAFormFieldsKeyboardAccessible", "Initialize", "Begin");
 

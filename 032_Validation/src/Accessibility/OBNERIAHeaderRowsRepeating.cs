@@ -16,7 +16,7 @@ namespace Validation.Accessibility
         /// Initializes this validator
         /// </summary>
         /// <returns>True if initialization was successful, false otherwise</returns>
-        public bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIAHeaderRowsRepeating", "Initialize", "Begin");
 
@@ -65,7 +65,7 @@ namespace Validation.Accessibility
             return doesSpan;
         }
 
-        public ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
+        public override ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIAHeaderRowsRepeating", "Validate", "Begin");
 

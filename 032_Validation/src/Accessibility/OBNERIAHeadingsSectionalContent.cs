@@ -31,7 +31,7 @@ namespace Validation.Accessibility
         /// Initializes this validator
         /// </summary>
         /// <returns>True if initialization was successful, false otherwise</returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIAHeadingsSectionalContent", "Initialize", "Begin");
             if (!Initialized)

@@ -15,7 +15,7 @@ namespace Validation.Accessibility
         /// Initializes this validator
         /// </summary>
         /// <returns>True if initialization was successful, false otherwise</returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIALayoutTables", "Initialize", "Begin");
             if (!Initialized)
@@ -53,7 +53,7 @@ namespace Validation.Accessibility
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIALayoutTables", "IsLayoutTable", "Begin");
 
             // An empty table or one with only data cells counts as a layout table.
-            var isLayout = !ValidationUtilities.GetElementsOfType(table, ElementType.TABLE_HEADER, true).Any();
+            var isLayout = !ValidationUtilities.GetElementsOfType(table, ElementType.TH, true).Any();
 
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIALayoutTables", "IsLayoutTable", "Finish");
             return isLayout;
@@ -141,7 +141,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// Tells the caller which element type this validator handles per tag.
         /// </summary>
-        protected ElementType[] _supportedElements = { ElementType.TABLE_HEADER };
+        protected ElementType[] _supportedElements = { ElementType.TH };
         public ElementType[] GetElementSpecificName()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIALayoutTables", "GetElementSpecificName", "Begin");

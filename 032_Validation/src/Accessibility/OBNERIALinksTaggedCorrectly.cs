@@ -16,7 +16,7 @@ namespace Validation.Accessibility
     {
 
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",
             "OBNERIALinksTaggedCorrectly",
@@ -140,11 +140,10 @@ namespace Validation.Accessibility
                             // overlap the link box.
                             switch (p.GetElementType())
                             {
-                                case ElementType.InlineQuote:
-                                case ElementType.InlineQuotation:
-                                case ElementType.InlineFormula:
-                                case ElementType.InlineCode:
-                                case ElementType.InlineNote:
+                                case ElementType.Quote:
+                                case ElementType.Formula:
+                                case ElementType.Code:
+                                case ElementType.Note:
                                     continue;
                             }
                             list.Add(p);

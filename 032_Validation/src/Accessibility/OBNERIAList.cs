@@ -12,13 +12,13 @@ namespace Validation.Accessibility
     /// </summary>
     internal class OBNERIAList : StructuralValidatorImpl, IAccessibilityValidator, IValidator
     {
-        protected ElementType[] _listItemAllowedParents = { ElementType.List };
+        protected ElementType[] _listItemAllowedParents = { ElementType.L };
 
         protected ElementType[] _listItemAllowedChildren = { ElementType.Lbl, ElementType.LBody };
 
-        protected ElementType[] _listAllowedChildren = { ElementType.ListItem, ElementType.Caption };
+        protected ElementType[] _listAllowedChildren = { ElementType.LI, ElementType.Caption };
 
-        protected ElementType[] _supportedElements = { ElementType.List, ElementType.ListItem };
+        protected ElementType[] _supportedElements = { ElementType.L, ElementType.LI };
 
         public OBNERIAList()
         {
@@ -30,7 +30,7 @@ namespace Validation.Accessibility
             "OBNERIAList",
             "OBNERIAList", "Finish");
         }
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",
             "OBNERIAList",
@@ -78,7 +78,7 @@ namespace Validation.Accessibility
             return _supportedElements;
         }
 
-        public ValidationResult Validate(ITag tag, ref List<ValidationResultObject> resList)
+        public override ValidationResult Validate(ITag tag, ref List<ValidationResultObject> resList)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",
             "OBNERIAList",
@@ -90,12 +90,12 @@ namespace Validation.Accessibility
             // a ListItem need different rules and the previous tag's rules must not carry over.
             _allowedParents = null;
             _tagRestrictions.Clear();
-            if (elementType == ElementType.List)
+            if (elementType == ElementType.L)
             {
                 _allowedChildren = _listAllowedChildren;
                 valRes = ValidateChildren(tag, ref resList);
             }
-            else if (elementType == ElementType.ListItem)
+            else if (elementType == ElementType.LI)
             {
                 _allowedParents = _listItemAllowedParents;
                 _allowedChildren = _listItemAllowedChildren;
@@ -125,7 +125,7 @@ namespace Validation.Accessibility
             return valRes;
         }
 
-        public ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
+        public override ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",
          "OBNERIAList",

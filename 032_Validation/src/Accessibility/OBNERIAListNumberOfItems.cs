@@ -11,7 +11,7 @@ namespace Validation.Accessibility
     /// </summary>
     internal class OBNERIAListNumberOfItems:AccessibilityValidatorImpl, IAccessibilityValidator, IValidator
     {
-        public bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",
             "OBNERIAListNumberOfItems",
@@ -38,7 +38,7 @@ namespace Validation.Accessibility
             return true;
         }
 
-        private ElementType[] _supportedElements = { ElementType.List };
+        private ElementType[] _supportedElements = { ElementType.L };
 
         public override ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
         {

@@ -68,7 +68,7 @@ namespace Validation.Accessibility
         /// Guarded by Initialized, so a second call leaves the profile dictionary as it is and adds
         /// no duplicate key.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIALogicalBookmarks", "Initialize", "Begin");
             if (!this.Initialized)

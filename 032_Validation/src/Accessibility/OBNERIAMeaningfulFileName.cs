@@ -39,7 +39,7 @@ namespace Validation.Accessibility
             }
         }
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAMeaningfulFileName", "Initialize", "Begin");
             if (!this.Initialized)

@@ -33,7 +33,7 @@ namespace Validation.Accessibility
         /// This method initializes the OBNERIAMetaData object by setting the ID and getMethod properties.
         /// </summary>
         /// <returns>true if initialization succeeds, false otherwise.</returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAMetaData", "Initialize", "Begin");
             if (!Initialized)

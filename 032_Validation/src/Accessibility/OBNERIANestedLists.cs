@@ -19,7 +19,7 @@ namespace Validation.Accessibility
           set { SetProperty("TREAT_LISTS_WITH_NO_NESTED_LISTS_AS", value); }
         }
 
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIANestedLists", "Initialize", "Begin");
             if (!Initialized)
@@ -62,7 +62,7 @@ namespace Validation.Accessibility
             IModelElement parent;
             // The walk stops at DOCUMENT, at null, or if the walk comes back to the starting list,
             // so a parent cycle back to the list cannot loop forever.
-            for (parent = list.GetParent(); parent != list && parent != null && parent.GetElementType() != ElementType.DOCUMENT; parent = parent.GetParent())
+            for (parent = list.GetParent(); parent != list && parent != null && parent.GetElementType() != ElementType.Document; parent = parent.GetParent())
             {
                 // This is an L directly under LI, with no Lbl or LBody between them.
                 if (parent.GetElementType() == ElementType.LI)

@@ -37,7 +37,7 @@ namespace Validation.Accessibility
 
         #region IValidator Members
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIANonstandardGlyphs",
                 "Initialize", "Begin");

@@ -17,7 +17,7 @@ namespace Validation.Accessibility
             set { SetProperty("GENERATE_DETAILED_LOG", value); }
         }        
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAParagraphsTagVisual", "Initialize", "Begin");
             if (!Initialized)

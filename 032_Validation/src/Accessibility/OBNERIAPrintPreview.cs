@@ -20,7 +20,7 @@ namespace Validation.Accessibility
         /// </summary>
         protected string UserVerifyString = Resources.OBNERIA_1_14_PRINT_PREVIEW_DESC;
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAPrintPreview", "Initialize", "Begin");
             if (!Initialized)

@@ -12,7 +12,7 @@ namespace Validation.Accessibility {
     /// Guarded by Initialized so a second call does not add the OBNERIA_2018 profile again; the profile
     /// map would otherwise receive a duplicate key.
     /// </summary>
-    public virtual bool Initialize() {
+    public override bool Initialize() {
       LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIAResizableText", "Initialize", "Begin");
       if (!Initialized) {
         Initialized = true;

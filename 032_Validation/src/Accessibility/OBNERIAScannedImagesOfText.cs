@@ -34,7 +34,7 @@ namespace Validation.Accessibility {
     /// <summary>
     /// Initializes the Scanned Images of text validator
     /// </summary>
-    public virtual bool Initialize() {
+    public override bool Initialize() {
       LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIAScannedImagesOfText", "Initialize", "Begin");
       if (!Initialized) {
         Initialized = true;

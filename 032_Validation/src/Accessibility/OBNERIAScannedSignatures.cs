@@ -31,7 +31,7 @@ namespace Validation.Accessibility {
     /// <summary>
     /// Initializes the Scanned Signature validator
     /// </summary>
-    public virtual bool Initialize() {
+    public override bool Initialize() {
       LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIAScannedSignatures", "Initialize", "Begin");
       if (!Initialized) {
         Initialized = true;

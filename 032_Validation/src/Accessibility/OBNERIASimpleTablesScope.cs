@@ -64,7 +64,7 @@ namespace Validation.Accessibility {
 
         // Already filtered above, so this test is always true for tables in this list.
         if (ValidationUtilities.IsSimpleTable(table)) {
-          foreach (IModelElement cell in ValidationUtilities.GetElementsOfType(table, ElementType.TableData)) {
+          foreach (IModelElement cell in ValidationUtilities.GetElementsOfType(table, ElementType.TH)) {
             // The base check adds its own entries for each cell; this loop only merges their
             // results.
             ValidationResult temp = base.Validate(cell, ref resList);
@@ -157,7 +157,7 @@ namespace Validation.Accessibility {
       }
 
       foreach (IModelElement tableElement in tables) {
-        foreach (IModelElement cell in ValidationUtilities.GetElementsOfType(tableElement as ITag, ElementType.TableData)) {
+        foreach (IModelElement cell in ValidationUtilities.GetElementsOfType(tableElement as ITag, ElementType.TH)) {
           ValidationResult temp = base.Validate(cell, ref resList);
           // Same merge as the base class: FAILED sticks, and otherwise the last cell result wins.
           if (temp == ValidationResult.FAILED) {

@@ -18,7 +18,7 @@ namespace Validation.Accessibility {
     /// <summary>
     /// Initializes the Styles Used validator
     /// </summary>
-    public bool Initialize() {
+    public override bool Initialize() {
       LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIAStylesUsed", "Initialize", "Begin");
       if (!Initialized) {
         Initialized = true;

@@ -12,7 +12,7 @@ namespace Validation.Accessibility {
     /// </summary>
     internal class OBNERIATableCellsContentSinglePage : AccessibilityValidatorImpl, IAccessibilityValidator {
 
-        private ElementType[] _supportedElements = { ElementType.TableData, ElementType.TableHeader };
+        private ElementType[] _supportedElements = { ElementType.TD, ElementType.TH };
 
         /// <summary>
         /// Contains the ValidationResult to apply if TDs split across multiple pages is found.
@@ -42,7 +42,7 @@ namespace Validation.Accessibility {
         /// <summary>
         /// Initialize the OBNERIATableCellsContentSinglePage validator
         /// </summary>
-        public bool Initialize() {
+        public override bool Initialize() {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIATableCellsContentSinglePage", "Initialize", "Begin");
             if (!Initialized) {
                 Initialized = true;

@@ -1,3 +1,4 @@
+using LoggerLibrary;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -22,7 +23,7 @@ namespace Validation.Accessibility
         #region IValidator Implementation
 
         // In theory could be done over a collection of docs, but we don't currently
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIATableDataCells", "Initialize", "Begin");
             // Initialize may be called more than once. The guard stops a second call from adding

@@ -1,3 +1,4 @@
+using LoggerLibrary;
 using CyviDor;
 using CyviDor.Model;
 

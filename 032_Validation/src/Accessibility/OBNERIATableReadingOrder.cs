@@ -1,3 +1,4 @@
+using LoggerLibrary;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -22,7 +23,7 @@ namespace Validation.Accessibility
         #region IValidator Implementation
 
         // In theory could be done over a collection of docs, but we don't currently
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIATableReadingOrder", "Initialize", "Begin");
             if (Initialized)
@@ -60,7 +61,7 @@ namespace Validation.Accessibility
         /// This also hides the base Validate instead of overriding it, so which version runs
         /// depends on the static type of the caller's reference.
         /// </summary>
-        public ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
+        public override ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIATableReadingOrder", "Validate", "Begin");
             // Default case

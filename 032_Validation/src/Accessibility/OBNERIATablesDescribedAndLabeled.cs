@@ -1,7 +1,7 @@
+using LoggerLibrary;
 using CyviDor.Model;
 using System.Collections.Generic;
 using System.Linq;
-using Validation.Messages;
 
 namespace Validation.Accessibility
 {
@@ -41,7 +41,7 @@ namespace Validation.Accessibility
         #region IValidator Implementation
 
         // In theory could be done over a collection of docs, but we don't currently
-        public bool Initialize()
+        public override bool Initialize()
 		{
             ActionLogger.GetInstance.Log("Validation", "OBNERIATablesDescribedAndLabeled", "Initialize", "Begin");
             if (Initialized)
@@ -129,7 +129,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// Also hides rather than overrides the base Validate, in the same way as Initialize.
         /// </summary>
-        public ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
+        public override ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
 		{
             ActionLogger.GetInstance.Log("Validation", "OBNERIATablesDescribedAndLabeled", "Validate", "Begin");
             // Default case

@@ -1,3 +1,4 @@
+using LoggerLibrary;
 using System.Collections.Generic;
 
 using CyviDor.Model;

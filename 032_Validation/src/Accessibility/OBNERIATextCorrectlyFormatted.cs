@@ -86,7 +86,7 @@ namespace Validation.Accessibility
         /// </summary>
         /// <returns></returns>
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", nameof(OBNERIATextCorrectlyFormatted), "Initialize", "Begin");
 

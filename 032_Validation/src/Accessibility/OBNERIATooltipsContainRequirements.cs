@@ -12,7 +12,7 @@ namespace Validation.Accessibility
     class OBNERIATooltipsContainRequirements : AccessibilityValidatorImpl, IAccessibilityValidator, IValidator
     {
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", nameof(OBNERIATooltipsContainRequirements), "Initialize", "Begin");
 

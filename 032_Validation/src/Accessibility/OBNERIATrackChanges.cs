@@ -22,7 +22,7 @@ namespace Validation.Accessibility
         /// Runs its setup only once; later calls just log and return true, so the profile is never
         /// added twice to _standardProfiles.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIATrackChanges", "Initialize", "Begin");
 

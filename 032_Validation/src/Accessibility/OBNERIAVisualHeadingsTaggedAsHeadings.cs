@@ -64,7 +64,7 @@ namespace Validation.Accessibility
             }
         }
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAVisualHeadingsTaggedAsHeadings", "Initialize", "Begin");
 
@@ -146,7 +146,7 @@ namespace Validation.Accessibility
 
                 // Walks up until the structure tree root; any non-tag ancestor ends the search and
                 // leaves the run unresolved.
-                while (elementParent != null && elementParent.GetElementType() != ElementType.StructTreeRoot)
+                while (elementParent != null && elementParent.GetElementType() != ElementType.Tags)
                 {
                     if (!(elementParent is ITag))
                     {

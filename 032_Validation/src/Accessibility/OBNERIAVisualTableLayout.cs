@@ -28,7 +28,7 @@ namespace Validation.Accessibility
         /// Registers the 2018 layout table profile and collects elements through GetTables; only
         /// the first call does this.
         /// </summary>
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAVisualTableLayout", "Initialize", "Begin");
 

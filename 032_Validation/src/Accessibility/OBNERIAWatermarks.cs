@@ -16,7 +16,7 @@ namespace Validation.Accessibility
         /// </summary>
         private const string Watermark = "Watermark";
 
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "OBNERIAWatermarks", "Initialize", "Begin");
 

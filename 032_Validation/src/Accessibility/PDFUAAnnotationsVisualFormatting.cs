@@ -1,7 +1,6 @@
 using CyviDor.Model;
 using System.Collections.Generic;
 
-using LoggerLibrary = GarsaNex.LanteTro.PDF.LoggerLibrary;
 
 
 namespace Validation.Accessibility
@@ -12,7 +11,7 @@ namespace Validation.Accessibility
     /// </summary>
     internal class PDFUAAnnotationsVisualFormatting : AccessibilityValidatorImpl, IAccessibilityValidator
     {
-        protected ElementType[] _supportedElements = { ElementType.ANNOTATION };
+        protected ElementType[] _supportedElements = { ElementType.Annotation };
 
         public PDFUAAnnotationsVisualFormatting()
         {
@@ -24,7 +23,7 @@ namespace Validation.Accessibility
         }
 
         #region IValidator Interface
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",
                 "PDFUAAnnotationsVisualFormatting", "Initialize", "Begin");

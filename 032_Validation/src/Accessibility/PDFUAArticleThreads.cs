@@ -19,7 +19,7 @@ namespace Validation.Accessibility {
       ActionLogger.GetInstance.Log("Validation", "PDFUAArticleThreads", "PDFUAArticleThreads", "Finish");
     }
 
-    public virtual bool Initialize() {
+    public override bool Initialize() {
       ActionLogger.GetInstance.Log("Validation", "PDFUAArticleThreads", "Initialize", "Begin");
       if (!Initialized) {
         Initialized = true;

@@ -1,4 +1,3 @@
-using LoggerLibrary = GarsaNex.LanteTro.PDF.LoggerLibrary;
 
 
 namespace Validation.Accessibility

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using CyviDor.Model;
-using Validation.ErrorType;
 
 namespace Validation.Accessibility
 {
@@ -95,7 +94,7 @@ namespace Validation.Accessibility
         /// Runs its setup only once; later calls leave the id, messages and profile unchanged and
         /// still return true.
         /// </summary>
-        public bool Initialize ()
+        public override bool Initialize ()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log(LoggerLibrary.LogItem.ActionCategory.VALIDATION_ACTION, typeof (PDFUAColumnHeaders).Name, "Initialize", LoggerLibrary.LogItem.EventType.BEGIN);
             if (!Initialized)

@@ -1,5 +1,4 @@
 using CyviDor.Model;
-using Validation.ErrorType;
 
 namespace Validation.Accessibility
 {

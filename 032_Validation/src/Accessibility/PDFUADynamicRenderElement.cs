@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CyviDor.Model;
-using Validation.ErrorType;
 
 namespace Validation.Accessibility
 {
@@ -13,7 +12,7 @@ namespace Validation.Accessibility
         /// Registers the profile once; a second Add with the same key would throw, hence the
         /// Initialized guard.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log(LoggerLibrary.LogItem.ActionCategory.VALIDATION_ACTION, typeof(PDFUADynamicRenderElement).Name, "Initialize", LoggerLibrary.LogItem.EventType.BEGIN);
             if (!this.Initialized)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CyviDor.Model;
-using Validation.ErrorType;
 
 namespace Validation.Accessibility
 {
@@ -25,7 +24,7 @@ namespace Validation.Accessibility
         #endregion
 
         #region IInitialize Interface Implementation
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log(LoggerLibrary.LogItem.ActionCategory.VALIDATION_ACTION, typeof(PDFUAEmbeddedFiles).Name, "Initialize", LoggerLibrary.LogItem.EventType.BEGIN);
             if (!this.Initialized)
@@ -127,7 +126,7 @@ namespace Validation.Accessibility
                 // When a dispatcher is set, the annotation is read on the dispatcher's thread;
                 // Invoke blocks, so ret and tmp are complete before use.
                 if (PDFLibraryDispatcher != null)
-                    PDFLibraryDispatcher.Invoke(new Action(() =>
+                    PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new Action(() =>
                     {
                         if (Validate(modelElement as IAnnotation, tmp) == ValidationResult.FAILED)
                             ret = ValidationResult.FAILED;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CyviDor.Model;
-using Validation.ErrorType;
 
 namespace Validation.Accessibility
 {
@@ -25,7 +24,7 @@ namespace Validation.Accessibility
         #endregion
 
         #region IInitialize Interface Implementation
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log(LoggerLibrary.LogItem.ActionCategory.VALIDATION_ACTION, typeof(PDFUAFigureAccessibilityAlternativeOrActualText).Name, "Initialize", LoggerLibrary.LogItem.EventType.BEGIN);
             if (!this.Initialized)

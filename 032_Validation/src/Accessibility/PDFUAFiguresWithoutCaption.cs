@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CyviDor.Model;
-using CyviDor.Validation;
 using LoggerLibrary;
 using Validation.Utilities;
 
@@ -15,7 +14,7 @@ namespace Validation.Accessibility
     internal class PDFUAFiguresWithoutCaption: AccessibilityValidatorImpl, IAccessibilityValidator
     {
         protected ElementType[] _supportedElements = {
-            ElementType.INLINE_SHAPE
+            ElementType.Figure
         };
         public PDFUAFiguresWithoutCaption()
         {
@@ -50,7 +49,7 @@ namespace Validation.Accessibility
         /// PDF_UA_1 to _standardProfiles again, and Dictionary.Add throws on a duplicate key if
         /// that collection is a dictionary.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "PDFUAFiguresWithoutCaption", "Initialize", "Begin");
             if (!Initialized)

@@ -1,5 +1,4 @@
 using CyviDor.Model;
-using CyviDor.Validation;
 using LoggerLibrary;
 using System.Collections.Generic;
 using Validation.Utilities;
@@ -13,7 +12,7 @@ namespace Validation.Accessibility
     internal class PDFUAFormFieldParentWithoutAltText : AccessibilityValidatorImpl, IAccessibilityValidator
     {
         protected ElementType[] _supportedElements = {
-            ElementType.WIDGET
+            ElementType.Annotation
         };
         public PDFUAFormFieldParentWithoutAltText()
         {
@@ -25,7 +24,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// Setup runs only once. Repeating it would add the PDF_UA_1 profile a second time.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "PDFUAFormFieldParentWithoutAltText", "Initialize", "Begin");
             if (!Initialized)

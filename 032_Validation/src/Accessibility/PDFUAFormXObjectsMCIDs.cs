@@ -1,5 +1,4 @@
 using CyviDor.Model;
-using CyviDor.Validation;
 using LoggerLibrary;
 using System.Collections.Generic;
 using Validation.Utilities;
@@ -12,7 +11,7 @@ namespace Validation.Accessibility
     /// </summary>
     internal class PDFUAFormXObjectsMCIDs : AccessibilityValidatorImpl, IAccessibilityValidator
     {
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "PDFUAFormXObjectsMCIDs", "Initialize", "Begin");
             if (!Initialized)

@@ -1,6 +1,5 @@
 using LoggerLibrary;
 using CyviDor.Model;
-using CyviDor.Validation;
 using System.Collections.Generic;
 using Validation.Utilities;
 namespace Validation.Accessibility
@@ -13,7 +12,7 @@ namespace Validation.Accessibility
     internal class PDFUAFormulaAccessibilityAlternativeOrActualText : AccessibilityValidatorImpl, IAccessibilityValidator, ITagValidator
     {
         protected ElementType[] _supportedElements = {
-            ElementType.INLINE_SHAPE
+            ElementType.Figure
         };
         public PDFUAFormulaAccessibilityAlternativeOrActualText()
         {
@@ -22,7 +21,7 @@ namespace Validation.Accessibility
             ActionLogger.GetInstance.Log("Validation", "PDFUAFormulaAccessibilityAlternativeOrActualText", "PDFUAFormulaAccessibilityAlternativeOrActualText", "Finish");
         }
         
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "PDFUAFormulaAccessibilityAlternativeOrActualText", "Initialize", "Begin");
             if (!Initialized)

@@ -12,7 +12,7 @@ namespace Validation.Accessibility
     internal class PDFUALinkWithGraphics: AccessibilityValidatorImpl, IAccessibilityValidator
     {
         protected ElementType[] _supportedElements = {
-            ElementType.LINK
+            ElementType.Link
         };
         public PDFUALinkWithGraphics()
         {
@@ -49,7 +49,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// Setup runs only once, guarded by Initialized, so the profile is not added twice.
         /// </summary>
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "PDFUALinkWithGraphics", "Initialize", "Begin");
             if (!Initialized)

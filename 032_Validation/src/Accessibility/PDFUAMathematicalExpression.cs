@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using CyviDor.Model;
-using CyviDor.Validation;
 using LoggerLibrary;
 using Validation.Utilities;
 
@@ -13,7 +12,7 @@ namespace Validation.Accessibility
     /// </summary>
     internal class PDFUAMathematicalExpression : AccessibilityValidatorImpl, IAccessibilityValidator
     {
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "PDFUAMathematicalExpression", "Initialize", "Begin");
             if (!Initialized)
@@ -46,10 +45,10 @@ namespace Validation.Accessibility
             
             var parentElement = element.GetParent();
             
-            while (parentElement.GetElementType() != ElementType.DOCUMENT && parentElement.GetElementType() != ElementType.PART )
+            while (parentElement.GetElementType() != ElementType.Document && parentElement.GetElementType() != ElementType.Part )
             {
                
-                if (parentElement.GetElementType() == ElementType.FORMULA)
+                if (parentElement.GetElementType() == ElementType.Formula)
                 {
                     
                     ActionLogger.GetInstance.Log("Validation", "PDFUAMathematicalExpression", "IsDescendantOfFormulaTag", "Finish");

@@ -64,7 +64,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// Initialize profile and category attributes for this validation
         /// </summary>
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "PDFUANonOrganizedTable", "Initialize", "Begin");
             // Guard so a second call does not add the PDF_UA_1 profile again; a repeated key would

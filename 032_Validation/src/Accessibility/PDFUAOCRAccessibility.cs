@@ -109,7 +109,7 @@ namespace Validation.Accessibility
             return _supportedElements;
         }
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "PDFUAOCRAccessibility", "Initialize", "Begin");
             if (!Initialized)

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Validation;
 using Validation.Accessibility;
 using LoggerLibrary;
-using CyviDor.Utility;
 
 namespace Validation.Accessibility
 {
@@ -18,7 +17,7 @@ namespace Validation.Accessibility
         /// Called once by the Validator Manager so that the validator may perform
         /// one-time initialization steps.
         /// </summary>
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "PDFUAOptionalContent", "Initialize", "Begin");
             // Early return prevents adding the profile twice, which would make the dictionary Add

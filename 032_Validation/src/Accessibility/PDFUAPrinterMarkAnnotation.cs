@@ -15,7 +15,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// Initialize attributes for class
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "PDFUAPrinterMarkAnnotation", "Initialize", "Begin");
             if (!Initialized)

@@ -106,7 +106,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// Initialize profile and category attributes for this validation
         /// </summary>
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "PDFUARowHeaders", "Initialize", "Begin");
             if (!Initialized)
@@ -154,7 +154,7 @@ namespace Validation.Accessibility
                     // Scope "Both" counts as a column header as well. Header cells scoped "Row" or
                     // with no scope fall into the non-header group. The cast assumes every header
                     // cell carries table header attributes.
-                    var cellsWithColumnHeaderScope = cells.Cast<ITag>().Where(cell => cell.GetElementType() == ElementType.TableHeaderCell 
+                    var cellsWithColumnHeaderScope = cells.Cast<ITag>().Where(cell => cell.GetElementType() == ElementType.TH 
                     && (((ITableHeaderCellTagExtendedAttributes)cell.GetExtendedAttributes()).GetScope() == "Column" 
                     || ((ITableHeaderCellTagExtendedAttributes)cell.GetExtendedAttributes()).GetScope() == "Both")).ToList();
 

@@ -10,7 +10,7 @@ namespace Validation.Accessibility
     /// </summary>
     class PDFUASecurity : Validation.Accessibility.AccessibilityValidatorImpl, IAccessibilityValidator
     {
-        protected CyviDor.Model.ElementType[] _supportedElements = { CyviDor.Model.ElementType.DocRoot };
+        protected CyviDor.Model.ElementType[] _supportedElements = { CyviDor.Model.ElementType.Doc };
 
         public PDFUASecurity()
         {
@@ -23,7 +23,7 @@ namespace Validation.Accessibility
         /// Guarded by Initialized so repeated calls never add the PDF_UA_1 profile twice; a second
         /// Add with the same key on a dictionary would throw.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             Logger.GetInstance.Log("Validation", "PDFUASecurity", "Initialize", "Begin");
             if (!Initialized)
@@ -44,7 +44,7 @@ namespace Validation.Accessibility
                 whitespace.CheckpointName = global::Validation.Properties.Resources.PDF_UA_7_16_SECURITY;
                 whitespace.TestName = global::Validation.Properties.Resources.PDF_UA_7_16_SECURITY_ACCESSIBILITY_TEST;
                 whitespace.Description = global::Validation.Properties.Resources.PDF_UA_7_16_SECURITY_ACCESSIBILITY_TEST_DESC;
-                _standardProfiles.Add(global::Validation.Validators.Standards.PDF_UA_1, whitespace);
+                _standardProfiles.Add(global::Validation.Standards.PDF_UA_1, whitespace);
             }
 
             Logger.GetInstance.Log("Validation", "PDFUASecurity", "Initialize", "Finish");
@@ -76,7 +76,7 @@ namespace Validation.Accessibility
             // without one.
             if (PDFLibraryDispatcher != null)
             {
-                PDFLibraryDispatcher.Invoke(() =>
+                PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new System.Action(() =>
                 {
                     if (!ActionUtilitiesObj.IsAccessibilityFlagOn(model))
                     {
@@ -84,7 +84,7 @@ namespace Validation.Accessibility
                             model.GetDoc(), "26-002");
                         retVal = ValidationResult.FAILED;
                     }
-                });
+                }));
             }
             else
             {

@@ -89,7 +89,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// Profile setup runs only on the first call so the PDF_UA_1 key is added once.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             Logger.GetInstance.Log("Validation", "PDFUASemanticValueFigures", "Initialize", "Begin");
             if (!Initialized)
@@ -107,7 +107,7 @@ namespace Validation.Accessibility
                 whitespace.CheckpointName = global::Validation.Properties.Resources.PDF_UA_7_3_GRAPHICS;
                 whitespace.TestName = global::Validation.Properties.Resources.PDF_UA_7_3_SEMANTIC_VALUE_FIGURE;
                 whitespace.Description = global::Validation.Properties.Resources.PDF_UA_7_3_SEMANTIC_VALUE_FIGURE_DESC;
-                _standardProfiles.Add(global::Validation.Validators.Standards.PDF_UA_1, whitespace);
+                _standardProfiles.Add(global::Validation.Standards.PDF_UA_1, whitespace);
             }
 
             Logger.GetInstance.Log("Validation", "PDFUASemanticValueFigures", "Initialize", "Finish");

@@ -31,7 +31,7 @@ namespace Validation.Accessibility
                 whitespace.CheckpointName = global::Validation.Properties.Resources.PDF_UA_7_18_5_LINKS;
                 whitespace.TestName = global::Validation.Properties.Resources.PDF_UA_7_18_5_LINKS_IS_MAP;
                 whitespace.Description = global::Validation.Properties.Resources.PDF_UA_7_18_5_LINKS_IS_MAP_DESC;
-                _standardProfiles.Add(global::Validation.Validators.Standards.PDF_UA_1, whitespace);
+                _standardProfiles.Add(global::Validation.Standards.PDF_UA_1, whitespace);
             }
 
             Logger.GetInstance.Log("Validation", "PDFUAServerSideImageMapsAccessibility", "Initialize", "Finish");

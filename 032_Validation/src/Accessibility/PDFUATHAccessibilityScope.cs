@@ -28,7 +28,7 @@ namespace Validation.Accessibility
                 whitespace.CheckpointName = global::Validation.Properties.Resources.PDF_UA_7_5_TABLES;
                 whitespace.TestName = global::Validation.Properties.Resources.PDF_UA_7_5_TABLES_TH_SCOPE;
                 whitespace.Description = global::Validation.Properties.Resources.PDF_UA_7_5_TABLES_TH_SCOPE_DESC;
-                _standardProfiles.Add(global::Validation.Validators.Standards.PDF_UA_1, whitespace);
+                _standardProfiles.Add(global::Validation.Standards.PDF_UA_1, whitespace);
             }
 
             Logger.GetInstance.Log("Validation", "PDFUATHAccessibilityScope", "Initialize", "Finish");

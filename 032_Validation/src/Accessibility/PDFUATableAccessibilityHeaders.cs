@@ -26,7 +26,7 @@ namespace Validation.Accessibility
                 whitespace.CheckpointName = global::Validation.Properties.Resources.PDF_UA_7_5_TABLES;
                 whitespace.TestName = global::Validation.Properties.Resources.PDF_UA_7_5_TABLE_HEADERS;
                 whitespace.Description = global::Validation.Properties.Resources.PDF_UA_7_5_TABLE_HEADERS_DESC;
-                _standardProfiles.Add(global::Validation.Validators.Standards.PDF_UA_1, whitespace);
+                _standardProfiles.Add(global::Validation.Standards.PDF_UA_1, whitespace);
 
                 // Only column headers are required for this profile; row header checking is turned
                 // off.

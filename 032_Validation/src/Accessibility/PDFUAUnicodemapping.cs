@@ -10,7 +10,7 @@ namespace Validation.Accessibility
     /// </summary>
     class PDFUAUnicodeMapping : Validation.Accessibility.AccessibilityValidatorImpl, IAccessibilityValidator
     {
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             Logger.GetInstance.Log("Validation", "PDFUAUnicodeMapping", "Initialize", "Begin");
             if (!Initialized)
@@ -30,7 +30,7 @@ namespace Validation.Accessibility
                 whitespace.CheckpointName = global::Validation.Properties.Resources.PDF_UA_7_2_TEXT;
                 whitespace.TestName = global::Validation.Properties.Resources.PDF_UA_7_2_TEXT_UNICODE_MAPPING;
                 whitespace.Description = global::Validation.Properties.Resources.PDF_UA_7_2_TEXT_UNICODE_MAPPING_DESC;
-                _standardProfiles.Add(global::Validation.Validators.Standards.PDF_UA_1, whitespace);
+                _standardProfiles.Add(global::Validation.Standards.PDF_UA_1, whitespace);
             }
 
             Logger.GetInstance.Log("Validation", "PDFUAUnicodeMapping", "Initialize", "Finish");

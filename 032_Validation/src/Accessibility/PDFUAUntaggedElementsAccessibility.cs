@@ -28,7 +28,7 @@ namespace Validation.Accessibility
                 whitespace.CheckpointName = global::Validation.Properties.Resources.PDF_UA_7_1_CORRECT_TAGGING;
                 whitespace.TestName = global::Validation.Properties.Resources.PDF_UA_7_1_UNTAGGED_CONTENT_TEST;
                 whitespace.Description = global::Validation.Properties.Resources.PDF_UA_7_1_UNTAGGED_CONTENT_TEST_DESC;
-                _standardProfiles.Add(global::Validation.Validators.Standards.PDF_UA_1, whitespace);
+                _standardProfiles.Add(global::Validation.Standards.PDF_UA_1, whitespace);
             }
 
             Logger.GetInstance.Log("Validation", "PDFUAUntaggedElementsAccessibility", "Initialize", "Finish");

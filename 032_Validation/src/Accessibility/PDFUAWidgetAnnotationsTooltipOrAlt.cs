@@ -27,7 +27,7 @@ namespace Validation.Accessibility
                 whitespace.CheckpointName = global::Validation.Properties.Resources.PDF_UA_7_18_4_FORMS;
                 whitespace.TestName = global::Validation.Properties.Resources.PDF_UA_7_18_4_FORMS_ALT;
                 whitespace.Description = global::Validation.Properties.Resources.PDF_UA_7_18_4_FORMS_ALT_DESC;
-                _standardProfiles.Add(global::Validation.Validators.Standards.PDF_UA_1, whitespace);
+                _standardProfiles.Add(global::Validation.Standards.PDF_UA_1, whitespace);
             }
 
             Logger.GetInstance.Log("Validation", "PDFUAWidgetAnnotationsTooltipOrAlt", "Initialize", "Finish");

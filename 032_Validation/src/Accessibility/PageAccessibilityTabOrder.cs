@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using LoggerLibrary = GarsaNex.LanteTro.PDF.LoggerLibrary;
 
 
 namespace Validation.Accessibility
@@ -16,7 +15,7 @@ namespace Validation.Accessibility
     {
         public const string Structure = "S";
 
-        protected ElementType[] _supportedElements = { ElementType.ANNOTATION };
+        protected ElementType[] _supportedElements = { ElementType.Annotation };
 
         public PageAccessibilityTabOrder()
         {
@@ -28,7 +27,7 @@ namespace Validation.Accessibility
         }
 
         #region IValidator Interface
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",
                 "PageAccessibilityTabOrder", "Initialize", "Begin");

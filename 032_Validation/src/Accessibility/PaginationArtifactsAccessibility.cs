@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using LoggerLibrary = GarsaNex.LanteTro.PDF.LoggerLibrary;
 
 
 namespace Validation.Accessibility
@@ -21,7 +20,7 @@ namespace Validation.Accessibility
         private const string Header = "Header";
         private const string Footer = "Footer";
 
-        protected ElementType[] _supportedElements = { ElementType.PAGE };
+        protected ElementType[] _supportedElements = { ElementType.Page };
 
         public PaginationArtifactsAccessibility()
         {
@@ -33,7 +32,7 @@ namespace Validation.Accessibility
         }
 
         #region IValidator Interface
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",
                 "PaginationArtifactsAccessibility", "Initialize", "Begin");

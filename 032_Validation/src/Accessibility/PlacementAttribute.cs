@@ -12,12 +12,11 @@ namespace Validation.Accessibility
     class PlacementAttribute : AccessibilityValidatorImpl, IAccessibilityValidator, ITagValidator
     {
         /// <summary>
-        /// Never assigned in the shown class, so GetElementSpecificName returns it and
-        /// GetElementsOfType receives it unset unless something else sets it.
+        /// The figures, as getMethod names them, are the tags whose placement is checked.
         /// </summary>
-        protected ElementType[] _supportedElements;
+        protected ElementType[] _supportedElements = { ElementType.Figure };
 
-        public bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "PlacementAttribute", "Initialize", "Begin");
             if (!Initialized)
@@ -37,7 +36,7 @@ namespace Validation.Accessibility
                 whitespace.CheckpointName = Resources.PDF_UA_7_1_CORRECT_TAGGING;
                 whitespace.TestName = Resources.PDF_UA_7_1_PLACEMENT_ATTRIBUTE;
                 whitespace.Description = Resources.PDF_UA_7_1_PLACEMENT_ATTRIBUTE_DESC;
-                _standardProfiles.Add(Validation.Validators.Standards.PDF_UA_1, whitespace);
+                _standardProfiles.Add(Validation.Standards.PDF_UA_1, whitespace);
             }
 
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "PlacementAttribute", "Initialize", "Finish");
@@ -67,7 +66,7 @@ namespace Validation.Accessibility
                 // one throws InvalidCastException.
                 switch (((IModelElement)tag.GetParent()).GetElementType())
                 {
-                    case ElementType.StructTreeRoot:
+                    case ElementType.Tags:
                     case ElementType.Div:
                     case ElementType.Art:
                     case ElementType.BlockQuote:
@@ -92,7 +91,7 @@ namespace Validation.Accessibility
                 {
                     // The root has no tag type name, so a fixed "Main root" label is used in the
                     // message.
-                    case ElementType.StructTreeRoot:
+                    case ElementType.Tags:
                         tempObj = ValidationUtilities.CreateFailedEntry(sID, String.Format(Resources.PLACEMENT_ATTRIBUTE_FAILED, tag.GetTagTypeName(), "Main root", Resources.PLACEMENT_BLOCK),
                             tag, "01-006");
                         tempObj.FixObjectId = FixObjectIds.PLACEMENT_TO_CORRECT_VALUE;
@@ -125,7 +124,7 @@ namespace Validation.Accessibility
         /// Walks each matching tag and returns FAILED if any tag failed, otherwise PASSED, and
         /// NOT_APPLICABLE when no tags were found.
         /// </summary>
-        public ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
+        public override ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "PlacementAttribute", "Validate", "Begin");
             ValidationResult retVal = ValidationResult.NOT_APPLICABLE;

@@ -55,7 +55,7 @@ namespace Validation.Accessibility
         /// Runs its setup only once. The guard matters because a second run would add the S508
         /// profile again under the same key.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "RadioButtonsAccessibility", "Initialize", "Begin");
 

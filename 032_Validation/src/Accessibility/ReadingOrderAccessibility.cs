@@ -25,7 +25,7 @@ namespace Validation.Accessibility
         /// The profile is added only on the first call, so repeated calls do not add a duplicate
         /// S508 entry.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "ReadingOrderAccessibility", "Initialize", "Begin");
 

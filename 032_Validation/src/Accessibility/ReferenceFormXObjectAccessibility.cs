@@ -32,7 +32,7 @@ namespace Validation.Accessibility
         /// This method is not virtual, unlike the other validators. The one-time guard keeps the
         /// PDF/UA profile from being added twice.
         /// </summary>
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "ReferenceFormXObjectAccessibility", "Initialize", "Begin");
 

@@ -32,7 +32,7 @@ namespace Validation.Accessibility
         #endregion
 
         #region Implementation of IValidator
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "ReferenceTagsAccessibility", "Initialize", "Begin");
 
@@ -85,7 +85,7 @@ namespace Validation.Accessibility
             IModelElement tag = link.GetParent();
             // A parent of Root is accepted here, because an untagged link is reported by the
             // ancestor walk below with its own fix id.
-            if (tag == null || (tag.GetElementType() != ElementType.Link && tag.GetElementType() != ElementType.Root))
+            if (tag == null || (tag.GetElementType() != ElementType.Link && tag.GetElementType() != ElementType.Tags))
             {
                 vr = ValidationResult.FAILED;
                 ValidationResultObject tempResObj = ValidationUtilities.CreateFailedEntry(this.sID, string.Format(Resources.LINK_ANNOTATION_NOT_IN_LINK_TAG), link);
@@ -94,7 +94,7 @@ namespace Validation.Accessibility
             }
 
             // loop until we've reached a Reference, the Document or the root
-            while (tag != null && tag.GetElementType() != ElementType.Reference && tag.GetElementType() != ElementType.Document && tag.GetElementType() != ElementType.Root)
+            while (tag != null && tag.GetElementType() != ElementType.Reference && tag.GetElementType() != ElementType.Document && tag.GetElementType() != ElementType.Tags)
             {
                 tag = tag.GetParent();
             }
@@ -109,7 +109,7 @@ namespace Validation.Accessibility
             ValidationResultObject resObj = ValidationUtilities.CreateFailedEntry(this.sID, Resources.REFERENCES_FAILED, link, "19-002");
             // A stop at Document gets the missing-reference fix, and a stop at Root gets the
             // untagged fix. A null ancestor gets no fix id.
-            if (tag != null && tag.GetElementType() != ElementType.Root)
+            if (tag != null && tag.GetElementType() != ElementType.Tags)
             {
                 resObj.FixObjectId = FixObjectIds.MISSING_REFERENCE;
             }

@@ -32,7 +32,7 @@ namespace Validation.Accessibility
         #region Public Methods
 
         // ==========================================================
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LL.ActionLogger.GetInstance.Log("Validation", "RoleMapAccessibility", "Initialize", "Begin");
             // ASPLN 83
@@ -77,7 +77,7 @@ namespace Validation.Accessibility
 
         #region Protected Methods
 
-        protected CyviDor.Model.ElementType[] _supportedElements = new CyviDor.Model.ElementType[] { ElementType.ELEMENT_DOM };
+        protected CyviDor.Model.ElementType[] _supportedElements = new CyviDor.Model.ElementType[] { ElementType.Doc };
         // ==========================================================
         public CyviDor.Model.ElementType[] GetElementSpecificName()
         {

@@ -26,13 +26,13 @@ namespace Validation.Accessibility
             LL.ActionLogger.GetInstance.Log("Validation", "RoleMapSemantics", "RoleMapSemantics", "Finish");
         }
 
-        protected CyviDor.Model.ElementType[] _supportedElements = new CyviDor.Model.ElementType[] { ElementType.ELEMENT_DOM };
+        protected CyviDor.Model.ElementType[] _supportedElements = new CyviDor.Model.ElementType[] { ElementType.Doc };
         #endregion Constructors
 
         #region Public Methods
 
         // ==========================================================
-        public bool Initialize()
+        public override bool Initialize()
         {
             LL.ActionLogger.GetInstance.Log("Validation", "RoleMapSemantics", "Initialize", "Begin");
             // ASPLN 83
@@ -94,7 +94,7 @@ namespace Validation.Accessibility
                     rolemappedTag = entry.GetModel().GetStandardTagForTagName(rolemappedTag, true);
                     // Passes only when the mapped target does not resolve to any standard type. A
                     // level above 6 mapped to a standard type fails and suggests "P".
-                    if (CyviDor.Model.ModelUtil.GetElementType(rolemappedTag) == ElementType.ELEMENT_UNKNOWN)
+                    if (CyviDor.Model.ModelUtil.GetElementType(rolemappedTag) == ElementType.None)
                     {
                         LL.ActionLogger.GetInstance.Log("Validation", "RoleMapSemantics", "Validate", "Finish");
                         return ValidationResult.PASSED;

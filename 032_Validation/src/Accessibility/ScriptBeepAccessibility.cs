@@ -1,6 +1,4 @@
-using CyviDor.Action;
 using CyviDor.Model;
-using CyviDor.Model.Cos;
 using LL = LoggerLibrary;
 using System;
 using System.Collections.Generic;
@@ -30,7 +28,7 @@ namespace Validation.Accessibility
         #region Public Methods
 
         // ==========================================================
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LL.ActionLogger.GetInstance.Log("Validation", "ScriptBeepAccessibility", "Initialize", "Begin");
             // ASPLN 83

@@ -1,6 +1,4 @@
-using CyviDor.Action;
 using CyviDor.Model;
-using CyviDor.Model.Cos;
 using LL = LoggerLibrary;
 using System.Collections.Generic;
 using Validation.Properties;
@@ -43,7 +41,7 @@ namespace Validation.Accessibility
         #region Public Methods
 
         // ==========================================================
-        public bool Initialize()
+        public override bool Initialize()
         {
             LL.ActionLogger.GetInstance.Log("Validation", "ScriptsAccessibility", "Initialize", "Begin");
             // ASPLN 83

@@ -24,7 +24,7 @@ namespace Validation.Accessibility
         /// Guarded by Initialized so repeated calls do not add the S508 profile twice; the
         /// dictionary Add would throw on a duplicate key.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "ScriptsAccessibility", "Initialize", "Begin");
             if(!Initialized)

@@ -22,7 +22,7 @@ namespace Validation.Accessibility
         /// init... then set the standard profiles set here
         /// </summary>
         /// <returns></returns>
-        public bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "SuspectsAccessibility", "Initialize", "Begin");
             //  if already initialized then return true

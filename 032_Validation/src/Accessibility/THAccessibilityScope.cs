@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CyviDor.Model;
-using Validation.Locale;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 namespace Validation.Accessibility
 {
     /// <summary>
@@ -35,7 +34,7 @@ namespace Validation.Accessibility
         /// of the same table reuse one TableUtilities instead of rebuilding it per cell.
         /// </summary>
         protected ITag currentTable = null;
-        protected ElementType[] _supportedElements = new ElementType[] { ElementType.TYPE_UNKNOWN_TH };
+        protected ElementType[] _supportedElements = new ElementType[] { ElementType.TH };
 
 
         protected TableUtilities currentUtilities;
@@ -63,7 +62,7 @@ namespace Validation.Accessibility
         ///  Intiialize this <see cref="IAccessibilityValidator"/>
         /// </summary>
         /// <returns>True for success</returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "THAccessibilityScope", "Initialize", "Begin");
             
@@ -132,15 +131,15 @@ namespace Validation.Accessibility
             IModelElement parent = th.GetParent();
             // We have to account for grouping element types
             while (
-                      parent.GetElementType() != ElementType.TYPE_STRUCT_TABLE &&
-                      parent.GetElementType() != ElementType.TYPE_NSTRUCTURE_TABLE
+                      parent.GetElementType() != ElementType.Table &&
+                      parent.GetElementType() != ElementType.Table
                 )
             {
                 parent = parent.GetParent();
             }
             // A table of the TYPE_NSTRUCTURE_TABLE kind yields null, which leaves the computed
             // scope empty in Validate.
-            if (parent.GetElementType() != ElementType.TYPE_NSTRUCTURE_TABLE)
+            if (parent.GetElementType() != ElementType.Table)
             {
                 ActionLogger.GetInstance.Log("Validation", "THAccessibilityScope", "GetParentTable", "Finish");
                 return parent as ITag;
@@ -154,7 +153,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// Checks if a <see cref="ITag"/> passes the necessary accessibility test
         /// </summary>
-        /// <param name="tag">A <see cref="ITag"/> who's <see cref="ElementType"/> is <see cref="ElementType.TYPE_UNKNOWN_TH"/></param>
+        /// <param name="tag">A <see cref="ITag"/> who's <see cref="ElementType"/> is <see cref="ElementType.TH"/></param>
         /// <param name="resList">Association between validationresults and model.</param>
         /// <returns>The result of this test</returns>
         public ValidationResult Validate(ITag tag, ref List<ValidationResultObject> resList)

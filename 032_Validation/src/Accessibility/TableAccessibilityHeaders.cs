@@ -40,7 +40,7 @@ namespace Validation.Accessibility
         /// Defines the standard profiles
         /// </summary>
         /// <returns></returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             // Runs once; later calls leave settings and the S508 profile unchanged.
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "TableAccessibilityHeaders", "Initialize", "Begin");
@@ -187,7 +187,7 @@ namespace Validation.Accessibility
             TableCellValidationObject currCell = util.GetCell(key);
 
             // might have both for a TH
-            if (currCell.Cell.GetElementType() == ElementType.TableHeaderCell)
+            if (currCell.Cell.GetElementType() == ElementType.TH)
             {
                 if (currCell.HasColumnHeaders)
                 {
@@ -224,7 +224,7 @@ namespace Validation.Accessibility
                             result |= CellValidationStatus.RowHeadersOnly;
                             break;
                         }
-                        else if (testCell.HasRowHeaders && testCell.Cell.GetElementType() == ElementType.TableHeaderCell)
+                        else if (testCell.HasRowHeaders && testCell.Cell.GetElementType() == ElementType.TH)
                         {
                             // if theres another TH in the conjunct cell set then it's a 
                             // header
@@ -239,7 +239,7 @@ namespace Validation.Accessibility
                             // going past it.
                             continue;
                         }
-                        else if (testCell.Cell.GetElementType() != ElementType.TableHeaderCell &&
+                        else if (testCell.Cell.GetElementType() != ElementType.TH &&
                             colSpan <= 1)
                         {
                             // done looking
@@ -269,7 +269,7 @@ namespace Validation.Accessibility
                             result |= CellValidationStatus.ColumnHeadersOnly;
                             break;
                         }
-                        else if (testCell.HasColumnHeaders && testCell.Cell.GetElementType() == ElementType.TableHeaderCell)
+                        else if (testCell.HasColumnHeaders && testCell.Cell.GetElementType() == ElementType.TH)
                         {
                             // if theres another TH in the conjunct cell set then it's a 
                             // header
@@ -280,7 +280,7 @@ namespace Validation.Accessibility
                         {
                             continue;
                         }
-                        else if (testCell.Cell.GetElementType() != ElementType.TableHeaderCell &&
+                        else if (testCell.Cell.GetElementType() != ElementType.TH &&
                             rowSpan <= 1)
                         {
                             // done looking
@@ -304,7 +304,7 @@ namespace Validation.Accessibility
             ValidationResult ret = ValidationResult.PASSED;
             // verify that tag has at least 1 table header elements
             List<IModelElement> ths = ValidationUtilities.GetElementsOfType(tag,
-                ElementType.TableHeaderCell, true);
+                ElementType.TH, true);
 
             // A table with no header cells gets one failure and skips per-cell checks, so it does
             // not also report every cell.
@@ -361,7 +361,7 @@ namespace Validation.Accessibility
                             }
                         }
                         // cell is not a TH and contains basic elements or inserts reference to headers array, etc
-                        else if (cell.Cell.GetElementType() != ElementType.TableHeaderCell)
+                        else if (cell.Cell.GetElementType() != ElementType.TH)
                         {   
                             if (cell.HasHeadersArray)
                             {

@@ -51,7 +51,7 @@ namespace Validation.Accessibility
         /// Defines the standard profiles
         /// </summary>
         /// <returns></returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
 			LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "TableAccessibilitySummary", "Initialize", "Begin");
 

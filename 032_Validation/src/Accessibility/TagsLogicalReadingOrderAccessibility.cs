@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.Xml.XPath;
 using CyviDor.Model;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
-using Validation.Locale;
+using LoggerLibrary;
 
 
 namespace Validation.Accessibility

@@ -1,10 +1,7 @@
 using CyviDor.Model;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 using System;
 using System.Collections.Generic;
-using Validation.Locale;
-using Validation.ConfigurationProfile;
-using Validation.ConfigurationProfile.Properties;
 
 namespace Validation.Accessibility
 {
@@ -36,7 +33,7 @@ namespace Validation.Accessibility
         /// Initializes all the necessary information about this <see cref="IAccessibilityValidator"/>
         /// </summary>
         /// <returns>returns true if the validator has been initialized correctly</returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "TimedResponseAccessibility", "Initialize", "Begin");
             

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CyviDor.Model;
-using Validation.Locale;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace Validation.Accessibility
 {
@@ -67,7 +66,7 @@ namespace Validation.Accessibility
         /// <returns>
         /// Returns true.
         /// </returns>
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "ToUnicodeEntryMissingAccessibility", "Initialize", "Begin");
             

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CyviDor.Model;
-using Validation.Locale;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace Validation.Accessibility
 {
@@ -31,7 +30,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// The element types this validator applies to, returned by GetElementSpecificName.
         /// </summary>
-        protected ElementType[] _supportedElements = new[] { ElementType.TYPE_ANNOTATION };
+        protected ElementType[] _supportedElements = new[] { ElementType.Annotation };
         #endregion
 
         #region initialization
@@ -41,7 +40,7 @@ namespace Validation.Accessibility
         /// <returns>
         /// Returns true.
         /// </returns>
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "TrapNetAccessibility", "Initialize", "Begin");
             

@@ -28,7 +28,7 @@ namespace Validation.Accessibility
         /// Initializes the validator once and returns true
         /// </summary>
         /// <returns></returns>
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log(sPackageName, sClassName, "Initialize", "Begin");
             if (Initialized)
@@ -89,7 +89,7 @@ namespace Validation.Accessibility
                     parents.Add(element.GetParent());
                     // Counts every Heading-type child of the parent, not only the returned
                     // elements; two or more sibling headings fail the check.
-                    if (element.GetParent().Cast<IModelElement>().Where(x => x.GetElementType() == ElementType.Heading).ToList().Count > 1)
+                    if (element.GetParent().Cast<IModelElement>().Where(x => x.GetElementType() == ElementType.H).ToList().Count > 1)
                     {
                         ValidationResultObject resultObj = ValidationUtilities.CreateFailedEntry(sID, Validation.Properties.Resources.UNNUMBERED_HEADINGS_FAILED, element.GetParent(), "14-006");
                         resList.Add(resultObj);

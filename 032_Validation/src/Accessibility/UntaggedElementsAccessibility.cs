@@ -32,9 +32,9 @@ namespace Validation.Accessibility
 
         #region Data Memebers
         /// <summary>
-        /// ElementType.All means this validator claims every element type.
+        /// ElementType.None means this validator claims every element type.
         /// </summary>
-        protected ElementType[] _supportedElements = { ElementType.All };
+        protected ElementType[] _supportedElements = { ElementType.None };
         #endregion Data Memebers
 
         #region Constructor
@@ -53,7 +53,7 @@ namespace Validation.Accessibility
         /// to comply with the change log of the PDF
         /// </summary>
         /// <returns></returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log(sPackageName, sClassName, "Initialize", "Begin");
             if (Initialized)

@@ -32,7 +32,7 @@ namespace Validation.Accessibility
             set { SetProperty("PER_DOCUMENT_VALIDATOR_STATUS", value); }
         }
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log(sPackageName, sClassName, "Initialize", "Begin");
             throw new NotImplementedException();

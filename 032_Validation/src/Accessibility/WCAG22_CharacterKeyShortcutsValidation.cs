@@ -1,8 +1,6 @@
 using CyviDor.Model;
 using Validation.Properties;
 using LoggerLibrary;
-using GarsaNex.LanteTro.PDF.ValidationLibrary;
-using GarsaNex.LanteTro.PDF.ValidationLibrary.CheckpointObject;
 
 
 namespace Validation.Accessibility

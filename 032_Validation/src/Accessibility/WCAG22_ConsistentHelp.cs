@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using CyviDor.Model;
 using Validation.Properties;
 using LoggerLibrary;
-using GarsaNex.LanteTro.PDF.ValidationLibrary;
-using GarsaNex.LanteTro.PDF.ValidationLibrary.CheckpointObject;
 
 
 namespace Validation.Accessibility
@@ -14,7 +12,7 @@ namespace Validation.Accessibility
     /// </summary>
     class WCAG22_ConsistentHelp : AccessibilityValidatorImpl, IAccessibilityValidator
     {
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "WCAG22_ConsistentHelp", "Initialize", "Begin");
             if (!Initialized)

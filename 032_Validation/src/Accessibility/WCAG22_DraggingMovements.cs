@@ -18,7 +18,7 @@ namespace Validation.Accessibility
     internal class WCAG22_DraggingMovements : AccessibilityValidatorImpl, IAccessibilityValidator
     {
         #region init
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log(Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, System.Reflection.MethodBase.GetCurrentMethod().Name, "Begin");
 
@@ -62,7 +62,7 @@ namespace Validation.Accessibility
             // When there is none, the same calls run on the current thread.
             if (PDFLibraryDispatcher != null)
             {
-                PDFLibraryDispatcher.Invoke((Action)(() =>
+                PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, (Action)(() =>
                 {
                     Actions = ValidationUtilities.GetMouseDownActions(model, ActionUtilitiesObj);
                 }));
@@ -83,7 +83,7 @@ namespace Validation.Accessibility
                     IModelElement element = action.GetOwner();                               
                     if (PDFLibraryDispatcher != null)
                     {
-                        PDFLibraryDispatcher.Invoke((Action)(() =>
+                        PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, (Action)(() =>
                         {
                             isMouseUpEvent = CheckMouseUpEvent(action);
                         }));
@@ -100,7 +100,7 @@ namespace Validation.Accessibility
                         List<IAction> mouseDownList = new List<IAction>();
                         if (PDFLibraryDispatcher != null)
                         {
-                            PDFLibraryDispatcher.Invoke((Action)(() =>
+                            PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, (Action)(() =>
                             {
                                 mouseDownList = GetMouseEvents(element, "Mouse Down");
                                 mouseUpList = GetMouseEvents(element, "Mouse Up");

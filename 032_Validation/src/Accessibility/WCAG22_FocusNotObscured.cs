@@ -13,7 +13,7 @@ namespace Validation.Accessibility
     internal class WCAG22_FocusNotObscured : AccessibilityValidatorImpl, IAccessibilityValidator
     {
         #region init
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log(Assembly.GetExecutingAssembly().GetName().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, System.Reflection.MethodBase.GetCurrentMethod().Name, "Begin");
 

@@ -1,5 +1,4 @@
 using CyviDor.Model;
-using ValidationDispatch;
 using LoggerLibrary;
 
 namespace Validation.Accessibility

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using CyviDor.Model;
-using ValidationDispatch;
 
 namespace Validation.Accessibility
 {
@@ -61,7 +60,7 @@ namespace Validation.Accessibility
             List<IAction> actions = null;
             if (PDFLibraryDispatcher != null)
             {
-                PDFLibraryDispatcher.Invoke(new Action(() =>
+                PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new Action(() =>
                 {
                     actions = ValidationUtilities.GetMouseDownActions(model, this.ActionUtilitiesObj);
                 }));
@@ -83,7 +82,7 @@ namespace Validation.Accessibility
                     IModelElement owner = action.GetOwner();
                     if (PDFLibraryDispatcher != null)
                     {
-                        PDFLibraryDispatcher.Invoke(new Action(() =>
+                        PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new Action(() =>
                         {
                             isMouseUpEvent = CheckMouseUpEvent(action);
                         }));
@@ -103,7 +102,7 @@ namespace Validation.Accessibility
 
                         if (PDFLibraryDispatcher != null)
                         {
-                            PDFLibraryDispatcher.Invoke(new Action(() =>
+                            PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new Action(() =>
                             {
                                 mouseDownList = GetMouseEvents(owner, "Mouse Down");
                                 mouseUpList = GetMouseEvents(owner, "Mouse Up");

@@ -17,7 +17,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// This field is not read anywhere in this class.
         /// </summary>
-        private ElementType[] _supportedElements = new ElementType[] { ElementType.ANNOT };
+        private ElementType[] _supportedElements = new ElementType[] { ElementType.Annot };
         public const string FileAttachment = "FileAttachment";
         public const string RichMedia = "RichMedia";
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CyviDor.DAL;
 using CyviDor.Model;
 using LoggerLibrary;
 
@@ -7,7 +6,7 @@ namespace Validation.Accessibility
 {
     class WCAG22_RedundantEntry : AccessibilityValidatorImpl
     {
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "WCAG22_RedundantEntry", "Initialize", "Begin");
             if (!Initialized)

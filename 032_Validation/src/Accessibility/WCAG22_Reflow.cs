@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CyviDor.DAL;
 using CyviDor.Model;
 using LoggerLibrary;
 

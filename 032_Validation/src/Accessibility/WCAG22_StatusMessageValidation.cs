@@ -1,4 +1,3 @@
-using CyviDor.DAL;
 using CyviDor.Model;
 using LoggerLibrary;
 

@@ -1,4 +1,3 @@
-using CyviDor.DAL;
 using LoggerLibrary;
 
 namespace Validation.Accessibility

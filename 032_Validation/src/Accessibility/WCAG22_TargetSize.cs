@@ -3,7 +3,6 @@
 using System.Collections.Generic;
 using CyviDor.Model;
 using LoggerLibrary;
-using GarsaNex.LanteTro.Validation;
 using System;
 
 using System.Linq;
@@ -51,7 +50,7 @@ namespace Validation.Accessibility
         #endregion //Constructors and Destructor
 
         #region Methods
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log(ActionLogger.Category.Validation, "WCAG22_TargetSize", "Initialize", "Begin");
 
@@ -95,16 +94,13 @@ namespace Validation.Accessibility
             ref List<ValidationResultObject> resList)
         {
             ActionLogger.GetInstance.Log(ActionLogger.Category.Validation, "WCAG22_TargetSize", "HandleLink", "Begin");
-                // The width setting goes into minimumHeight and the height setting into
-                // minimumWidth. Every comparison below pairs them the same crossed way, so equal
-                // settings give the expected result.
-                int minimumHeight = Settings.Default.MinimumAnnotationWidth;
-                int minimumWidth = Settings.Default.MinimumAnnotationHeight;
+                int minimumHeight = Settings.Default.MinimumAnnotationHeight;
+                int minimumWidth = Settings.Default.MinimumAnnotationWidth;
             GetAnnotationBBox(annot, out int height, out int width);
             retVal = HandleAnnot(model, annot, pageAnnots, retVal, ref resList);
             // Requires both dimensions to be under the minimum, whereas HandleAnnot flags when
             // either one is.
-            if (height < minimumWidth && width < minimumHeight)
+            if (height < minimumHeight && width < minimumWidth)
             {
                 var linkExAtts = (((IExtensibleModelElement)annot).GetExtendedAttributes() as ILinkAnnotationExtendedAttributes);
                 // A link with no extended attributes or no target gets an empty string, so all
@@ -145,7 +141,7 @@ namespace Validation.Accessibility
                             GetAnnotationBBox(annotationWithSameLinks, out int heightInner, out int widthInner);
                             // One member of adequate size is enough to clear the group, since the
                             // same target can then be reached through a larger area.
-                            if (heightInner >= minimumWidth && widthInner >= minimumHeight)
+                            if (heightInner >= minimumHeight && widthInner >= minimumWidth)
                             {
                                 atLeastOneNotCheked = true;
                                 break;
@@ -184,10 +180,10 @@ namespace Validation.Accessibility
             ValidationResult retVal, ref List<ValidationResultObject> resList)
         {
             ActionLogger.GetInstance.Log(ActionLogger.Category.Validation, "WCAG22_TargetSize", "Validate", "Begin");
-            int minimumHeight = Settings.Default.MinimumAnnotationWidth;
-            int minimumWidth = Settings.Default.MinimumAnnotationHeight;
+            int minimumHeight = Settings.Default.MinimumAnnotationHeight;
+            int minimumWidth = Settings.Default.MinimumAnnotationWidth;
             GetAnnotationBBox(annot, out int height, out int width);
-            if (height < minimumWidth || width < minimumHeight)
+            if (height < minimumHeight || width < minimumWidth)
             {
                 checkedAnnotations.Add(annot);
                 var verifyEntry = ValidationUtilities.CreateUserVerifyEntry(sID, string.Format(Validation.Properties.WCAG22_Resources.TargetSize_UserVerify, ""), annot, "24-001");

@@ -2,7 +2,6 @@
 
 using CyviDor.Model;
 using LoggerLibrary;
-using GarsaNex.LanteTro.Validation;
 
 #endregion //header
 

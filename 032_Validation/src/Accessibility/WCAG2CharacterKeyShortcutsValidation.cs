@@ -12,7 +12,7 @@ namespace Validation.Accessibility
     {
         #region Methods
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log(sPackageName, sClassName, "Initialize", "Begin");
             if (!Initialized)

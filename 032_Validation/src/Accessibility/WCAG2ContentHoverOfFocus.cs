@@ -12,7 +12,7 @@ namespace Validation.Accessibility
     /// </summary>
     class WCAG2ContentHoverOfFocus : AccessibilityValidatorImpl, IAccessibilityValidator
     {
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log(sPackageName, sClassName, "Initialize", "Begin");
             if (!Initialized)
@@ -49,7 +49,7 @@ namespace Validation.Accessibility
             // thread, and Invoke blocks until the lookup finishes.
             if (PDFLibraryDispatcher != null)
             {
-                PDFLibraryDispatcher.Invoke(new Action(() => { lstMouseEnterActions = ValidationUtilities.GetMouseEnterActions(model, ActionUtilitiesObj); }));
+                PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new Action(() => { lstMouseEnterActions = ValidationUtilities.GetMouseEnterActions(model, ActionUtilitiesObj); }));
             }
             else
             {

@@ -13,7 +13,7 @@ namespace Validation.Accessibility
     class WCAG2FormLabelValidation : AccessibilityValidatorImpl, IAccessibilityValidator
     {
         #region IValidator Members
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "WCAG2FormLabelValidation", "Initialize", "Begin");
             
@@ -77,7 +77,7 @@ namespace Validation.Accessibility
                     {
                         res = ValidationResult.FAILED;
                         var curres = ValidationUtilities.CreateFailedEntry(sID, string.Format(Resources.NoToolTip, "Form Annotation", "TU"), tag, "28-005");
-                        curres.FixObjectId = CyviDor.FixObjectIds.FORM_ANNOTATION_NO_TOOLTIP;
+                        curres.FixObjectId = FixObjectIds.FORM_ANNOTATION_NO_TOOLTIP;
                         curres.AdditionalInfo = ValidationUtilities.GetLogicalText(parent);
                         resList.Add(curres);
                     }
@@ -99,7 +99,7 @@ namespace Validation.Accessibility
                             res = ValidationResult.WARNING;
                             var warn = ValidationUtilities.CreateWarningEntry(sID, 
                                 string.Format(Resources.LabelTextNotSameToolTip, "Form tag", "TU"), tag);
-                            warn.FixObjectId = CyviDor.FixObjectIds.FORM_ANNOTATION_NO_TOOLTIP;
+                            warn.FixObjectId = FixObjectIds.FORM_ANNOTATION_NO_TOOLTIP;
                             warn.AdditionalInfo = ValidationUtilities.GetLogicalText(parent);
                             resList.Add(warn);
                         }
@@ -109,7 +109,7 @@ namespace Validation.Accessibility
                 {
                     res = ValidationResult.FAILED;
                     var curres = ValidationUtilities.CreateFailedEntry(sID, Resources.FormAnnotNotInFormTag, tag);
-                    curres.FixObjectId = CyviDor.FixObjectIds.FORM_ANNOTATION_NOT_IN_FORM_TAG;
+                    curres.FixObjectId = FixObjectIds.FORM_ANNOTATION_NOT_IN_FORM_TAG;
                     resList.Add(curres);                    
                 }
             }
@@ -117,7 +117,7 @@ namespace Validation.Accessibility
             {
                 res = ValidationResult.FAILED;
                 var curres = ValidationUtilities.CreateFailedEntry(sID, Resources.FormUntagged, tag, "01-005");
-                curres.FixObjectId = CyviDor.FixObjectIds.FORM_ANNOTATION_UNTAGGED;
+                curres.FixObjectId = FixObjectIds.FORM_ANNOTATION_UNTAGGED;
                 resList.Add(curres);                
             }
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "WCAG2FormLabelValidation", "Validate", "Finish");

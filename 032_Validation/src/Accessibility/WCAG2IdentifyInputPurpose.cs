@@ -16,7 +16,7 @@ namespace Validation.Accessibility
         /// Guarded so repeated calls do not add the WCAG2_1 profile twice. No passed message is
         /// set, because Validate never returns PASSED.
         /// </summary>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "WCAG2IdentifyInputPurpose", "Initialize", "Begin");
 
@@ -91,7 +91,7 @@ namespace Validation.Accessibility
                 {
                     ValidationResultObject curres = ValidationUtilities.CreateFailedEntry(sID, 
                         string.Format(Resources.FAILED_NO_ATTRIBUTE, "Form Annotation", "TU (Tooltip)"), annotation);
-                    curres.FixObjectId = CyviDor.FixObjectIds.FORM_ANNOTATION_NO_TOOLTIP;
+                    curres.FixObjectId = FixObjectIds.FORM_ANNOTATION_NO_TOOLTIP;
                     resList.Add(curres);
 
                     result = ValidationResult.FAILED;

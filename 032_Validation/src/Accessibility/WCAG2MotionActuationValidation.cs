@@ -12,7 +12,7 @@ namespace Validation.Accessibility
     class WCAG2MotionActuationValidation : AccessibilityValidatorImpl, IAccessibilityValidator
     {
         #region IValidator Members
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "WCAG2MotionActuationValidation", "Initialize", "Begin");
 

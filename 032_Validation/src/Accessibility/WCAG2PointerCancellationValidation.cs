@@ -16,7 +16,7 @@ namespace Validation.Accessibility
         /// The Initialize
         /// </summary>
         /// <returns>bool</returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", nameof(WCAG2PointerCancellationValidation), nameof(Initialize), "Begin");
 
@@ -76,7 +76,7 @@ namespace Validation.Accessibility
             // the dispatcher's thread. Without a dispatcher they run directly on the calling
             // thread.
             if (PDFLibraryDispatcher != null)
-                PDFLibraryDispatcher.Invoke(new System.Action(() =>
+                PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new System.Action(() =>
                 {
                     mouseDownActions = ValidationUtilities.GetMouseDownActions(model, ActionUtilitiesObj);
                 }));
@@ -97,7 +97,7 @@ namespace Validation.Accessibility
 
                     if (PDFLibraryDispatcher != null)
                     {
-                        PDFLibraryDispatcher.Invoke(new System.Action(() =>
+                        PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new System.Action(() =>
                         {
                             isMouseUpEvent = CheckMouseUpEvent(item);
 
@@ -122,7 +122,7 @@ namespace Validation.Accessibility
                         // user-verify entry.
                         if (PDFLibraryDispatcher != null)
                         {
-                            PDFLibraryDispatcher.Invoke(new System.Action(() =>
+                            PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new System.Action(() =>
                             {
                                 mouseDownList = GetMouseEvents(element, "Mouse Down");
 

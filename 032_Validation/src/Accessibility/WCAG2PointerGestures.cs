@@ -14,7 +14,7 @@ namespace Validation.Accessibility
         /// The Initialize
         /// </summary>
         /// <returns>bool</returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", nameof(WCAG2PointerGestures), nameof(Initialize), "Begin");
 
@@ -278,7 +278,7 @@ namespace Validation.Accessibility
 
         private ElementType[] _supportedElements =
         {
-            ElementType.PDF_ANNOTATION
+            ElementType.Annotation
         }; //!_supportedElements
 
         private string[] _multimediaAnnotations = { "RichMedia", "FileAttachment" };

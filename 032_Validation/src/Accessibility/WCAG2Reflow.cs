@@ -13,7 +13,7 @@ namespace Validation.Accessibility
         /// The Initialize
         /// </summary>
         /// <returns>bool</returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", nameof(WCAG2Reflow), nameof(Initialize), "Begin");
 

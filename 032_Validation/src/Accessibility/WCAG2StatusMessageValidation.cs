@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using CyviDor.Model;
 using LoggerLibrary;
-using GarsaNex.LanteTro.PDF.ValidationLibrary;
-using GarsaNex.LanteTro.PDF.ValidationLibrary.CheckpointObject;
 using Validation.Properties;
 
 namespace Validation.Accessibility
@@ -13,7 +11,7 @@ namespace Validation.Accessibility
     /// </summary>
     class WCAG2StatusMessageValidation : AccessibilityValidatorImpl, IAccessibilityValidator
     {
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "WCAG2StatusMessageValidation", "Initialize", "Begin");
             if (!Initialized)

@@ -1,6 +1,6 @@
 using System;
 using CyviDor.Model;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace Validation.Accessibility
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CyviDor.Model;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace Validation.Accessibility
 {
@@ -26,7 +26,7 @@ namespace Validation.Accessibility
         /// same validator is used to validate multiple documents.
         /// </summary>
         /// <returns>If successful in initializing all variables, then true is returned. Otherwise, false is returned.</returns>
-        public virtual bool Initialize ()
+        public override bool Initialize ()
         {
             ActionLogger.GetInstance.Log ("Validation", "WCAGFocus", "Initialize", "Begin");
             if (!Initialized)
@@ -172,13 +172,13 @@ namespace Validation.Accessibility
 
             ValidationResult res = ValidationResult.PASSED;
             switch (action.GetOwner ().GetElementType ()) {
-                case ElementType.PAGE:
+                case ElementType.Page:
                     ActionLogger.GetInstance.Log ("Validation", "WCAGFocus", "Validate", "Finish");
                     return ValidatePageAction (action, resList);
-                case ElementType.FIELD_WIDGET:
+                case ElementType.Annotation:
                     ActionLogger.GetInstance.Log ("Validation", "WCAGFocus", "Validate", "Finish");
                     return ValidateAnnotationAction (action, resList);
-                case ElementType.CATALOG:
+                case ElementType.Doc:
                     ActionLogger.GetInstance.Log ("Validation", "WCAGFocus", "Validate", "Finish");
                     return ValidateDocumentAction (action, resList);
                 default:
@@ -210,7 +210,7 @@ namespace Validation.Accessibility
             // otherwise run on the calling thread.
             List<IAction> actions = null;
             if(PDFLibraryDispatcher != null) {
-                PDFLibraryDispatcher.Invoke(new Action(() => { actions = ValidationUtilities.GetActions(model, ActionUtilitiesObj); }));
+                PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new Action(() => { actions = ValidationUtilities.GetActions(model, ActionUtilitiesObj); }));
             }
             else {
                 actions = ValidationUtilities.GetActions(model, ActionUtilitiesObj);

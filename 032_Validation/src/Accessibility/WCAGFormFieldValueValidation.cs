@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CyviDor.Model;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace Validation.Accessibility
 {
@@ -19,7 +19,7 @@ namespace Validation.Accessibility
         /// same validator is used to validate multiple documents.
         /// </summary>
         /// <returns>If successful in initializing all variables, then true is returned. Otherwise, false is returned.</returns>
-        public virtual bool Initialize ()
+        public override bool Initialize ()
         {
             ActionLogger.GetInstance.Log ("Validation", "WCAGFormFieldValueValidation", "Initialize", "Begin");
             if (!Initialized)
@@ -86,7 +86,7 @@ namespace Validation.Accessibility
             // set.
             List<IAction> actions = null;
             if(PDFLibraryDispatcher != null) {
-                PDFLibraryDispatcher.Invoke(new Action(() => { actions = ValidationUtilities.GetActions(model, ActionUtilitiesObj); }));
+                PDFLibraryDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, new Action(() => { actions = ValidationUtilities.GetActions(model, ActionUtilitiesObj); }));
             }
             else {
                 actions = ValidationUtilities.GetActions(model, ActionUtilitiesObj);

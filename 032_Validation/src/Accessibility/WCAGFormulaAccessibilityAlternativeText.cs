@@ -1,5 +1,5 @@
 using CyviDor.Model;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace Validation.Accessibility
 {

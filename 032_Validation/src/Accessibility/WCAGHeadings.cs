@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using CyviDor.Model;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace Validation.Accessibility
 {

@@ -2,7 +2,6 @@ namespace Validation.Accessibility
 {
     using CyviDor.Model;
     using LoggerLibrary;
-    using Validation.ValidationHelpers;
 
     /// <summary>
     /// Validation Job: Ensure that annotations have descriptions

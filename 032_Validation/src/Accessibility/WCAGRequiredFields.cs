@@ -3,9 +3,7 @@ namespace Validation.Accessibility
     using System;
     using System.Linq;
     using System.Collections.Generic;
-    using ValidationHelpers;
     using CyviDor.Model;
-    using TestTypesHelper;
     using LoggerLibrary;
 
     /// <summary>
@@ -47,7 +45,7 @@ namespace Validation.Accessibility
         /// Initializes this job.
         /// </summary>
         /// <returns>True if initialization succeeds, false otherwise</returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "WCAGRequiredFields", "Initialize", "Begin");
             //if the job has been initialized, immediately return.

@@ -14,7 +14,7 @@ namespace Validation.Accessibility
         /// </summary>
         public override bool Initialize()
         {
-            Logger.GetInstance.Log(Validation.PluginId, "WCAGWidgetAnnotationsTooltipOrAlt", "Initialize", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WCAGWidgetAnnotationsTooltipOrAlt", "Initialize", Constants.LOG_BEGIN);
             // Initialization runs once per instance; a second call would otherwise add the WCAG2_0
             // key to _standardProfiles again.
             if (!Initialized)
@@ -36,7 +36,7 @@ namespace Validation.Accessibility
                 // base Initialize, which adds the S508 profile.
                 _standardProfiles.Add(Standards.WCAG2_0, accessibilityProfile);
             }
-            Logger.GetInstance.Log(Validation.PluginId, "WCAGWidgetAnnotationsTooltipOrAlt", "Initialize", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "WCAGWidgetAnnotationsTooltipOrAlt", "Initialize", Constants.LOG_FINISH);
             return true;
         }
     }

@@ -174,7 +174,7 @@ namespace Validation.Structural
 					ActionLogger.GetInstance.Log("Validation", "AltActualExpansionNoContentStructural", "Validate", "Finish");
 					return ValidationResult.SKIPPED;
 			}
-			elements = ValidationUtilities.GetElementsOfType(model, ElementType.DOCUMENT);
+			elements = ValidationUtilities.GetElementsOfType(model, ElementType.Document);
 			if (elements.Count == 0)
 			{
 				newRes = ValidationUtilities.CreateNotApplicableEntry(sID, Resources.ALT_NO_CONTENT_STRUCTURAL_NOT_APPLICABLE);

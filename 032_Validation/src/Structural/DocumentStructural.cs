@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Validation;
-using Validation.Store;
 
 namespace Validation.Structural
 {
@@ -16,13 +15,12 @@ namespace Validation.Structural
     /// </summary>
     class DocumentStructural : StructuralParentValidator, IStructuralValidator
     {
-        protected ElementType[] _supportedElements = new ElementType[] { EagerElementWithNamespace.SECTION };//SECTION is /Document
+        protected ElementType[] _supportedElements = new ElementType[] { ElementType.Document };//SECTION is /Document
         /// <summary>
-        /// Despite the name, the check uses this list through _allowedParents. A document tag
-        /// inside an artifact is not accepted, and the list exists so the base parent check has
-        /// something to compare against.
+        /// The check uses this list through _allowedParents: a document tag must sit at the root
+        /// of the tag tree.
         /// </summary>
-        protected ElementType[] allowedParents = new ElementType[] { EagerElementWithNamespace.ARTIFACT }; //document tag could not be in artifact tag.  This is only a restriction required to work the validator.
+        protected ElementType[] allowedParents = new ElementType[] { ElementType.Tags };
 
         public DocumentStructural() : base()
         {
@@ -33,7 +31,7 @@ namespace Validation.Structural
             ActionLogger.GetInstance.Log("Validation", "DocumentStructural", "DocumentStructural", "Finish");
         }
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
 
             ActionLogger.GetInstance.Log("Validation", "DocumentStructural", "Initialize", "Begin");
@@ -79,9 +77,9 @@ namespace Validation.Structural
             return this._supportedElements;
         }
 
-        public override Store.ValidatorType Type
+        public override ValidatorType Type
         {
-            get { return Store.ValidatorType.SHARED; }
+            get { return ValidatorType.SHARED; }
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Validation;
-using Validation.Store;
 
 namespace Validation.Structural
 {
@@ -15,11 +14,11 @@ namespace Validation.Structural
     class HeadingsStructural : StructuralValidatorImpl, IStructuralValidator, ITagValidator
     {
         /// <summary>
-        /// The heading element types this validator is registered for, from ESHeadings.Headings().
+        /// The heading element types this validator is registered for: H and H1 to H6.
         /// </summary>
-        protected ElementType[] _supportedElements = ESHeadings.Headings();
+        protected ElementType[] _supportedElements = { ElementType.H, ElementType.H1, ElementType.H2, ElementType.H3, ElementType.H4, ElementType.H5, ElementType.H6 };
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "HeadingsStructural", "Initialize", "Begin");
 
@@ -89,9 +88,9 @@ namespace Validation.Structural
             return result;
         }        
 
-        public override Store.ValidatorType Type
+        public override ValidatorType Type
         {
-            get { return Store.ValidatorType.SHARED; }
+            get { return ValidatorType.SHARED; }
         }
 
         /// <summary>

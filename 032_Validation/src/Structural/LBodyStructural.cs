@@ -3,9 +3,7 @@ using CyviDor.Model.Impl;
 using LoggerLibrary;
 using System;
 using System.Collections.Generic;
-using Validation.ResultManager;
 using Validation;
-using Validation.Store;
 
 namespace Validation.Structural
 {
@@ -15,12 +13,12 @@ namespace Validation.Structural
     /// </summary>
     class LBodyStructural : StructuralParentValidator, IStructuralValidator
     {
-        protected ElementType[] _supportedElements = new ElementType[] { EagerElementWithNamespace.LBODY };
+        protected ElementType[] _supportedElements = new ElementType[] { ElementType.LBody };
         /// <summary>
         /// The base check uses this list only after Initialize assigns it to _allowedParents.
         /// Before that, the base class value applies.
         /// </summary>
-        protected ElementType[] allowedParents = new ElementType[] { EagerElementWithNamespace.LI };
+        protected ElementType[] allowedParents = new ElementType[] { ElementType.LI };
 
         public LBodyStructural() : base()
         {
@@ -31,7 +29,7 @@ namespace Validation.Structural
             ActionLogger.GetInstance.Log("Validation", "LBodyStructural", "LBodyStructural", "Finish");
         }
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "LBodyStructural", "Initialize", "Begin");
 
@@ -86,9 +84,9 @@ namespace Validation.Structural
             return res;
         }
 
-        public override Store.ValidatorType Type
+        public override ValidatorType Type
         {
-            get { return Store.ValidatorType.SHARED; }
+            get { return ValidatorType.SHARED; }
         }
     }
 }

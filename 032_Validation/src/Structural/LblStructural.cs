@@ -3,9 +3,7 @@ using LoggerLibrary;
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Validation.ResultManager;
 using Validation;
-using Validation.Store;
 
 namespace Validation.Structural
 {
@@ -19,10 +17,10 @@ namespace Validation.Structural
         /// The only parent the base check accepts for a label. It takes effect only after
         /// Initialize copies it into _allowedParents.
         /// </summary>
-        protected ElementType[] allowedParents = new ElementType[] { EagerElementWithNamespace.LI};
+        protected ElementType[] allowedParents = new ElementType[] { ElementType.LI};
 
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "LblStructural", "Initialize", "Begin");
 
@@ -77,9 +75,9 @@ namespace Validation.Structural
             return res;
         }
 
-        public override Store.ValidatorType Type
+        public override ValidatorType Type
         {
-            get { return Store.ValidatorType.SHARED; }
+            get { return ValidatorType.SHARED; }
         }
     }
 }

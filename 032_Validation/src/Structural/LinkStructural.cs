@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Validation.Properties;
-using Validation.Special_Handlers;
 
 namespace Validation.Structural
 {
@@ -21,7 +20,7 @@ namespace Validation.Structural
     /// <summary>
     /// List of element types that are supported by this validator. For now it is only ElementType is Link.
     /// </summary>
-    protected ElementType[] _supportedElements = new[] { ElementType.LINK, };
+    protected ElementType[] _supportedElements = new[] { ElementType.Link, };
     /// <summary>
     /// Compared against the subtype string of each child annotation, so only an annotation whose
     /// subtype is exactly "Link" satisfies the check; other subtypes or a different casing do not
@@ -46,7 +45,7 @@ namespace Validation.Structural
     /// If the method has already been called once, this implementation just returns true.
     /// </summary>
     /// <returns></returns>
-    public virtual bool Initialize()
+    public override bool Initialize()
     {
       ActionLogger.GetInstance.Log("Validation", "LinkStructural", "Initialize", "Begin");
       // Repeated calls return early, so the structural profile is added once only. Adding the same
@@ -106,7 +105,7 @@ namespace Validation.Structural
       // whose only child annotations have another subtype, fails. The cast to IAnnotation relies
       // on every ANNOTATION element implementing that interface. A Link with no children at all
       // also fails.
-      if (tag.Cast<IModelElement>().Where(elem => (elem.GetElementType() == ElementType.ANNOTATION) && ((IAnnotation)elem).GetSubtype() == Link).ToList().Count == 0)
+      if (tag.Cast<IModelElement>().Where(elem => (elem.GetElementType() == ElementType.Annotation) && ((IAnnotation)elem).GetSubtype() == Link).ToList().Count == 0)
       {
         // One failed entry is added per Link tag, whatever the number of children, so the result
         // list grows by at most one per call.

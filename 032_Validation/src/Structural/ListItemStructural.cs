@@ -8,7 +8,7 @@ using Validation.Properties;
 namespace Validation.Structural
 {
   /// <summary>
-  /// A validator for the ElementType.ListItem structural element.  This validator asserts that the ListItem element's parent element is an ElementType.List element
+  /// A validator for the ElementType.LI structural element.  This validator asserts that the ListItem element's parent element is an ElementType.L element
   /// </summary>
   internal class ListItemStructural : StructuralParentValidator
   {
@@ -16,12 +16,12 @@ namespace Validation.Structural
     /// <summary>
     /// List of element types that are supported by this validator. For now only ListItem.
     /// </summary>
-    protected ElementType[] _supportedElements = new[] { ElementType.LIST_ITEM, };
+    protected ElementType[] _supportedElements = new[] { ElementType.LI, };
 
     /// <summary>
     /// List of element types that are allowed to be the parent of this element. For List, that is just the List element.
     /// </summary>
-    protected ElementType[] allowedParents = new[] { ElementType.LIST, };
+    protected ElementType[] allowedParents = new[] { ElementType.L, };
 
     /// <summary>
     /// Constructor.  This constructor sets the Initialized flag to false.
@@ -39,7 +39,7 @@ namespace Validation.Structural
     /// Initialize method, initializes some internal required data like the validator id, the validator logic method and a string to show on all passed validations.
     /// </summary>
     /// <returns></returns>
-    public virtual bool Initialize()
+    public override bool Initialize()
     {
       ActionLogger.GetInstance.Log("Validation", "ListItemStructural", "Initialize", "Begin");
 

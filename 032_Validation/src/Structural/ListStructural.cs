@@ -8,7 +8,7 @@ using Validation.Properties;
 namespace Validation.Structural
 {
   /// <summary>
-  /// A validator for the ElementType.List structural element.  This validator asserts that the List element only contains list items
+  /// A validator for the ElementType.L structural element.  This validator asserts that the List element only contains list items
   /// </summary>
   internal class ListStructural : StructuralChildrenValidator
   {
@@ -16,12 +16,12 @@ namespace Validation.Structural
     /// <summary>
     /// List of element types that are supported by this validator. For now only List.
     /// </summary>
-    protected ElementType[] _supportedElements = new[] { ElementType.LIST, };
+    protected ElementType[] _supportedElements = new[] { ElementType.L, };
 
     /// <summary>
     /// List of element types that are allowed to be a child of this element. In this case it is ListItem and Caption.
     /// </summary>
-    protected ElementType[] allowedChildren = new[] { ElementType.LIST_ITEM, ElementType.CAPTION, };
+    protected ElementType[] allowedChildren = new[] { ElementType.LI, ElementType.Caption, };
 
     /// <summary>
     /// Constructor.  This constructor sets the Initialized flag to false.
@@ -39,7 +39,7 @@ namespace Validation.Structural
     /// Initialize method, initializes some internal required data like the validator id, the validator logic method and a string to show on all passed validations.
     /// </summary>
     /// <returns></returns>
-    public virtual bool Initialize()
+    public override bool Initialize()
     {
       ActionLogger.GetInstance.Log("Validation", "ListStructural", "Initialize", "Begin");
       // An early return keeps the profile map from receiving a second entry for the STRUCTURAL

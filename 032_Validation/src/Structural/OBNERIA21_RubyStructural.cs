@@ -36,7 +36,7 @@ namespace Validation.Structural
                 };
                 _standardProfiles.Add(Standards.OBNERIA_2021, p);
                 // Count limits are added inside the guard only, so they are never added twice.
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.RUBY, 1, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.Ruby, 1, 1));
                 _tagRestrictions.Add(new TagCountRestriction(ElementType.RB, 1, 1));
             }
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_RubyStructural", "Initialize", "Finish");

@@ -4,10 +4,10 @@ using LoggerLibrary;
 namespace Validation.Structural
 {
     /// <summary>
-    /// Table check built on the table row base class. It uses that class's allowedChildren list and
+    /// Table check built on the table base class. It uses that class's allowedChildren list and
     /// GetTables.
     /// </summary>
-    class OBNERIA21_TableStructural : WCAG2TableRowStructural
+    class OBNERIA21_TableStructural : WCAG2TableStructural
     {
         public override bool Initialize()
         {
@@ -40,9 +40,9 @@ namespace Validation.Structural
 
                 // Each limit is built with one count argument. THEAD, TFOOT and CAPTION are
                 // limited, while body and row counts are left unrestricted.
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.THEAD, 1));
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.TFOOT, 1));
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.CAPTION, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.THead, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.TFoot, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.Caption, 1));
             }
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_TableStructural", "Initialize", "Finish");
             return true;

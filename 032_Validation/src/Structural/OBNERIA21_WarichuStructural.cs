@@ -35,7 +35,7 @@ namespace Validation.Structural
 
                 _standardProfiles.Add(Standards.OBNERIA_2021, pdfUa2Profile);
                 // Requires exactly one warichu element, minimum 1 and maximum 1.
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.CONTENT_ELEMENT_WARICHU, 1, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.WT, 1, 1));
             }
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIA21_WarichuStructural", "Initialize", "Finish");
             return true;

@@ -1,4 +1,3 @@
-using CyviDor.DocumentData;
 using CyviDor.Model;
 using Validation.Properties;
 

@@ -1,7 +1,6 @@
 using System.Windows;
 using CyviDor.Model;
 using LoggerLibrary;
-using Validation.Special_Handlers;
 using Validation.Properties;
 
 namespace Validation.Structural

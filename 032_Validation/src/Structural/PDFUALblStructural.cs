@@ -1,13 +1,12 @@
 using System.Windows;
 using CyviDor.Model;
 using LoggerLibrary;
-using Validation.Special_Handlers;
 using Validation.Properties;
 
 namespace Validation.Structural
 {
     /// <summary>
-    /// A validator for the ElementType.Label structural element.  This validator asserts that the Label element's parent element is an ElementType.ListItem element
+    /// A validator for the ElementType.Label structural element.  This validator asserts that the Label element's parent element is an ElementType.LI element
     /// </summary>
     internal class PDFUALblStructural : LblStructural
     {

@@ -1,4 +1,3 @@
-using Validation.Exceptions;
 using Validation.Properties;
 using ActionLogger = LoggerLibrary.ActionLogger;
 using ElementType = CyviDor.Model.ElementType;
@@ -48,7 +47,7 @@ namespace Validation.Structural
         // Each restriction takes an element type and two counts, here 1 and 1, so one Ruby and one
         // annotation child are counted against the same bounds.
         _tagRestrictions.Add(new TagCountRestriction(ElementType.Ruby, 1, 1));
-        _tagRestrictions.Add(new TagCountRestriction(ElementType.RubyAnnotation, 1, 1));
+        _tagRestrictions.Add(new TagCountRestriction(ElementType.RT, 1, 1));
 
       ActionLogger.GetInstance.Log("Validation", "PDFUARubyStructural", "Initialize", "Finish");
       return true;

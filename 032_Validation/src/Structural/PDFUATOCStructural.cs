@@ -1,9 +1,7 @@
 using System;
-using Validation.Exceptions;
 using Validation.Properties;
 using ActionLogger = LoggerLibrary.ActionLogger;
 using ElementType = CyviDor.Model.ElementType;
-using Validation.Interfaces;
 using Validation.Utilities;
 
 namespace Validation.Structural

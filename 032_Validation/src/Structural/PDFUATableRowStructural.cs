@@ -1,5 +1,4 @@
 using Validation.Utilities;
-using Validation.Exceptions;
 using Validation.Properties;
 using ActionLogger = LoggerLibrary.ActionLogger;
 using ElementType = CyviDor.Model.ElementType;

@@ -1,10 +1,8 @@
 using System;
-using Validation.Exceptions;
 using Validation.Properties;
 using ActionLogger = LoggerLibrary.ActionLogger;
 using ElementType = CyviDor.Model.ElementType;
 using ITag = CyviDor.Model.ITag;
-using Validation.Interfaces;
 using Validation.Utilities;
 
 namespace Validation.Structural

@@ -13,7 +13,7 @@ namespace Validation.Structural
         /// Initializes the object.
         /// </summary>
         /// <returns></returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",
                 nameof(PDFUAUnKnownAnnotations),
@@ -66,7 +66,7 @@ namespace Validation.Structural
         /// <param name="model"></param>
         /// <param name="resList"></param>
         /// <returns></returns>
-        public virtual ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
+        public override ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",
                 nameof(PDFUAUnKnownAnnotations),
@@ -105,7 +105,7 @@ namespace Validation.Structural
                 // An annotation whose parent is a sequence end element counts as untagged. The
                 // parent is cast without a null check, so every annotation from getMethod must
                 // have a parent.
-                bool notTagged = (tag.GetParent() as IModelElement).GetElementType() == ElementType.SEQUENCE_END_ELEMENT;
+                bool notTagged = (tag.GetParent() as IModelElement).GetElementType() == ElementType.Annotations;
                 // An untagged annotation that is not visible is ignored. A tagged one is always
                 // checked, visible or not.
                 if (ValidationUtilities.IsAnnotationVisible(tag as IAnnotation) || !notTagged)
@@ -120,7 +120,7 @@ namespace Validation.Structural
                         resList.Add(resObj);
                         retval = ValidationResult.FAILED;
                     }
-                    else if ((tag.GetParent() as IModelElement).GetElementType() != ElementType.ANNOT)
+                    else if ((tag.GetParent() as IModelElement).GetElementType() != ElementType.Annot)
                     {
                         ValidationResultObject resObj = ValidationUtilities.CreateFailedEntry(sID, string.Format(Resources.FAILED_STRUCTURAL_UNKNOWN_ANNOTATIONS_NOT_IN_ANNOT, (tag as IAnnotation).GetSubtype()), tag, MatterhornIndex);
                         resObj.FixObjectId = FixObjectIds.OTHER_ANNOTATION_NOT_IN_ANNOT_TAG;

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Validation.Exceptions;
 using Validation.Properties;
 using ActionLogger = LoggerLibrary.ActionLogger;
 using ElementType = CyviDor.Model.ElementType;
 using ITag = CyviDor.Model.ITag;
-using Validation.Interfaces;
 using Validation.Utilities;
 
 namespace Validation.Structural
@@ -24,7 +22,7 @@ namespace Validation.Structural
     /// Virtual so the PDF/UA subclass can replace the id and profile; whichever Initialize runs
     /// first sets Initialized and wins.
     /// </summary>
-    public virtual bool Initialize()
+    public override bool Initialize()
     {
       ActionLogger.GetInstance.Log("Validation", "RBRPRTStructural", "Initialize", "Begin");
       if (Initialized)

@@ -12,7 +12,7 @@ namespace Validation.Structural
 	internal class RubyStructural : StructuralChildrenValidator, IStructuralValidator
 	{
         protected ElementType[] _supportedElements = { ElementType.Ruby};
-        protected ElementType[] allowedChildren = { ElementType.RubyChunk, ElementType.RubyPunctuation};
+        protected ElementType[] allowedChildren = { ElementType.RB, ElementType.RP};
 
 
         #region IValidator methods
@@ -20,7 +20,7 @@ namespace Validation.Structural
 		/// Returns early when already initialized so the profile and count restrictions are not
 		/// added a second time.
 		/// </summary>
-		public virtual bool Initialize()
+		public override bool Initialize()
 		{
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "RubyStructural", "Initialize", "Begin");
             if (Initialized)
@@ -53,8 +53,8 @@ namespace Validation.Structural
             #endregion
 
             // Minimum and maximum are both 1, so a Ruby with zero or two RubyBase tags fails.
-            this._tagRestrictions.Add(new TagCountRestriction(CyviDor.Model.ElementType.RubyBase, 1, 1));
-            this._tagRestrictions.Add(new TagCountRestriction(CyviDor.Model.ElementType.RubyText, 1, 1));
+            this._tagRestrictions.Add(new TagCountRestriction(CyviDor.Model.ElementType.RB, 1, 1));
+            this._tagRestrictions.Add(new TagCountRestriction(CyviDor.Model.ElementType.RT, 1, 1));
 
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "RubyStructural", "Initialize", "Finish");
             return true;
@@ -85,7 +85,7 @@ namespace Validation.Structural
 			if (_valRes != ValidationResult.FAILED) {
 				// Ruby punctuation, if present, must come as a pair surrounding exactly one element
                 List<ITag> _myChildren = tag.Cast<IModelElement>()
-                    .Where(elem => elem.GetElementType() == ElementType.RubyPunctuation)
+                    .Where(elem => elem.GetElementType() == ElementType.RP)
                     .Select(elem => elem as ITag)
                     .ToList();
 

@@ -40,8 +40,8 @@ namespace Validation.Structural
 
                 // Each restriction passes a single limit; at most one THead, one TFoot and one
                 // Caption per table is assumed from the single argument.
-                this._tagRestrictions.Add(new TagCountRestriction(ElementType.TableHead, 1));
-                this._tagRestrictions.Add(new TagCountRestriction(ElementType.TableFoot, 1));
+                this._tagRestrictions.Add(new TagCountRestriction(ElementType.THead, 1));
+                this._tagRestrictions.Add(new TagCountRestriction(ElementType.TFoot, 1));
                 this._tagRestrictions.Add(new TagCountRestriction(ElementType.Caption, 1));
             }
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "Section508TableStructural", "Initialize", "Finish");

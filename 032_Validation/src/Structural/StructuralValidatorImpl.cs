@@ -1,5 +1,4 @@
 using CyviDor.Model;
-using CyviDor.STree;
 using LoggerLibrary;
 using System;
 using System.Collections.Generic;
@@ -9,7 +8,7 @@ using HtmlAgilityPack;
 namespace Validation.Structural
 {
     /// <summary> Most of validations in this class basically check a given tag if it has allowed children and parent. </summary>
-    public class StructuralValidatorImpl : ValidatorImpl
+    public class StructuralValidatorImpl : ValidatorImpl, IValidator
     {
         /// <summary> Array of allowed parents of a certain tag. Every Tag has exactly one element in this array. </summary>
         protected ElementType[] _allowedParents;
@@ -29,6 +28,22 @@ namespace Validation.Structural
         /// subclass sets one or stamps it afterwards.
         /// </summary>
         protected string MatterhornIndex { get; set; }
+
+        /// <summary>
+        /// Sets up the profiles and the allowed tags of the check; each check overrides it.
+        /// </summary>
+        public virtual bool Initialize()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Checks one tag of the list that getMethod returns; each check overrides it.
+        /// </summary>
+        public virtual ValidationResult Validate(ITag tag, ref List<ValidationResultObject> resList)
+        {
+            return ValidationResult.PASSED;
+        }
 
         public bool GenerateDetailedLog
         {
@@ -152,7 +167,7 @@ namespace Validation.Structural
 
                 // This compares the display name with the enum name. It only matches when the
                 // parent is not an ITag, or when its tag name equals that enum text.
-                if (parentType == ElementType.STAGROOT.ToString())
+                if (parentType == ElementType.Tags.ToString())
                     parentType = "Tags Root"; //if the parent type is STAGROOT we report it as Tags Root instead
 
                 string str;

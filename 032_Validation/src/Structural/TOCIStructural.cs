@@ -17,11 +17,11 @@ namespace Validation.Structural
         /// directly under TOC.
         /// </summary>
         protected ElementType[] allowedParents = { ElementType.TOC, ElementType.TOCI };
-        protected ElementType[] allowedChildren = { ElementType.LBL, ElementType.TITLE, ElementType.REFERENCE, ElementType.LINK, ElementType.TOCI, ElementType.REFERENCE, ElementType.LINK };
+        protected ElementType[] allowedChildren = { ElementType.Lbl, ElementType.Title, ElementType.Reference, ElementType.Link, ElementType.TOCI, ElementType.Reference, ElementType.Link };
 
         #region IStructuralValidator, IValidator
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "TOCIStructural", "Initialize", "Begin");
             // The Initialized guard keeps repeated calls from adding a second profile under

@@ -28,7 +28,7 @@ namespace Validation.Structural
 
         #region IStructuralValidator, IValidator
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "TOCStructural", "Initialize", "Begin");
             // Guards against a second registration of the profile and a repeat of the assignments

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CyviDor.Model;
-using CyviDor.STree;
 using LoggerLibrary;
 
 namespace Validation.Structural
@@ -27,7 +26,7 @@ namespace Validation.Structural
         /// Init table cell structural taggroup specific aspects
         /// </summary>
         /// <returns mm="09-004">True if initialization passed and False otherwise</returns> 
-        public virtual bool Initialize( )
+        public override bool Initialize( )
         {
             ActionLogger.GetInstance.Log("Validation", "TableCellStructural", "Initialize", "Begin");
             // Repeat calls return early. Adding the profile a second time under the same key would

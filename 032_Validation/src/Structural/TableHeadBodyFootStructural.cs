@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CyviDor.Model;
-using CyviDor.STree;
 using LoggerLibrary;
 
 namespace Validation.Structural
@@ -13,19 +12,19 @@ namespace Validation.Structural
     class TableHeadBodyFootStructural : StructuralValidatorImpl, IStructuralValidator, ITagValidator
     {
         #region IValidator Members
-        protected ElementType[] _supportedElements = new[] { ElementType.THEAD, ElementType.TBODY, ElementType.TFOOT };
+        protected ElementType[] _supportedElements = new[] { ElementType.THead, ElementType.TBody, ElementType.TFoot };
         protected ElementType[] allowedChildren = new[] { ElementType.TR };
 
         protected ElementType[] allowedParents = new []
         {
-            ElementType.TABLE
+            ElementType.Table
         };
 
         /// <summary>
         /// Init table head, body and foot structural taggroup specific aspects
         /// </summary>
         /// <returns mm="09-004">True if initialization passed and False otherwise</returns> 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "TableHeadBodyFootStructural", "Initialize", "Begin");
             // Setup runs only on the first call. Later calls return true without re-adding the

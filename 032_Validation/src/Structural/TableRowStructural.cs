@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CyviDor.Model;
-using CyviDor.STree;
 using LoggerLibrary;
 
 namespace Validation.Structural
@@ -16,15 +15,15 @@ namespace Validation.Structural
         protected ElementType[] _supportedElements;
         protected ElementType[] allowedChildren = new[] { ElementType.TH, ElementType.TD };
         protected ElementType[] allowedParents = new [] {
-                ElementType.TABLE, ElementType.THEAD,
-                    ElementType.TBODY, ElementType.TFOOT
+                ElementType.Table, ElementType.THead,
+                    ElementType.TBody, ElementType.TFoot
         };
 
         /// <summary>
         /// Init tabel share structural taggroup specific aspects
         /// </summary>
         /// <returns mm="09-004">True if initialization passed and False otherwise</returns> 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "TableRowStructural", "Initialize", "Begin");
             // Repeat calls return early, so the profile is added only once.

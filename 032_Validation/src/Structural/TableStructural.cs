@@ -9,11 +9,11 @@ namespace Validation.Structural
     class TableStructural : StructuralChildrenValidator, IStructuralValidator, IValidator
     {
         protected ElementType[] _supportedElements = { ElementType.Table };
-        protected ElementType[] allowedChildren = { ElementType.TH, ElementType.TD, ElementType.TR, ElementType.TBODY, ElementType.THEAD, ElementType.TFOOT, ElementType.CAPTION };
+        protected ElementType[] allowedChildren = { ElementType.TH, ElementType.TD, ElementType.TR, ElementType.TBody, ElementType.THead, ElementType.TFoot, ElementType.Caption };
 
         #region IStructuralValidator, IValidator
 
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log("Validation", "TableStructural", "Initialize", "Begin");
             if (!Initialized)
@@ -39,9 +39,9 @@ namespace Validation.Structural
                 // These count restrictions of 1 on THEAD, TFOOT and CAPTION are what
                 // ValidateTagCount checks below. They are added inside the guard so they are
                 // registered only once.
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.THEAD, 1));
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.TFOOT, 1));
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.CAPTION, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.THead, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.TFoot, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.Caption, 1));
             }
             ActionLogger.GetInstance.Log("Validation", "TableStructural", "Initialize", "Finish");
             return true;
@@ -66,8 +66,8 @@ namespace Validation.Structural
             // THEAD and TFOOT are counted together. For example, a table with one THEAD and zero
             // TBODY gives sectionCount 1 and tbodyCount 0, which adds a 09-004 failure and forces
             // FAILED.
-            int sectionCount = ValidationUtilities.GetElementsOfType((ITag)tag, new[] { ElementType.THEAD, ElementType.TFOOT }).Count;
-            int tbodyCount = ValidationUtilities.GetElementsOfType((ITag)tag, ElementType.TBODY, true).Count;
+            int sectionCount = ValidationUtilities.GetElementsOfType((ITag)tag, new[] { ElementType.THead, ElementType.TFoot }).Count;
+            int tbodyCount = ValidationUtilities.GetElementsOfType((ITag)tag, ElementType.TBody, true).Count;
             if (sectionCount > 0 && tbodyCount == 0)
             {
                 //this tag must have tbody

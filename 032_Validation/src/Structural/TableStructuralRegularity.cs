@@ -12,7 +12,7 @@ namespace Validation.Structural
         /// Only TABLE elements are handed to this validator; GetElementSpecificName returns this
         /// array to report that.
         /// </summary>
-        protected ElementType[] _supportedElements = { ElementType.TABLE };
+        protected ElementType[] _supportedElements = { ElementType.Table };
 
         public TableStructuralRegularity()
         {
@@ -21,7 +21,7 @@ namespace Validation.Structural
             ActionLogger.GetInstance.Log(LoggerStrings.LOG_MODULE_VALIDATION, LoggerStrings.LOG_CLASS_VALIDATION_TABLE_STRUCTURAL_REGULARITY, LoggerStrings.LOG_CLASS_VALIDATION_TABLE_STRUCTURAL_REGULARITY, LoggerStrings.LOG_FUNCTION_FINISH);
         }
 
-        public bool Initialize()
+        public override bool Initialize()
         {
             ActionLogger.GetInstance.Log(LoggerStrings.LOG_MODULE_VALIDATION, LoggerStrings.LOG_CLASS_VALIDATION_TABLE_STRUCTURAL_REGULARITY, LoggerStrings.LOG_FUNCTION_INITIALIZE, LoggerStrings.LOG_FUNCTION_BEGIN);
             // The guard makes repeated calls harmless, since adding the STRUCTURAL profile a

@@ -1,9 +1,4 @@
 using CyviDor.Model;
-using CyviDor.Util;
-using CyviDor.Model.StandardsMapping;
-using static CyviDor.Model.StandardsMapping.MappingRepository;
-using CyviDor.Model.Reporting;
-using Validation.Cache;
 
 namespace Validation.Structural
 {

@@ -1,5 +1,5 @@
 using Validation.Properties;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 using CyviDor.Model;
 
 namespace Validation.Structural

@@ -1,5 +1,5 @@
 using Validation.Properties;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 
 namespace Validation.Structural
 {

@@ -1,5 +1,4 @@
 using CyviDor.Model;
-using Validation.Cache;
 
 namespace Validation.Structural
 {

@@ -1,7 +1,5 @@
 using System.Linq;
 using System.Collections.Generic;
-using Validation.Cache;
-using CyviDor.Util;
 using System;
 using CyviDor.Model;
 
@@ -33,7 +31,7 @@ namespace Validation.Structural
 			LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "WPWTStructural", "WPWTStructural", "Finish");
         }
 
-		public virtual bool Initialize()
+		public override bool Initialize()
 		{
 			LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "WPWTStructural", "Initialize", "Begin");
 

@@ -15,12 +15,12 @@ namespace Validation.Structural
         /// <summary>
         /// Only Warichu tags are handed to this validator.
         /// </summary>
-        protected ElementType[] _supportedElements = new ElementType[] { ElementType.WARICHU };
+        protected ElementType[] _supportedElements = new ElementType[] { ElementType.Warichu };
         /// <summary>
         /// WT and WP are the only children allowed; the order and count of WP are checked
         /// separately in Validate.
         /// </summary>
-        protected ElementType[] allowedChildren = new ElementType[] { ElementType.WARICHU_TEXT, ElementType.WARICHU_PUNCTUATION };
+        protected ElementType[] allowedChildren = new ElementType[] { ElementType.WT, ElementType.WP };
         #endregion
 
         public WarichuStructural() : base()
@@ -41,7 +41,7 @@ namespace Validation.Structural
         /// Initializes the object
         /// </summary>
         /// <returns></returns>
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",
                 nameof(WarichuStructural),
@@ -74,7 +74,7 @@ namespace Validation.Structural
             prof.Description = Resources.STRUCTURAL_CHECKPOINT_WARICHU_TEST_DESC;
             _standardProfiles.Add(Standards.STRUCTURAL, prof);
             // Exactly one WT child must be present: the minimum and the maximum are both 1.
-            _tagRestrictions.Add(new TagCountRestriction(ElementType.WARICHU_TEXT, 1, 1));
+            _tagRestrictions.Add(new TagCountRestriction(ElementType.WT, 1, 1));
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation",
                 nameof(WarichuStructural),
                 nameof(Initialize),
@@ -127,7 +127,7 @@ namespace Validation.Structural
             if (childResult != ValidationResult.FAILED)
             {
                 var puncts = tag.Cast<IModelElement>()
-                    .Where(elem => elem.GetElementType() == ElementType.WARICHU_PUNCTUATION)
+                    .Where(elem => elem.GetElementType() == ElementType.WP)
                     .Select(elem => elem as ITag)
                     .ToList();
 

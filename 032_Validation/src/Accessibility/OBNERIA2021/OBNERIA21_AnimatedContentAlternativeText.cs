@@ -19,7 +19,7 @@ namespace Validation.Accessibility.OBNERIA2021
         public const string Movie = "Movie";
         public const string Gif = "3D";
 
-        protected ElementType[] _supportedElements = { ElementType.ANNOTATION };
+        protected ElementType[] _supportedElements = { ElementType.Annotation };
         /// <summary>
         /// Annotation subtypes that make the check applicable; the comparison is exact and
         /// case-sensitive.
@@ -40,7 +40,7 @@ namespace Validation.Accessibility.OBNERIA2021
         }
 
         #region IAccessibilityValidator
-        public virtual bool Initialize()
+        public override bool Initialize()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIA21_AnimatedContentAlternativeText", "Initialize", "Begin");
 

@@ -18,7 +18,7 @@ namespace Validation.Accessibility.OBNERIA2021
         /// </summary>
         public override bool Initialize()
         {
-            Logger.GetInstance.Log(Validation.PluginId, "OBNERIA21_ScriptBeepAccessibility", "Initialize", Constants.LOG_BEGIN);
+            Logger.GetInstance.Log(Constants.APP_NAME, "OBNERIA21_ScriptBeepAccessibility", "Initialize", Constants.LOG_BEGIN);
             // Guard keeps the OBNERIA_2021 key from being added to _standardProfiles twice on repeated
             // calls.
             if (!Initialized)
@@ -40,7 +40,7 @@ namespace Validation.Accessibility.OBNERIA2021
                 // Initialize rather than calling it.
                 _standardProfiles.Add(Standards.OBNERIA_2021, accessibilityProfile);
             }
-            Logger.GetInstance.Log(Validation.PluginId, "OBNERIA21_ScriptBeepAccessibility", "Initialize", Constants.LOG_FINISH);
+            Logger.GetInstance.Log(Constants.APP_NAME, "OBNERIA21_ScriptBeepAccessibility", "Initialize", Constants.LOG_FINISH);
             return true;
         }
     }
