@@ -1,6 +1,5 @@
 using LoggerLibrary;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.ViewModel;
 using GarsaNex.LanteTro.PDF.Infrastructure;

@@ -21,7 +21,6 @@ using MonitoredUndo;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.Resources;
 using PropertyTools;
 using Validation;
 using System.Windows.Threading;
@@ -31,7 +30,7 @@ using LoggerLibrary;
 
 namespace GarsaNex.LanteTro.PDF.Bookmarks
 {
-    public class BookmarkViewModel : NotificationObject, IBookmarkViewModel
+    public class BookmarkViewModel : NotificationObject, IBookmarkViewModel, ISupportsUndo
     {
         private readonly Dictionary<long, IBookmarkViewModel> _hsBookmarks = new Dictionary<long, IBookmarkViewModel>();
         private List<IModelElement> headingTags;

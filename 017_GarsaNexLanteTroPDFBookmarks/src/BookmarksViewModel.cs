@@ -141,7 +141,7 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
             {
                 // The selection is published twice: once as the underlying PDF elements, once as
                 // the view models themselves.
-                DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<List<PDFElement>>>().Publish((from s in BookmarkRoot.MultipleSelectionService.SelectedItems.Cast<IBookmarkViewModel>() select s.Element).ToList());
+                DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<List<PDFElement>>>().Publish((from s in BookmarkRoot.MultipleSelectionService.SelectedItems.Cast<IBookmarkViewModel>() select (PDFElement)s.Element).ToList());
                 DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<List<IBookmarkViewModel>>>().Publish(BookmarkRoot.MultipleSelectionService.SelectedItems);
 
                 // Raising KeyBindings makes the view rebuild its InputBindings from the new
@@ -208,7 +208,7 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
                     // leave the panel untouched.
                     if (isFirst)
                     {
-                        DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<SelectionType>>().Publish(SelectionType.BookMarksSelection);
+                        DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<SelectionType>>().Publish(SelectionType.None);
                         DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<object>>().Publish("BookmarkRegion");
                         BookmarkRoot.MultipleSelectionService.Clear();
                         isFirst = false;

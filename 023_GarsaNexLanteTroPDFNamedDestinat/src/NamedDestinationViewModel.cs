@@ -535,7 +535,7 @@ namespace GarsaNex.LanteTro.PDF.NamedDestination
                                     // Referring link annotations are deleted outright. A link
                                     // matches when its target is a named destination with exactly
                                     // this name.
-                                    list.Where(n => n.GetSubtype() == CyviDor.Model.Impl.Pdf.LinkAnnotation.S_SUBTYPE_LINK
+                                    list.Where(n => n.GetSubtype() == InternalModelUtil.Link
                                     && n.GetExtendedAttributes() is ILinkAnnotationExtendedAttributes
                                     && ((ILinkAnnotationExtendedAttributes)n.GetExtendedAttributes()).GetTarget() is INamedDestination
                                     && ((INamedDestination)((ILinkAnnotationExtendedAttributes)n.GetExtendedAttributes()).GetTarget()).GetName() == deletedNamedDestination.Name).ToList().ForEach(n => n.Delete());
@@ -596,7 +596,7 @@ namespace GarsaNex.LanteTro.PDF.NamedDestination
         private DestinationUsed CheckIfDestinationUsed(Infrastructure.NamedDestinationElement deletedNamedDestination)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log(Resources.Constants.NamedDestinationModuleName, Resources.Constants.NamedDestinationViewModelClassName, Resources.Constants.CheckIfDestinationUsedMethodName, Resources.Constants.BeginLog);
-            var isUsedInLink = (InternalModelUtil.GetAnnotations(DocumentFactory.GetDocument().ModelDocument.GetModel()).Cast<IAnnotation>().Any(n => n.GetSubtype() == CyviDor.Model.Impl.Pdf.LinkAnnotation.S_SUBTYPE_LINK
+            var isUsedInLink = (InternalModelUtil.GetAnnotations(DocumentFactory.GetDocument().ModelDocument.GetModel()).Cast<IAnnotation>().Any(n => n.GetSubtype() == InternalModelUtil.Link
                                                                     && n.GetExtendedAttributes() is ILinkAnnotationExtendedAttributes
                                                                     && ((ILinkAnnotationExtendedAttributes)n.GetExtendedAttributes()).GetTarget() is INamedDestination
                                                                     && ((INamedDestination)((ILinkAnnotationExtendedAttributes)n.GetExtendedAttributes()).GetTarget()).GetName() == deletedNamedDestination.Name));

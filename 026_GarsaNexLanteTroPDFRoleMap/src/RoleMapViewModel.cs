@@ -217,7 +217,7 @@ namespace GarsaNex.LanteTro.PDF.RoleMap
 				else
 				{
 					roleMapTags = new List<IStructureViewModel>();
-					ILinearModel structure = DocumentFactory.GetDocument().Structure;
+					StructureRoot structure = DocumentFactory.GetDocument().Structure;
 					types = new List<string>();
 					types.Add(rolemap.From);
 					// Types are collected before the batch so the tag search below sees the whole

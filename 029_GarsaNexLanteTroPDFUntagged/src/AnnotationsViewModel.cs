@@ -63,7 +63,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
         public override void Drop(object node, PropertyTools.DropPosition mode, bool copy)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Untagged", "AnnotationsViewModel", "Drop", "Begin");
-            base.Drop(node, PropertyTools.DropPosition.Add, copy);
+            base.Drop(node, PropertyTools.DropPosition.Node, copy);
             LoggerLibrary.ActionLogger.GetInstance.Log("Untagged", "AnnotationsViewModel", "Drop", "Finish");
         }
 

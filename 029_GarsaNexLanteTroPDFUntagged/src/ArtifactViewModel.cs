@@ -32,7 +32,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 
             foreach (BasicElement basicElement in _artifact.BasicElements)
             {
-                if (basicElement.Type == BasicElementType.TextRun)
+                if (basicElement.Type == BasicElementType.Textrun)
                 {
                     // Wraps the same model element in a new TextElement so the text view model can
                     // be used; the null second argument is passed as is.

@@ -50,7 +50,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
         public override void Drop(object node, PropertyTools.DropPosition mode, bool copy)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Untagged", "ArtifactsViewModel", "Drop", "Begin");
-            base.Drop(node, PropertyTools.DropPosition.Add, copy);
+            base.Drop(node, PropertyTools.DropPosition.Node, copy);
             LoggerLibrary.ActionLogger.GetInstance.Log("Untagged", "ArtifactsViewModel", "Drop", "Finish");
         }
         #endregion

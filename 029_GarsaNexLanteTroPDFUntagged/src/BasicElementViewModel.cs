@@ -44,7 +44,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 
             switch (_basicElement.Type)
             {
-                case BasicElementType.TextRun:
+                case BasicElementType.Textrun:
                     Text();
                     this._type = "Textrun";
                     break;

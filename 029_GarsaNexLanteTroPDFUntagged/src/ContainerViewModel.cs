@@ -4,7 +4,7 @@ using MonitoredUndo;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 using PropertyTools;
 using System;
 using System.Collections;
@@ -239,8 +239,8 @@ namespace GarsaNex.LanteTro.PDF.Untagged
                         // Under these filter types, selecting the last unselected text run of a
                         // container selects the container instead. The container then takes the
                         // list position of the first selected sibling.
-                        if (filter != null && (filter.CurrentSelectionType.IncludeValue(SelectionType.ada)
-                                        || filter.CurrentSelectionType.IncludeValue(SelectionType.cav)))
+                        if (filter != null && (filter.CurrentSelectionType.IncludeValue(SelectionType.TextOnly)
+                                        || filter.CurrentSelectionType.IncludeValue(SelectionType.ImagesOnly)))
                         {
                             if (PDFElement != null && PDFElement is TextRunElement)
                             {

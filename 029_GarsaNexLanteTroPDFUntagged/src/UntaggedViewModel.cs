@@ -12,7 +12,7 @@ using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Behaviors;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
 using PropertyTools;
 
@@ -117,7 +117,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 					// This is true when the current selection filter includes annotations or
 					// artifacts. Filtering is escaped for the whole move and reset to false near
 					// the end of the method.
-					TagReturn = SelectionTypeHelper.IncludeValue(filterHelper.CurrentSelectionType, SelectionType.Annotations) || SelectionTypeHelper.IncludeValue(filterHelper.CurrentSelectionType, SelectionType.Artifacts);
+					TagReturn = SelectionTypeHelper.IncludeValue(filterHelper.CurrentSelectionType, SelectionType.AnnotationOnly) || SelectionTypeHelper.IncludeValue(filterHelper.CurrentSelectionType, SelectionType.Artifacts);
 					filterHelper.EscapeFiltering = TagReturn;
 				}
 				var containerViewModel = pageRoot as ContainerViewModel;
@@ -125,7 +125,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 				// The last tag decides when the single selection notification may fire. It is also
 				// the fallback item to select when a moved tag has no parent.
 				var item1 = modi.LastOrDefault();
-				((IMultipleSelection<IUntaggedViewModel>)pageRoot).IsNotificationDisable = true;
+				pageRoot.IsNotificationDisable = true;
 				// The next line replaces this value with the last item selected in the first tag's
 				// selection service. That item is the one whose old position decides the new
 				// selection.
@@ -142,14 +142,14 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 					//Notification is disabled to increase the performance of complete operation.
 					if (IsItemLast)
 					{
-						((IMultipleSelection<IUntaggedViewModel>)pageRoot).IsNotificationDisable = false;
+						pageRoot.IsNotificationDisable = false;
 					}
 					// Notifications are enabled only around the last item's move.
 					containerViewModel.UntaggedTagElement(this.pageRoot, item);
 
 					if (IsItemLast)
 					{
-						((IMultipleSelection<IUntaggedViewModel>)pageRoot).IsNotificationDisable = true;
+						pageRoot.IsNotificationDisable = true;
 					}
 
 					// The newest undo entry sits first in UndoStack. Search is not told about the
@@ -190,7 +190,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 						DocumentFactory.TheEventAggregator.GetEvent<SearchCompositePresentationEvent>().Publish(null);
 					}
 				}
-				((IMultipleSelection<IUntaggedViewModel>)pageRoot).IsNotificationDisable = false;
+				pageRoot.IsNotificationDisable = false;
 				// This raises the selection change that was held back while notifications were
 				// off.
 				item1.RaiseSelectionChanged();
@@ -496,7 +496,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 			{
 				// Cut items go inside the first selected item, and the cut list is emptied so the
 				// same items cannot be pasted twice.
-				selectedView.Drop(cutList, DropPosition.Inside);
+				selectedView.Drop(cutList, DropPosition.Node);
 				cutList.ForEach(v => ((ContainerViewModel)v).IsCut = false);
 				cutList.Clear();
 				PasteCommand.RaiseCanExecuteChanged();
@@ -514,7 +514,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 			if (view != null)
 			{
 				flag &= cutList.Count > 0 && !cutList.Contains(view);
-				flag &= cutList.TrueForAll(c => view.CanDrop(c, DropPosition.Inside));
+				flag &= cutList.TrueForAll(c => view.CanDrop(c, DropPosition.Node));
 			}
 			ActionLogger.GetInstance.Log("Untagged", "UntaggedViewModel", "CanPaste", "Finish");
 			return flag;
