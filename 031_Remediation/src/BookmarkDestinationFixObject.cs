@@ -57,7 +57,7 @@ namespace Remediation
             IModelElement element = ValidationResu.GetElementsWithIssues().FirstOrDefault();
             // This throws when there are no elements with issues, because FirstOrDefault gives
             // null.
-            if (element.GetElementType() == ElementType.ELEMENT_BOOKMARK)
+            if (element.GetElementType() == ElementType.Bookmark)
             {
                 ActionLogger.GetInstance.Log("Remediation", "BookmarkDestinationFixObject", "GetBookmark", "Finish");
                 return element as IBookmark;

@@ -42,7 +42,7 @@ namespace Remediation
             if (!string.IsNullOrWhiteSpace(code))
             {
                 
-                DocumentFactory d = DocumentFactory.GetDocument();
+                PDFDocument d = DocumentFactory.GetDocument();
                 if (d != null) 
                 { 
                     Dictionary<string, string> dict = d.Languages;

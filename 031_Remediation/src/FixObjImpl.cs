@@ -17,6 +17,8 @@ namespace Remediation
         public ValidationResultObject ValidationResu { get; set; }
         public object Document { get; set; }
         public IRemediationServices RemediationServices { get; set; }
+        // The name the fix objects log under.
+        protected string ClassName => GetType().Name;
 
         virtual public bool Fix()
         {

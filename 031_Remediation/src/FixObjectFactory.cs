@@ -16,6 +16,9 @@ namespace Remediation
     /// </summary>
     public class FixObjectFactory
     {
+        // The tags that hold table rows and cells.
+        private static readonly ElementType[] TableContainerTypes = { ElementType.Table, ElementType.THead, ElementType.TBody, ElementType.TFoot, ElementType.TR };
+
         /// <summary>
         /// Gets all of the Fixes that are supported for
         /// the given ValidationResultObject. 
@@ -58,7 +61,7 @@ namespace Remediation
             {
                 #region Document Remediation
             // Document state checking
-            case (int)FixObjectIds.DOCUMENT_STATE_ENCRYPTED:
+            case (int)FixObjectIds.VIEWER_PREFERENCES_DISPLAY_DOC:
                 if (CheckDocNotNull())
                 {
                     fo = new ViewerPreferencesFixObject(remediationServices, obj);
@@ -73,7 +76,7 @@ namespace Remediation
 
             #region Structure Element Remediation
             // Structure Hierarchy
-            case (int)FixObjectIds.NON_STRUCT_CONTENT_ITEM:
+            case (int)FixObjectIds.INCORRECT_ELEMENT_NESTING:
                 if (ContainsParent(obj))
                 {
                     fo = new ProvideAltActualOrExpansionTextFixObject(remediationServices, obj);
@@ -93,7 +96,7 @@ namespace Remediation
                 break;
 
             // check annot tab order
-            case (int)FixObjectIds.ANNOT_INCORRECT_TAB_ORDER:
+            case (int)FixObjectIds.PAGE_TAB_ORDER:
                 if (CheckPageNotNull(obj))
                 {
                     fo = new TabOrderFixObject(remediationServices, obj);
@@ -108,7 +111,8 @@ namespace Remediation
             #endregion
 
             #region Tables
-            case (int) FixObjectIds.TABLE_USE_PROPER_TAGS:
+            case (int) FixObjectIds.LAYOUT_TABLE:
+            case (int)FixObjectIds.NON_ORGANIZED_TABLE:
                 if (IsElementTable(obj))
                 {
                     fo = new PresentationTableFixObject(remediationServices, obj);
@@ -126,7 +130,8 @@ namespace Remediation
             #endregion
 
             // replace replacement text
-            case (int)FixObjectIds.SPAN_MISSING_ACTUAL_TEXT:
+            case (int)FixObjectIds.ELEMENT_NO_ALTERNATIVE_TEXT:
+            case (int)FixObjectIds.TAG_ALT_TEXT:
                 if (ContainsParent(obj))
                 {
                     fo = new ProvideAltTextFixObject(remediationServices, obj);
@@ -140,7 +145,7 @@ namespace Remediation
                 break;
             #region Appearance Stream Remediation
 
-            case (int)FixObjectIds.ANNOT_WIDGET_WITHOUT_PARENT:
+            case (int)FixObjectIds.FORM_ANNOTATION_UNTAGGED:
                 if (CanTagUntaggedAnnotation(obj))
                 {
                     fo = new TagUntaggedAnnotationInPlaceFixObject(remediationServices, obj);
@@ -152,7 +157,7 @@ namespace Remediation
                 }
 
                 break;
-            case (int)FixObjectIds.ANNOT_LINK_WITHOUT_PARENT:
+            case (int)FixObjectIds.LINK_ANNOTATION_UNTAGGED:
                 if (CanTagUntaggedAnnotation(obj))
                 {
                     fo = new TagUntaggedAnnotationInPlaceFixObject(remediationServices, obj);
@@ -164,7 +169,7 @@ namespace Remediation
                 }
 
                 break;
-            case (int)FixObjectIds.ANNOT_OTHER_WITHOUT_PARENT:
+            case (int)FixObjectIds.OTHER_ANNOTATION_UNTAGGED:
                 if (CanTagUntaggedAnnotation(obj))
                 {
                     fo = new TagUntaggedAnnotationInPlaceFixObject(remediationServices, obj);
@@ -178,12 +183,12 @@ namespace Remediation
                 break;
 
                 // Widget
-            case (int)FixObjectIds.ANNOTATION_FORM_NO_TOOLTIP:
+            case (int)FixObjectIds.FORM_ANNOTATION_NO_TOOLTIP:
                 // Offered with no precondition, so objectsRequired stays true.
                 fo = new FormAnnotationNoTooltipFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
                 break;
-            case (int)FixObjectIds.ANNOT_NOT_NESTED_ALT:
+            case (int)FixObjectIds.EMPTY_TAG:
                 if (ContainsParent(obj))
                 {
                     fo = new UntagElementFixObject(remediationServices, obj);
@@ -216,7 +221,7 @@ namespace Remediation
                 break;
 
                 // Form field 
-            case (int)FixObjectIds.ANNOT_NOT_NESTED:
+            case (int)FixObjectIds.FORM_ANNOTATION_NOT_IN_FORM_TAG:
                 if (ContainsParent(obj))
                 {
                     fo = new FormAnnotationConvertParentToFormFixObject(remediationServices, obj);
@@ -242,7 +247,7 @@ namespace Remediation
                 break;
             
                 // Link 
-            case (int)FixObjectIds.ANNOT_LINK_NOT_NESTED:
+            case (int)FixObjectIds.LINK_ANNOTATION_NOT_IN_LINK_TAG:
                 if (ContainsParent(obj))
                 {
                     fo = new LinkAnnotationCreateLinkFixObject(remediationServices, obj);
@@ -267,7 +272,7 @@ namespace Remediation
                 break;
 
                 // Other 
-            case (int)FixObjectIds.ANNOT_OTHER_NOT_NESTED:
+            case (int)FixObjectIds.OTHER_ANNOTATION_NOT_IN_ANNOT_TAG:
                 if (ContainsParent(obj))
                 {
                     fo = new OtherAnnotationConvertParentToAnnotFixObject(remediationServices, obj);
@@ -293,7 +298,7 @@ namespace Remediation
 
             #endregion
 
-            case (int)FixObjectIds.STRUCT_NONCONSECUTIVE_HEADING:
+            case (int)FixObjectIds.HEADING_NESTING_INCORRECT:
                 if (CanLevelUpChildren(obj))
                 {
                     fo = new LevelUpChildrenFixObject(remediationServices, obj);
@@ -323,7 +328,7 @@ namespace Remediation
 
 
             #region Language
-            case (int)FixObjectIds.DOCUMENT_MISSING_LANG:
+            case (int)FixObjectIds.DOCUMENT_LANGUAGE_MISSING:
                 if (CheckDocNotNull())
                 {
                     fo = new DocumentLanguageFixObject(remediationServices, obj);
@@ -336,7 +341,7 @@ namespace Remediation
 
                 break;
 
-            case (int)FixObjectIds.DOCUMENT_MISSING_TITLE:
+            case (int)FixObjectIds.DOCUMENT_AUTHOR_MISSING:
                 if (CheckDocNotNull())
                 {
                     fo = new DocumentAuthorFixObject(remediationServices, obj);
@@ -350,7 +355,7 @@ namespace Remediation
                 break;
 
 
-            case (int)FixObjectIds.DOCUMENT_MISSING_SUBJECT:
+            case (int)FixObjectIds.DOCUMENT_SUBJECT_MISSING:
                 if (CheckDocNotNull())
                 {
                     fo = new DocumentSubjectFixObject(remediationServices, obj);
@@ -363,7 +368,7 @@ namespace Remediation
 
                 break;
 
-            case (int)FixObjectIds.DOCUMENT_MISSING_KEYWORDS:
+            case (int)FixObjectIds.DOCUMENT_KEYWORDS_MISSING:
                 if (CheckDocNotNull())
                 {
                     fo = new DocumentKeywordsFixObject(remediationServices, obj);
@@ -378,7 +383,7 @@ namespace Remediation
 
             // Document language is offered whenever a document is loaded, while tag language
             // depends on the parent check below and never clears objectsRequired.
-            case (int)FixObjectIds.DOCUMENT_TEXT_INCORRECTLY_FORMATTED:
+            case (int)FixObjectIds.TAG_NO_LANGUAGE:
                 if (CheckDocNotNull())
                 {
                     fo = new DocumentLanguageFixObject(remediationServices, obj);
@@ -391,7 +396,7 @@ namespace Remediation
                 
                 // The first element and its parent are dereferenced without null checks; tag
                 // language is offered only when the parent is not the document itself.
-                if (obj.GetElementsWithIssues().FirstOrDefault().GetParent().GetElementType() != ElementType.DOCUMENT)
+                if (obj.GetElementsWithIssues().FirstOrDefault().GetParent().GetElementType() != ElementType.Document)
                 {
                     fo = new TagLanguageFixObject(remediationServices, obj);
                     fixObjects.Add(fo);
@@ -399,7 +404,7 @@ namespace Remediation
                 
                 break;
 
-            case (int)FixObjectIds.STRUCT_NONMATCHING_LANG:
+            case (int)FixObjectIds.HEADING_CONTAINS_HEADING:
                 if (ContainsParent(obj))
                 {
                     fo = new ConvertTagFixObject(remediationServices, obj);
@@ -427,13 +432,13 @@ namespace Remediation
             #endregion
 
             #region List Remediation
-            case (int)FixObjectIds.LIST_REGENERATED_LIST_REQUIRED:
+            case (int)FixObjectIds.INCORRECT_LIST_STRUCTURE:
                 fo = new RegenerateListFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
 
                 break;
 
-            case (int)FixObjectIds.LISTITEM_MISSING_LBODY:
+            case (int)FixObjectIds.NO_LABELS_LISTNUM_NOT_NONE:
 
                 if (IsListElement(obj))
                 {
@@ -447,7 +452,7 @@ namespace Remediation
 
                 break;
 
-            case (int)FixObjectIds.LIST_ITEM_MISSING:
+            case (int)FixObjectIds.UNSPECIFIED_LIST_NUMBERING:
                 
                 if (IsListElement(obj))
                 {
@@ -461,7 +466,7 @@ namespace Remediation
 
                 break;
 
-            case (int)FixObjectIds.REGENERATE_LIST_AND_NUMBERING: 
+            case (int)FixObjectIds.INCORRECT_LIST_NUMBERING: 
                 fo = new RegenerateListFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
 
@@ -476,7 +481,7 @@ namespace Remediation
             #endregion
 
             #region Standard Structure
-            case (int)FixObjectIds.STANDARD_STRUCTURE_TAGS_REMAPPED:
+            case (int)FixObjectIds.STANDARD_TAG_ROLEMAPPED:
                 if (CheckRolemapEntryExists(obj))
                 {
                     fo = new StandardTagRemappedFixObject(remediationServices, obj);
@@ -491,7 +496,7 @@ namespace Remediation
             #endregion
 
             #region Non Standard Structure
-            case (int)FixObjectIds.NON_STANDARD_STRUCTURE_TYPE:
+            case (int)FixObjectIds.ROLEMAP_MISSING:
                 if (CheckRoleMapContainsCustomTag(obj))
                 {
                     fo = new CreateRoleMapFixObject(remediationServices, obj);
@@ -504,7 +509,7 @@ namespace Remediation
 
                 break;
 
-            case (int)FixObjectIds.ROLE_MAP_INVALID_MAPPING:
+            case (int)FixObjectIds.INVALID_LINKED_HEADER:
                 // Linked-header repair is offered only when a table cell is among the elements;
                 // the table editor is always appended.
                 if (IsTableCell(obj))
@@ -521,7 +526,7 @@ namespace Remediation
 
             #region Table Remediation
             // Headers
-            case (int)FixObjectIds.TABLE_MISSING_HEADER:
+            case (int)FixObjectIds.TABLE_HEADER_MISSING_SCOPE:
                 // No else branch here: the header and parent checks only narrow the offered fixes
                 // and never clear objectsRequired.
                 if (IsTableHeaderElement(obj))
@@ -553,7 +558,7 @@ namespace Remediation
                 fixObjects.Add(fo);
 
                 break;
-            case (int)FixObjectIds.TABLE_NOHEADERSPECIFIED_COLUMN:
+            case (int)FixObjectIds.TD_NO_COL_HEADERS:
                 
                 if (ContainsParent(obj))
                 {
@@ -568,7 +573,7 @@ namespace Remediation
                 fixObjects.Add(fo);
 
                 break;
-            case (int)FixObjectIds.TABLE_NOHEADERSPECIFIED_ROW:
+            case (int)FixObjectIds.TD_NO_ROW_HEADERS:
                 
                 if (ContainsParent(obj))
                 {
@@ -600,7 +605,7 @@ namespace Remediation
 
             #region OCR Selectability
 
-            case (int)FixObjectIds.DOCUMENT_IS_IMAGE_ONLY:
+            case (int)FixObjectIds.SUSPECTS_SET_TO_TRUE:
                 if (CheckDocNotNull())
                 {
                     fo = new SuspectsFixObject(remediationServices, obj);
@@ -613,13 +618,13 @@ namespace Remediation
 
                 break;
             #endregion 
-            case (int)FixObjectIds.LINK_CONTENTS:
+            case (int)FixObjectIds.LINK_NO_CONTENTS:
                 fo = new LinkContentsFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
                 break;
             #region Ignore Elements
 
-            case (int)FixObjectIds.ELEMENT_IMPROPER_NESTING_IGNORABLE:
+            case (int)FixObjectIds.TABLE_NOT_REGULAR:
                 fo = new TableEditorFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
 
@@ -629,7 +634,7 @@ namespace Remediation
 
             #region Image
 
-            case (int)FixObjectIds.GRAPHIC_NOT_NESTED:
+            case (int)FixObjectIds.IMAGE_NOT_IN_FIG_FORMULA_OR_ARTIFACTED:
                 if (ContainsParent(obj))
                 {
                     fo = new UntagElementFixObject(remediationServices, obj);
@@ -654,7 +659,7 @@ namespace Remediation
             #endregion
             #region Alternate
 
-            case (int)FixObjectIds.ALTERNATE_ON_STRUCTURE:
+            case (int)FixObjectIds.ALT_TEXT_NO_CONTENT:
                 if (IsStructureElement(obj))
                 {
                     fo = new RemoveAlternateRepresentationFixObject(remediationServices, obj);
@@ -670,7 +675,7 @@ namespace Remediation
 
             #region Articles and Document Hierarchy
 
-            case (int)FixObjectIds.MULTIPLE_DOCUMENTS:
+            case (int)FixObjectIds.MULTIPLE_DOCUMENT_TAGS:
                 if (CanLevelUpChildren(obj))
                 {
                     fo = new LevelUpChildrenFixObject(remediationServices, obj);
@@ -697,7 +702,7 @@ namespace Remediation
             #endregion
 
             // bookmarks
-            case (int)FixObjectIds.NAVIGATION_MISSING_BOOKMARKS:
+            case (int)FixObjectIds.REGENERATE_BOOKMARKS:
                 if (IsBookmarkRootNotNull())
                 {
                     fo = new RegenerateBookmarksFixObject(remediationServices, obj);
@@ -711,7 +716,7 @@ namespace Remediation
                 break;
 
             // metadata
-            case (int)FixObjectIds.DOCUMENT_MISSING_METADATA:
+            case (int)FixObjectIds.DOCUMENT_TITLE_MISSING:
 
                 if (CheckDocNotNull())
                 {
@@ -727,7 +732,7 @@ namespace Remediation
 
             #region RoleMapping
 
-            case (int)FixObjectIds.NON_STANDARD_STRUCTURE_TYPE_REPLACED:
+            case (int)FixObjectIds.INCORRECT_ROLEMAP:
                 // The convert fix needs an unmapped custom tag; the role map editor is always
                 // offered.
                 if (CheckRoleMapContainsCustomTag(obj))
@@ -740,7 +745,7 @@ namespace Remediation
                 fixObjects.Add(fo);
                 break;
 
-                case (int)FixObjectIds.NON_STANDARD_STRUCTURE_TYPE_LOST:
+                case (int)FixObjectIds.CIRCULAR_ROLEMAP:
 
                 fo = new RoleMapEditorFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
@@ -748,7 +753,7 @@ namespace Remediation
             #endregion
 
             // metadata
-            case (int)FixObjectIds.DOCUMENT_MISSING_PDFUA_ID:
+            case (int)FixObjectIds.MISSING_PDFUA_ID:
                 if (CheckDocNotNull())
                 {
                     fo = new PDFUAIdentifierFixObject(remediationServices, obj);
@@ -763,7 +768,7 @@ namespace Remediation
 
             #region PlacementAttribute
 
-            case (int)FixObjectIds.ARTIFACT_OFF_STRUCTURE:
+            case (int)FixObjectIds.PLACEMENT_TO_CORRECT_VALUE:
                 if (IsStructureElement(obj))
                 {
                     fo = new PlacementAttributeFixObject(remediationServices, obj);
@@ -782,7 +787,7 @@ namespace Remediation
             #endregion
             #region BBox Attribute
 
-            case (int)FixObjectIds.TABLE_INCORRECT_BBOX:
+            case (int)FixObjectIds.MISSING_BBOX_ATT:
                 if (IsStructureElement(obj))
                 {
                     fo = new BoundingBoxFixObject(remediationServices, obj);
@@ -795,7 +800,7 @@ namespace Remediation
 
                 break;
 
-            case (int)FixObjectIds.NON_INTERACTIVE_BBOX:
+            case (int)FixObjectIds.REMOVE_BBOX_ATT:
                 if (IsStructureElement(obj))
                 {
                     fo = new RemoveBBoxAttributeFixObjects(remediationServices, obj);
@@ -809,7 +814,7 @@ namespace Remediation
                 break;
             #endregion
             #region NonInteractiveForms
-            case (int)FixObjectIds.NON_INTERACTIVE_DESC:
+            case (int)FixObjectIds.PRINTFIELD_DESCRIPTION:
                 if (IsStructureElement(obj))
                 {
                     fo = new NonInteractiveFormDescriptionFixObject(remediationServices, obj);
@@ -821,7 +826,7 @@ namespace Remediation
                 }
                 break;
 
-            case (int)FixObjectIds.NON_INTERACTIVE_ROLE:
+            case (int)FixObjectIds.PRINTFIELD_ROLE_CHECKED:
                 if (IsStructureElement(obj))
                 {
                     fo = new NonInteractiveFormRoleFixObject(remediationServices, obj);
@@ -835,12 +840,12 @@ namespace Remediation
 
             #endregion
 
-            case (int)FixObjectIds.URI_PART_OF_FILE:
+            case (int)FixObjectIds.URL_INCORRECT:
                 fo = new URLDestinationFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
                 break;
 
-            case (int)FixObjectIds.BOOKMARK_INVALID_DESTINATION:
+            case (int)FixObjectIds.BOOKMARK_INCORRECT:
                 if (IsBookmarkElement(obj))
                 {
                     fo = new BookmarkDestinationFixObject(remediationServices, obj);
@@ -854,7 +859,7 @@ namespace Remediation
                 break;
 
             #region TableEdit
-            case (int)FixObjectIds.TABLE_IMPROPER_HEADER:
+            case (int)FixObjectIds.CELL_NO_LINKED_HEADERS:
                 if (IsElementTable(obj))
                 {
                     fo = new AssignLinkedHeadersFixObject(remediationServices, obj);
@@ -873,7 +878,7 @@ namespace Remediation
 
             #region IDReferenceAttributes
 
-            case (int)FixObjectIds.IDREFERENCE_NO_ID_BCP:
+            case (int)FixObjectIds.MISSING_TAG_ID:
                 if (IsStructureElement(obj))
                 {
                     fo = new MissingIDFixObject(remediationServices, obj);
@@ -889,7 +894,7 @@ namespace Remediation
 
                 break;
 
-            case (int)FixObjectIds.IDREFERENCE_NO_MATCHING_ID_BCP:
+            case (int)FixObjectIds.MISSING_REFERENCE:
                 fo = new MissingReferenceFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
                 break;
@@ -898,7 +903,7 @@ namespace Remediation
 
             #region AppropriateAttribute
 
-            case (int)FixObjectIds.THIS_ALT_NOT_APPROPRIATE:
+            case (int)FixObjectIds.FIGURE_AND_FORMULA_APPROPERIATE_ALTERNATIVE_TEXT:
                 if (IsStructureElement(obj))
                 {
                     fo = new AppropriateAltTextFixObject(remediationServices, obj);
@@ -911,7 +916,7 @@ namespace Remediation
 
                 break;
 
-            case (int)FixObjectIds.THIS_ACTUAL_NOT_APPROPRIATE:
+            case (int)FixObjectIds.FIGURE_AND_FORMULA_APPROPERIATE_ACTUAL_TEXT:
                 if (IsStructureElement(obj))
                 {
                     fo = new AppropriateActualTextFixObject(remediationServices, obj);
@@ -928,13 +933,13 @@ namespace Remediation
 
             #region OCRTag
 
-            case (int)FixObjectIds.ARTIFACT_DETECTED_AS_OCR_TAG:
+            case (int)FixObjectIds.OCR_TAG:
                 fo = new OCRTagFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
 
                 break;
 
-            case (int)FixObjectIds.ARTIFACT_DETECTED_AS_OCR_TEXT:
+            case (int)FixObjectIds.OCR_TEXT_ERROR:
                 fo = new OCRTextFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
 
@@ -986,7 +991,7 @@ namespace Remediation
 
             #region Graphics
 
-            case (int)FixObjectIds.GRAPHICS_NOT_NEST_IN_LINK:
+            case (int)FixObjectIds.LINK_WITH_GRAPHICS:
                 if (IsStructureElement(obj))
                 {
                     fo = new GraphicsInsideLinkFixObject(remediationServices, obj);
@@ -998,7 +1003,7 @@ namespace Remediation
                 }
                 break;
 
-            case (int)FixObjectIds.GRAPHIC_WITH_ALT_NO_CAPTION:
+            case (int)FixObjectIds.FIGURE_WITHOUT_CAPTION:
                 if (IsFigure(obj))
                 {
                     fo = new FigureWithoutCaptionFixObject(remediationServices, obj);
@@ -1010,7 +1015,7 @@ namespace Remediation
                 }
                 break;
 
-            case (int)FixObjectIds.GRAPHIC_SEMANTIC_VALUE_NECESSARY:
+            case (int)FixObjectIds.SEMANTIC_VALUE_FIGURE:
                 if (IsElementTag(obj))
                 {
                     fo = new SemanticValueFigureFixObjext(remediationServices, obj);
@@ -1022,7 +1027,7 @@ namespace Remediation
                 }
                 break;
 
-            case (int)FixObjectIds.GRAPHIC_ALTERNATE_NOT_NEST_GRAPHIC:
+            case (int)FixObjectIds.GRAPHICS_MOST_ACCESSIBLE_REPRESENTATION:
                 fo = new GraphicsMostAccessibleRepresentationFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
                 break;
@@ -1031,7 +1036,7 @@ namespace Remediation
 
             #region Headers
 
-            case (int)FixObjectIds.ROW_HEADERS_NOT_UNIQUE_ID:
+            case (int)FixObjectIds.ROW_HEADERS:
                 if (IsElementTag(obj))
                 {
                     fo = new RowHeadersFixObject(remediationServices, obj);
@@ -1043,7 +1048,7 @@ namespace Remediation
                 }
                 break;
 
-            case (int)FixObjectIds.COLUMN_HEADERS_NOT_UNIQUE_ID:
+            case (int)FixObjectIds.COLUMN_HEADERS:
                 if (IsElementTag(obj))
                 {
                     fo = new ColumnHeadersFixObject(remediationServices, obj);
@@ -1075,7 +1080,7 @@ namespace Remediation
             #endregion
 
             #region NonstructurealElement
-            case (int)FixObjectIds.ARTIFACT_NOT_WRAPPED:
+            case (int)FixObjectIds.TAG_NESTING_SEMATIC_APPROPRIATENESS:
                 if (ContainsParent(obj))
                 {
                     fo = new ConvertTagFixObject(remediationServices, obj);
@@ -1092,7 +1097,7 @@ namespace Remediation
 
 
             #region LinkContents
-            case (int)FixObjectIds.LINK_NOT_WRAP_TAG:
+            case (int)FixObjectIds.NON_HIDDEN_ANNOTATIONS:
                 // The annotation parent alt text fix needs every element to have a structure or
                 // table container parent; link contents is always offered.
                 if (IsElementTagged(obj))
@@ -1110,7 +1115,7 @@ namespace Remediation
 
             #region FormField
 
-            case (int)FixObjectIds.USER_INPUT_FORM_FIELD:
+            case (int)FixObjectIds.FORM_FIELD_WITHOUT_TU_PARENT_WITHOUT_ALT:
                 // The TU fix needs no precondition; the parent alt variant also needs a role
                 // mapped structure element first.
                 fo = new FormFieldWithoutTUFixObject(remediationServices, obj);
@@ -1124,7 +1129,7 @@ namespace Remediation
             #endregion
 
             #region LostStandardTags
-            case (int)FixObjectIds.STANDARD_TAG_REMAPPED_TO_OTHER_TAG:
+            case (int)FixObjectIds.OBNERIA_CUSTOM_TAGS_MAPPING:
 
                 // Both role map fixes are always offered; tag conversion needs parents but never
                 // clears objectsRequired.
@@ -1144,14 +1149,14 @@ namespace Remediation
             #endregion
 
             #region ArticleThreadMissing
-            case (int)FixObjectIds.ARTICLE_THREAD_MISSING:
+            case (int)FixObjectIds.ARTICLE_THREADS:
                 fo = new ArticleThreadFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
                 break;
             #endregion
 
             #region Formulas
-            case (int)FixObjectIds.FORMULA_VIOLATION:
+            case (int)FixObjectIds.MISSING_FORMULA_TAG:
 
                 // Create-as-parent is always offered; conversion needs every element to have a
                 // parent.
@@ -1170,7 +1175,7 @@ namespace Remediation
 
             #region OCConfigurationMissingName
 
-            case (int)FixObjectIds.MISSING_OC_CONFIG_NAME:
+            case (int)FixObjectIds.OC_CONFIG_MISSING_NAME:
                 fo = new OCConfigurationMissingNameFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
                 break;
@@ -1179,14 +1184,14 @@ namespace Remediation
 
             #region OCConfigurationASKey
 
-            case (int)FixObjectIds.OC_CFG_AS_PRESENT:
+            case (int)FixObjectIds.OC_CONFIG_HAS_AS_KEY:
                 fo = new OCConfigurationRemoveASKeyFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
                 break;
 
             #endregion
 
-            case (int)FixObjectIds.MISSING_TEXT_RUN_LANG:
+            case (int)FixObjectIds.ANNOTATION_NO_LANGUAGE:
                 // Tag language and document language are checked independently; either failing
                 // clears objectsRequired.
                 if (ContainsParent(obj))
@@ -1242,7 +1247,7 @@ namespace Remediation
 
                 break;
 
-            case (int)FixObjectIds.MULTIPLE_STRUCT_ELEMS_ONE_CONTENT_ITEM:
+            case (int)FixObjectIds.INCORRECT_TAG_NESTING:
                 // Each of the three checks clears objectsRequired independently when it fails.
                 if (CanLevelUp(obj))
                 {
@@ -1284,11 +1289,11 @@ namespace Remediation
                 }
 
                 break;
-            case (int)FixObjectIds.OBJECTS_IN_LINK_BCP:
+            case (int)FixObjectIds.ELEMENT_SHOULD_BE_IN_LINK:
                 fo = new ElementInLinkFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
                 break;
-            case (int)FixObjectIds.MISPELLED_WORD:
+            case (int)FixObjectIds.TEXT_INCORRECTLY_FORMATTED:
                     // The dictionary fix is skipped when the description equals the "no
                     // dictionary" message formatted with this word and language, meaning no
                     // dictionary is available to add to.
@@ -1322,7 +1327,7 @@ namespace Remediation
                 fixObjects.Add(fo);
                 break;
 
-            case (int)FixObjectIds.XFA_IN_PDF:
+            case (int)FixObjectIds.NO_LINK_ANNOTATION_IN_LINK_TAG:
                 // Untag and convert need every element to have a parent; otherwise objectsRequired
                 // is cleared.
                 if (ContainsParent(obj))
@@ -1340,7 +1345,7 @@ namespace Remediation
                 
                 break;
 
-            case (int)FixObjectIds.NO_TAG_STRUCTURE:
+            case (int)FixObjectIds.MARKED_SET_TO_FALSE:
                 fo = new DocumentIsTaggedFixObject(remediationServices, obj);
                 fixObjects.Add(fo);
                 break;
@@ -1710,8 +1715,7 @@ namespace Remediation
             foreach (var element in obj.GetElementsWithIssues())
             {
                 if (element.GetParent() == null
-                    || (element.GetParent().GetElementType() != ElementType.STRUCTURE_ELEMENT
-                    && element.GetParent().GetElementType() != ElementType.TABLE_CONTAINER))
+                    || !(element.GetParent() is ITag))
                 {
                     ActionLogger.GetInstance.Log("Remediation", "FixObjectFactory", "IsElementTagged", "Finish");
                     return false;
@@ -1741,7 +1745,7 @@ namespace Remediation
                 // parent, or whose parent is a table container, blocks the fix for the whole set.
                 if (element.GetParent() == null
                     || (element.GetParent() != null
-                       && element.GetParent().GetElementType() == ElementType.TABLE_CONTAINER))
+                       && TableContainerTypes.Contains(element.GetParent().GetElementType())))
                 {
                     ActionLogger.GetInstance.Log("Remediation", "FixObjectFactory", "CanLevelUp", "Finish");
                     return false;
@@ -1920,7 +1924,7 @@ namespace Remediation
                 // children are tags; for example a TR under a table whose children are all TD tags
                 // passes, while one holding a content item fails.
                 if (element.GetParent() != null
-                    && element.GetParent().GetElementType() == ElementType.TABLE_CONTAINER)
+                    && TableContainerTypes.Contains(element.GetParent().GetElementType()))
                 {
                     foreach (var child in (element as ITag))
                     {
@@ -1963,7 +1967,7 @@ namespace Remediation
                 // Any single header or data cell among the elements makes the whole set count as
                 // table cells.
                 var type = element.GetElementType();
-                if(type == ElementType.TABLE_HEADER || type == ElementType.TABLE_DATA)
+                if(type == ElementType.TH || type == ElementType.TD)
                 {
                     ActionLogger.GetInstance.Log("Remediation", "FixObjectFactory", "IsTableCell", "Finish");
                     return true;

@@ -1,4 +1,4 @@
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
+using LoggerLibrary;
 using Validation;
 
 namespace Remediation

@@ -65,7 +65,7 @@ namespace Remediation
                     // Climbs past non-tag ancestors until a tag is found or the root is reached,
                     // so the nearest tag is converted. A null parent before the root would throw
                     // here.
-                    while (parent.GetElementType() != ElementType.Structure_Tree_Root && !(parent is ITag))
+                    while (parent.GetElementType() != ElementType.Tags && !(parent is ITag))
                     {
                         parent = parent.GetParent();
                     }

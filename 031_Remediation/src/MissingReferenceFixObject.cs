@@ -42,13 +42,13 @@ namespace Remediation
 					// Climbs until the first annotation, P or generic tag ancestor; only an
 					// annotation stops the fix.
 					while (parent != null 
-						&& parent.GetElementType()!=ElementType.ElementTypeAnnot 
-						&& parent.GetElementType()!=ElementType.ElementTypeP
-						&& parent.GetElementType()!=ElementType.ElementTypeTag)
+						&& parent.GetElementType()!=ElementType.Annot 
+						&& parent.GetElementType()!=ElementType.P
+						&& parent.GetElementType()!=ElementType.Tag)
 						{
 							parent = parent.GetParent();
 						}
-					if(parent != null && parent.GetElementType()==ElementType.ElementTypeAnnot)
+					if(parent != null && parent.GetElementType()==ElementType.Annot)
 					{
 						ActionLogger.GetInstance.Log("Remediation", "MissingReferenceFixObject", "Fix", "Finish");
 						return false;
@@ -59,7 +59,7 @@ namespace Remediation
 
 					IModelElement tagToAdd = null;
 					// Assumes a parent exists; a parentless element would throw here.
-					if(parent.GetElementType()!=ElementType.ElementTypeLink)
+					if(parent.GetElementType()!=ElementType.Link)
 					{
 						tagToAdd = el;
 					}

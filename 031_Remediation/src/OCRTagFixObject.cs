@@ -35,6 +35,9 @@ namespace Remediation
 
         #region Functions
 
+        // The page of the first element with issues, as the results list shows it.
+        protected string GetPageNumber() => Validation.ValidationUtilities.GetPageNumbers(ValidationResu);
+
         protected void InitializeFixObjectGUI()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Remediation", "OCRTagFixObject", 

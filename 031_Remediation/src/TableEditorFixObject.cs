@@ -35,11 +35,11 @@ namespace Remediation
             var element = ValidationResu.GetElementsWithIssues().FirstOrDefault();
 
             // find TABLE tag
-            while (element.GetElementType() != ElementType.TABLE &&
-                element.GetElementType() != ElementType.DOCUMENT_STRUCTURE)
+            while (element.GetElementType() != ElementType.Table &&
+                element.GetElementType() != ElementType.Tags)
                 element = element.GetParent();
 
-            if (element.GetElementType() != ElementType.DOCUMENT_STRUCTURE)
+            if (element.GetElementType() != ElementType.Tags)
             {
                 var ret = element as ITag;
                 LoggerLibrary.ActionLogger.GetInstance.Log("Remediation", "TableEditorFixObject", "GetParentTable", "Finish");

@@ -101,13 +101,13 @@ namespace Remediation
                 {
                     // get TABLE tag
                     var tableElement = element as ITag;
-                    while (tableElement.GetElementType() != ElementType.TABLE &&
-                        tableElement.GetElementType() != ElementType.DOCUMENT_STRUCTURE)
+                    while (tableElement.GetElementType() != ElementType.Table &&
+                        tableElement.GetElementType() != ElementType.Tags)
                         tableElement = tableElement.GetParent() as ITag;
 
                     // Reaching the document structure means no enclosing table was found, so Fix
                     // returns false.
-                    if (tableElement != null && tableElement.GetElementType() != ElementType.DOCUMENT_STRUCTURE)
+                    if (tableElement != null && tableElement.GetElementType() != ElementType.Tags)
                     {
                         bool ret = RemediationServices.SetDataTableHeaders(tableElement, _nColHeaderRows, _nRowHeaderCols);
                         LoggerLibrary.ActionLogger.GetInstance.Log("Remediation", "TableHeadersColumnsAndRowsFixObject", "Fix", "Finish");

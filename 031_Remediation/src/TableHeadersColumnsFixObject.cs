@@ -100,14 +100,14 @@ namespace Remediation
                     ITag table = element as ITag;
 
                     //Make sure the table tag we are working with is an actual table tag 
-                    while ((table.GetElementType() != ElementType.ELEMENT_TYPE_TABLE) && (table.GetElementType() != ElementType.ELEMENT_TYPE_DOCUMENT))
+                    while ((table.GetElementType() != ElementType.Table) && (table.GetElementType() != ElementType.Document))
                     {
                         table = table.GetParent() as ITag;
                     }
 
                     // Reaching the document means no enclosing table was found, and Fix returns
                     // false.
-                    if (table.GetElementType() != ElementType.ELEMENT_TYPE_DOCUMENT)
+                    if (table.GetElementType() != ElementType.Document)
                     {
                         // Column headers only: the row-header count passed is 0.
                         bool fixSuccessful = RemediationServices.SetDataTableHeaders(table, _nColHeaderRows, 0);

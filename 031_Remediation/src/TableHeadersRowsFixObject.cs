@@ -97,13 +97,13 @@ namespace Remediation
                     ITag table = element as ITag;
 
                     //Make sure the table tag we are working with is an actual table tag 
-                    while ((table.GetElementType() != ElementType.ELEMENT_TYPE_TABLE) && (table.GetElementType() != ElementType.ELEMENT_TYPE_DOCUMENT))
+                    while ((table.GetElementType() != ElementType.Table) && (table.GetElementType() != ElementType.Document))
                     {
                         table = table.GetParent() as ITag;
                     }
 
                     // No enclosing table was found, so nothing is changed and false is returned.
-                    if (table.GetElementType() != ElementType.ELEMENT_TYPE_DOCUMENT)
+                    if (table.GetElementType() != ElementType.Document)
                     {
                         // Row headers only: the column-header row count is 0, mirroring the column
                         // step.

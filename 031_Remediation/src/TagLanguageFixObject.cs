@@ -98,7 +98,7 @@ namespace Remediation
                     {
                         targetTag = element as ITag;
                     }
-                    else if(element.GetParent().GetElementType() != ElementType.ELEMENT_TYPE_DOCUMENT)
+                    else if(element.GetParent().GetElementType() != ElementType.Document)
                     {
                         targetTag = element.GetParent() as ITag;
                     }

@@ -56,6 +56,11 @@ namespace Validation
         /// </summary>
         [XmlEnum(Name = "Skipped")]
         SKIPPED,
+        /// <summary>
+        /// Verified as passed by the user.
+        /// </summary>
+        [XmlEnum(Name = "Verified Pass")]
+        VERIFIED_PASS,
     }
 
 
@@ -186,6 +191,8 @@ namespace Validation
         /// value after it and changes any stored numbers.
         /// </summary>
         ModifyBackColor,
+        OVERLAPPED_CONTENT_BCP,
+        DECORATIVE_IN_STRUCTURE,
 }
 
     /// <summary>

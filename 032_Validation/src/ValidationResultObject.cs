@@ -105,6 +105,9 @@ namespace Validation
                 case ValidationResult.SKIPPED:
                     ActionLogger.GetInstance.Log("Validation", "ValidationResultObject", "GetStatusString", "Finish");
                     return "Skipped";
+                case ValidationResult.VERIFIED_PASS:
+                    ActionLogger.GetInstance.Log("Validation", "ValidationResultObject", "GetStatusString", "Finish");
+                    return "Verified Pass";
 
             }
 

@@ -103,9 +103,14 @@ namespace Validation
             return GetElementsOfType(elem, new[] { type }.Concat(moreTypes).ToArray());
         }
 
+        /// <summary>
+        /// The page content on the page that is of one of the types, or held in an element of one
+        /// of them (the text runs of a Text).
+        /// </summary>
         public static List<IPageContentElement> GetElementsOfTypeOnPage(IModel model, ElementType[] types, int pageNo)
         {
-            return GetAllElementsOfTypes(model, types).OfType<IPageContentElement>().Where(e => e.GetPageNumber() == pageNo).ToList();
+            return GetAllElements(model).OfType<IPageContentElement>().Where(e => e.GetPageNumber() == pageNo
+                && (types.Contains(e.GetElementType()) || (e.GetParent() != null && types.Contains(e.GetParent().GetElementType())))).ToList();
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace Validation.Accessibility
         /// page comes up.
         /// </summary>
         protected List<IPageContentElement> pageContent;
-        protected int pageNo;
+        protected int pageNo = -1;
         ElementType[] types = new ElementType[] { ElementType.Text};
 
         /// <summary>
@@ -222,9 +222,10 @@ namespace Validation.Accessibility
                    "Validate", "Finish");
                 return ValidationResult.SKIPPED;
             }
-            // The tested-tag table is reset on every run, so results from one model do not carry
-            // over to the next.
+            // The tested-tag table and the cached page are reset on every run, so results from one
+            // model do not carry over to the next.
             _linkTagsTested = new Hashtable();
+            pageNo = -1;
             ValidationResult res = ValidationResult.PASSED;
 
             Hashtable pageHash = new Hashtable();
