@@ -181,3 +181,12 @@ EXPORT int ASFileSysDisplayASTextFromPath_f(void *fs, void *path, Text *out)
 /* ---- Cos objects: 8 bytes by value (OPAQUE_64_BITS), returned in a register; only the null object exists ---- */
 typedef struct { int32_t a, b; } CosObj;
 EXPORT CosObj CosNewNull_f(void) { CosObj o = { 0, 0 }; return o; }
+EXPORT int32_t CosObjGetType_f(CosObj o) { (void)o; return 0; }
+
+/* ---- no document: no bookmarks, no permissions; fixed-point rounding is real ---- */
+EXPORT CosObj PDDocGetBookmarkRoot_f(void *doc) { CosObj o = { 0, 0 }; (void)doc; return o; }
+EXPORT uint16_t PDBookmarkIsValid_f(CosObj b) { (void)b; return 0; }
+EXPORT CosObj PDBookmarkGetFirstChild_f(CosObj b) { CosObj o = { 0, 0 }; (void)b; return o; }
+EXPORT CosObj PDBookmarkGetNext_f(CosObj b) { CosObj o = { 0, 0 }; (void)b; return o; }
+EXPORT int16_t PDDocPermRequest_f(void *doc, int32_t obj, int32_t opr, void *auth) { (void)doc; (void)obj; (void)opr; (void)auth; return 0; }
+EXPORT int32_t ASFixedRoundToInt32_f(int32_t f) { return (int32_t)((f + 0x8000) >> 16); }

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using CyviDor.Model;
+using Microsoft.Win32;
+using Validation;
+using Xunit;
+
+namespace Tests.Validation
+{
+    // The engine reads its configuration folder once, from the registry value the checker's
+    // installer writes; every test here shares that folder.
+    public class ValidationFolder
+    {
+        public readonly string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "validation-" + Guid.NewGuid()) + System.IO.Path.DirectorySeparatorChar;
+        public readonly ValidationManager Manager;
+
+        public ValidationFolder()
+        {
+            Directory.CreateDirectory(Path);
+            foreach (string dictionary in new[] { "/usr/share/hunspell/en_US.aff", "/usr/share/hunspell/en_US.dic" })
+                if (File.Exists(dictionary)) File.Copy(dictionary, Path + System.IO.Path.GetFileName(dictionary));
+            File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(ValidationManager).Assembly.Location), "Reporttemplate.html"), Path + "Reporttemplate.html");
+            Registry.SetValue(@"HKEY_CURRENT_USER\Software\GarsaNex\LanteTro\Checker", "ConfigurationPath", Path);
+            Manager = ValidationManager.GetInstance(null);
+        }
+    }
+
+    [CollectionDefinition("validation")]
+    public class ValidationCollection : ICollectionFixture<ValidationFolder> { }
+
+    [Collection("validation")]
+    public class ValidationTests
+    {
+        readonly ValidationFolder folder;
+        public ValidationTests(ValidationFolder folder) { this.folder = folder; }
+
+        List<ValidationResultObject> Validate(Standards standard, string fault) =>
+            folder.Manager.ValidateModel(ValidationModel.Load(fault, folder.Path + fault + ".xml"), folder.Manager.GetValidatorsForStandard(standard), null);
+
+        static bool Fails(List<ValidationResultObject> results, string validatorId) =>
+            results.Any(r => r.ValidatorId == validatorId && r.Result == ValidationResult.FAILED);
+
+        // One fault per rule family and standard, with the check that must report it.
+        [Theory]
+        [InlineData(Standards.STRUCTURAL, "list", "Struct_8")]
+        [InlineData(Standards.STRUCTURAL, "link", "Struct_7")]
+        [InlineData(Standards.S508, "figure", "ACCESS_8")]
+        [InlineData(Standards.S508, "table", "ACCESS_14")]
+        [InlineData(Standards.WCAG2_0, "language", "ACCESS_161")]
+        [InlineData(Standards.PDF_UA_1, "title", "ACCESS_6")]
+        [InlineData(Standards.PDF_UA_1, "headings", "ACCESS_13")]
+        [InlineData(Standards.OBNERIA, "untagged", "ACCESS_48")]
+        [InlineData(Standards.OBNERIA_2018, "table", "ACCESS_201")]
+        [InlineData(Standards.OBNERIA_2018, "spelling", "ACCESS_181")]
+        [InlineData(Standards.WCAG2_1, "figure", "ACCESS_220")]
+        [InlineData(Standards.OBNERIA_2021, "language", "ACCESS_332")]
+        [InlineData(Standards.WCAG2_2, "headings", "ACCESS_273")]
+        public void FaultIsFoundOnlyInTheFaultyDocument(Standards standard, string fault, string validatorId)
+        {
+            Assert.False(Fails(Validate(standard, "clean"), validatorId));
+            Assert.True(Fails(Validate(standard, fault), validatorId));
+        }
+
+        [Fact]
+        public void ReportNamesEachFailedCheckAndMatterhornXmlIsWritten()
+        {
+            var results = Validate(Standards.PDF_UA_1, "figure").Concat(Validate(Standards.OBNERIA_2021, "figure")).ToList();
+            string report = folder.Path + "report.html";
+            new ReportGeneratorFactory(ValidationModel.Load("figure", folder.Path + "report.xml"), folder.Manager, results).getReportGenerator().GenerateReport(report);
+
+            string html = File.ReadAllText(report);
+            foreach (var failed in results.Where(r => r.Result == ValidationResult.FAILED))
+            {
+                IValidator validator = folder.Manager.GetValidatorForID(failed.ValidatorId);
+                string testName = validator.GetStandardProfiles().Values.First().TestName;
+                Assert.Contains(System.Net.WebUtility.HtmlEncode(testName), html);
+            }
+            var matterhorn = new XmlDocument();
+            matterhorn.Load(folder.Path + "matterhorn.xml");
+            Assert.Contains(matterhorn.SelectNodes("//MatterhornFailureCondition/Index").Cast<XmlNode>(), n => n.InnerText == "13-004");
+        }
+        [Fact]
+        public void SavedConfigurationComesBackAfterAChangeAndRevertRestoresTheStartUpOne()
+        {
+            var checkpoints = folder.Manager.GetValidatorsForValidatorType(0).Cast<IConfigurable>().ToList();
+            IConfigurable figures = checkpoints.Single(c => c.sID == "ACCESS_63");
+            var profile = new XMLConfigurationPersistanceManager(folder.Path + "profile.xml");
+
+            figures.SetProperty("Enabled", false);
+            profile.SetConfigurableObjects(checkpoints);
+            profile.SaveConfiguration();
+            figures.SetProperty("Enabled", true);
+            profile.LoadConfiguration();
+            Assert.False((bool)figures.GetProperty("Enabled"));
+
+            folder.Manager.RevertConfiguration();
+            Assert.True((bool)figures.GetProperty("Enabled"));
+            Assert.Contains("<checkpointID>ACCESS_63</checkpointID>", File.ReadAllText(folder.Path + "Configuration.xml"));
+        }
+
+        class StartUp : ValidationManager
+        {
+            public StartUp() : base((List<CheckpointConfiguration>)null) { }
+        }
+
+        [Fact]
+        public void DamagedConfigurationIsRefusedOnLoadAndRewrittenAtStartUp()
+        {
+            var checkpoints = folder.Manager.GetValidatorsForValidatorType(0).Cast<IConfigurable>().ToList();
+            var profile = new XMLConfigurationPersistanceManager(folder.Path + "damaged.xml");
+            profile.SetConfigurableObjects(checkpoints);
+            File.WriteAllText(folder.Path + "damaged.xml", "<Configuration/>");
+            Assert.Equal("Invalid configuration file.", Assert.Throws<Exception>(() => profile.LoadConfiguration()).Message);
+
+            File.WriteAllText(folder.Path + "Configuration.xml", "not a configuration");
+            new StartUp();
+            var saved = new XmlDocument();
+            saved.Load(folder.Path + "Configuration.xml");
+            Assert.Equal("ArrayOfCProperties", saved.DocumentElement.Name);
+        }
+    }
+}
