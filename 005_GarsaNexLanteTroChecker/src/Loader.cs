@@ -3,10 +3,8 @@ using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Acrobat.StructureValidator;
 using CyviDor.Model;
 using GarsaNex.LanteTro.PDF;
-using GarsaNex.LanteTro.PDF.Factories;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.Properties;
 using System;
 using System.Threading;
 using System.Windows;
@@ -22,6 +20,8 @@ using System.Windows.Media.TextFormatting;
 using GarsaNex.LanteTro.PDF.RoleMap;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
 using System.ComponentModel;
+using GarsaNex.LanteTro.PDF.UI;
+using SplashScreen = GarsaNex.LanteTro.PDF.UI.SplashScreen;
 
 namespace GarsaNex.LanteTro.Checker
 {

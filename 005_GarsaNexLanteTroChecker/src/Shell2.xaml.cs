@@ -17,6 +17,8 @@ namespace GarsaNex.LanteTro.Checker
     using Microsoft.Practices.Prism.MefExtensions;
     using System.ComponentModel.Composition;
     using Microsoft.Practices.Prism.Regions;
+    using GarsaNex.LanteTro.PDF.UI;
+    using Properties = GarsaNex.LanteTro.PDF.UI.Properties;
 
     /// <summary>
     /// Interaction logic for Shell2.xaml

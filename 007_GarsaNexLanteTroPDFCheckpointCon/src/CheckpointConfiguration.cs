@@ -372,9 +372,8 @@ namespace GarsaNex.LanteTro.PDF.CheckpointConfiguration
         private void LoadConfigurationToEdit()
         {
             Logger.GetInstance.Log(Constants.CheckpointConfiguration, "CheckpointConfiguration", "LoadConfigurationToEdit", "Begin");
-            // The path is joined with a backslash. A failed load is only logged, so the validators
-            // may be left partly loaded.
-            IConfigurationPersistanceManager configManager = new XMLConfigurationPersistanceManager(string.Format("{0}\\{1}", ConfigurationFolder, SelectedConfiguration));
+            // A failed load is only logged, so the validators may be left partly loaded.
+            IConfigurationPersistanceManager configManager = new XMLConfigurationPersistanceManager(Path.Combine(ConfigurationFolder, SelectedConfiguration));
             configManager.SetConfigurableObjects(_confValidators);
             try
             {
@@ -396,16 +395,12 @@ namespace GarsaNex.LanteTro.PDF.CheckpointConfiguration
             StandardsType.Clear();
             _confValidators.Clear();
 
-            // Skips the two special enum values. A validator that serves several standards is
-            // added once, matched by sID.
+            // A validator that serves several standards is added once, matched by sID. (The
+            // Standards enum has no special values to skip.)
             foreach (Standards st in Enum.GetValues(typeof(Standards)))
             {
                 switch (st)
                 {
-                    case Standards.STANDARD_UNKNOWN:
-                        break;
-                    case Standards.STANDARD_REALIZED:
-                        break;
                     default:
                         var strname = new StandardType() { Standard = st, Name = ValidationUtilities.ResManager.GetString(st.ToString()) };
                         StandardsType.Add(strname);
@@ -431,7 +426,7 @@ namespace GarsaNex.LanteTro.PDF.CheckpointConfiguration
             {
                 // Writes the file, then reads it back into the shared validators, so memory
                 // matches the disk. Only IOException is caught; on that path _modify stays true.
-                var configPath = string.Format("{0}\\{1}", ConfigurationFolder, configurationName);
+                var configPath = Path.Combine(ConfigurationFolder, configurationName);
                 IConfigurationPersistanceManager persistanceManager = new XMLConfigurationPersistanceManager(configPath);
                 persistanceManager.SetConfigurableObjects(_confValidators);
                 persistanceManager.SaveConfiguration(configPath);

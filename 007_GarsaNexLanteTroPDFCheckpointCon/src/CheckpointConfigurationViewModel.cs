@@ -73,7 +73,7 @@ namespace GarsaNex.LanteTro.PDF.CheckpointConfiguration
         public void FocusOnTextControl(string regionName)
         {
             Logger.GetInstance.Log(Constants.CheckpointConfiguration, "CheckpointConfigurationViewModel", "FocusOnTextControl", "Begin");
-            if (regionName == ConstRegionName.CheckpointConfigurationRegion)
+            if (regionName == RegionNames.CheckpointConfigurationRegion)
             {
                 CheckpointConfigurationView.GetInstance.FocusOnControl();
             }

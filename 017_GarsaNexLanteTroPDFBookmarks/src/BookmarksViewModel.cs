@@ -208,7 +208,7 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
                     // leave the panel untouched.
                     if (isFirst)
                     {
-                        DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<SelectionType>>().Publish(SelectionType.None);
+                        DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<SelectionType>>().Publish(SelectionType.BookMarksSelection);
                         DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<object>>().Publish("BookmarkRegion");
                         BookmarkRoot.MultipleSelectionService.Clear();
                         isFirst = false;

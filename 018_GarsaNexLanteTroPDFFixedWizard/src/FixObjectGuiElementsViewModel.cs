@@ -13,7 +13,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.Resources;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
 
 namespace GarsaNex.LanteTro.PDF.FixedWizard {
@@ -96,7 +95,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard {
                 // unparseable default becomes 0. Every other type keeps its default as an object
                 // in Value.
                 if (item.DefaultValue != null) {
-                    if (item.GUIType == Remediation.GUIElementType.Integer || item.GUIType == Remediation.GUIElementType.Spinner) {
+                    if (item.GUIType == Remediation.GUIElementType.GUI_ELEMENT_NON_NEGATIVE_INTEGER || item.GUIType == Remediation.GUIElementType.GUI_ELEMENT_SPINNER) {
                         int i = 0;
                         if (!int.TryParse(item.DefaultValue.ToString(), out i)) {
                             parameter.IntValue = 0;
@@ -119,7 +118,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard {
                 // Each branch sets DataContext to the parameter before binding, so the relative
                 // paths ("Value", "IntValue", "ComboBoxSource") resolve against that parameter.
                 switch (item.GUIType) {
-                    case Remediation.GUIElementType.Integer:
+                    case Remediation.GUIElementType.GUI_ELEMENT_NON_NEGATIVE_INTEGER:
                         control = CreateSpinControl(row, column, item);
                         control.DataContext = parameter;
                         control.SetBinding(PropertyTools.Wpf.SpinControl.ValueProperty, "IntValue");
@@ -127,7 +126,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard {
                         // Value.
                         parameter.GuiType = "int";
                         break;
-                    case Remediation.GUIElementType.Spinner:
+                    case Remediation.GUIElementType.GUI_ELEMENT_SPINNER:
                         control = CreateSpinControl(row, column, item);
                         PropertyTools.Wpf.SpinControl s = (PropertyTools.Wpf.SpinControl) control;
                         // Spinner replaces the 0..int.MaxValue range set in CreateSpinControl with
@@ -138,46 +137,46 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard {
                         control.SetBinding(PropertyTools.Wpf.SpinControl.ValueProperty, "IntValue");
                         parameter.GuiType = "int";
                         break;
-                    case Remediation.GUIElementType.TextBox:
+                    case Remediation.GUIElementType.GUI_ELEMENT_TEXT_FIELD:
                         control = CreateTextBox(row, column, item);
                         control.DataContext = parameter;
                         control.SetBinding(TextBox.TextProperty, bindingTb);
                         break;
-                    case Remediation.GUIElementType.TextboxMultiLine:
+                    case Remediation.GUIElementType.GUI_ELEMENT_TEXT_AREA:
                         control = CreateMultiLineTextBox(row, column, item);
                         control.DataContext = parameter;
                         control.SetBinding(TextBox.TextProperty, bindingTb);
                         break;
-                    case Remediation.GUIElementType.DropDown:
+                    case Remediation.GUIElementType.GUI_ELEMENT_DROP_DOWN:
                         control = CreateComboBox(row, column, item);
                         switch (item.GuiDropDownType) {
-                            case Remediation.DropDownType.Language:
+                            case Remediation.DropDownType.LANGUAGE:
                                 parameter.ComboBoxSource = GetLanguagesList();
                                 break;
-                            case Remediation.DropDownType.Country:
+                            case Remediation.DropDownType.COUNTRY:
                                 parameter.ComboBoxSource = GetCountriesList();
                                 break;
                             // Scope is the only dropdown given a fallback: a blank default becomes
                             // "None", so the field passes IsValid without user input.
-                            case Remediation.DropDownType.Scope:
+                            case Remediation.DropDownType.SCOPE:
                                 parameter.ComboBoxSource = GetScopesList();
                                 if (String.IsNullOrWhiteSpace(parameter.Value.ToString())) {
                                     parameter.Value = "None";
                                 }
                                 break;
-                            case Remediation.DropDownType.ListNumbering:
+                            case Remediation.DropDownType.LISTNUMBERING:
                                 parameter.ComboBoxSource = GetListNumberingList();
                                 break;
-                            case Remediation.DropDownType.TagType:
+                            case Remediation.DropDownType.TAG_TYPE:
                                 parameter.ComboBoxSource = GetTagTypeList();
                                 break;
-                            case Remediation.DropDownType.Role:
+                            case Remediation.DropDownType.ROLE:
                                 parameter.ComboBoxSource = GetRoleList();
                                 break;
-                            case Remediation.DropDownType.Checked:
+                            case Remediation.DropDownType.CHECKED:
                                 parameter.ComboBoxSource = GetCheckedList();
                                 break;
-                            case Remediation.DropDownType.YesNo:
+                            case Remediation.DropDownType.YESNO:
                                 parameter.ComboBoxSource = GetYESNO();
                                 break;
                         }
@@ -188,7 +187,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard {
                         control.SetBinding(Selector.SelectedItemProperty, "Value");
                         control.SetBinding(ItemsControl.ItemsSourceProperty, "ComboBoxSource");
                         break;
-                    case Remediation.GUIElementType.CheckBox:
+                    case Remediation.GUIElementType.GUI_ELEMENT_CHECKBOX:
                         control = CreateCheckBox(row, column, item);
                         control.DataContext = parameter;
                         control.SetBinding(ToggleButton.IsCheckedProperty, "Value");
@@ -227,7 +226,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard {
             TextBlock textBlock = CreateTextBlock(item.Label, row, column);
             rootGrid.Children.Add(textBlock);
 
-            if (item.GUIType == Remediation.GUIElementType.Integer || item.GUIType == Remediation.GUIElementType.CheckBox) {
+            if (item.GUIType == Remediation.GUIElementType.GUI_ELEMENT_NON_NEGATIVE_INTEGER || item.GUIType == Remediation.GUIElementType.GUI_ELEMENT_CHECKBOX) {
                 column++;
             }
 

@@ -1,4 +1,3 @@
-using GarsaNex.LanteTro.PDF.Resources;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
 using Remediation;
 using System;

@@ -1,4 +1,3 @@
-using GarsaNex.LanteTro.PDF.Resources;
 using GarsaNex.LanteTro.PDF.RoleMap;
 using System;
 using GarsaNex.LanteTro.PDF.Infrastructure;

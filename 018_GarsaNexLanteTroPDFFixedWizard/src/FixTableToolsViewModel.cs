@@ -7,7 +7,6 @@ using Remediation;
 using System.Collections.Generic;
 using System.Linq;
 using GarsaNex.LanteTro.PDF.Infrastructure;
-using GarsaNex.LanteTro.PDF.Resources;
 
 namespace GarsaNex.LanteTro.PDF.FixedWizard
 {

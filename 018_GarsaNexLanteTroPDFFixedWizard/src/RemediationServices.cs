@@ -24,7 +24,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             {
                 // The flag and its presence marker are set inside one batch, so one undo restores
                 // both.
-                using (new MonitoredUndo.UndoBatch(document.MetaData, CommonLook.PDF.SataLiteResources.Operations.SetDisplayDocTitle))
+                using (new MonitoredUndo.UndoBatch(document.MetaData, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetDisplayDocTitle))
                 {
                     document.MetaData.DisplayDocTitle = true;
                     document.MetaData.HasDisplayDocTitle = true;
@@ -56,7 +56,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     Infrastructure.Interfaces.IStructureViewModel structView = viewObject as Infrastructure.Interfaces.IStructureViewModel;
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.PDFElement)
                     {
-                        using (new MonitoredUndo.UndoBatch((structView.StructureElement as Infrastructure.PDFElement), CommonLook.PDF.SataLiteResources.Operations.Untag))
+                        using (new MonitoredUndo.UndoBatch((structView.StructureElement as Infrastructure.PDFElement), GarsaNex.LanteTro.PDF.SataLiteResources.Operations.Untag))
                         {
                             structView.DeleteAndUntagMe();
                             success = true;
@@ -92,7 +92,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
                         Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetAltTextForElement))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetAltTextForElement))
                         {
                             element.AltText = altText;
                             success = true;
@@ -128,7 +128,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
                         Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetActualTextForElement))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetActualTextForElement))
                         {
                             element.ActualText = actualText;
                             success = true;
@@ -164,7 +164,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
                         Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetExpansionTextForElement))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetExpansionTextForElement))
                         {
                             element.ExpansionText = expansionText;
                             success = true;
@@ -203,13 +203,13 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     {
                         if (structView.StructureElement as Infrastructure.PDFElement != null)
                         {
-                            using (new MonitoredUndo.UndoBatch(structView.StructureElement as Infrastructure.PDFElement, CommonLook.PDF.SataLiteResources.Operations.CreateTagAsParent))
+                            using (new MonitoredUndo.UndoBatch(structView.StructureElement as Infrastructure.PDFElement, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.CreateTagAsParent))
                             {
                                 // The published operation works on the current selection, so the
                                 // selection is narrowed to this tag first.
                                 structView.MultipleSelectionService.Clear();
                                 structView.IsSelected = true;
-                                Infrastructure.Operation op = new Infrastructure.Operation(CommonLook.PDF.SataLiteResources.Operations.CreateTagAsParent);
+                                Infrastructure.Operation op = new Infrastructure.Operation(GarsaNex.LanteTro.PDF.SataLiteResources.Operations.CreateTagAsParent);
                                 op.CommandParameter = tagName;
                                 Infrastructure.Models.DocumentFactory.TheEventAggregator.GetEvent<Microsoft.Practices.Prism.Events.CompositePresentationEvent<Infrastructure.Operation>>().Publish(op);
                                 success = true;
@@ -246,7 +246,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
                         Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetExpansionTextForElement))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetExpansionTextForElement))
                         {
                             element.Type = tagName;
                             success = true;
@@ -280,7 +280,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     Infrastructure.Interfaces.ITableViewModel structView = viewObject as Infrastructure.Interfaces.ITableViewModel;
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
-                        using (new MonitoredUndo.UndoBatch(structView.StructureElement as Infrastructure.RoleMappedElement, CommonLook.PDF.SataLiteResources.Operations.LinearizeHorizontally))
+                        using (new MonitoredUndo.UndoBatch(structView.StructureElement as Infrastructure.RoleMappedElement, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.LinearizeHorizontally))
                         {
                             structView.LinearizeHorizontally();
                             success = true;
@@ -314,7 +314,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     Infrastructure.Interfaces.ITableViewModel structView = viewObject as Infrastructure.Interfaces.ITableViewModel;
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
-                        using (new MonitoredUndo.UndoBatch(structView.StructureElement as Infrastructure.RoleMappedElement, CommonLook.PDF.SataLiteResources.Operations.LinearizeVertically))
+                        using (new MonitoredUndo.UndoBatch(structView.StructureElement as Infrastructure.RoleMappedElement, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.LinearizeVertically))
                         {
                             structView.LinearizeVertically();
                             success = true;
@@ -357,7 +357,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                         // Taken from the undo service keyed by the current document. The nested
                         // batches below go to the same document stack.
                         var undoService = MonitoredUndo.UndoService.Current[Infrastructure.Models.DocumentFactory.GetDocument()];
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetDataTableHeaders))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetDataTableHeaders))
                         {
                             var numCols = tableUtil.GetNumCols();
                             var numRows = tableUtil.GetNumRows();
@@ -391,7 +391,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                             // another. The scope pass reads each cell's view again and only acts
                             // on TableHeaderElement, so a cell that is not a header after the
                             // first pass gets no scope.
-                            using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetDataTableHeaders))
+                            using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetDataTableHeaders))
                             {
                                 // Set role of row header cells to TH
                                 tags.ForEach(cell =>
@@ -410,7 +410,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                                 });
                             }
 
-                            using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetDataTableHeaders))
+                            using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetDataTableHeaders))
                             {
                                 // Set scope of row header cells
                                 tags.ForEach(cell =>
@@ -445,7 +445,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                                 }
                             }
 
-                            using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetDataTableHeaders))
+                            using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetDataTableHeaders))
                             {
                                 // Set role of column header cells to TH
                                 tags.ForEach(cell =>
@@ -463,7 +463,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                                     }
                                 });
                             }
-                            using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetDataTableHeaders))
+                            using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetDataTableHeaders))
                             {
                                 // Set scope of column header cells
                                 tags.ForEach(cell =>
@@ -522,9 +522,9 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                 Infrastructure.PageElement currentActivePage = document.UntaggedRoot.Pages.FirstOrDefault(p => p.PageNumber == activePageNumber);
                 if (currentActivePage != null)
                 {
-                    using (new MonitoredUndo.UndoBatch(currentActivePage, CommonLook.PDF.SataLiteResources.Operations.SetTabOrderForPageToStructure))
+                    using (new MonitoredUndo.UndoBatch(currentActivePage, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetTabOrderForPageToStructure))
                     {
-                        currentActivePage.Tabs = Infrastructure.PageTabOrder.Structure;
+                        currentActivePage.Tabs = Infrastructure.PageTabOrder.S;
                         success = true;
                     }
                 }
@@ -560,7 +560,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                             Infrastructure.AnnotationElement element = untaggedView.PDFElement as Infrastructure.AnnotationElement;
                             if (element != null && Infrastructure.Models.DocumentFactory.TheEventAggregator != null)
                             {
-                                using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.TagUntaggedAnnotationInPlace))
+                                using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.TagUntaggedAnnotationInPlace))
                                 {
                                     // The annotation is wrapped in a one-item list for its page.
                                     // The event that tags it expects groups of annotations by
@@ -653,7 +653,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
                         Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.RemoveAltTextFromTag))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.RemoveAltTextFromTag))
                         {
                             // Both the text and its presence flag are cleared, so the attribute is
                             // dropped rather than left empty.
@@ -691,7 +691,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
                         Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.RemoveActualTextFromTag))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.RemoveActualTextFromTag))
                         {
                             // Both the text and its presence flag are cleared together.
                             element.ActualText = string.Empty;
@@ -728,7 +728,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
                         Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.RemoveExpansionTextFromTag))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.RemoveExpansionTextFromTag))
                         {
                             // Both the text and its presence flag are cleared together.
                             element.ExpansionText = string.Empty;
@@ -765,7 +765,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.TableCellElement)
                     {
                         Infrastructure.TableCellElement element = structView.StructureElement as Infrastructure.TableCellElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.ResetLinkedHeadersForCell))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.ResetLinkedHeadersForCell))
                         {
                             // Null removes every linked header from the cell.
                             element.Headers = null;
@@ -801,7 +801,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     Infrastructure.Interfaces.ITableViewModel structView = viewObject as Infrastructure.Interfaces.ITableViewModel;
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.TableElement)
                     {
-                        using (new MonitoredUndo.UndoBatch(structView.StructureElement as Infrastructure.TableElement, CommonLook.PDF.SataLiteResources.Operations.AssignLinkedHeadersFromScope))
+                        using (new MonitoredUndo.UndoBatch(structView.StructureElement as Infrastructure.TableElement, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.AssignLinkedHeadersFromScope))
                         {
                             // The table alone is selected before linked headers are built from the
                             // scopes.
@@ -834,7 +834,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
 
             if (document != null && document.BookMarkRoot != null)
             {
-                using (new MonitoredUndo.UndoBatch(document, CommonLook.PDF.SataLiteResources.Operations.RegenerateBookmarks))
+                using (new MonitoredUndo.UndoBatch(document, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.RegenerateBookmarks))
                 {
                     document.BookMarkRoot.RegenerateBookmark();
                     success = true;
@@ -868,7 +868,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                         Infrastructure.Interfaces.IBookmarkViewModel bookmarkView = viewObject as Infrastructure.Interfaces.IBookmarkViewModel;
                         if (bookmarkView.Element != null)
                         {
-                            using (new MonitoredUndo.UndoBatch(bookmarkView.Element, CommonLook.PDF.SataLiteResources.Operations.DeleteBookmark))
+                            using (new MonitoredUndo.UndoBatch(bookmarkView.Element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.DeleteBookmark))
                             {
                                 // The bookmark alone is selected before Delete runs.
                                 bookmarkView.MultipleSelectionService.Clear();
@@ -922,7 +922,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
 
                 if (annotationElement != null)
                 {
-                    using (new MonitoredUndo.UndoBatch(annotationElement, CommonLook.PDF.SataLiteResources.Operations.SetContentsAttributeForLinkAnnotation))
+                    using (new MonitoredUndo.UndoBatch(annotationElement, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetContentsAttributeForLinkAnnotation))
                     {
                         annotationElement.Contents = contents;
                         success = true;
@@ -956,7 +956,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement &&
                         structView.Children != null)
                     {
-                        using (new MonitoredUndo.UndoBatch(structView.StructureElement as Infrastructure.RoleMappedElement, CommonLook.PDF.SataLiteResources.Operations.LevelUpChildrenOfTag))
+                        using (new MonitoredUndo.UndoBatch(structView.StructureElement as Infrastructure.RoleMappedElement, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.LevelUpChildrenOfTag))
                         {
                             structView.MultipleSelectionService.Clear();
                             // All children are selected before LevelUp, so they are moved up
@@ -997,7 +997,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     Infrastructure.Interfaces.IStructureViewModel structView = viewObject as Infrastructure.Interfaces.IStructureViewModel;
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.PDFElement)
                     {
-                        using (new MonitoredUndo.UndoBatch(structView.StructureElement as Infrastructure.PDFElement, CommonLook.PDF.SataLiteResources.Operations.LevelUpElement))
+                        using (new MonitoredUndo.UndoBatch(structView.StructureElement as Infrastructure.PDFElement, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.LevelUpElement))
                         {
                             // Only this element is selected, so LevelUp moves just this one.
                             structView.MultipleSelectionService.Clear();
@@ -1029,7 +1029,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
 
             if (document != null)
             {
-                using (new MonitoredUndo.UndoBatch(document.MetaData, CommonLook.PDF.SataLiteResources.Operations.SetDocumentLanguage))
+                using (new MonitoredUndo.UndoBatch(document.MetaData, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetDocumentLanguage))
                 {
                     document.MetaData.Language = lang;
                     success = true;
@@ -1056,7 +1056,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
 
             if (document != null)
             {
-                using (new MonitoredUndo.UndoBatch(document.MetaData, CommonLook.PDF.SataLiteResources.Operations.SetDocumentCountry))
+                using (new MonitoredUndo.UndoBatch(document.MetaData, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetDocumentCountry))
                 {
                     document.MetaData.Country = country;
                     success = true;
@@ -1089,7 +1089,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
                         Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetTagLanguage))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetTagLanguage))
                         {
                             element.Language = lang;
                             success = true;
@@ -1124,7 +1124,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
                         Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetTagCountry))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetTagCountry))
                         {
                             element.Country = country;
                             success = true;
@@ -1159,7 +1159,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.TableCellElement)
                     {
                         Infrastructure.TableCellElement element = structView.StructureElement as Infrastructure.TableCellElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetLinkedHeadersForCell))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetLinkedHeadersForCell))
                         {
                             element.Headers = linkedHeaders;
                             success = true;
@@ -1187,7 +1187,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
 
             if (document != null)
             {
-                using (new MonitoredUndo.UndoBatch(document.MetaData, CommonLook.PDF.SataLiteResources.Operations.SetNoSuspects))
+                using (new MonitoredUndo.UndoBatch(document.MetaData, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetNoSuspects))
                 {
                     document.MetaData.Suspects = false;
                     success = true;
@@ -1313,7 +1313,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.ListElement)
                     {
                         Infrastructure.ListElement element = structView.StructureElement as Infrastructure.ListElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetListNumbering))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetListNumbering))
                         {
                             element.ListNumbering = listNumbering;
                             success = true;
@@ -1343,7 +1343,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             if (document != null && entry != null)
             {
                 Infrastructure.RoleMap roleMap = new Infrastructure.RoleMap(entry);
-                using (new MonitoredUndo.UndoBatch(roleMap, CommonLook.PDF.SataLiteResources.Operations.RemoveRoleMaps))
+                using (new MonitoredUndo.UndoBatch(roleMap, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.RemoveRoleMaps))
                 {
                     // The entry is deleted before it is removed from the document's collection,
                     // both inside one undo step.
@@ -1383,7 +1383,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     To = mappedTo
                 };
 
-                using (new MonitoredUndo.UndoBatch(roleMap, CommonLook.PDF.SataLiteResources.Operations.SetListNumbering))
+                using (new MonitoredUndo.UndoBatch(roleMap, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetListNumbering))
                 {
                     document.RoleMaps.Add(roleMap);
 
@@ -1419,7 +1419,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.TableHeaderElement)
                     {
                         Infrastructure.TableHeaderElement element = structView.StructureElement as Infrastructure.TableHeaderElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetHeaderCellScope))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetHeaderCellScope))
                         {
                             element.Scope = scope;
                             success = true;
@@ -1455,7 +1455,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.TableElement)
                     {
                         Infrastructure.TableElement element = structView.StructureElement as Infrastructure.TableElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetTableSummary))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetTableSummary))
                         {
                             element.Summary = summary;
                             success = true;
@@ -1667,7 +1667,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                 var roleMap = document.RoleMaps.FirstOrDefault(r => r.From == entry.GetCustomTag());
                 if (roleMap != null)
                 {
-                    using (new MonitoredUndo.UndoBatch(roleMap, CommonLook.PDF.SataLiteResources.Operations.EditRoleMap))
+                    using (new MonitoredUndo.UndoBatch(roleMap, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.EditRoleMap))
                     {
                         roleMap.To = mappedTo;
                         success = true;
@@ -1695,7 +1695,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
 
             if (document != null)
             {
-                using (new MonitoredUndo.UndoBatch(document.MetaData, CommonLook.PDF.SataLiteResources.Operations.SetPDFUACompliant))
+                using (new MonitoredUndo.UndoBatch(document.MetaData, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetPDFUACompliant))
                 {
                     document.MetaData.PdfUACompliant = flag;
                     success = true;
@@ -1729,7 +1729,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.SizedElement)
                     {
                         Infrastructure.SizedElement element = structView.StructureElement as Infrastructure.SizedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetBoundingBox))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetBoundingBox))
                         {
                             // An empty bbox clears the box. Any other value must split into
                             // exactly four non-empty parts, for example "0,0,612,792". Otherwise
@@ -1771,7 +1771,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.SizedElement)
                     {
                         Infrastructure.SizedElement element = structView.StructureElement as Infrastructure.SizedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetPlacement))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetPlacement))
                         {
                             element.Placement = placement;
                             success = true;
@@ -1805,7 +1805,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.SizedElement)
                     {
                         Infrastructure.SizedElement element = structView.StructureElement as Infrastructure.SizedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.RemoveBoundingBox))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.RemoveBoundingBox))
                         {
                             element.BoundingBox = string.Empty;
                             success = true;
@@ -1843,7 +1843,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.FormElement)
                     {
                         Infrastructure.FormElement element = structView.StructureElement as Infrastructure.FormElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetPrintFieldAttributes))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetPrintFieldAttributes))
                         {
                             element.Role = role;
                             element.Checked = sChecked;
@@ -1880,7 +1880,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.FormElement)
                     {
                         Infrastructure.FormElement element = structView.StructureElement as Infrastructure.FormElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetPrintFieldAttributes))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetPrintFieldAttributes))
                         {
                             element.Description = description;
                             success = true;
@@ -1951,7 +1951,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
 
                     if (!isEqual)
                     {
-                        using (new MonitoredUndo.UndoBatch(annotationElement, CommonLook.PDF.SataLiteResources.Operations.SetAnnotationTarget))
+                        using (new MonitoredUndo.UndoBatch(annotationElement, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetAnnotationTarget))
                         {
                             // The first type that matches decides which one target property is
                             // set. A url of any other type still reports success.
@@ -2008,7 +2008,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                 if (structView.StructureElement is Infrastructure.RoleMappedElement)
                 {
                     Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
-                    using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetTagID))
+                    using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetTagID))
                     {
                         element.PdfID = sID;
                         success = true;
@@ -2034,7 +2034,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
 
             if (tag != null)
             {
-                using (new MonitoredUndo.UndoBatch(Infrastructure.Models.DocumentFactory.GetDocument(), CommonLook.PDF.SataLiteResources.Operations.ClearTagID))
+                using (new MonitoredUndo.UndoBatch(Infrastructure.Models.DocumentFactory.GetDocument(), GarsaNex.LanteTro.PDF.SataLiteResources.Operations.ClearTagID))
                 {
                     tag.SetPdfID(string.Empty);
                     success = true;
@@ -2063,7 +2063,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
 
             if (bookmarkView != null && bookmarkView.Element != null)
             {
-                using (new MonitoredUndo.UndoBatch(bookmarkView.Element, CommonLook.PDF.SataLiteResources.Operations.SetBookmarkTarget))
+                using (new MonitoredUndo.UndoBatch(bookmarkView.Element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetBookmarkTarget))
                 {
                     success = true;
                 }
@@ -2095,7 +2095,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
                         Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.ReplaceActualWithAltTextForElement))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.ReplaceActualWithAltTextForElement))
                         {
                             // Actual text is copied before the alt text is cleared. The opposite
                             // order would copy an empty value.
@@ -2134,7 +2134,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (structView.StructureElement != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                     {
                         Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
-                        using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.ReplaceAltWithActualTextForElement))
+                        using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.ReplaceAltWithActualTextForElement))
                         {
                             // Alt text is copied before the actual text is cleared, so the value
                             // moves rather than being lost.
@@ -2201,7 +2201,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                         Infrastructure.Interfaces.ITagViewModel tagView = viewObject as Infrastructure.Interfaces.ITagViewModel;
                         if (tagView.StructureElement != null && tagView.StructureElement is Infrastructure.RoleMappedElement)
                         {
-                            using (new MonitoredUndo.UndoBatch(tagView.StructureElement as Infrastructure.RoleMappedElement, CommonLook.PDF.SataLiteResources.Operations.ReplaceAltWithActualTextForElement))
+                            using (new MonitoredUndo.UndoBatch(tagView.StructureElement as Infrastructure.RoleMappedElement, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.ReplaceAltWithActualTextForElement))
                             {
                                 // Merge works on the selection, so every tag in the list is
                                 // selected first. Tags without a tag view are skipped.
@@ -2244,7 +2244,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             {
                 // All tags are converted inside one document-level undo step. success is true even
                 // when the list holds no usable tag.
-                using (new MonitoredUndo.UndoBatch(Infrastructure.Models.DocumentFactory.GetDocument(), CommonLook.PDF.SataLiteResources.Operations.ConvertToHeadersWithScope))
+                using (new MonitoredUndo.UndoBatch(Infrastructure.Models.DocumentFactory.GetDocument(), GarsaNex.LanteTro.PDF.SataLiteResources.Operations.ConvertToHeadersWithScope))
                 {
                     foreach (CyviDor.Model.ITag header in tags)
                     {
@@ -2298,7 +2298,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             if (structView != null && structView.StructureElement != null && structView.StructureElement is Infrastructure.WidgetAnnotationElement)
             {
                 Infrastructure.WidgetAnnotationElement element = structView.StructureElement as Infrastructure.WidgetAnnotationElement;
-                using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetAnnotationTooltip))
+                using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetAnnotationTooltip))
                 {
                     element.Tooltip = tooltip;
                     success = true;
@@ -2417,7 +2417,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                 if (viewObject is Infrastructure.OptionalContentConfigElement)
                 {
                     Infrastructure.OptionalContentConfigElement element = viewObject as Infrastructure.OptionalContentConfigElement;
-                    using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.SetOCConfigName))
+                    using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetOCConfigName))
                     {
                         element.Name = name;
                         success = true;
@@ -2448,7 +2448,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                 if (viewObject is Infrastructure.OptionalContentConfigElement)
                 {
                     Infrastructure.OptionalContentConfigElement element = viewObject as Infrastructure.OptionalContentConfigElement;
-                    using (new MonitoredUndo.UndoBatch(element, CommonLook.PDF.SataLiteResources.Operations.RemoveASKeyFromOCConfig))
+                    using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.RemoveASKeyFromOCConfig))
                     {
                         // The auto state flag is cleared so the AS key is no longer present.
                         element.HasAutoState = false;
@@ -2476,7 +2476,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
 
             if (document != null && document.CurrentTagRootViewModel != null)
             {
-                using (new MonitoredUndo.UndoBatch(document, CommonLook.PDF.SataLiteResources.Operations.Cleanup))
+                using (new MonitoredUndo.UndoBatch(document, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.Cleanup))
                 {
                     // The root is selected before cleanup so the operation covers the whole tag
                     // tree.
@@ -2606,7 +2606,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             string word = textObj.Word;
             List<Infrastructure.Interfaces.IStructureViewModel> views = new List<Infrastructure.Interfaces.IStructureViewModel>();
 
-            using (new MonitoredUndo.UndoBatch(Structure.TagsRootViewModel.CurrentTagRoot, CommonLook.PDF.SataLiteResources.Operations.CorrectWord))
+            using (new MonitoredUndo.UndoBatch(Structure.TagsRootViewModel.CurrentTagRoot, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.CorrectWord))
             {
                 Infrastructure.FilterHelper helper = Infrastructure.Models.DocumentFactory.GetDocument().SelectionFilterHelper;
 
@@ -2632,11 +2632,11 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                         // SplitTextRun while runs are split, then renamed back to CorrectWord. The
                         // whole correction still stays one undo step.
                         MonitoredUndo.ChangeSet changesSet = MonitoredUndo.UndoService.Current[Infrastructure.Models.DocumentFactory.GetDocument()].UndoStack.FirstOrDefault();
-                        changesSet.Description = CommonLook.PDF.SataLiteResources.Operations.SplitTextRun;
+                        changesSet.Description = GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SplitTextRun;
                         // word is passed by ref, so each run shortens it. Runs must arrive in
                         // reading order for the remaining text to line up.
                         success = CorrectRunTextFormat(ref word, elem as CyviDor.Model.ITextRun, views);
-                        changesSet.Description = CommonLook.PDF.SataLiteResources.Operations.CorrectWord;
+                        changesSet.Description = GarsaNex.LanteTro.PDF.SataLiteResources.Operations.CorrectWord;
                         // Once the whole word has been consumed, later elements are not examined.
                         if (string.IsNullOrWhiteSpace(word))
                         {
@@ -2802,7 +2802,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             string word = textObj.Word;
             List<Infrastructure.Interfaces.IStructureViewModel> views = new List<Infrastructure.Interfaces.IStructureViewModel>();
 
-            using (new MonitoredUndo.UndoBatch(Structure.TagsRootViewModel.CurrentTagRoot, CommonLook.PDF.SataLiteResources.Operations.SetTagLanguage))
+            using (new MonitoredUndo.UndoBatch(Structure.TagsRootViewModel.CurrentTagRoot, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetTagLanguage))
             {
                 Infrastructure.FilterHelper helper = Infrastructure.Models.DocumentFactory.GetDocument().SelectionFilterHelper;
                 if (helper != null)
@@ -2815,9 +2815,9 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     if (elem is CyviDor.Model.ITextRun)
                     {
                         MonitoredUndo.ChangeSet changesSet = MonitoredUndo.UndoService.Current[Infrastructure.Models.DocumentFactory.GetDocument()].UndoStack.FirstOrDefault();
-                        changesSet.Description = CommonLook.PDF.SataLiteResources.Operations.SplitTextRun;
+                        changesSet.Description = GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SplitTextRun;
                         success = CorrectRunTextFormat(ref word, elem as CyviDor.Model.ITextRun, views);
-                        changesSet.Description = CommonLook.PDF.SataLiteResources.Operations.CorrectWord;
+                        changesSet.Description = GarsaNex.LanteTro.PDF.SataLiteResources.Operations.CorrectWord;
                         if (string.IsNullOrWhiteSpace(word))
                         {
                             break;
@@ -2867,7 +2867,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             IEnumerable<IGrouping<CyviDor.Model.IEnumerableModelElement, CyviDor.Model.IModelElement>> textRunGroups = elements.Where(txt => txt is CyviDor.Model.ITextRun)
                                                                                                                                                    .GroupBy(txt => txt.GetParent());
 
-            using (new MonitoredUndo.UndoBatch(Structure.TagsRootViewModel.CurrentTagRoot, CommonLook.PDF.SataLiteResources.Operations.SetTagLanguage))
+            using (new MonitoredUndo.UndoBatch(Structure.TagsRootViewModel.CurrentTagRoot, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetTagLanguage))
             {
                 success = true;
                 // Only tags whose object is a structure view are changed. Other elements in the
@@ -2904,12 +2904,42 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
 
             // The marked flag is set inside an undo batch on the current tag root, so it can be
             // undone.
-            using (new MonitoredUndo.UndoBatch(Structure.TagsRootViewModel.CurrentTagRoot, CommonLook.PDF.SataLiteResources.Operations.SetMarked))
+            using (new MonitoredUndo.UndoBatch(Structure.TagsRootViewModel.CurrentTagRoot, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetMarked))
             {
                 document.MetaData.Marked = true;
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// Puts the beads of the bead's article thread in reading order: by page, then top to
+        /// bottom, the order the article thread checks expect. The tags are the elements the
+        /// result reported for the thread.
+        /// </summary>
+        /// <returns>True if the thread was rearranged.</returns>
+        public bool ArrangArticleThreadBead(List<CyviDor.Model.ITag> tags, CyviDor.Model.IBead bead)
+        {
+            LoggerLibrary.ActionLogger.GetInstance.Log("FixedWizard", "RemediationServices", "ArrangArticleThreadBead", "Begin");
+
+            bool success = false;
+
+            if (bead != null && bead.GetParent() is CyviDor.Model.Impl.Common.IInternalThread thread)
+            {
+                List<CyviDor.Model.IBead> ordered = thread.Cast<CyviDor.Model.IModelElement>().OfType<CyviDor.Model.IBead>()
+                    .OrderBy(b => b.GetPageNumber()).ThenByDescending(b => b.GetBBox().top).ToList();
+                // Appending each bead in turn moves it to the end, leaving the thread in order.
+                foreach (CyviDor.Model.IBead item in ordered)
+                {
+                    (thread as CyviDor.Model.Impl.Obj.EnumerableModelElement)?.RemoveChildElement(item);
+                    thread.AppendBead(item);
+                }
+                success = true;
+            }
+
+            LoggerLibrary.ActionLogger.GetInstance.Log("FixedWizard", "RemediationServices", "ArrangArticleThreadBead", "Finish");
+
+            return success;
         }
     }
 }

@@ -11,6 +11,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
         XObject,
         Shading,
         FormXObject,
-        Image
+        Image,
+        TextLine,
+        ListItem
     }
 }

@@ -25,6 +25,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
         FindReplaceRegion,
         AffectedElementsRegion,
         // the document metadata panel (shown in the Property window)
-        MetadataRegion
+        MetadataRegion,
+        ReadingOrder,
+        Accessibility
     }
 }

@@ -9,6 +9,11 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
         /// PhysicalOrder is the default value.
         /// </summary>
         PhysicalOrder,
-        LogicalOrder
+        LogicalOrder,
+        BounDingBoxOrder,
+        STREAMOrder,
+        Text,
+        None,
+        Document
     }
 }

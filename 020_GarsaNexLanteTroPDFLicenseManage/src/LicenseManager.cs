@@ -276,7 +276,8 @@ namespace GarsaNex.LanteTro.PDF.LicenseManager
             // The session ends without a closing handshake: Disconnect has already said goodbye,
             // and a refused or broken session has nothing to close.
             if (_client == null) return;
-            _client.Abort();
+            try { _client.Abort(); }
+            catch (Exception) { }
             _client = null;
         }
 

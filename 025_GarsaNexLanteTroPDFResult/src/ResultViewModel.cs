@@ -136,7 +136,7 @@ namespace GarsaNex.LanteTro.PDF.Result
             if (validationManager != null)
             {
                 OBNERIA_2018 = validationManager.GetValidatorsForStandard(Standards.OBNERIA_2018).Count();
-                PDF_UA_1 = validationManager.GetValidatorsForStandard(Standards.PDFUA).Count();
+                PDF_UA_1 = validationManager.GetValidatorsForStandard(Standards.PDF_UA_1).Count();
                 WCAG2_0 = validationManager.GetValidatorsForStandard(Standards.WCAG2_0).Count();
                 WCAG2_1 = validationManager.GetValidatorsForStandard(Standards.WCAG2_1).Count();
                 WCAG2_2 = validationManager.GetValidatorsForStandard(Standards.WCAG2_2).Count();
@@ -409,7 +409,7 @@ namespace GarsaNex.LanteTro.PDF.Result
             ActionLogger.GetInstance.Log("Result", "ResultViewModel", "ParentsListOfModelElement", "Begin");
             List<IModelElement> parentList = new List<IModelElement>();
 
-            while (element != null && element.GetElementType() != ElementType.Document && element.GetElementType() != ElementType.StructTreeRoot)
+            while (element != null && element.GetElementType() != ElementType.Document && element.GetElementType() != ElementType.Tags)
             {
                 parentList.Add(element);
                 element = element.GetParent();
@@ -664,7 +664,7 @@ namespace GarsaNex.LanteTro.PDF.Result
                             // unfiltered list that has the wizard's fix id.
                             itemsToRemove.Clear();
                             IEnumerable<ResultObject> fixedItemsToRemove;
-                            if (fixElement.ID == FixObjectIds.NotFormattedCorrectly && fixElement.FixObject is TextInCorrectlyFormattedFixObject)
+                            if (fixElement.ID == FixObjectIds.TEXT_INCORRECTLY_FORMATTED && fixElement.FixObject is TextInCorrectlyFormattedFixObject)
                             {
                                 // The word is padded with spaces so only whole-word matches count.
                                 // For "abc" the pattern is " abc ", which matches "... abc ..."
@@ -757,15 +757,15 @@ namespace GarsaNex.LanteTro.PDF.Result
         {
             ActionLogger.GetInstance.Log("Result", "ResultViewModel", "CanFixRevalidate", "Begin");
             bool res = false;
-            // Enabled only for a single selection. Failed and Manual always qualify, and Cantell
-            // qualifies only when a fix list exists. This also gates RevalidateCommand.
+            // Enabled only for a single selection. Failed and user verification always qualify,
+            // and a warning qualifies only when a fix list exists. This also gates RevalidateCommand.
             if (_selectedItems != null && _selectedItems.Count() == 1)
             {
                 ResultObject objectResult = _selectedItems.FirstOrDefault();
-                if (objectResult.ValidateResult.Result == ValidationResult.Failed ||
-                    objectResult.ValidateResult.Result == ValidationResult.Manual)
+                if (objectResult.ValidateResult.Result == ValidationResult.FAILED ||
+                    objectResult.ValidateResult.Result == ValidationResult.USER_VERIFICATION)
                     res = true;
-                else if (objectResult.ValidateResult.Result == ValidationResult.Cantell)
+                else if (objectResult.ValidateResult.Result == ValidationResult.WARNING)
                 {
                     IRemediationServices help = new RemediationServices();
                     var fixObjects = FixObjectFactory.GetFixObjects(objectResult.ValidateResult, help);

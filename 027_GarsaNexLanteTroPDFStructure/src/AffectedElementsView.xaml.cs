@@ -66,7 +66,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     var doc = DocumentFactory.GetDocument();
                     if (doc != null && doc.SelectionFilterHelper != null
                         && (doc.SelectionFilterHelper.CurrentSelectionType.IncludeValue(SelectionType.Artifacts)
-                         || doc.SelectionFilterHelper.CurrentSelectionType.IncludeValue(SelectionType.Tags)))
+                         || doc.SelectionFilterHelper.CurrentSelectionType.IncludeValue(SelectionType.Elements)))
                     {
                         var sm = lbLista.SelectedItems.Cast<IStructureViewModel>().ToList();
 

@@ -111,9 +111,9 @@ namespace GarsaNex.LanteTro.PDF.Structure
           FilterHelper helper = document.SelectionFilterHelper;
           if (helper != null)
           {
-            // Filtering is bypassed only while the selection type includes annotations or artifacts; it
+            // Filtering is bypassed only while the selection type includes Figure or Artifact; it
             // is switched back off after untagging.
-            escapeFiltering = SelectionTypeHelper.IncludeValue(helper.CurrentSelectionType, SelectionType.AnnotationOnly) ||
+            escapeFiltering = SelectionTypeHelper.IncludeValue(helper.CurrentSelectionType, SelectionType.Figure) ||
                 SelectionTypeHelper.IncludeValue(helper.CurrentSelectionType, SelectionType.Artifacts);
             helper.EscapeFiltering = escapeFiltering;
           }

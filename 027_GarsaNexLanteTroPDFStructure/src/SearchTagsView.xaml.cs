@@ -149,7 +149,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 {
                     var doc = DocumentFactory.GetDocument();
                     if (doc != null && doc.SelectionFilterHelper != null
-                        && (doc.SelectionFilterHelper.CurrentSelectionType.IncludeValue(SelectionType.TextOnly) || doc.SelectionFilterHelper.CurrentSelectionType.IncludeValue(SelectionType.Tags)))
+                        && (doc.SelectionFilterHelper.CurrentSelectionType.IncludeValue(SelectionType.Text) || doc.SelectionFilterHelper.CurrentSelectionType.IncludeValue(SelectionType.Tags)))
                     {
                         List<IStructureViewModel> list = lbLista.SelectedItems.Cast<IStructureViewModel>().ToList();
                         // The view model is unsubscribed while tree nodes are selected, so the

@@ -56,10 +56,10 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     List<IDragSource> nodes = (node as IList<IDragSource>).ToList();
 
                     var doc = DocumentFactory.GetDocument();
-                    // When the filter excludes Tags and items were picked from the physical
-                    // view in physical order, those picked items replace the dragged list. The
+                    // When the filter excludes paragraphs and items were picked from the physical
+                    // view in document order, those picked items replace the dragged list. The
                     // list is cleared afterwards so the next drop does not reuse it.
-                    if (doc.SelectionFilterHelper != null && !doc.SelectionFilterHelper.CurrentSelectionType.IncludeValue(SelectionType.Tags) && doc.ListWhileSelectedFromPhysical != null && doc.ListWhileSelectedFromPhysical.Count > 0 && doc.SelectionOrder == SelectionOrderType.PhysicalOrder)
+                    if (doc.SelectionFilterHelper != null && !doc.SelectionFilterHelper.CurrentSelectionType.IncludeValue(SelectionType.Paragraph) && doc.ListWhileSelectedFromPhysical != null && doc.ListWhileSelectedFromPhysical.Count > 0 && doc.SelectionOrder == SelectionOrderType.Document)
                     {
                         nodes = new List<IDragSource>();
                         foreach (IModelElement modelElements in doc.ListWhileSelectedFromPhysical)
@@ -397,7 +397,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                         MultipleSelectionService.AddOrRemoveFromSelectedItems(this, IsUserSelected);
                         if (filterHelper != null)
                         {
-                            if (filterHelper.CurrentSelectionType.IncludeValue(SelectionType.TextOnly) || filterHelper.CurrentSelectionType.IncludeValue(SelectionType.ImagesOnly))
+                            if (filterHelper.CurrentSelectionType.IncludeValue(SelectionType.Content) || filterHelper.CurrentSelectionType.IncludeValue(SelectionType.List))
                             {
                                 // Under the content or list filter, once every sibling text run is
                                 // selected, their parent is selected as well. The parent is then

@@ -741,10 +741,10 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 List<IDragSource> dragElements = new List<IDragSource>();
                 List<BasicElement> basics = null;
 
-                // Items picked on the page are used only when Tags is not selected and the
-                // physical order is in force; the list is cleared after it is read so a later
+                // Items picked on the page are used only when they are not line selections and no
+                // selection order is in force; the list is cleared after it is read so a later
                 // call does not reuse it.
-                if (document.SelectionFilterHelper != null && !SelectionTypeHelper.IncludeValue(document.SelectionFilterHelper.CurrentSelectionType, SelectionType.Tags) && document.ListWhileSelectedFromPhysical != null && document.ListWhileSelectedFromPhysical.Count > 0 && document.SelectionOrder == SelectionOrderType.PhysicalOrder)
+                if (document.SelectionFilterHelper != null && !SelectionTypeHelper.IncludeValue(document.SelectionFilterHelper.CurrentSelectionType, SelectionType.Lines) && document.ListWhileSelectedFromPhysical != null && document.ListWhileSelectedFromPhysical.Count > 0 && document.SelectionOrder == SelectionOrderType.None)
                 {
                     foreach (IModelElement item in document.ListWhileSelectedFromPhysical)
                     {

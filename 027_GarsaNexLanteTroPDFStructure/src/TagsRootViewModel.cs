@@ -101,7 +101,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 // DeleteAndUntag, run on the selected root, acts only on those. The saved value is
                 // put back afterwards.
                 var selectionType = AppConfig.GetUserSettings("SelectionType");
-                AppConfig.SetUserSettings("SelectionType", String.Format("{0},{1}", SelectionType.ImagesOnly, SelectionType.Tagged));
+                AppConfig.SetUserSettings("SelectionType", String.Format("{0},{1}", SelectionType.Image, SelectionType.ImageMap));
                 MultipleSelectionService.Clear();
                 // Only the root is selected, after the multi-selection is cleared, so the untag
                 // runs on the whole tree.

@@ -386,12 +386,12 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     var newNodes = (node as IList<IDragSource>).ToList();
                     var doc = DocumentFactory.GetDocument();
 
-                    // With a physical-order selection from the page and Tags excluded from
+                    // With a stream-ordered physical selection and marked content excluded from
                     // the filter, the dragged list is replaced by the objects of the physically
                     // selected model elements. The list is consumed once.
                     if(doc.SelectionFilterHelper != null &&
-                        !SelectionTypeHelper.IncludeValue(doc.SelectionFilterHelper.CurrentSelectionType, SelectionType.Tags)
-                        && doc.ListWhileSelectedFromPhysical != null && doc.ListWhileSelectedFromPhysical.Count > 0 && doc.SelectionOrder == SelectionOrderType.PhysicalOrder)
+                        !SelectionTypeHelper.IncludeValue(doc.SelectionFilterHelper.CurrentSelectionType, SelectionType.MARKED_CONTENT)
+                        && doc.ListWhileSelectedFromPhysical != null && doc.ListWhileSelectedFromPhysical.Count > 0 && doc.SelectionOrder == SelectionOrderType.STREAMOrder)
                     {
                         newNodes = new List<IDragSource>();
                         foreach (IModelElement modelEl in doc.ListWhileSelectedFromPhysical)

@@ -198,13 +198,13 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 {
                     var items = (node as IList<IDragSource>).ToList();
                     var document = DocumentFactory.GetDocument();
-                    // When Tags is not part of the selection filter but a physical selection
-                    // exists in physical order, that physical selection replaces the dragged items. It
+                    // When text is not part of the selection filter but a physical selection
+                    // exists in text order, that physical selection replaces the dragged items. It
                     // is consumed and cleared here.
                     if (document.SelectionFilterHelper != null
-                        && !SelectionTypeHelper.IncludeValue(document.SelectionFilterHelper.CurrentSelectionType, SelectionType.Tags)
+                        && !SelectionTypeHelper.IncludeValue(document.SelectionFilterHelper.CurrentSelectionType, SelectionType.Text)
                         && document.ListWhileSelectedFromPhysical != null && document.ListWhileSelectedFromPhysical.Count > 0
-                        && document.SelectionOrder == SelectionOrderType.PhysicalOrder)
+                        && document.SelectionOrder == SelectionOrderType.Text)
                     {
                         items = new List<IDragSource>();
                         foreach (var modelElement in document.ListWhileSelectedFromPhysical)

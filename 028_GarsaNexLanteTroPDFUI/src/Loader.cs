@@ -1,6 +1,5 @@
 using CyviDor.Acrobat.Sdk.Structs;
 using CyviDor.Acrobat.StructureValidator;
-using CyviDor.Acrobat.Validator;
 using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
@@ -37,7 +36,7 @@ namespace GarsaNex.LanteTro.PDF.UI
         public void Load(IntPtr pluginExtension)
         {
             ActionLogger.GetInstance.Log("CommonLook Editor", "Loader", "Load", "Begin");
-            DocumentFactory.PDFLicenseManager = new LicenseManager.LicenseManager("CommonLookPDF", "40023");
+            DocumentFactory.PDFLicenseManager = new LicenseManager.LicenseManager("LanteTroPDF", "40023");
             // NewLicense is called only when there is no full licence and a single licence is
             // reported.
             if (DocumentFactory.PDFLicenseManager.IsLicense || (DocumentFactory.PDFLicenseManager.IsSingleLinces && DocumentFactory.PDFLicenseManager.NewLicense(false)))

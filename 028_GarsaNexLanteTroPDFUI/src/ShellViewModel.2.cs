@@ -1,9 +1,6 @@
-using CyviDor.Acrobat.Sdk_Wrappers.AcroViewContainer;
 using CyviDor.Acrobat.Sdk.Structs;
-using CyviDor.Factories;
 using CyviDor.Model;
 using CyviDor.Model.Impl.Common;
-using CyviDor.Model.Impl.Spire;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
@@ -11,7 +8,6 @@ using Microsoft.Practices.Prism.ViewModel;
 using GarsaNex.LanteTro.PDF.Help;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Behaviors;
-using GarsaNex.LanteTro.PDF.Infrastructure.Events;
 using GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
@@ -21,6 +17,7 @@ using MonitoredUndo;
 using PropertyTools;
 using PropertyTools.DataAnnotations;
 using System;
+using LoggerLibrary;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,7 +27,6 @@ using System.Windows.Threading;
 using System.ComponentModel.Composition;
 using Infrastructure = GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Structure;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
 using GarsaNex.LanteTro.PDF.RoleMap;
 using CyviDor.Acrobat.Sdk.Functions;
@@ -430,7 +426,7 @@ namespace GarsaNex.LanteTro.PDF.UI
                 }
                 else if (key.Equals("LanteTroSelection"))
                 {
-                    LanteTroSelection = true;
+                    CommonLookSelection = true;
                 }
             }
             ActionLogger.GetInstance.Log("LanteTro Editor", "ShellViewModel", "ChangeSelectionType", "Finish");
@@ -515,7 +511,7 @@ namespace GarsaNex.LanteTro.PDF.UI
             ActionLogger.GetInstance.Log("LanteTro Editor", "ShellViewModel", "GetActiveWindows", "Begin");
             Dictionary<string, Enum> editorsDictionary = SataLiteResources.Utilities.GetStringResourceDictionary(typeof(PanelNames));
             // Manage Panel 
-            editorsDictionary.Add(SataLiteResources.UI.Metadata, PanelNames.Metadata);
+            editorsDictionary.Add(SataLiteResources.UI.Metadata, PanelNames.MetadataRegion);
             ActionLogger.GetInstance.Log("LanteTro Editor", "ShellViewModel", "GetActiveWindows", "Finish");
             return editorsDictionary;
         }

@@ -14,7 +14,6 @@ using GarsaNex.LanteTro.PDF.Infrastructure.Behaviors;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
 using GarsaNex.LanteTro.PDF.Infrastructure.TableTools;
-using GarsaNex.LanteTro.PDF.Infrastructure.ViewInterface;
 using GarsaNex.LanteTro.PDF.RoleMap;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
 using GarsaNex.LanteTro.PDF.Structure;
@@ -40,7 +39,7 @@ namespace GarsaNex.LanteTro.PDF.UI
 			var isCleanOperation = obj.ToString();
 			if (!string.IsNullOrWhiteSpace(isCleanOperation))
 			{
-				if ((_activePanel == PanelNames.Structure || _activePanel == PanelNames.TableTools) && (_lstStructuerViewModels != null && _lstStructuerViewModels.Count > 0))
+				if ((_activePanel == PanelNames.TagRegion || _activePanel == PanelNames.TableToolsRegion) && (_lstStructuerViewModels != null && _lstStructuerViewModels.Count > 0))
 				{
 					// "Up" and "Down" are checked apart from the chain below. No name matches more
 					// than one test, so at most one command runs per call.
@@ -152,14 +151,14 @@ namespace GarsaNex.LanteTro.PDF.UI
 					{
 						// The string parameter selects the mode: "false" for the recursive linked
 						// header, "true" for the one-level one.
-						if (TableToolsViewModel.GenerateLinkedHeaderCommand.CanExecute("false"))
-							TableToolsViewModel.GenerateLinkedHeaderCommand.Execute("false");
+						if (TableViewModel.CreateRecursiveLinkedHeaderCommand.CanExecute())
+							TableViewModel.CreateRecursiveLinkedHeaderCommand.Execute();
 					}
 					else if (isCleanOperation.Equals("OneLevelLinkedHeader"))
 					{
-						if (TableToolsViewModel.GenerateLinkedHeaderCommand.CanExecute("true"))
+						if (TableViewModel.CreateOneLevelLinkedHeaderCommand.CanExecute())
 						{
-							TableToolsViewModel.GenerateLinkedHeaderCommand.Execute("true");
+							TableViewModel.CreateOneLevelLinkedHeaderCommand.Execute();
 						}
 					}
 					else if (isCleanOperation.Equals("AddActualText"))
@@ -236,11 +235,11 @@ namespace GarsaNex.LanteTro.PDF.UI
 					// This is checked after the command has run, so focus goes to the table tools
 					// panel whenever that window is active, even if the panel was Structure.
 					if (DocumentFactory.ActiveWindow == "TableTools")
-						_activePanel = PanelNames.TableTools;
+						_activePanel = PanelNames.TableToolsRegion;
 
 					SetFocuse(_activePanel.ToString());
 				}
-				else if (_activePanel == PanelNames.Bookmarks && (_lstBookmarkViewModels != null && _lstBookmarkViewModels.Count > 0))
+				else if (_activePanel == PanelNames.BookmarkRegion && (_lstBookmarkViewModels != null && _lstBookmarkViewModels.Count > 0))
 				{
 					// These are separate ifs rather than an else chain. Each name matches only one
 					// of them, so a single bookmark command runs.
@@ -277,7 +276,7 @@ namespace GarsaNex.LanteTro.PDF.UI
 
 					SetFocuse(_activePanel.ToString());
 				}
-				else if (_activePanel == PanelNames.Rolemaps)
+				else if (_activePanel == PanelNames.RoleMapRegion)
 				{
 					if (isCleanOperation.Equals("AddNewRolemap"))
 					{

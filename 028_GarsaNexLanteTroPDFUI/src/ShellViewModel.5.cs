@@ -13,43 +13,28 @@ using System.Xml;
 using CyviDor.Model;
 using CyviDor.Model.Impl;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Prism.Constants;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.Interactivity;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.ViewModel;
-using GarsaNex.LanteTro.PDF.Entities;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Behaviors;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.Infrastructure.UI;
-using GarsaNex.LanteTro.PDF.Services;
 using GarsaNex.LanteTro.PDF.Structure;
-using GarsaNex.LanteTro.PDF.Structure.DataTransferObjects;
-using GarsaNex.LanteTro.PDF.Structure.DataTransferObjects.EditsResults;
 using PropertyTools;
-using static GarsaNex.LanteTro.PDF.SataLiteResources;
+using GarsaNex.LanteTro.PDF.SataLiteResources;
 using static GarsaNex.LanteTro.PDF.Structure.FindReplaceDialog;
 using Divelements.SandDock;
 using Divelements.SandDock.Serialization;
 using MonitoredUndo;
-using Panel = GarsaNex.LanteTro.PDF.Infrastructure.Models.Panel;
 using System.CodeDom;
 using System.Reflection;
-using GarsaNex.LanteTro.PDF.Structure.Data;
-using GarsaNex.LanteTro.PDF.Structure.Parsing;
-using static GarsaNex.LanteTro.PDF.DockingManager;
 using System.Runtime.CompilerServices;
-using GarsaNex.LanteTro.PDF.Structure.Editors.Operations.ProcessingSelection;
-using GarsaNex.LanteTro.PDF.Structure.Models;
 using System.Xml.Linq;
 using System.Threading.Tasks;
 using System.Collections.Concurrent;
-using GarsaNex.LanteTro.PDF.Structure.Editors;
 using System.Threading;
-using GarsaNex.LanteTro.PDF.Infrastructure.Services;
 
 namespace GarsaNex.LanteTro.PDF.UI
 {
@@ -359,7 +344,7 @@ namespace GarsaNex.LanteTro.PDF.UI
                     else _isTextRun = false;
                 }
                 var operation = new Operation(Operations.CreateTagAsParent);
-                operation.CommandParameter = ElementType.Paragraph;
+                operation.CommandParameter = ElementType.P;
                 // EnableIndividualParents is forced to true before the operation is published, so
                 // each selected run gets its own parent tag instead of sharing one.
                 bIndividualParents = true;
@@ -432,7 +417,7 @@ namespace GarsaNex.LanteTro.PDF.UI
             // name is appended.
             if (!updateManagerPath.EndsWith("\\")) updateManagerPath += "\\";
             Process proc = new Process();
-            string path = updateManagerPath + "GarsaNex.CommonLook.PDF.UpdateManager.exe";
+            string path = updateManagerPath + "GarsaNex.LanteTro.CLUpdateManager.exe";
             // The updater is started only if its executable sits next to the application.
             // Otherwise the command does nothing.
             if (File.Exists(path))

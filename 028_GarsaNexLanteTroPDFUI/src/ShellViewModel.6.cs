@@ -521,16 +521,16 @@ namespace GarsaNex.LanteTro.PDF.UI
             {
                 // Matching is by substring of the enum name, so a partial name matches. An empty
                 // string matches the first branch.
-                if (PanelNames.StructureTags.ToString().Contains(active) || PanelNames.ReadingOrder.ToString().Contains(active) ||
-                    PanelNames.SearchTag.ToString().Contains(active) || PanelNames.Properties.ToString().Contains(active))
+                if (PanelNames.TagRegion.ToString().Contains(active) || PanelNames.ReadingOrder.ToString().Contains(active) ||
+                    PanelNames.SearchTagRegion.ToString().Contains(active) || PanelNames.PropertyRegion.ToString().Contains(active))
                 {
                     OnSelectionChanged(_lstStructuerViewModels);
                 }
-                else if (PanelNames.Untagged.ToString().Contains(active))
+                else if (PanelNames.UntaggedRegion.ToString().Contains(active))
                 {
                     OnSelectionChanged(_lstUntaggedViewModels);
                 }
-                else if (PanelNames.Bookmarks.ToString().Contains(active))
+                else if (PanelNames.BookmarkRegion.ToString().Contains(active))
                 {
                     OnSelectionChanged(_lstBookmarkViewModels);
                 }
@@ -571,7 +571,7 @@ namespace GarsaNex.LanteTro.PDF.UI
                     .Publish(new List<PDFElement>() { Document.MetaData });
                 // This title also lets OnLoad publish an empty selection later.
                 PropertiesTitle = SataLiteResources.UI.Metadata;
-                SetFocuse(PanelNames.Properties.ToString());
+                SetFocuse(PanelNames.PropertyRegion.ToString());
             }
             ActionLogger.GetInstance.Log(Constants.CommonLook_Editor, "ShellViewModel", "ModifyMetaData", "Finish");
         }
@@ -590,7 +590,7 @@ namespace GarsaNex.LanteTro.PDF.UI
                 var modelElement = lst.Value.FirstOrDefault();
                 if (modelElement == null)
                     continue;
-                if (modelElement.GetElementType() != ElementType.Metadata)
+                if (modelElement.GetElementType() != ElementType.MetaData)
                 {
                     continue;
                 }

@@ -8,13 +8,7 @@ using System.Windows.Interop;
 using System.Windows.Threading;
 using CyviDor.Acrobat.Sdk;
 using CyviDor.Acrobat.Sdk.Enums;
-using CyviDor.Acrobat.Sdk.Interop.Acrobat;
 using CyviDor.Model;
-using CyviDor.Model.Common.Content;
-using CyviDor.Model.Common.Structure;
-using CyviDor.Model.Common.Structure.SR;
-using CyviDor.Model.Common.Structure.Support;
-using CyviDor.Model.Impl.Common.Compliance;
 using CyviDor.Model.Impl.Common.Plugin;
 using LoggerLibrary;
 using Microsoft.Practices.Prism.Commands;
@@ -26,14 +20,9 @@ using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Behaviors;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using GarsaNex.LanteTro.PDF.Infrastructure.ViewModel;
 using GarsaNex.LanteTro.PDF.Result;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
 using GarsaNex.LanteTro.PDF.Structure;
-using GarsaNex.LanteTro.PDF.Structure.SR;
-using GarsaNex.LanteTro.PDF.Structure.Support;
-using GarsaNex.LanteTro.PDF.Structure.Support.ResultMember;
-using PDFModel;
 using SD = System.Diagnostics;
 using Panel = Divelements.SandDock.Panel;
 
@@ -193,7 +182,7 @@ namespace GarsaNex.LanteTro.PDF.UI
 
                 if (Document != null)
                 {
-                    currentValue = Document.SelectionOrder == SelectionOrderType.Logical;                
+                    currentValue = Document.SelectionOrder == SelectionOrderType.LogicalOrder;                
                 }
                 return currentValue;
             }
@@ -203,7 +192,7 @@ namespace GarsaNex.LanteTro.PDF.UI
                 // ignored, so one of the two orders stays selected.
                 if (value && Document != null)
                 {
-                    Document.SelectionOrder = SelectionOrderType.Logical;
+                    Document.SelectionOrder = SelectionOrderType.LogicalOrder;
                     DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<bool>>().Publish(true);
                     RaisePropertyChanged(() => LogicalOrder);
                 }
@@ -218,7 +207,7 @@ namespace GarsaNex.LanteTro.PDF.UI
 
                 if (Document != null)
                 {
-                    currentValue = Document.SelectionOrder == SelectionOrderType.Physical;
+                    currentValue = Document.SelectionOrder == SelectionOrderType.PhysicalOrder;
                 }
                 return currentValue;
             }
@@ -226,7 +215,7 @@ namespace GarsaNex.LanteTro.PDF.UI
             {
                 if (value && Document != null)
                 {
-                    Document.SelectionOrder = SelectionOrderType.Physical;
+                    Document.SelectionOrder = SelectionOrderType.PhysicalOrder;
                     DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<bool>>().Publish(true);
                 }
                 // Raised even when value is false or no document is open, so a bound control
@@ -239,7 +228,7 @@ namespace GarsaNex.LanteTro.PDF.UI
         {
             get
             {
-                return Document.SelectionOrder == SelectionOrderType.Physical;
+                return Document.SelectionOrder == SelectionOrderType.PhysicalOrder;
             }
         }
 
@@ -603,7 +592,7 @@ namespace GarsaNex.LanteTro.PDF.UI
                             parsedValue = 2;
 
                         // Percent becomes a factor: 150 gives 1.5 and 50 gives 0.5.
-                        PageViewHandler.ZoomTo(Document.ModelDocument.GetModel(), Convert.ToDouble(parsedValue / 100d), eAVZoomType.AVZoomNoVary);
+                        PageViewHandler.ZoomTo(Document.ModelDocument.GetModel(), System.Convert.ToDouble(parsedValue / 100d), eAVZoomType.AVZoomNoVary);
                     }
                     // Raised even when parsing fails, so a bound text box re-reads the last
                     // accepted value.
@@ -778,7 +767,7 @@ namespace GarsaNex.LanteTro.PDF.UI
             }
             // Convert.ToInt32 rounds half to even, so a factor of 0.025 becomes "2" and 0.035
             // becomes "4".
-            ZoomPercentage = Convert.ToInt32(currentZoom * 100).ToString();
+            ZoomPercentage = System.Convert.ToInt32(currentZoom * 100).ToString();
 
             ActionLogger.GetInstance.Log("CommonLook Editor", "ShellViewModel", "Zoom", "Finish");
         }

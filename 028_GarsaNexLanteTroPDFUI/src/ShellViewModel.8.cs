@@ -110,22 +110,22 @@ namespace GarsaNex.LanteTro.PDF.UI
 			ePDRotate rotate = PageViewHandler.GetRotate(Document.ModelDocument.GetModel());
 			// This stays 0 when the tab is neither direction, so any other tab resets the
 			// rotation.
-			ePDRotate value = ePDRotate.PDRotate0;
+			ePDRotate value = ePDRotate.pdRotate0;
 			if (pageTab == PageTab.Counterclockwise)
 			{
 				switch (rotate)
 				{
-				case ePDRotate.PDRotate0:
-					value = ePDRotate.PDRotate270;
+				case ePDRotate.pdRotate0:
+					value = ePDRotate.pdRotate270;
 					break;
-				case ePDRotate.PDRotate90:
-					value = ePDRotate.PDRotate0;
+				case ePDRotate.pdRotate90:
+					value = ePDRotate.pdRotate0;
 					break;
-				case ePDRotate.PDRotate180:
-					value = ePDRotate.PDRotate90;
+				case ePDRotate.pdRotate180:
+					value = ePDRotate.pdRotate90;
 					break;
-				case ePDRotate.PDRotate270:
-					value = ePDRotate.PDRotate180;
+				case ePDRotate.pdRotate270:
+					value = ePDRotate.pdRotate180;
 					break;
 				}
 			}
@@ -133,17 +133,17 @@ namespace GarsaNex.LanteTro.PDF.UI
 			{
 				switch (rotate)
 				{
-				case ePDRotate.PDRotate0:
-					value = ePDRotate.PDRotate90;
+				case ePDRotate.pdRotate0:
+					value = ePDRotate.pdRotate90;
 					break;
-				case ePDRotate.PDRotate90:
-					value = ePDRotate.PDRotate180;
+				case ePDRotate.pdRotate90:
+					value = ePDRotate.pdRotate180;
 					break;
-				case ePDRotate.PDRotate180:
-					value = ePDRotate.PDRotate270;
+				case ePDRotate.pdRotate180:
+					value = ePDRotate.pdRotate270;
 					break;
-				case ePDRotate.PDRotate270:
-					value = ePDRotate.PDRotate0;
+				case ePDRotate.pdRotate270:
+					value = ePDRotate.pdRotate0;
 					break;
 				}
 			}

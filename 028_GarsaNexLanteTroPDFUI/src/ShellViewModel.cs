@@ -14,7 +14,6 @@ using GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
 using GarsaNex.LanteTro.PDF.LicenseManager;
-using GarsaNex.LanteTro.PDF.LoggerLibrary;
 using GarsaNex.LanteTro.PDF.NamedDestination;
 using GarsaNex.LanteTro.PDF.PropertiesModel;
 using GarsaNex.LanteTro.PDF.Result;
@@ -23,6 +22,7 @@ using GarsaNex.LanteTro.PDF.Structure;
 using GarsaNex.LanteTro.PDF.Untagged;
 using PropertyTools.Wpf;
 using System;
+using LoggerLibrary;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
@@ -139,7 +139,7 @@ namespace GarsaNex.LanteTro.PDF.UI
                 // With no document loaded there is nothing to read.
                 if (Document != null && !MonitoredUndo.UndoService.Current[Document].IsInBatch)
                 {
-                    if ((change & PageViewHandler.PageViewUpdate.PageNum) == PageViewHandler.PageViewUpdate.PageNum)
+                    if ((change & PageViewHandler.PageViewUpdate.PAGENUM) == PageViewHandler.PageViewUpdate.PAGENUM)
                     {
                         // The model's page index is zero-based and the box shows one-based, so
                         // index 0 shows "1". This writes the field and raises the change itself
@@ -148,7 +148,7 @@ namespace GarsaNex.LanteTro.PDF.UI
                         RaisePropertyChanged(() => PageNumber);
                     }
 
-                    if ((change & PageViewHandler.PageViewUpdate.Zoom) == PageViewHandler.PageViewUpdate.Zoom)
+                    if ((change & PageViewHandler.PageViewUpdate.ZOOM) == PageViewHandler.PageViewUpdate.ZOOM)
                     {
                         double zoom = PageViewHandler.GetZoom(Document.ModelDocument.GetModel());
                         // The zoom factor becomes a whole percentage, so 1.25 shows "125".

@@ -34,5 +34,12 @@ namespace GarsaNex.LanteTro.PDF.UI
 			});
 			ActionLogger.GetInstance.Log("CommonLook Editor", "SplashScreen", "Message", "Finish");
 		}
+
+		/// <summary>
+		/// The splash window as the loaders create it (new SplashScreen.Splash()).
+		/// </summary>
+		public class Splash : SplashScreen
+		{
+		}
 	}
 }

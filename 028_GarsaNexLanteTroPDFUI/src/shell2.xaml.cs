@@ -280,7 +280,7 @@ namespace GarsaNex.LanteTro.PDF.UI
 
                     var result = MessageBox.Show(this, 
                             string.Format(Messages.ExitWarning, ((IModelElement)shellViewModel.Document.ModelDocument).GetModel().GetAcrobatFilePath()), 
-                            Messages.LanteTro_Global_Access, MessageBoxButton.YesNoCancel, MessageBoxImage.Exclamation);
+                            Messages.CommonLook_Global_Access, MessageBoxButton.YesNoCancel, MessageBoxImage.Exclamation);
 
                     if (result == MessageBoxResult.Yes)
                     {
@@ -665,7 +665,7 @@ namespace GarsaNex.LanteTro.PDF.UI
            float red = _colorPicker.SelectedColor.R;
            float green = _colorPicker.SelectedColor.G;
            float blue = _colorPicker.SelectedColor.B;
-           LanteTroPlugin.SetHighlightColor(red, green, blue);
+           CommonLookPlugin.SetHighlightColor(red, green, blue);
            if (DocumentFactory.GetDocument() != null && !DocumentFactory.GetDocument().IsBussy)
            {
                var elementSelection = ModelElementSelectionHandler.GetActiveInstance();

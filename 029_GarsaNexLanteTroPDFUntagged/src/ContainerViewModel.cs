@@ -239,8 +239,8 @@ namespace GarsaNex.LanteTro.PDF.Untagged
                         // Under these filter types, selecting the last unselected text run of a
                         // container selects the container instead. The container then takes the
                         // list position of the first selected sibling.
-                        if (filter != null && (filter.CurrentSelectionType.IncludeValue(SelectionType.TextOnly)
-                                        || filter.CurrentSelectionType.IncludeValue(SelectionType.ImagesOnly)))
+                        if (filter != null && (filter.CurrentSelectionType.IncludeValue(SelectionType.ada)
+                                        || filter.CurrentSelectionType.IncludeValue(SelectionType.cav)))
                         {
                             if (PDFElement != null && PDFElement is TextRunElement)
                             {

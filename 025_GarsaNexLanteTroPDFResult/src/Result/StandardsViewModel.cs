@@ -200,19 +200,15 @@ namespace GarsaNex.LanteTro.PDF.Result.Result {
 			ActionLogger.GetInstance.Log("Result", "StandardsViewModel", "StandardViews", "Begin");
 			Array genericStandards = Enum.GetValues(typeof(Standards));
 
-			StandardViewModel userDefineNode = new StandardViewModel(_standardsRoot) { Name = ValidationRules.ResManager.GetString(ValidatorType.USER_DEFINED.ToString()) };
-			StandardViewModel nativeDefineNode = new StandardViewModel(_standardsRoot){ Name = ValidationRules.ResManager.GetString(ValidatorType.NATIVE.ToString()) };
+			StandardViewModel userDefineNode = new StandardViewModel(_standardsRoot) { Name = ValidationRules.ResManager.GetString(ValidatorType.ACCESSIBILITY.ToString()) };
+			StandardViewModel nativeDefineNode = new StandardViewModel(_standardsRoot){ Name = ValidationRules.ResManager.GetString(ValidatorType.STRUCTURAL.ToString()) };
 			foreach (Standards standardType in genericStandards) {
-				// CLEAR and GENERIC are not listed as standards.
-				if (standardType == Standards.CLEAR || standardType == Standards.GENERIC) {
-					continue;
-				}
 				// These constructors only share the selection service; the sub-node joins its
 				// parent's Children only below, and only if it got checkpoints.
 				StandardViewModel userDefineSubNode = new StandardViewModel(userDefineNode);
 				StandardViewModel nativeSubNode = new StandardViewModel(nativeDefineNode);
-				CheckpointsView(userDefineSubNode, ValidatorType.USER_DEFINED, standardType);
-				CheckpointsView(nativeSubNode, ValidatorType.NATIVE, standardType);
+				CheckpointsView(userDefineSubNode, ValidatorType.ACCESSIBILITY, standardType);
+				CheckpointsView(nativeSubNode, ValidatorType.STRUCTURAL, standardType);
 				// A standard with no tests of this validator type is left out of that branch.
 				if (nativeSubNode.Children.Count > 0)
 					nativeDefineNode.Children.Add(nativeSubNode);
@@ -220,7 +216,7 @@ namespace GarsaNex.LanteTro.PDF.Result.Result {
 					userDefineNode.Children.Add(userDefineSubNode);
 			}
 
-			// Built-in tests are listed before user-defined ones.
+			// Structural tests are listed before accessibility ones.
 			_standardsRoot.Children.Add(nativeDefineNode);
 			_standardsRoot.Children.Add(userDefineNode);
 

@@ -14,9 +14,9 @@ namespace GarsaNex.LanteTro.PDF.CheckpointConfiguration
 			{
 				// These three standards always show their resource text and ignore any assigned
 				// name.
-				if (Standard == Standards.PDFUA_STRUCTURAL)
+				if (Standard == Standards.STRUCTURAL)
 					return Validation.Properties.Resources.STRUCTURAL_STANDARD;
-				if (Standard == Standards.WCAG_2_2)
+				if (Standard == Standards.WCAG2_2)
 					return Validation.Properties.WCAG22_Resources.WCAG2_2;
 				if (Standard == Standards.OBNERIA_2021)
 					return Validation.Properties.OBNERIA21_Resources.OBNERIA_2021;

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using CyviDor.Model;
+using CyviDor.Model.Impl;
+using CyviDor.Model.Impl.Common;
+using GarsaNex.LanteTro.PDF.FixedWizard;
+using GarsaNex.LanteTro.PDF.Infrastructure;
+using GarsaNex.LanteTro.PDF.Infrastructure.Models;
+using GarsaNex.LanteTro.PDF.Result.Result;
+using Microsoft.Practices.Prism.Events;
+using Remediation;
+using Tests.Validation;
+using Validation;
+using Xunit;
+
+namespace Tests.FixedWizard
+{
+    // Results fixed through the wizard and its RemediationServices on a model loaded from XML (no
+    // host), then validated again. DocumentFactory gets the document as in tests/Infrastructure.
+    // The wizard's input steps and the tag fixes (alternate text, table headers) go through WPF
+    // types and the Structure panel's view models, which Mono cannot load.
+    [Collection("validation")]
+    public class RemediationServicesTests : IDisposable
+    {
+        readonly ValidationFolder folder;
+        IModel model;
+
+        public RemediationServicesTests(ValidationFolder folder)
+        {
+            this.folder = folder;
+            DocumentFactory.TheEventAggregator = new EventAggregator();
+        }
+
+        public void Dispose() => SetDocument(null);
+
+        static void SetDocument(PDFDocument value) =>
+            typeof(DocumentFactory).GetProperty("Document", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
+
+        void Load(string fault, Func<string, string> edit = null)
+        {
+            string file = folder.Path + "fix-" + fault + ".xml";
+            ValidationModel.Load(fault, file);
+            if (edit != null) File.WriteAllText(file, edit(File.ReadAllText(file)));
+            var handler = (IInternalModelHandler)ModelHandlerProvider.GetModelHandlerImpl(ModelElementFactoryType.Xml);
+            IInternalModel loaded = handler.GetModelElementFactory().CreateModel();
+            handler.ReLoadModelFromXmlFile(loaded, file);
+            model = loaded;
+            SetDocument((PDFDocument)typeof(PDFDocument).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(IDoc) }, null)
+                .Invoke(new object[] { model.GetDoc() }));
+        }
+
+        List<ValidationResultObject> Check(string validatorId, Standards standard = Standards.PDF_UA_1) =>
+            folder.Manager.ValidateModel(model, folder.Manager.GetValidatorsForStandard(standard).Where(v => v.sID == validatorId).ToList(), null);
+
+        static List<IFixObject> Fixes(ValidationResultObject result) => FixObjectFactory.GetFixObjects(result, new RemediationServices())[true];
+
+        [Fact]
+        public void TitleEnteredForTheFixIsWrittenAndTheCheckPasses()
+        {
+            Load("title");
+            ValidationResultObject failed = Check("ACCESS_6").Single(r => r.Result == ValidationResult.FAILED);
+            IFixObject fix = Fixes(failed).Single();
+            fix.SetFixParameters(fix.GetFixObjectGuiElements().Single().Label, "Quarterly report");
+
+            // as the Result panel applies the wizard's choice to the result
+            Assert.True(FixObjectFactory.GetFixObject(fix, failed, UserFixOptions.USE_USER_PROVIDED_VALUES).Fix());
+
+            Assert.Equal("Quarterly report", model.GetDoc().GetMetadata().GetTitle());
+            Assert.DoesNotContain(Check("ACCESS_6"), r => r.Result == ValidationResult.FAILED);
+        }
+
+        [Fact]
+        public void LanguageChosenForTheFixIsWrittenAsItsCodeAndTheCheckPasses()
+        {
+            Load("language");
+            ValidationResultObject failed = Check("ACCESS_161", Standards.WCAG2_0).Single(r => r.Result == ValidationResult.FAILED && r.FixObjectId == FixObjectIds.DOCUMENT_LANGUAGE_MISSING);
+            IFixObject fix = Fixes(failed).Single();
+            fix.SetFixParameters(fix.GetFixObjectGuiElements().Single().Label, "en");
+
+            Assert.True(FixObjectFactory.GetFixObject(fix, failed, UserFixOptions.USE_USER_PROVIDED_VALUES).Fix());
+
+            Assert.Equal("en", model.GetDoc().GetMetadata().GetLanguage());
+            Assert.DoesNotContain(Check("ACCESS_161", Standards.WCAG2_0), r => r.Result == ValidationResult.FAILED);
+        }
+
+        [Fact]
+        public void WizardWithAFixThatNeedsNoInputClosesOnNextAndTheFixPasses()
+        {
+            Load("clean");
+            model.GetDoc().GetMetadata().SetDisplayDocTitle(false);
+            ValidationResultObject failed = Check("ACCESS_6").Single(r => r.Result == ValidationResult.FAILED);
+            var wizard = new FixedWizardViewModel(new ResultObject(1, failed, new StandardViewModel()), Fixes(failed));
+            bool closed = false;
+            wizard.RequestClose += (s, e) => closed = true;
+
+            wizard.MoveNextCommand.Execute();
+
+            Assert.True(closed);
+            FixElement chosen = wizard.FixElement;
+            Assert.True(FixObjectFactory.GetFixObject((IFixObject)chosen.FixObject, failed, (UserFixOptions)chosen.UserFixOptions).Fix());
+            Assert.True(model.GetDoc().GetMetadata().IsDisplayDocTitle());
+            Assert.DoesNotContain(Check("ACCESS_6"), r => r.Result == ValidationResult.FAILED);
+        }
+
+        [Fact]
+        public void WizardClosedBeforeTheFixLeavesTheModelUnchanged()
+        {
+            Load("title");
+            ValidationResultObject failed = Check("ACCESS_6").Single(r => r.Result == ValidationResult.FAILED);
+            var wizard = new FixedWizardViewModel(new ResultObject(1, failed, new StandardViewModel()), Fixes(failed));
+            bool closed = false;
+            wizard.RequestClose += (s, e) => closed = true;
+
+            // the fix is chosen and its title typed, then the window is closed
+            Assert.True(wizard.MoveNextCommand.CanExecute());
+            var fix = (IFixObject)wizard.FixElement.FixObject;
+            fix.SetFixParameters(fix.GetFixObjectGuiElements().Single().Label, "Quarterly report");
+
+            Assert.False(closed);
+            Assert.Equal("", model.GetDoc().GetMetadata().GetTitle());
+            Assert.Contains(Check("ACCESS_6"), r => r.Result == ValidationResult.FAILED);
+        }
+
+        [Fact]
+        public void ArticleThreadBeadsArePutInReadingOrder()
+        {
+            // one thread whose second bead is higher on the page than its first
+            Load("clean", xml => xml.Replace("<Threads id='12'/>",
+                "<Threads id='12'><Thread id='90'><Bead id='91' pageNum='0' BBox='0,0,100,100' optional='0'/>" +
+                "<Bead id='92' pageNum='0' BBox='0,200,100,300' optional='0'/></Thread></Threads>"));
+            ValidationResultObject unordered = Check("ACCESS_126").Single(r => r.Result == ValidationResult.USER_VERIFICATION);
+
+            Assert.True(new RemediationServices().ArrangArticleThreadBead(new List<ITag>(), (IBead)unordered.GetElementsWithIssues()[0]));
+
+            Assert.Equal(new[] { 92, 91 }, ((IThread)model.GetDoc().GetThreads().GetFirstChildElement()).Cast<IModelElement>().Select(b => b.GetID()));
+            Assert.Contains(Check("ACCESS_126"), r => r.Result == ValidationResult.PASSED);
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using CyviDor.Model;
+using GarsaNex.LanteTro.PDF.Infrastructure;
+using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
+using GarsaNex.LanteTro.PDF.Infrastructure.Models;
+using GarsaNex.LanteTro.PDF.Result.Result;
+using Microsoft.Practices.Prism.Events;
+using Tests.Validation;
+using Validation;
+using Xunit;
+using Resources = Validation.Properties.Resources;
+
+namespace Tests.Result
+{
+    // The Result panel with no window, on a model loaded from XML. The standards tree and its
+    // selection are the panel's own code. Running the selection (StandardsViewModel.Validator sets
+    // the WPF wait cursor) and listing the results (ResultViewModel builds WPF grid columns and
+    // runs on the WPF dispatcher) need WPF, so the test does with the selected checks what
+    // ResultViewModel.OnValidate does: ValidationManager.ValidateModel, then one ResultObject each.
+    [Collection("validation")]
+    public class ResultPanelTests : IDisposable
+    {
+        readonly ValidationFolder folder;
+        public ResultPanelTests(ValidationFolder folder) { this.folder = folder; }
+
+        // DocumentFactory gets the document as DisplayDoc gives it one; that hand-over needs the host.
+        static void SetDocument(object value) =>
+            typeof(DocumentFactory).GetProperty("Document", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
+
+        public void Dispose() => SetDocument(null);
+
+        static IEnumerable<IStandardViewModel> Tests(IStandardViewModel node) =>
+            node.Profile != null ? new[] { node } : node.Children.SelectMany(Tests);
+
+        [Fact]
+        public void ValidatingAgainstPdfUaListsTheMissingTitleAsFailed()
+        {
+            IModel model = ValidationModel.Load("title", folder.Path + "result-title.xml");
+            DocumentFactory.TheEventAggregator = new EventAggregator();
+            SetDocument(typeof(PDFDocument).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(IDoc) }, null)
+                .Invoke(new object[] { model.GetDoc() }));
+
+            var panel = new StandardsViewModel();
+            IStandardViewModel root = panel.GetStandards.Single();
+            Assert.Equal(new[] { Resources.STRUCTURAL, Resources.ACCESSIBILITY }, root.Children.Select(c => c.Name));
+            IStandardViewModel pdfua = root.Children.SelectMany(c => c.Children).Single(s => s.Name == Resources.PDF_UA_1);
+            pdfua.IsSelected = true;
+            Assert.True(panel.FullValidatorCommand.CanExecute());
+
+            List<IStandardViewModel> checks = root.MultipleSelectionService.SelectedItems.SelectMany(Tests).ToList();
+            List<IValidator> validators = checks.GroupBy(c => c.Validator.sID).Select(g => g.First().Validator).ToList();
+            List<ValidationResultObject> results = folder.Manager.ValidateModel(model, validators, DocumentFactory.TheEventAggregator);
+            int counter = 0;
+            List<ResultObject> failed = results.SelectMany(r => checks.Where(c => c.Validator.sID == r.ValidatorId).Select(c => new ResultObject(++counter, r, c)))
+                .Where(o => o.ValidateResult.Result == ValidationResult.FAILED).ToList();
+
+            ResultObject title = failed.Single(f => f.ValidateResult.ValidatorId == "ACCESS_6");
+            Assert.Equal(Resources.PDF_UA_1, title.StandardName);
+            Assert.False(string.IsNullOrEmpty(title.CheckpointName));
+        }
+    }
+}
