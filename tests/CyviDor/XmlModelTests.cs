@@ -5,6 +5,7 @@ using CyviDor.Model;
 using CyviDor.Model.Impl;
 using CyviDor.Model.Impl.Common;
 using Xunit;
+using static Tests.TestDocument;
 
 namespace Tests.CyviDor
 {
@@ -16,29 +17,18 @@ namespace Tests.CyviDor
 
         public void Dispose() => File.Delete(file);
 
-        static string Tag(int id, string type, string alt, string kids) =>
-            $"<Tag id='{id}' elementType='{type}' tagTypeName='{type}' PdfID='' Title='' Alt='{alt}' ActualText='' E='' Lang='' " +
-            $"hasTitle='0' hasAlt='{(alt == "" ? 0 : 1)}' hasActualText='0' hasE='0' hasLang='0'>{kids}</Tag>";
-
         static string Run(int id, string text) =>
             $"<Text id='{id}'><TextRun id='{id + 1}' pageNum='0' BBox='' optional='0' fontId='-1' renderMode='0' splittable='0' " +
             $"unicodeEncodingIssues='0' numChars='{text.Length}' orientation='Horizontal'>{text}</TextRun></Text>";
 
-        static string Info(string name, int id, int parent, string type = null) =>
-            $"<{name} id='{id}'{(type == null ? "" : $" elementType='{type}'")} flatIndex='0' acrobatParentID='-1' indexWithinAcrobatParent='0' modelParentID='{parent}'/>";
-
         // Doc with metadata, one page, bookmarks (one nested) and Document > H1, P (text runs), Figure (image).
         static readonly string ModelXml =
-            "<Doc id='20' SessionID='s1' numPages='1' filePath='in.pdf' pdfVersion='1.7' layoutMode='0' zoom='0' zoomType='0' rotate='0' hasDefaultOCG='0' hasOCP='0'>" +
-            "<MetaData id='9' hasDocLang='1' isPDFUACompliant='0' hasDispDocTitle='1' hasDCTitle='1' isSection508Compliant='0' isWCAG2Compliant='0' " +
+            Doc + "<MetaData id='9' hasDocLang='1' isPDFUACompliant='0' hasDispDocTitle='1' hasDCTitle='1' isSection508Compliant='0' isWCAG2Compliant='0' " +
             "isOBNERIACompliant='0' isOBNERIA2018Compliant='0' isWCAG2_1Compliant='0' isWCAG2_2Compliant='0' isMarked='1'>" +
             "<Title id='1'>Report</Title><Author id='2'/><Subject id='3'/><Keywords id='4'/><DocLang id='5'>en-US</DocLang>" +
             "<DisplayDocTitle id='6'>1</DisplayDocTitle><Suspects id='7'>0</Suspects><XMP id='8'/></MetaData>" +
-            "<OCConfigs id='10'/><OCConfig id='11' name='' hasName='0' hasAS='0'/><Threads id='12'/><Fonts id='13'/>" +
-            "<Bookmarks id='14'><Bookmark id='30' Type='GoTo' Title='Chapter 1' Dest='[0 /Fit]'>" +
-            "<Bookmark id='31' Type='GoTo' Title='Section 1.1' Dest='[0 /Fit]'/></Bookmark></Bookmarks><RoleMap id='15'/>" +
-            "<UntaggedContent id='17'><Pages id='16'><Page id='23' pageNum='0' Tabs='S' mediaBox='0,0,40108032,51904512' cropBox='' bleedBox='' " +
-            "artBox='' trimBox='' duration='0' hasTransition='0' rotate='0'><Artifacts id='21'/><Annotations id='22'/></Page></Pages></UntaggedContent>" +
+            Configs + "<Bookmarks id='14'><Bookmark id='30' Type='GoTo' Title='Chapter 1' Dest='[0 /Fit]'>" +
+            "<Bookmark id='31' Type='GoTo' Title='Section 1.1' Dest='[0 /Fit]'/></Bookmark></Bookmarks><RoleMap id='15'/>" + Page +
             "<Tags id='18'>" + Tag(24, "Document", "",
                 Tag(25, "H1", "", Run(40, "Title")) + Tag(26, "P", "", Run(42, "Hello")) +
                 Tag(27, "Figure", "A chart", "<Image id='44' pageNum='0' BBox='' optional='0'/>")) + "</Tags>" +
@@ -50,16 +40,7 @@ namespace Tests.CyviDor
             "<pages><Page id='23' pageNum='0'/></pages><rootTagDirectChildren><Tag id='24' elementType='Document'/></rootTagDirectChildren>" +
             "<rootBookmarkDirectChildren><Bookmark id='30'/></rootBookmarkDirectChildren></ModelElementCollections></Doc>";
 
-        static IInternalModelHandler Handler() =>
-            (IInternalModelHandler)ModelHandlerProvider.GetModelHandlerImpl(ModelElementFactoryType.Xml);
-
-        IInternalModel Load(string xml)
-        {
-            if (xml != null) File.WriteAllText(file, xml);
-            IInternalModel model = Handler().GetModelElementFactory().CreateModel();
-            Handler().ReLoadModelFromXmlFile(model, file);
-            return model;
-        }
+        IInternalModel Load(string xml) => TestDocument.Load(file, xml);
 
         [Fact]
         public void LoadedModelReadsBackTypesAttributesAndLinks()

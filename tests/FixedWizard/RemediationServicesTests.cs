@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using CyviDor.Model;
-using CyviDor.Model.Impl;
-using CyviDor.Model.Impl.Common;
 using GarsaNex.LanteTro.PDF.FixedWizard;
 using GarsaNex.LanteTro.PDF.Infrastructure;
-using GarsaNex.LanteTro.PDF.Infrastructure.Models;
 using GarsaNex.LanteTro.PDF.Result.Result;
-using Microsoft.Practices.Prism.Events;
 using Remediation;
 using Tests.Validation;
 using Validation;
@@ -19,7 +14,7 @@ using Xunit;
 namespace Tests.FixedWizard
 {
     // Results fixed through the wizard and its RemediationServices on a model loaded from XML (no
-    // host), then validated again. DocumentFactory gets the document as in tests/Infrastructure.
+    // host), then validated again. DocumentFactory gets the document through tests/Support.
     // The wizard's input steps and the tag fixes (alternate text, table headers) go through WPF
     // types and the Structure panel's view models, which Mono cannot load.
     [Collection("validation")]
@@ -28,28 +23,17 @@ namespace Tests.FixedWizard
         readonly ValidationFolder folder;
         IModel model;
 
-        public RemediationServicesTests(ValidationFolder folder)
-        {
-            this.folder = folder;
-            DocumentFactory.TheEventAggregator = new EventAggregator();
-        }
+        public RemediationServicesTests(ValidationFolder folder) { this.folder = folder; }
 
-        public void Dispose() => SetDocument(null);
-
-        static void SetDocument(PDFDocument value) =>
-            typeof(DocumentFactory).GetProperty("Document", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
+        public void Dispose() => TestDocument.Close();
 
         void Load(string fault, Func<string, string> edit = null)
         {
             string file = folder.Path + "fix-" + fault + ".xml";
             ValidationModel.Load(fault, file);
             if (edit != null) File.WriteAllText(file, edit(File.ReadAllText(file)));
-            var handler = (IInternalModelHandler)ModelHandlerProvider.GetModelHandlerImpl(ModelElementFactoryType.Xml);
-            IInternalModel loaded = handler.GetModelElementFactory().CreateModel();
-            handler.ReLoadModelFromXmlFile(loaded, file);
-            model = loaded;
-            SetDocument((PDFDocument)typeof(PDFDocument).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(IDoc) }, null)
-                .Invoke(new object[] { model.GetDoc() }));
+            model = TestDocument.Load(file);
+            TestDocument.Open(model.GetDoc());
         }
 
         List<ValidationResultObject> Check(string validatorId, Standards standard = Standards.PDF_UA_1) =>

@@ -1,14 +1,8 @@
-using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using CyviDor.Model;
-using CyviDor.Model.Impl;
-using CyviDor.Model.Impl.Common;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Behaviors;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
-using Microsoft.Practices.Prism.Events;
 using MonitoredUndo;
 using Xunit;
 
@@ -17,58 +11,18 @@ namespace Tests.Infrastructure
     // The Infrastructure wrappers over a model loaded from XML with no host. DocumentFactory gets the
     // document the way DisplayDoc gives it one (a PDFDocument over the model's IDoc); only that
     // hand-over, which needs the host, is done here by reflection.
-    public class ElementWrapperTests : IDisposable
+    public class ElementWrapperTests : TestDocument
     {
-        readonly string file = Path.Combine(Path.GetTempPath(), "infra-" + Guid.NewGuid() + ".xml");
-        readonly IDoc doc;
-        readonly PDFDocument document;
-
-        static string Tag(int id, string type, string alt, string kids) =>
-            $"<Tag id='{id}' elementType='{type}' tagTypeName='{type}' PdfID='' Title='' Alt='{alt}' ActualText='' E='' Lang='' " +
-            $"hasTitle='0' hasAlt='{(alt == "" ? 0 : 1)}' hasActualText='0' hasE='0' hasLang='0'>{kids}</Tag>";
-
-        static string Info(string name, int id, int parent, string type = null) =>
-            $"<{name} id='{id}'{(type == null ? "" : $" elementType='{type}'")} flatIndex='0' acrobatParentID='-1' indexWithinAcrobatParent='0' modelParentID='{parent}'/>";
-
         // Document > P, Figure (alternate text), P
         static readonly string ModelXml =
-            "<Doc id='20' SessionID='s1' numPages='1' filePath='in.pdf' pdfVersion='1.7' layoutMode='0' zoom='0' zoomType='0' rotate='0' hasDefaultOCG='0' hasOCP='0'>" +
-            "<MetaData id='9' hasDocLang='0' isPDFUACompliant='0' hasDispDocTitle='0' hasDCTitle='0' isSection508Compliant='0' isWCAG2Compliant='0' " +
-            "isOBNERIACompliant='0' isOBNERIA2018Compliant='0' isWCAG2_1Compliant='0' isWCAG2_2Compliant='0' isMarked='1'>" +
-            "<Title id='1'/><Author id='2'/><Subject id='3'/><Keywords id='4'/><DocLang id='5'/><DisplayDocTitle id='6'>0</DisplayDocTitle><Suspects id='7'>0</Suspects><XMP id='8'/></MetaData>" +
-            "<OCConfigs id='10'/><OCConfig id='11' name='' hasName='0' hasAS='0'/><Threads id='12'/><Fonts id='13'/><Bookmarks id='14'/><RoleMap id='15'/>" +
-            "<UntaggedContent id='17'><Pages id='16'><Page id='23' pageNum='0' Tabs='S' mediaBox='0,0,40108032,51904512' cropBox='' bleedBox='' " +
-            "artBox='' trimBox='' duration='0' hasTransition='0' rotate='0'><Artifacts id='21'/><Annotations id='22'/></Page></Pages></UntaggedContent>" +
-            "<Tags id='18'>" + Tag(24, "Document", "", Tag(25, "P", "", "") + Tag(26, "Figure", "A chart", "") + Tag(27, "P", "", "")) + "</Tags>" +
+            Head + "<RoleMap id='15'/>" + Page + "<Tags id='18'>" + Tag(24, "Document", "", Tag(25, "P", "", "") + Tag(26, "Figure", "A chart", "") + Tag(27, "P", "", "")) + "</Tags>" +
             "<NamedDestinations id='19'/>" +
             "<ModelElementCollections><modelElementInfos>" + Info("Page", 23, 16) + Info("Tag", 24, 18, "Document") +
             Info("Tag", 25, 24, "P") + Info("Tag", 26, 24, "Figure") + Info("Tag", 27, 24, "P") + "</modelElementInfos>" +
             "<tagIDsToDirectChildren><TagID24><Tag id='25' elementType='P'/><Tag id='26' elementType='Figure'/><Tag id='27' elementType='P'/></TagID24></tagIDsToDirectChildren>" +
-            "<pages><Page id='23' pageNum='0'/></pages><rootTagDirectChildren><Tag id='24' elementType='Document'/></rootTagDirectChildren>" +
-            "<rootBookmarkDirectChildren/></ModelElementCollections></Doc>";
+            Tail;
 
-        public ElementWrapperTests()
-        {
-            File.WriteAllText(file, ModelXml);
-            var handler = (IInternalModelHandler)ModelHandlerProvider.GetModelHandlerImpl(ModelElementFactoryType.Xml);
-            IInternalModel model = handler.GetModelElementFactory().CreateModel();
-            handler.ReLoadModelFromXmlFile(model, file);
-            doc = model.GetDoc();
-
-            DocumentFactory.TheEventAggregator = new EventAggregator();
-            document = (PDFDocument)typeof(PDFDocument).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(IDoc) }, null)
-                .Invoke(new object[] { doc });
-            SetDocument(document);
-        }
-
-        static void SetDocument(PDFDocument value) =>
-            typeof(DocumentFactory).GetProperty("Document", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
-
-        public void Dispose()
-        {
-            SetDocument(null);
-            File.Delete(file);
-        }
+        public ElementWrapperTests() : base(ModelXml) { }
 
         StructureElement Root => (StructureElement)document.Structure.Children.Single();
 

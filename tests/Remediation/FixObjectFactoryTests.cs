@@ -8,6 +8,7 @@ using CyviDor.Model.Impl.Common;
 using Remediation;
 using Validation;
 using Xunit;
+using static Tests.TestDocument;
 
 namespace Tests.Remediation
 {
@@ -19,37 +20,19 @@ namespace Tests.Remediation
 
         public void Dispose() => File.Delete(file);
 
-        static string Figure(int id, string alt) =>
-            $"<Tag id='{id}' elementType='Figure' tagTypeName='Figure' PdfID='' Title='' Alt='{alt}' ActualText='' E='' Lang='' " +
-            $"hasTitle='0' hasAlt='{(alt == "" ? 0 : 1)}' hasActualText='0' hasE='0' hasLang='0'><Image id='{id + 20}' pageNum='0' BBox='' optional='0'/></Tag>";
-
-        static string Info(int id, int parent, string type) =>
-            $"<Tag id='{id}' elementType='{type}' flatIndex='0' acrobatParentID='-1' indexWithinAcrobatParent='0' modelParentID='{parent}'/>";
+        static string Figure(int id, string alt) => Tag(id, "Figure", alt, $"<Image id='{id + 20}' pageNum='0' BBox='' optional='0'/>");
 
         // Document > Figure 27 (alt "A chart"), Figure 28 (no alt).
         static readonly string ModelXml =
-            "<Doc id='20' SessionID='s1' numPages='1' filePath='in.pdf' pdfVersion='1.7' layoutMode='0' zoom='0' zoomType='0' rotate='0' hasDefaultOCG='0' hasOCP='0'>" +
-            "<MetaData id='9' hasDocLang='0' isPDFUACompliant='0' hasDispDocTitle='0' hasDCTitle='0' isSection508Compliant='0' isWCAG2Compliant='0' " +
-            "isOBNERIACompliant='0' isOBNERIA2018Compliant='0' isWCAG2_1Compliant='0' isWCAG2_2Compliant='0' isMarked='1'>" +
-            "<Title id='1'/><Author id='2'/><Subject id='3'/><Keywords id='4'/><DocLang id='5'/><DisplayDocTitle id='6'>0</DisplayDocTitle>" +
-            "<Suspects id='7'>0</Suspects><XMP id='8'/></MetaData><OCConfigs id='10'/><Threads id='12'/><Fonts id='13'/><Bookmarks id='14'/><RoleMap id='15'/>" +
-            "<UntaggedContent id='17'><Pages id='16'><Page id='23' pageNum='0' Tabs='S' mediaBox='0,0,40108032,51904512' cropBox='' bleedBox='' " +
-            "artBox='' trimBox='' duration='0' hasTransition='0' rotate='0'><Artifacts id='21'/><Annotations id='22'/></Page></Pages></UntaggedContent>" +
-            "<Tags id='18'><Tag id='24' elementType='Document' tagTypeName='Document' PdfID='' Title='' Alt='' ActualText='' E='' Lang='' " +
-            "hasTitle='0' hasAlt='0' hasActualText='0' hasE='0' hasLang='0'>" + Figure(27, "A chart") + Figure(28, "") + "</Tag></Tags>" +
+            Doc + MetaData + "<OCConfigs id='10'/><Threads id='12'/><Fonts id='13'/><Bookmarks id='14'/><RoleMap id='15'/>" + Page +
+            "<Tags id='18'>" + Tag(24, "Document", "", Figure(27, "A chart") + Figure(28, "")) + "</Tags>" +
             "<NamedDestinations id='19'/><ModelElementCollections><modelElementInfos>" +
-            "<Page id='23' flatIndex='0' acrobatParentID='-1' indexWithinAcrobatParent='0' modelParentID='16'/>" +
-            Info(24, 18, "Document") + Info(27, 24, "Figure") + Info(28, 24, "Figure") + "</modelElementInfos>" +
-            "<tagIDsToDirectChildren><TagID24><Tag id='27' elementType='Figure'/><Tag id='28' elementType='Figure'/></TagID24></tagIDsToDirectChildren>" +
-            "<pages><Page id='23' pageNum='0'/></pages><rootTagDirectChildren><Tag id='24' elementType='Document'/></rootTagDirectChildren>" +
-            "<rootBookmarkDirectChildren/></ModelElementCollections></Doc>";
+            Info("Page", 23, 16) + Info("Tag", 24, 18, "Document") + Info("Tag", 27, 24, "Figure") + Info("Tag", 28, 24, "Figure") + "</modelElementInfos>" +
+            "<tagIDsToDirectChildren><TagID24><Tag id='27' elementType='Figure'/><Tag id='28' elementType='Figure'/></TagID24></tagIDsToDirectChildren>" + Tail;
 
         List<ValidationResultObject> CheckFigures()
         {
-            File.WriteAllText(file, ModelXml);
-            var handler = (IInternalModelHandler)ModelHandlerProvider.GetModelHandlerImpl(ModelElementFactoryType.Xml);
-            IInternalModel model = handler.GetModelElementFactory().CreateModel();
-            handler.ReLoadModelFromXmlFile(model, file);
+            IInternalModel model = Load(file, ModelXml);
 
             // the PDF/UA figure alternative-text check, an internal class of Validation
             var check = (IValidator)Activator.CreateInstance(

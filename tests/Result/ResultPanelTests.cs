@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
 using GarsaNex.LanteTro.PDF.Result.Result;
-using Microsoft.Practices.Prism.Events;
 using Tests.Validation;
 using Validation;
 using Xunit;
@@ -26,11 +24,7 @@ namespace Tests.Result
         readonly ValidationFolder folder;
         public ResultPanelTests(ValidationFolder folder) { this.folder = folder; }
 
-        // DocumentFactory gets the document as DisplayDoc gives it one; that hand-over needs the host.
-        static void SetDocument(object value) =>
-            typeof(DocumentFactory).GetProperty("Document", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
-
-        public void Dispose() => SetDocument(null);
+        public void Dispose() => TestDocument.Close();
 
         static IEnumerable<IStandardViewModel> Tests(IStandardViewModel node) =>
             node.Profile != null ? new[] { node } : node.Children.SelectMany(Tests);
@@ -39,9 +33,7 @@ namespace Tests.Result
         public void ValidatingAgainstPdfUaListsTheMissingTitleAsFailed()
         {
             IModel model = ValidationModel.Load("title", folder.Path + "result-title.xml");
-            DocumentFactory.TheEventAggregator = new EventAggregator();
-            SetDocument(typeof(PDFDocument).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(IDoc) }, null)
-                .Invoke(new object[] { model.GetDoc() }));
+            TestDocument.Open(model.GetDoc()); // as DisplayDoc gives DocumentFactory the document; that hand-over needs the host
 
             var panel = new StandardsViewModel();
             IStandardViewModel root = panel.GetStandards.Single();

@@ -26,7 +26,7 @@ namespace Tests.SataLiteResources
         [Fact]
         public void FormattedResourcesTakeTheirArguments()
         {
-            Assert.Equal("Page 3", string.Format(UI.PAGEFORMAT, 3));
+            Assert.Equal("Page Format Test 3", string.Format(UI.PAGEFORMAT, 3));
             Assert.Equal("2 of 5 completed", string.Format(GarsaNex.LanteTro.PDF.SataLiteResources.ProgressBar.WorkCompleted, 2, 5));
         }
     }

@@ -81,5 +81,15 @@ namespace Tests.Shell
 
             Assert.IsAssignableFrom<IService>(service);
         }
+
+        [Fact]
+        public void EditorLoaderOpensNothingWhenTheLicenceIsRefused()
+        {
+            // Nothing answers at the licence client's configured address, so the licence is refused.
+            new GarsaNex.LanteTro.PDF.UI.Loader().Load(new IntPtr(1));
+
+            Assert.False(GarsaNex.LanteTro.PDF.Infrastructure.Models.DocumentFactory.PDFLicenseManager.IsLicense);
+            Assert.Null(GarsaNex.LanteTro.PDF.Infrastructure.Models.DocumentFactory.STAThread);
+        }
     }
 }

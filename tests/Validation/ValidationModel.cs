@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CyviDor.Model;
-using CyviDor.Model.Impl;
-using CyviDor.Model.Impl.Common;
+using static Tests.TestDocument;
 
 namespace Tests.Validation
 {
@@ -11,23 +10,16 @@ namespace Tests.Validation
     // on request, and loads it through the Xml model handler.
     static class ValidationModel
     {
-        public static IModel Load(string fault, string file)
-        {
-            File.WriteAllText(file, Xml(fault));
-            var handler = (IInternalModelHandler)ModelHandlerProvider.GetModelHandlerImpl(ModelElementFactoryType.Xml);
-            IInternalModel model = handler.GetModelElementFactory().CreateModel();
-            handler.ReLoadModelFromXmlFile(model, file);
-            return model;
-        }
+        public static IModel Load(string fault, string file) => TestDocument.Load(file, Xml(fault));
 
         static string Xml(string fault)
         {
             int id = 100;
-            var infos = new List<string> { "<Page id='23' flatIndex='0' acrobatParentID='-1' indexWithinAcrobatParent='0' modelParentID='16'/>" };
+            var infos = new List<string> { Info("Page", 23, 16) };
             string Tag(string type, string kids, string alt = "")
             {
                 int tagId = ++id;
-                infos.Add($"<Tag id='{tagId}' elementType='{type}' flatIndex='0' acrobatParentID='-1' indexWithinAcrobatParent='0' modelParentID='18'/>");
+                infos.Add(Info("Tag", tagId, 18, type));
                 return $"<Tag id='{tagId}' elementType='{type}' tagTypeName='{type}' PdfID='' Title='' Alt='{alt}' ActualText='' E='' Lang='' hasTitle='0' " +
                     $"hasAlt='{(alt == "" ? 0 : 1)}' hasActualText='0' hasE='0' hasLang='0' BBox='0,0,100,100' Placement='Block' Scope='Column' hasScope='1'>{kids}</Tag>";
             }
