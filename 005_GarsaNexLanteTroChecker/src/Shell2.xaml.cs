@@ -24,7 +24,7 @@ namespace GarsaNex.LanteTro.Checker
     /// Interaction logic for Shell2.xaml
     /// </summary>
     [Export]
-    public partial class Shell2
+    public partial class Shell2 : IShell
     {
         private Transform dpiTransform;
 
@@ -42,6 +42,8 @@ namespace GarsaNex.LanteTro.Checker
 
             // The static instance points to the most recently constructed Shell2.
             GetInstance = this;
+            // The shared ShellViewModel reaches the running shell through the editor's static.
+            GarsaNex.LanteTro.PDF.UI.Shell2.GetInstance = this;
 
             var highlightColor = CheckerAppConfig.GetUserSettings("ColorHighlight");
             // An empty setting means no colour has been stored yet, so the resource default is
@@ -153,7 +155,14 @@ namespace GarsaNex.LanteTro.Checker
             GC.SuppressFinalize(this);
         }
 
-        internal void LoadLayout()
+        // The checker's ribbon has no Insert Tags tab: no Sticky or Individual Parents buttons, no
+        // tag menus to close and no tag toggle buttons, so these answer as unchecked and do nothing.
+        public bool IsStickyChecked => false;
+        public bool IsIndividualParentsChecked => false;
+        public void CloseAllMenus() { }
+        public void ToggleButtonChecked(object sender) { }
+
+        public void LoadLayout()
         {
             //try to preserve any previous user layout arrangements
             var layOut = CheckerAppConfig.GetUserSettings("Layouts").Trim();

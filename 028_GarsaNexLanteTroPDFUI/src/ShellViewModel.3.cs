@@ -272,7 +272,7 @@ namespace GarsaNex.LanteTro.PDF.UI
                     // Any other value builds nothing but still moves focus.
                     string selectedType = obj.ToString();
                     // Nothing is generated while the sticky button is checked.
-                    if (!string.IsNullOrEmpty(selectedType) && Shell2.GetInstance != null && !Shell2.GetInstance.StickyButtonToggled.IsChecked.GetValueOrDefault())
+                    if (!string.IsNullOrEmpty(selectedType) && Shell2.GetInstance != null && !Shell2.GetInstance.IsStickyChecked)
                     {
                         List<GarsaNex.LanteTro.PDF.Infrastructure.BasicElement> lstBasic = new List<GarsaNex.LanteTro.PDF.Infrastructure.BasicElement>();
                         List<PropertyTools.IDragSource> _lstDragSourcefromPhysical = null;

@@ -323,7 +323,7 @@ namespace GarsaNex.LanteTro.PDF.UI
 
 					// With the sticky button checked but an empty physical selection list, neither
 					// branch runs and no tag is created.
-					if (Shell2.GetInstance.StickyButtonToggled.IsChecked == true && IsListOfTagsNotEmpty)
+					if (Shell2.GetInstance.IsStickyChecked && IsListOfTagsNotEmpty)
 					{
 						using (new UndoBatch(Document, SataLiteResources.Operations.InsertTag, false))
 						{
@@ -369,7 +369,7 @@ namespace GarsaNex.LanteTro.PDF.UI
 							}
 						}
 					}
-					else if (Shell2.GetInstance.StickyButtonToggled.IsChecked != true)
+					else if (!Shell2.GetInstance.IsStickyChecked)
 					{
 						if (StructureElementAbstractViewModel.CreateTagCommand.CanExecute(tag))
 							StructureElementAbstractViewModel.CreateTagCommand.Execute(tag);
@@ -401,8 +401,8 @@ namespace GarsaNex.LanteTro.PDF.UI
 							// The last selected item after the operation is used as the parent for
 							// the untagged items.
 							var newparent = _lastSelectedTag.MultipleSelectionService.SelectedItems.LastOrDefault();
-							if (newparent != null && Shell2.GetInstance != null && Shell2.GetInstance.IndividualParentsNormal.IsChecked != true &&
-								Shell2.GetInstance.IndividualParentsToggled.IsChecked != true)
+							if (newparent != null && Shell2.GetInstance != null &&
+								!Shell2.GetInstance.IsIndividualParentsChecked)
 							{
 								// Untagged items are added under the new parent only when the
 								// physical selection list was empty.

@@ -35,7 +35,7 @@ using TextBox = System.Windows.Controls.TextBox;
 namespace GarsaNex.LanteTro.PDF.UI
 {
     [Export]
-    public partial class Shell2 : Window
+    public partial class Shell2 : Window, IShell
     {
         private const string REGION = "Region";
         private string _activePanel = string.Empty;
@@ -45,9 +45,12 @@ namespace GarsaNex.LanteTro.PDF.UI
         public IEventAggregator EventAggregator { get; private set; }
         /// <summary>
         /// Set by each constructor call, so it refers to the last Shell2 built. It is cleared in
-        /// the finalizer.
+        /// the finalizer. The checker's Shell2 sets it too, for the ShellViewModel it shares.
         /// </summary>
-        public static Shell2 GetInstance { get; private set; }
+        public static IShell GetInstance { get; set; }
+
+        public bool IsStickyChecked => StickyButtonToggled.IsChecked == true;
+        public bool IsIndividualParentsChecked => IndividualParentsNormal.IsChecked == true || IndividualParentsToggled.IsChecked == true;
 
         public Shell2()
         {
@@ -324,7 +327,7 @@ namespace GarsaNex.LanteTro.PDF.UI
         /// instead, which is the custom tag text. Unchecking sends an empty tag, which clears the
         /// active tag.
         /// </summary>
-        internal void ToggleButtonChecked(object sender)
+        public void ToggleButtonChecked(object sender)
         {
             ActionLogger.GetInstance.Log("LanteTro Editor", "Shell2", "buttonTag_Checked", "Begin");
             var tag = string.Empty;
@@ -378,7 +381,7 @@ namespace GarsaNex.LanteTro.PDF.UI
         /// The saved layout is applied first. Without advanced mode, SearchTag and FindReplace are
         /// then closed even if the layout restored them.
         /// </summary>
-        internal void LoadLayout()
+        public void LoadLayout()
         {
             ActionLogger.GetInstance.Log("LanteTro Editor", "Shell2", "LoadLayout", "Begin");
             string layout = AppConfig.GetUserSettings("Layouts").Trim();
