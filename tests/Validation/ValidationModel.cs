@@ -39,10 +39,10 @@ namespace Tests.Validation
                 $"<MetaData id='9' hasDocLang='{(lang == "" ? 0 : 1)}' isPDFUACompliant='1' hasDispDocTitle='1' hasDCTitle='{(title == "" ? 0 : 1)}' isSection508Compliant='0' " +
                 "isWCAG2Compliant='0' isOBNERIACompliant='0' isOBNERIA2018Compliant='0' isWCAG2_1Compliant='0' isWCAG2_2Compliant='0' isMarked='1'>" +
                 $"<Title id='1'>{title}</Title><Author id='2'>Ann</Author><Subject id='3'>Sales</Subject><Keywords id='4'>sales</Keywords><DocLang id='5'>{lang}</DocLang>" +
-                "<DisplayDocTitle id='6'>1</DisplayDocTitle><Suspects id='7'>0</Suspects><XMP id='8'>&lt;x:xmpmeta/&gt;</XMP></MetaData>" +
+                $"<DisplayDocTitle id='6'>{(fault == "metadata" ? 0 : 1)}</DisplayDocTitle><Suspects id='7'>0</Suspects><XMP id='8'>&lt;x:xmpmeta/&gt;</XMP></MetaData>" +
                 "<OCConfigs id='10'/><OCConfig id='11' name='' hasName='0' hasAS='0'/><Threads id='12'/><Fonts id='13'>" +
                 "<TrueTypeFont id='50' name='Arial' size='12' textSize='12' sizeFloat='12' textSizeFloat='12' scaledSize='12' encoding='WinAnsiEncoding' bold='0' italic='0' " +
-                "color='0' smallCaps='0' allCaps='0' isEmbedded='1' subtype='TrueType' toUnicode='' symbolic='0' encodingTypeName='' encodingEntry='' fontDescriptor='' baseFont='Arial'/>" +
+                $"color='0' smallCaps='0' allCaps='0' isEmbedded='{(fault == "font" ? 0 : 1)}' subtype='TrueType' toUnicode='' symbolic='0' encodingTypeName='' encodingEntry='' fontDescriptor='' baseFont='Arial'/>" +
                 "</Fonts><Bookmarks id='14'/><RoleMap id='15'/><UntaggedContent id='17'><Pages id='16'><Page id='23' pageNum='0' Tabs='S' mediaBox='0,0,40108032,51904512' " +
                 "cropBox='' bleedBox='' artBox='' trimBox='' duration='0' hasTransition='0' rotate='0'><Artifacts id='21'/><Annotations id='22'/></Page></Pages></UntaggedContent>" +
                 $"<Tags id='18'>{tags}</Tags><NamedDestinations id='19'/><ModelElementCollections><modelElementInfos>{string.Concat(infos)}</modelElementInfos>" +
