@@ -162,11 +162,11 @@ namespace Validation
         }
 
         /// <summary>
-        /// True for the standard structure types, Document to WP.
+        /// True for the standard structure types, as the model defines them.
         /// </summary>
         public static bool IsStandardTagType(ElementType type)
         {
-            return type >= ElementType.Document && type <= ElementType.WP;
+            return ModelUtil.IsStandardTagType(type);
         }
 
         /// <summary>
