@@ -1,7 +1,7 @@
 using System.Resources;
 
-// Resource classes of the SataLiteResources namespace that only Infrastructure reads and that 004
-// does not hold; their .resx files sit beside this file and are embedded under these base names.
+// Resource classes that Infrastructure reads and that had no Designer file; their .resx files sit
+// beside this file and are embedded under these base names.
 namespace GarsaNex.LanteTro.PDF.SataLiteResources
 {
     public class Exceptions

@@ -14,7 +14,7 @@ namespace Tests.SataLiteResources
         {
             var classes = typeof(Enums).Assembly.GetTypes()
                 .Where(t => t.GetProperty("ResourceManager") != null).ToList();
-            Assert.Equal(12, classes.Count);
+            Assert.Equal(14, classes.Count);
             foreach (var t in classes)
             {
                 var rm = (ResourceManager)t.GetProperty("ResourceManager").GetValue(null);
