@@ -12,10 +12,17 @@ namespace Tests.LoggerLibraryTests
         readonly string original = File.ReadAllText(ConfigPath);
         readonly string logFile = Path.Combine(Path.GetTempPath(), "actionlogger-" + Guid.NewGuid() + ".txt");
 
-        // The logger reads its own .dll.config once, when the singleton is made.
+        // The logger reads its own .dll.config once, when the singleton is made. Mono may still
+        // hold the file the last logger read, so each version is written as a new file.
+        static void WriteConfig(string text)
+        {
+            File.Delete(ConfigPath);
+            File.WriteAllText(ConfigPath, text);
+        }
+
         ActionLogger LoggerWith(string verbose)
         {
-            File.WriteAllText(ConfigPath, original
+            WriteConfig(original
                 .Replace("<value>False</value>", "<value>" + verbose + "</value>")
                 .Replace("<value></value>", "<value>" + logFile + "</value>"));
             typeof(ActionLogger).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -24,7 +31,7 @@ namespace Tests.LoggerLibraryTests
 
         public void Dispose()
         {
-            File.WriteAllText(ConfigPath, original);
+            WriteConfig(original);
             typeof(ActionLogger).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             File.Delete(logFile);
         }
