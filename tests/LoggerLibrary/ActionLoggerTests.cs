@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using LoggerLibrary;
@@ -20,19 +21,30 @@ namespace Tests.LoggerLibraryTests
             File.WriteAllText(ConfigPath, text);
         }
 
+        // A logger that is collected clears the static lock of every logger in its finalizer, so the
+        // loggers these tests set aside are kept alive.
+        static readonly List<ActionLogger> setAside = new List<ActionLogger>();
+
+        static void ResetLogger()
+        {
+            FieldInfo instance = typeof(ActionLogger).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
+            setAside.Add((ActionLogger)instance.GetValue(null));
+            instance.SetValue(null, null);
+        }
+
         ActionLogger LoggerWith(string verbose)
         {
             WriteConfig(original
                 .Replace("<value>False</value>", "<value>" + verbose + "</value>")
                 .Replace("<value></value>", "<value>" + logFile + "</value>"));
-            typeof(ActionLogger).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            ResetLogger();
             return ActionLogger.GetInstance;
         }
 
         public void Dispose()
         {
             WriteConfig(original);
-            typeof(ActionLogger).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            ResetLogger();
             File.Delete(logFile);
         }
 
