@@ -11,6 +11,7 @@ namespace Tests.LoggerLibraryTests
     {
         static readonly string ConfigPath = typeof(ActionLogger).Assembly.Location + ".config";
         readonly string original = File.ReadAllText(ConfigPath);
+        const string Library = "ActionLoggerTests";
         readonly string logFile = Path.Combine(Path.GetTempPath(), "actionlogger-" + Guid.NewGuid() + ".txt");
 
         // The logger reads its own .dll.config once, when the singleton is made. Mono may still
@@ -36,7 +37,10 @@ namespace Tests.LoggerLibraryTests
         {
             WriteConfig(original
                 .Replace("<value>False</value>", "<value>" + verbose + "</value>")
-                .Replace("<value></value>", "<value>" + logFile + "</value>"));
+                .Replace("<value></value>", "<value>" + logFile + "</value>")
+                // Other tests' background threads log too; only this library's lines pass.
+                .Replace("</LoggerLibrary.Properties.Settings>",
+                    "<setting name=\"includedBinary\" serializeAs=\"String\"><value>" + Library + "</value></setting></LoggerLibrary.Properties.Settings>"));
             ResetLogger();
             return ActionLogger.GetInstance;
         }
@@ -51,15 +55,15 @@ namespace Tests.LoggerLibraryTests
         [Fact]
         public void VerboseLogWritesTheLineToTheConfiguredFile()
         {
-            LoggerWith("True").Log("CyviDor", "ModelBuilder", "BuildModel", "Begin");
-            Assert.Contains("Library: CyviDor Class: ModelBuilder Method: BuildModel Message: Begin", File.ReadAllText(logFile));
+            LoggerWith("True").Log(Library, "ModelBuilder", "BuildModel", "Begin");
+            Assert.Contains("Library: " + Library + " Class: ModelBuilder Method: BuildModel Message: Begin", File.ReadAllText(logFile));
         }
 
         [Fact]
         public void ExcludedClassAndQuietLogWriteNothing()
         {
-            LoggerWith("True").Log("CyviDor", "IntegrityValidator", "ValidateIntegrity", "Begin");
-            LoggerWith("False").Log("CyviDor", "ModelBuilder", "BuildModel", "Begin");
+            LoggerWith("True").Log(Library, "IntegrityValidator", "ValidateIntegrity", "Begin");
+            LoggerWith("False").Log(Library, "ModelBuilder", "BuildModel", "Begin");
             Assert.False(File.Exists(logFile));
         }
     }
