@@ -183,13 +183,22 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 throw new ArgumentNullException("eventAggregator");
             }
 
-            // isInitialization is raised while the root and its handlers are built so that changes
-            // made during setup are not treated as user edits; it is lowered again only inside the
-            // document branch below.
-            StructureElementAbstractViewModel.isInitialization++;
+            // The panel is made before the shell opens the document, so the tree is built once
+            // DocumentFactory publishes it.
+            DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<PDFDocument>>().Subscribe(this.OnDocumentOpened);
+            this.OnDocumentOpened(DocumentFactory.GetDocument());
 
-            if (DocumentFactory.GetDocument() != null)
+            ActionLogger.GetInstance.Log("Structure", "StructureViewModel", "StructureViewModel", "Finish");
+        }
+
+        private void OnDocumentOpened(PDFDocument document)
+        {
+            if (document != null)
             {
+                // isInitialization is raised while the root and its handlers are built so that
+                // changes made during setup are not treated as user edits.
+                StructureElementAbstractViewModel.isInitialization++;
+
                 tagRoot = new TagsRootViewModel(DocumentFactory.GetDocument().Structure);
 
                 this.ConfirmationRequest = tagRoot.ConfirmationRequest;
@@ -224,9 +233,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 // Undo history for this document is cleared after setup, so building the tree can
                 // never be undone back to an empty state.
                 MonitoredUndo.UndoService.Current[DocumentFactory.GetDocument()].Clear();
+                this.RaisePropertyChanged(() => this.TreeRoot);
             }
-
-            ActionLogger.GetInstance.Log("Structure", "StructureViewModel", "StructureViewModel", "Finish");
         }
 
         /// <summary>

@@ -54,14 +54,17 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 			this.ConfirmationRequest = new InteractionRequest<Confirmation>();
 			ExpandandCollapsedCommand = new DelegateCommand<object>(ExpandandCollapseTag, CanExpandandCollapseTag);
 			cutList = new List<IDragSource>();
-			var document = DocumentFactory.GetDocument();
-			// Without a document, the commands exist but pageRoot stays null. Later code that
-			// reads pageRoot must allow for that.
+			// The panel is made before the shell opens the document, so the tree is built once
+			// DocumentFactory publishes it; until then pageRoot stays null.
+			DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<PDFDocument>>().Subscribe(OnDocumentOpened);
+			OnDocumentOpened(DocumentFactory.GetDocument());
+			ActionLogger.GetInstance.Log("Untagged", "UntaggedViewModel", "UntaggedViewModel", "Finish");
+		}
+
+		private void OnDocumentOpened(PDFDocument document)
+		{
 			if (document == null)
-			{
-				ActionLogger.GetInstance.Log("Untagged", "UntaggedViewModel", "UntaggedViewModel", "Finish");
 				return;
-			}
 
 			// While isInitialization is true, the tree is built as initial load and not as user
 			// edits.
@@ -96,7 +99,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 			ContainerViewModel.isInitialization = false;
             // Clear Undo stack when initial list is completed.
             UndoService.Current[document].Clear();
-			ActionLogger.GetInstance.Log("Untagged", "UntaggedViewModel", "UntaggedViewModel", "Finish");
+			RaisePropertyChanged(() => TreeRoot);
 		}
 
 		#endregion Constructor
