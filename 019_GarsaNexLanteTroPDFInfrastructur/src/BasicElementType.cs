@@ -11,8 +11,6 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
         XObject,
         Shading,
         FormXObject,
-        Image,
-        TextLine,
-        ListItem
+        Image
     }
 }

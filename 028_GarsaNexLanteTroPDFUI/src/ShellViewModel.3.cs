@@ -368,9 +368,9 @@ namespace GarsaNex.LanteTro.PDF.UI
                         }
                         else if (selectedType == "List")
                         {
-                            // A list is built only from text lines, list items and images;
-                            // everything else selected is dropped.
-                            lstBasic = lstBasic.Where(b => b.Type == GarsaNex.LanteTro.PDF.Infrastructure.BasicElementType.TextLine || b.Type == GarsaNex.LanteTro.PDF.Infrastructure.BasicElementType.ListItem || b.Type == GarsaNex.LanteTro.PDF.Infrastructure.BasicElementType.Image).ToList();
+                            // A list is built only from text runs and images; everything else
+                            // selected is dropped.
+                            lstBasic = lstBasic.Where(b => b.Type == GarsaNex.LanteTro.PDF.Infrastructure.BasicElementType.Textrun || b.Type == GarsaNex.LanteTro.PDF.Infrastructure.BasicElementType.Image).ToList();
                             if (lstBasic.Count > 0)
                                 ListViewModel.CreateListFormSelection(lstBasic, _lastSelectedTag, _lstStructuerViewModels);
                         }
