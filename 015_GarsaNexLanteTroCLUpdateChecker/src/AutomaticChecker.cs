@@ -75,14 +75,14 @@ namespace GarsaNex.LanteTro.CLUpdateChecker {
       if (!settingPath.EndsWith("\\")) settingPath += "\\";
       string fullPath = string.Empty;
       if (PDFBuildNo >= 13)
-        fullPath = settingPath + "GarsaNex\\CommonLook PDF\\";
+        fullPath = settingPath + "GarsaNex\\LanteTro PDF\\";
       else
-        fullPath = settingPath + "GarsaNex\\CommonLook GlobalAccess\\";
+        fullPath = settingPath + "GarsaNex\\LanteTro GlobalAccess\\";
       
       fullPath += "Setting.xml";
       // A missing settings file means automatic update is off.
       if (!string.IsNullOrWhiteSpace(fullPath) && File.Exists(fullPath)) {
-        xmlSettingsDocument = new XmlSettingDocument("CommonLookPDF", fullPath);
+        xmlSettingsDocument = new XmlSettingDocument("LanteTroPDF", fullPath);
         string update = string.Empty;
         xmlSettingsDocument.GetAutomaticUpdate(out update);
         // Any value that does not parse as a boolean, including an empty one, leaves
@@ -105,11 +105,11 @@ namespace GarsaNex.LanteTro.CLUpdateChecker {
 
       string settingPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
       if (!settingPath.EndsWith("\\")) settingPath += "\\";
-      string fullPath = settingPath + "GarsaNex\\CommonLook PDF Validator\\";
+      string fullPath = settingPath + "GarsaNex\\LanteTro PDF Validator\\";
       
       fullPath += "Setting.xml";
       if (!string.IsNullOrWhiteSpace(fullPath) && File.Exists(fullPath)) {
-        xmlSettingsDocument = new XmlSettingDocument("CommonLookPDF", fullPath);
+        xmlSettingsDocument = new XmlSettingDocument("LanteTroPDF", fullPath);
         string update = string.Empty;
         xmlSettingsDocument.GetAutomaticUpdate(out update);
         Boolean.TryParse(update, out automaticUpdate);

@@ -32,10 +32,10 @@ namespace GarsaNex.LanteTro.CLUpdateManager
             ActionLogger.GetInstance.Log("CLUpdateManager", "UpdateManager", "UpdateManager", "Begin");
             _viewModel = viewModel;
             _isPDF = !string.IsNullOrEmpty(productId);
-            // The same Setting.xml folders as the view model reads.
+            // The same Setting.xml paths as the licence manager and the view model build.
             string folder = !_isPDF ? @"GarsaNex\LanteTro PDF Validator\"
                 : viewModel.PDFBuildNo >= 13 ? @"GarsaNex\LanteTro PDF\" : @"GarsaNex\LanteTro GlobalAccess\";
-            string settingFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), folder + "Setting.xml");
+            string settingFile = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData).TrimEnd('\\') + @"\" + folder + "Setting.xml";
             string updateURL = null;
             if (File.Exists(settingFile))
                 new XmlSettingDocument(productTitle, settingFile).GetUpdateURL(out updateURL);

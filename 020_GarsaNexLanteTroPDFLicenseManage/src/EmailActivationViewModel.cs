@@ -134,7 +134,7 @@ namespace GarsaNex.LanteTro.PDF.LicenseManager
             {
                 if (settingFile == null && !string.IsNullOrWhiteSpace(SettingsFilePath) && System.IO.File.Exists(SettingsFilePath))
                 {
-                    settingFile = new XmlSettingDocument("CommonLookPDF", SettingsFilePath);
+                    settingFile = new XmlSettingDocument("LanteTroPDF", SettingsFilePath);
                 }
                 return settingFile;
             }
@@ -153,7 +153,7 @@ namespace GarsaNex.LanteTro.PDF.LicenseManager
 
                     if (!tempFilePath.EndsWith("\\")) tempFilePath += "\\";
 
-                    tempFilePath += "GarsaNex\\CommonLook PDF\\";
+                    tempFilePath += "GarsaNex\\LanteTro PDF\\";
 
                     settingsFilePath = tempFilePath + "Setting.xml";
 

@@ -28,14 +28,14 @@ namespace GarsaNex.LanteTro.PDF.LicenseManager
             {
                 // The default path is built once and cached; a path passed to the constructor is
                 // used as given. For example, "C:\ProgramData" becomes
-                // "C:\ProgramData\GarsaNex\CommonLook PDF\Setting.xml".
+                // "C:\ProgramData\GarsaNex\LanteTro PDF\Setting.xml".
                 if (string.IsNullOrEmpty(_fileName))
                 {
                     string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
                     // Appending the separator only when it is missing keeps the path free of a
                     // doubled backslash.
                     if (!path.EndsWith(@"\")) path += @"\";
-                    path += @"GarsaNex\CommonLook PDF\";
+                    path += @"GarsaNex\LanteTro PDF\";
                     _fileName = path + "Setting.xml";
                 }
                 return _fileName;
