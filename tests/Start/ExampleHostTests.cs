@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Xunit;
 
 namespace Tests.Start
@@ -18,6 +20,22 @@ namespace Tests.Start
                 .Except(exports.Keys));
             // The bridge reports no active document, so InsertSpaces returns before any tool or dialog.
             Assert.Equal(0, ExampleHost.Exports.Call(exports["InsertSpaces"], new IntPtr(1)));
+        }
+
+        static string RepoFile(string relative, [CallerFilePath] string here = "") =>
+            Path.Combine(Path.GetDirectoryName(here), "..", "..", relative);
+
+        /// <summary>
+        /// The update checker starts the update manager from its own folder: wherever the host's
+        /// build puts the checker (its folder and the loaders' product folders), the manager is there.
+        /// </summary>
+        [Fact]
+        public void UpdateManagerLiesBesideTheUpdateCheckerInTheHostsFolders()
+        {
+            var checkers = Directory.GetFiles(RepoFile("example/bin/Debug"), "GarsaNex.LanteTro.CLUpdateChecker.dll", SearchOption.AllDirectories);
+
+            Assert.Equal(3, checkers.Length);
+            Assert.All(checkers, c => Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(c), "GarsaNex.LanteTro.CLUpdateManager.exe")), c));
         }
     }
 }
