@@ -757,8 +757,7 @@ namespace GarsaNex.LanteTro.PDF.Loader
 
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "setAppDomainSetup", "Begin");
 
-            // SetupInformation returns a copy; the domain's own base is set through SetData.
-            AppDomain.CurrentDomain.SetData("APPBASE", System.IO.Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "CommonLook Update Manager"));
+            AppDomain.CurrentDomain.SetupInformation.ApplicationBase = System.IO.Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "CommonLook Update Manager");
 
             LoggerLibrary.ActionLogger.GetInstance.Log("Loader", "UnmanagedExports", "setAppDomainSetup", "Finish");
         }

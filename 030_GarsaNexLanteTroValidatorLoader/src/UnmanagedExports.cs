@@ -69,10 +69,10 @@ namespace GarsaNex.LanteTro.Validator.Loader
 
         private static void SetAppDomainSetup()
         {
-            // SetupInformation returns a copy; the domain's own base is set through SetData. The
+            // Changing ApplicationBase after the domain has started may not affect probing; the
             // update window relies on this path holding the update manager's files.
-            AppDomain.CurrentDomain.SetData("APPBASE",
-                System.IO.Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase, UpdateManager));
+            AppDomain.CurrentDomain.SetupInformation.ApplicationBase =
+                System.IO.Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase, UpdateManager);
         }
 
         [DllExport("Init", CallingConvention.StdCall)]
