@@ -29,6 +29,41 @@ namespace Tests.Result
         static IEnumerable<IStandardViewModel> Tests(IStandardViewModel node) =>
             node.Profile != null ? new[] { node } : node.Children.SelectMany(Tests);
 
+        // The checks the standards tree offers below the named standard, in both branches.
+        static List<IStandardViewModel> Checks(StandardsViewModel panel, string standard) =>
+            panel.GetStandards.Single().Children.SelectMany(c => c.Children).Where(s => s.Name == standard).SelectMany(Tests).ToList();
+
+        [Fact]
+        public void PdfUaLinkAnnotationCheckIsReachedFromTheStandardsTree()
+        {
+            IModel model = ValidationModel.Load("link", folder.Path + "result-link.xml");
+            TestDocument.Open(model.GetDoc());
+
+            IValidator links = Checks(new StandardsViewModel(), Resources.PDF_UA_1).Select(c => c.Validator).Single(v => v.GetType().Name == "PDFUALinkAnnotationsStructural");
+            Assert.Contains(folder.Manager.ValidateModel(model, new List<IValidator> { links }, null), r => r.Result == ValidationResult.FAILED);
+        }
+
+        // ResultViewModel.DocumentCompliantFlag (which Mono cannot load: the view model builds WPF
+        // grid columns) marks a standard compliant when each of its rows reads Passed or Not
+        // Applicable (or Warning, by a setting) and every validator of the standard gave a row.
+        [Fact]
+        public void EveryPdfUaValidatorGivesARowAndNotApplicableRowsReadAsTheComplianceRuleExpects()
+        {
+            IModel model = ValidationModel.Load("clean", folder.Path + "result-clean.xml");
+            TestDocument.Open(model.GetDoc());
+
+            List<IStandardViewModel> checks = Checks(new StandardsViewModel(), Resources.PDF_UA_1);
+            List<IValidator> validators = checks.GroupBy(c => c.Validator.sID).Select(g => g.First().Validator).ToList();
+            int counter = 0;
+            List<ResultObject> rows = folder.Manager.ValidateModel(model, validators, DocumentFactory.TheEventAggregator)
+                .SelectMany(r => checks.Where(c => c.Validator.sID == r.ValidatorId).Select(c => new ResultObject(++counter, r, c))).ToList();
+
+            Assert.Equal(folder.Manager.GetValidatorsForStandard(Standards.PDF_UA_1).Count, rows.GroupBy(r => r.ValidateResult.ValidatorId).Count());
+            List<ResultObject> notApplicable = rows.Where(r => r.ValidateResult.Result == ValidationResult.NOT_APPLICABLE).ToList();
+            Assert.NotEmpty(notApplicable);
+            Assert.All(notApplicable, r => Assert.Equal("Not Applicable", r.ValidationResultString));
+        }
+
         [Fact]
         public void ValidatingAgainstPdfUaListsTheMissingTitleAsFailed()
         {

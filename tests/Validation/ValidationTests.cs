@@ -66,6 +66,27 @@ namespace Tests.Validation
             Assert.True(Fails(Validate(standard, fault), validatorId));
         }
 
+        // Classes that were written with another class's check id; each is registered and runs for
+        // its own standard under an id of its own.
+        [Fact]
+        public void ClassesThatSharedACheckIdEachRunForTheirStandard()
+        {
+            IModel model = ValidationModel.Load("clean", folder.Path + "shared-ids.xml");
+            var classes = new (string, Standards)[] {
+                ("UntaggedElementsAccessibility", Standards.S508), ("WidgetAnnotationsTooltipOrAlt", Standards.S508), ("WCAG2Orientation", Standards.WCAG2_1),
+                ("OBNERIA21_CorrectContents", Standards.OBNERIA_2021), ("OBNERIA21_EmbedFiles", Standards.OBNERIA_2021), ("OBNERIA21_FormValidationErrors", Standards.OBNERIA_2021),
+                ("OBNERIA21_InputErrorDetected", Standards.OBNERIA_2021), ("OBNERIA21_UserChangeDeleteData", Standards.OBNERIA_2021),
+                ("OBNERIA21_ScriptBeepAccessibility", Standards.OBNERIA_2021), ("OBNERIA21_FiguresUsePatterns", Standards.OBNERIA_2021),
+                ("OBNERIA21_OBNERIATooltipsContainRequirements", Standards.OBNERIA_2021), ("OBNERIA21_RelatedFormsTooltips", Standards.OBNERIA_2018),
+                ("OBNERIATooltipsContainRequirements", Standards.OBNERIA_2018), ("WCAG22_SpecificCharactersInputError", Standards.WCAG2_2) };
+            foreach (var (name, standard) in classes)
+            {
+                IValidator validator = folder.Manager.GetValidatorsForStandard(standard).Single(v => v.GetType().Name == name);
+                Assert.Same(validator, folder.Manager.GetValidatorForID(validator.sID));
+                Assert.Contains(folder.Manager.ValidateModel(model, new List<IValidator> { validator }, null), r => r.ValidatorId == validator.sID);
+            }
+        }
+
         [Fact]
         public void ReportNamesEachFailedCheckAndMatterhornXmlIsWritten()
         {

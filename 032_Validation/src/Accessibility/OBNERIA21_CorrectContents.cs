@@ -22,7 +22,7 @@ namespace Validation.Accessibility
             {
                 Initialized = true;
 
-                _id = "ACCESS_252";
+                _id = "ACCESS_349";
 
                 getMethod = null;
 

@@ -22,7 +22,7 @@ namespace Validation.Accessibility
             {
                 Initialized = true;
 
-                _id = "ACCESS_252";
+                _id = "ACCESS_350";
 
                 // No elements are collected, because Validate ignores the model.
                 getMethod = null;

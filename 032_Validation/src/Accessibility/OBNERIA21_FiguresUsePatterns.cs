@@ -36,9 +36,11 @@ namespace Validation.Accessibility
             if (!Initialized)
             {
                 Initialized = true;
-                _id = "ACCESS_98";
+                _id = "ACCESS_346";
 
                 getMethod = ValidationUtilities.GetImages;
+                // Validate reads this setting, so it needs a value before any configuration is loaded.
+                GenerateDetailedLog = true;
 
                 PassedMessage = Validation.Properties.Resources.FIGURES_ALT_PASSED;
                 NotApplicableMessage = Validation.Properties.Resources.FIGURES_ALT_NOT_APPLICABLE;

@@ -37,7 +37,7 @@ namespace Validation.Accessibility
             if (!Initialized)
             {
                 Initialized = true;
-                _id = "ACCESS_252";
+                _id = "ACCESS_351";
 
                 getMethod = null;
 

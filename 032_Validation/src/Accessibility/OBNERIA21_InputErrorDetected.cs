@@ -42,7 +42,7 @@ namespace Validation.Accessibility
             if (!Initialized)
             {
                 Initialized = true;
-                _id = "ACCESS_252";
+                _id = "ACCESS_352";
 
                 // GetForms is assigned here but is not called by Validate, which gathers scripts
                 // directly.

@@ -28,7 +28,7 @@ namespace Validation.Accessibility
 
                 NotApplicableMessage = Validation.Properties.Resources.FORM_ANNOTATIONS_STRUCTURAL_NOT_APPLICABLE;
 
-                _id = "ACCESS_190";
+                _id = "ACCESS_348";
 
                 StandardProfile profile = new StandardProfile
                 {

@@ -17,7 +17,7 @@ namespace Validation.Accessibility
             if (!Initialized)
             {
                 Initialized = true;
-                _id = "ACCESS_252";
+                _id = "ACCESS_353";
                 // No getter is needed, because Validate never reads elements from the model.
                 getMethod = null;
                 // NotApplicableMessage becomes the text of the single entry that Validate adds.

@@ -43,7 +43,7 @@ namespace Validation.Accessibility
                 return true;
             }
             Initialized = true;
-            _id = "ACCESS_18";
+            _id = "ACCESS_344";
             getMethod = ValidationUtilities.GetArtifacts;
             PassedMessage = Resources.UNTAGGED_PAGE_CONTENT_PASSED;
             NotApplicableMessage = "";

@@ -20,7 +20,7 @@ namespace Validation.Accessibility
             if (Initialized == false)
             {
                 Initialized = true;
-                _id = "ACCESS_270";
+                _id = "ACCESS_354";
                 // The same widget collection is used as the tooltip rule, so both run over the
                 // same set of fields.
                 getMethod = ValidationUtilities.GetFormWidgets;

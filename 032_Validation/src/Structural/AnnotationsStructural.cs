@@ -14,6 +14,12 @@ namespace Validation.Structural
     {
         protected FixObjectIds _fixObjectId;
 
+        /// <summary>
+        /// Shared, like ListStructural: the subclasses check annotations for the accessibility
+        /// standards as well as for the structural one.
+        /// </summary>
+        public override ValidatorType Type { get { return ValidatorType.SHARED; } }
+
         public override ValidationResult Validate(IModel model, ref List<ValidationResultObject> resList)
         {
             if (!Enabled)

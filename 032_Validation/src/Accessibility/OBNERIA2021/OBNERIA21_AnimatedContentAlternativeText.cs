@@ -50,7 +50,7 @@ namespace Validation.Accessibility.OBNERIA2021
             {
                 Initialized = true;
 
-                _id = "ACCESS_4";
+                _id = "ACCESS_343";
                 getMethod = ValidationUtilities.GetAnnotations;
                 PassedMessage = ValidationUtilities.ResManager.GetString("WIDGET_ANNOTATIONS_ALT_PASSED");
                 NotApplicableMessage = ValidationUtilities.ResManager.GetString("WIDGET_ANNOTATIONS_ALT_NOT_APPLICABLE");

@@ -24,7 +24,7 @@ namespace Validation.Accessibility.OBNERIA2021
             if (!Initialized)
             {
                 Initialized = true;
-                _id = "ACCESS_44";
+                _id = "ACCESS_345";
                 // No element getter is set, so the base ScriptBeepAccessibility validation must
                 // not depend on getMethod for this check.
                 getMethod = null;
