@@ -24,6 +24,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             FixElement = new FixElement { ID = resultObject.ValidateResult.FixObjectId };
             FixElement.PropertyChanged += (s, e) => MoveNextCommand.RaiseCanExecuteChanged();
             MoveNextCommand = new DelegateCommand(MoveNext, () => CurrentPage != null && CurrentPage.IsValid());
+            SkipCommand = new DelegateCommand(Skip);
             CurrentPage = new FixOptionsViewModel(resultObject, FixElement, _pageCounter, fixObjects);
             LoggerLibrary.ActionLogger.GetInstance.Log("FixedWizard", "FixedWizardViewModel", "FixedWizardViewModel", "Finish");
         }
@@ -33,6 +34,9 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
         public FixElement FixElement { get; private set; }
 
         public DelegateCommand MoveNextCommand { get; private set; }
+
+        /// <summary>Closes the wizard without fixing; the caller reads "Skip" from commandType.</summary>
+        public DelegateCommand SkipCommand { get; private set; }
 
         public FixedWizardViewModelBase CurrentPage
         {
@@ -60,6 +64,12 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
         /// user's values instead of its own defaults.
         /// </summary>
         public bool UseCurrentValues { get; set; }
+
+        private void Skip()
+        {
+            FixElement.commandType = "Skip";
+            RequestClose?.Invoke(this, EventArgs.Empty);
+        }
 
         private void MoveNext()
         {

@@ -109,6 +109,31 @@ namespace Tests.FixedWizard
         }
 
         [Fact]
+        public void WizardSkippedHandsSkipToTheResultPanelAndLeavesTheModelUnchanged()
+        {
+            Load("title");
+            ValidationResultObject failed = Check("ACCESS_6").Single(r => r.Result == ValidationResult.FAILED);
+            var wizard = new FixedWizardViewModel(new ResultObject(1, failed, new StandardViewModel()), Fixes(failed));
+            bool closed = false;
+            wizard.RequestClose += (s, e) => closed = true;
+
+            wizard.SkipCommand.Execute();
+
+            Assert.True(closed);
+            Assert.Equal("Skip", wizard.FixElement.commandType); // what the Result panel's Fix reads
+            Assert.Equal("", model.GetDoc().GetMetadata().GetTitle());
+        }
+
+        [Fact]
+        public void HeadingNotNumberedInArabicNumeralsIsOfferedTheConvertTagFix()
+        {
+            Load("headings", xml => xml.Replace("tagTypeName='H3'", "tagTypeName='H\u0663'")); // an Arabic-Indic three
+            ValidationResultObject verify = Check("ACCESS_105").Single(r => r.Result == ValidationResult.USER_VERIFICATION);
+            Assert.Equal(FixObjectIds.HEADING_ARABIC_NUMERALS, verify.FixObjectId);
+            Assert.Equal("ConvertTagFixObject", Fixes(verify).Single().GetType().Name);
+        }
+
+        [Fact]
         public void ArticleThreadBeadsArePutInReadingOrder()
         {
             // one thread whose second bead is higher on the page than its first
