@@ -33,7 +33,29 @@ namespace GarsaNex.LanteTro.PDF.Result
         }
 
         [Import]
-        private ResultViewModel ViewModel { set => this.DataContext = value; }
+        private ResultViewModel ViewModel
+        {
+            set
+            {
+                this.DataContext = value;
+                // DataGrid.Columns cannot be bound, so the view model's columns are copied in
+                // whenever it replaces them.
+                ShowColumns(value);
+                value.PropertyChanged += (s, e) => { if (e.PropertyName == "ColumnCollection") ShowColumns(value); };
+            }
+        }
+
+        private void ShowColumns(ResultViewModel viewModel)
+        {
+            this.DGridResult.Columns.Clear();
+            foreach (DataGridColumn column in viewModel.ColumnCollection)
+                this.DGridResult.Columns.Add(column);
+        }
+
+        private void DGridResult_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ((ResultViewModel)this.DataContext).SelectionChangedCommand.Execute(this.DGridResult.SelectedItems);
+        }
 
         public static ResultView GetInstance { get; private set; }
         
