@@ -158,9 +158,6 @@ namespace CyviDor.Acrobat.StructureValidator
         public static IntegrityValidator GetInstance()
         {
             ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "GetInstance", "Begin");
-            // Every call clears the delete flag. A value set earlier lasts only until the next
-            // GetInstance call.
-            bStaticDeleteParentTree = false;
             // The instance is created lazily and reused until ResetValidator sets _validator back
             // to null.
             var validator = _validator ?? (_validator = new IntegrityValidator());
@@ -194,8 +191,8 @@ namespace CyviDor.Acrobat.StructureValidator
         private static int ValidateIntegrityInternal(IntPtr pluginExtension, Boolean bDeleteParentTree, ModelBuildingConfig modelBuildingConfig = null)
         {
             ActionLogger.GetInstance.Log("CyviDor", "IntegrityValidator", "ValidateIntegrityInternal", "Begin");
-            // This flag is static, so its value lasts across instances. GetInstance and
-            // ResetValidator both set it back to false.
+            // This flag is static, so its value lasts across instances. ResetValidator sets it
+            // back to false.
             bStaticDeleteParentTree = bDeleteParentTree;
 
             var rvalue = 0;

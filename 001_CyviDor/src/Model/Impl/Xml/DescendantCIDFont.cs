@@ -33,7 +33,7 @@ namespace CyviDor.Model.Impl.Xml
     #endregion
 
     #region Class construction
-    public DescendantCIDFont(IInternalModel model) : base(model)
+    public DescendantCIDFont(IInternalModel model) : base(ModelElementTypeName, model)
     {
       LoggerLibrary.ActionLogger.GetInstance.Log(
           "CyviDor",

@@ -45,6 +45,12 @@ namespace CyviDor.Model.Impl.Xml
             ActionLogger.GetInstance.Log("CyviDor", nameof(Font), nameof(Font), "Finish");
         }
 
+        /// <summary>Constructor for a kind of font, stored under its own element name</summary>
+        protected Font(string localName, IInternalModel model)
+            : base(localName, model)
+        {
+        }
+
         /// <summary>Get base font</summary>
         public string GetBaseFont()
         {

@@ -25,7 +25,7 @@ namespace CyviDor.Model.Impl.Xml
     #endregion
 
     #region Class construction
-    public SimpleFont(IInternalModel model) : base(model) { }
+    public SimpleFont(string localName, IInternalModel model) : base(localName, model) { }
     #endregion
 
     #region Public methods

@@ -25,7 +25,7 @@ namespace CyviDor.Model.Impl.Xml
     /// Constructor for creating from factory.
     /// </summary>
     /// <param name="model">Owner-Document.</param>
-    public TrueTypeFont(IInternalModel model) : base(model) { }
+    public TrueTypeFont(IInternalModel model) : base(ModelElementTypeName, model) { }
     #endregion
 
     #region Overrides

@@ -80,7 +80,7 @@ namespace CyviDor.Model.Impl.Xml
         /// finish.
         /// </summary>
         public Type0Font(IInternalModel model)
-            : base(model)
+            : base(ModelElementTypeName, model)
         {
             ActionLogger.GetInstance.Log(ModelUtil.LOG_PROJECT_NAME, "Type0Font", "Type0Font", 
                 "Begin");

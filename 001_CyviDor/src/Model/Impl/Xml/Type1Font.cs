@@ -24,7 +24,7 @@ namespace CyviDor.Model.Impl.Xml
     /// Constructor for creating from factory.
     /// </summary>
     /// <param name="model">Owner-Document.</param>
-    public Type1Font(IInternalModel model) : base(model) { }
+    public Type1Font(IInternalModel model) : base(ModelElementTypeName, model) { }
     #endregion
 
     #region Overrides

@@ -25,7 +25,7 @@ namespace CyviDor.Model.Impl.Xml
     #endregion
 
     #region Class construction
-    public Type3Font(IInternalModel model) : base(model) { }
+    public Type3Font(IInternalModel model) : base(ModelUtil.GetElementTypeName(ElementType.Type3Font), model) { }
     #endregion
 
     #region Public methods

@@ -533,7 +533,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
             }
 
             // The root is processed only when there are bookmarks left to process.
-            processBookmarkRoot = virtualBookmarks.Count > 0 && !InternalModelUtil.IsChildrenListEqualDirectChildren(model.GetDoc().GetBookmarks(), elementCollections.rootTagDirectChildren);
+            processBookmarkRoot = virtualBookmarks.Count > 0 && !InternalModelUtil.IsChildrenListEqualDirectChildren(model.GetDoc().GetBookmarks(), elementCollections.rootBookmarkDirectChildren);
             LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "ModelModifier", "VerifyVirtualBookmarksChanges", "Finish");
         }
 

@@ -1,0 +1,91 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using CyviDor.Acrobat.StructureValidator;
+using CyviDor.Model;
+using CyviDor.Model.Impl.Common;
+using CyviDor.Model.Impl.Common.Modifier;
+using Tests.Validation;
+using Validation;
+using Xunit;
+using static Tests.TestDocument;
+
+namespace Tests.CyviDor
+{
+    // The document model with no host: a Type0 font written to XML and read back, then checked by 032's
+    // Type0/CID font checks; changes handed to the model modifier as the editor's change manager hands
+    // them over; the integrity validator's delete-parent-tree flag.
+    [Collection("validation")]
+    public class FontAndBookmarkChangeTests : IDisposable
+    {
+        readonly string file = Path.Combine(Path.GetTempPath(), "model-" + Guid.NewGuid() + ".xml");
+        readonly ValidationFolder folder;
+        public FontAndBookmarkChangeTests(ValidationFolder folder) { this.folder = folder; }
+        public void Dispose() => File.Delete(file);
+
+        const string Rest = "<RoleMap id='15'/><UntaggedContent id='17'><Pages id='16'/></UntaggedContent><Tags id='18'/><NamedDestinations id='19'/>" +
+            "<ModelElementCollections><modelElementInfos>{0}</modelElementInfos><rootTagDirectChildren/><rootBookmarkDirectChildren>{1}</rootBookmarkDirectChildren>" +
+            "</ModelElementCollections></Doc>";
+
+        // Its encoding's registry (A) differs from its descendant font's (B).
+        const string Type0Font =
+            "<Type0Font id='50' name='Mincho' size='12' textSize='12' sizeFloat='12' textSizeFloat='12' scaledSize='12' encoding='90ms-RKSJ-H' bold='0' italic='0' " +
+            "color='0' smallCaps='0' allCaps='0' isEmbedded='1' subtype='Type0' toUnicode='' symbolic='0' encodingTypeName='' encodingEntry='' fontDescriptor='' " +
+            "baseFont='Mincho' encRegistry='A' encOrdering='Japan1' encSupplement='2' hasEncodingDictionary='1' registry='B' ordering='Japan1' supplement='2' " +
+            "descendantSubtype='CIDFontType0' descendantCID='' encodingStream=''/>";
+
+        [Fact]
+        public void Type0FontWrittenAndReloadedStaysType0AndTheCIDFontChecksRunOnIt()
+        {
+            IInternalModel model = Load(file, Head.Replace("<Fonts id='13'/>", "<Fonts id='13'>" + Type0Font + "</Fonts>") + string.Format(Rest, "", ""));
+            Handler().WriteModel(model, file);
+            IInternalModel reloaded = Load(file);
+            Assert.IsAssignableFrom<IType0Font>(reloaded.GetDoc().GetFonts().Cast<IModelElement>().Single());
+
+            var checks = new[] { "ACCESS_47", "ACCESS_49", "ACCESS_50", "ACCESS_52", "ACCESS_53" }.Select(folder.Manager.GetValidatorForID).ToList();
+            var results = folder.Manager.ValidateModel(reloaded, checks, null);
+            Assert.Equal(ValidationResult.FAILED, results.Single(r => r.ValidatorId == "ACCESS_47").Result); // the registries differ
+            Assert.Equal(ValidationResult.PASSED, results.Single(r => r.ValidatorId == "ACCESS_49").Result);
+        }
+
+        // Applying changes asks the host for the catalog, structure tree and outline (calls the bridge
+        // does not write by hand): each answers plainly, so nothing to apply gives an empty report.
+        [Fact]
+        public void ApplyingNoChangesRunsThroughTheHostsPlainAnswers()
+        {
+            IInternalModel model = Load(file, Head + string.Format(Rest, "", ""));
+            Assert.Empty(Handler().ApplyModelChanges(model, new Hashtable()));
+        }
+
+        // The flag DeleteAndValidateIntegrity sets must outlive the GetInstance that fetches the validator
+        // for the repair (ValidateStructureIntegrity); ResetValidator, run after every repair, clears it.
+        [Fact]
+        public void DeleteParentTreeFlagLastsUntilTheValidatorIsReset()
+        {
+            FieldInfo flag = typeof(IntegrityValidator).GetField("bStaticDeleteParentTree", BindingFlags.Static | BindingFlags.NonPublic);
+            flag.SetValue(null, true);
+            IntegrityValidator.GetInstance();
+            Assert.True((bool)flag.GetValue(null));
+            IntegrityValidator.ResetValidator();
+            Assert.False((bool)flag.GetValue(null));
+        }
+
+        // An untagged document whose one top-level bookmark is deleted: the outline's root changes.
+        [Fact]
+        public void DeletedTopLevelBookmarkReachesTheModifiersBookmarkRootPath()
+        {
+            string bookmark = "<Bookmark id='30' flatIndex='0' acrobatParentID='14' indexWithinAcrobatParent='0' modelParentID='14'/>";
+            IInternalModel model = Load(file, Head.Replace("<Bookmarks id='14'/>", "<Bookmarks id='14'><Bookmark id='30' Type='GoTo' Title='Chapter 1' Dest='[0 /Fit]'/></Bookmarks>") +
+                string.Format(Rest, bookmark, "<Bookmark id='30'/>"));
+            model.GetDoc().GetBookmarks().RemoveChildElement(model.GetModelElementById(30));
+
+            // as PDFDocument.ApplyChanges hands the change manager's changes to the model
+            var modifier = new ModelModifier(model, new Hashtable { [30] = null });
+            // the stand-in host has no outline to write into, so the writing stops; the decision is taken before
+            Record.Exception(() => modifier.ModifyModel());
+            Assert.True((bool)typeof(ModelModifier).GetField("processBookmarkRoot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(modifier));
+        }
+    }
+}
