@@ -125,12 +125,9 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
             CollapseBookmarkCommand = new DelegateCommand(Collapse, CanExpandCollapse);
             UpTagCommand = new DelegateCommand(UpTag, CanUpTag);
             DownTagCommand = new DelegateCommand(DownTag, CanDownTag);
-            if (element != null)
-            {
-                // The root has no element and does not subscribe. Only real bookmarks receive the
-                // selected tag list.
-                DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<List<IStructureViewModel>>>().Subscribe(OnCreateBookmark, false);
-            }
+            // Every bookmark, the root included, receives the selected tag list, so a bookmark can
+            // be created on the root of a document that has none.
+            DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<List<IStructureViewModel>>>().Subscribe(OnCreateBookmark, false);
 
             _children.CollectionChanged -= OnChildrenChanged;
             _children.CollectionChanged += OnChildrenChanged;
@@ -802,6 +799,7 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
                     root.Image = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/generate-bookmark.png", UriKind.RelativeOrAbsolute));
                     root.ToolTip = SataLiteResources.RibbonButtons.RegenerateBookmarkTooltip;
                     operations.Add(root);
+                    operations.Add(new Operation(SataLiteResources.Operations.generateProperCaseBookmarks) { Command = GenerateProperCaseBookmarksCommand });
                 }
 
                 Operation delete = new Operation(SataLiteResources.Operations.Delete);

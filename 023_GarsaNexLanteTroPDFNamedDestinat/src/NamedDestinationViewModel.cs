@@ -198,10 +198,11 @@ namespace GarsaNex.LanteTro.PDF.NamedDestination
                         // document and the undo history.
                         handleModelChanges = !namedDestinationElement.IsNew;
                         // The index check keeps a model element that is already a child from being
-                        // appended twice.
+                        // added twice. It goes to the same place as in this collection, so undoing a
+                        // delete puts it back where it was.
                         if (handleModelChanges && DocumentFactory.GetDocument().ModelDocument.GetNamedDestinations().GetChildElementIndex(namedDestinationElement.ModelElement) == -1)
                         {
-                            DocumentFactory.GetDocument().ModelDocument.GetNamedDestinations().AppendChildElement(namedDestinationElement.ModelElement);
+                            DocumentFactory.GetDocument().ModelDocument.GetNamedDestinations().InsertChildElementAt(args.NewStartingIndex, namedDestinationElement.ModelElement);
                         }
                     }
                     break;

@@ -263,6 +263,16 @@ namespace GarsaNex.LanteTro.PDF.RoleMap
         }
 
         /// <summary>
+        /// Keeps the view model's SelectedItems equal to the grid's selection, which Delete acts on.
+        /// </summary>
+        private void gdRoleMap_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var selectedItems = ((RoleMapViewModel)DataContext).SelectedItems;
+            foreach (var rolemap in e.RemovedItems.OfType<Infrastructure.RoleMap>()) selectedItems.Remove(rolemap);
+            foreach (var rolemap in e.AddedItems.OfType<Infrastructure.RoleMap>()) selectedItems.Add(rolemap);
+        }
+
+        /// <summary>
         /// Buttons the is enabled changed.
         /// </summary>
         /// <param name="sender">The sender.</param>

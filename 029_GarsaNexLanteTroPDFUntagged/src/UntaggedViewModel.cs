@@ -71,7 +71,10 @@ namespace GarsaNex.LanteTro.PDF.Untagged
                 new Operation(Operations.Tag) { Command = TagUntaggedCommand, Image = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/applychanges.png", UriKind.RelativeOrAbsolute)), Shortcut = "(Ctrl+[)"},
                 new Operation(Operations.TagAnnotations) { Command = TagAnnotationsCommand, Image = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/applychanges.png", UriKind.RelativeOrAbsolute)),Shortcut="(Ctrl+O)"}, 
 				new Operation(Operations.Cut){Command = CutCommand,Image = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/cut.png", UriKind.RelativeOrAbsolute)),Shortcut="(Ctrl+X)"},
-                new Operation(Operations.Paste) { Command = PasteCommand,Image = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/paste.png", UriKind.RelativeOrAbsolute)),Shortcut="(Ctrl+V)"}
+                new Operation(Operations.Paste) { Command = PasteCommand,Image = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/paste.png", UriKind.RelativeOrAbsolute)),Shortcut="(Ctrl+V)"},
+                new Operation(Operations.HighlightContent) { Command = HighlightContentCommand },
+                new Operation(Operations.Expand) { Command = ExpandandCollapsedCommand, CommandParameter = true },
+                new Operation(Operations.Collapse) { Command = ExpandandCollapsedCommand, CommandParameter = false }
 			});
 			// Alert WPF to redraw the toolbar when an can-execute changes on one of the commands shown there.
 
@@ -659,6 +662,23 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 		}
 
 		#endregion Highlight Content
+
+		/// <summary>
+		/// The tree's context menu: one item for each of TreeRoot's menu options; none without a
+		/// document.
+		/// </summary>
+		public System.Windows.Controls.ContextMenu Menu
+		{
+			get
+			{
+				if (pageRoot == null)
+					return null;
+				var menu = new System.Windows.Controls.ContextMenu();
+				foreach (Operation operation in pageRoot.MenuOptions)
+					menu.Items.Add(new System.Windows.Controls.MenuItem { Header = operation.Text, Command = operation.Command, CommandParameter = operation.CommandParameter, InputGestureText = operation.Shortcut });
+				return menu;
+			}
+		}
 
 		/// <summary>
 		/// Reacts only to artifacts. It adds a missing page view, or reloads the artifacts group of

@@ -45,7 +45,7 @@ namespace Tests.NamedDestination
             UndoService.Current[document].Undo();
 
             Assert.Same(intro, document.NamedDestination[0]);
-            Assert.Equal(new[] { "Summary", "Intro" }, Names(doc));
+            Assert.Equal(new[] { "Intro", "Summary" }, Names(doc)); // back in its place
         }
     }
 }

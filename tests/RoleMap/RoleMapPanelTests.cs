@@ -69,6 +69,23 @@ namespace Tests.RoleMap
         }
 
         [Fact]
+        public void EntryAddedWithTheAddButtonIsDeletedWithTheDeleteButtonOnceSelected()
+        {
+            panel = new RoleMapViewModel();
+            RoleMapViewModel.AddRoleMapCommand.Execute();
+            Entry row = document.RoleMaps.Last();
+            Assert.False(RoleMapViewModel.DeleteCommand.CanExecute());
+
+            panel.SelectedItems.Add(row); // the grid's selection, as the view hands it on
+            Assert.True(RoleMapViewModel.DeleteCommand.CanExecute());
+            RoleMapViewModel.DeleteCommand.Execute();
+
+            Assert.Equal("Section1", document.RoleMaps.Single().From);
+            Assert.Equal(1, doc.GetRoleMap().GetChildrenCount());
+            Assert.True(RoleMapViewModel.AddRoleMapCommand.CanExecute());
+        }
+
+        [Fact]
         public void DeletedEntryLeavesTheModelAndUndoPutsItBack()
         {
             panel = new RoleMapViewModel();
