@@ -1,5 +1,6 @@
 // Application settings read by AppConfig and CheckerAppConfig: the help addresses written into
-// their built-in default configuration. They point at this machine.
+// their built-in default configuration, which name the help pages shipped in the program's folder
+// (008) as file addresses on this machine.
 namespace GarsaNex.LanteTro.PDF.SataLiteResources.Properties
 {
     internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
@@ -12,17 +13,25 @@ namespace GarsaNex.LanteTro.PDF.SataLiteResources.Properties
         }
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/help/")]
+        [global::System.Configuration.DefaultSettingValueAttribute("Help.html")]
         public string CommonlookPDFHelpUrl
         {
-            get { return ((string)(this["CommonlookPDFHelpUrl"])); }
+            get { return InProgramFolder((string)(this["CommonlookPDFHelpUrl"])); }
         }
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/help/validator/")]
+        [global::System.Configuration.DefaultSettingValueAttribute("ValidatorHelp.html")]
         public string ValidatorHelpUrl
         {
-            get { return ((string)(this["ValidatorHelpUrl"])); }
+            get { return InProgramFolder((string)(this["ValidatorHelpUrl"])); }
+        }
+
+        // A relative address names a file in the program's folder.
+        private static string InProgramFolder(string address)
+        {
+            global::System.Uri uri;
+            return global::System.Uri.TryCreate(address, global::System.UriKind.Absolute, out uri) ? address
+                : new global::System.Uri(global::System.IO.Path.Combine(global::System.IO.Path.GetDirectoryName(typeof(Settings).Assembly.Location), address)).AbsoluteUri;
         }
     }
 }
