@@ -103,6 +103,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
             // Clear Undo stack when initial list is completed.
             UndoService.Current[document].Clear();
 			RaisePropertyChanged(() => TreeRoot);
+			RaisePropertyChanged(() => Menu);
 		}
 
 		#endregion Constructor
