@@ -41,9 +41,8 @@ namespace GarsaNex.LanteTro.PDF.LicenseManager
             if (File.Exists(settingFile.FileName))
                 SettingFile = settingFile;
             string value;
-            // A stored key with no server and port of its own is a single licence.
-            IsSingleLinces = SettingFile != null && SettingFile.GetProductKey(out value)
-                && !(SettingFile.GetServerAddress(out value) && SettingFile.GetPort(out value));
+            // A licence with no server and port of its own (none stored yet, too) is a single licence.
+            IsSingleLinces = !(SettingFile != null && SettingFile.GetServerAddress(out value) && SettingFile.GetPort(out value));
             IsLicense = Connect();
             LoggerLibrary.ActionLogger.GetInstance.Log("LicenseManager", "LicenseManager", "LicenseManager", "Finish");
         }
@@ -80,16 +79,23 @@ namespace GarsaNex.LanteTro.PDF.LicenseManager
         }
 
         /// <summary>
-        /// With showWizard false the stored key is registered again with the licence server, with no
-        /// window; with true the activation wizard asks for a key. True when a licence was granted.
+        /// With silent false (as the callers without a licence pass) the activation wizard asks for
+        /// a key; with true the stored key is registered again with the licence server, with no
+        /// window. True when a licence was granted.
         /// </summary>
-        public bool NewLicense(bool showWizard)
+        public bool NewLicense(bool silent)
         {
             License license = CreateLicense();
             string message;
-            if (!showWizard)
+            if (silent)
                 return !string.IsNullOrEmpty(license.ProductKey) && CheckNewLicense(license, out message);
-            return new LicenseView(license).ShowDialog() == true && IsLicense;
+            return ShowWizard(license) && IsLicense;
+        }
+
+        // A method of its own, so that the silent path also runs where WPF is missing.
+        private static bool ShowWizard(License license)
+        {
+            return new LicenseView(license).ShowDialog() == true;
         }
 
         /// <summary>
@@ -127,7 +133,9 @@ namespace GarsaNex.LanteTro.PDF.LicenseManager
             }
             finally
             {
-                if (client != null) client.Abort();
+                if (client != null)
+                    try { client.Abort(); }
+                    catch (Exception) { }
             }
             if (!registered)
             {

@@ -12,11 +12,14 @@ namespace LicenseServer
     {
         private const string Refused = "This licence server grants no licence.";
 
-        public bool Connect(out int? licenseType, out int? remainDays, Client c) { licenseType = null; remainDays = 0; return false; }
+        /// <summary>Number of licence and registration requests refused so far.</summary>
+        public static int RefusedRequests;
+
+        public bool Connect(out int? licenseType, out int? remainDays, Client c) { RefusedRequests++; licenseType = null; remainDays = 0; return false; }
         public void Disconnect(string IpAddress) { }
         public void KeepConnection(Client c) { }
         public bool Register(string productId, string productKey, string systemInfo) { return false; }
-        public bool RegisterWithUpdateURL(out string updateURL, string productId, string productKey, string systemInfo) { updateURL = null; return false; }
+        public bool RegisterWithUpdateURL(out string updateURL, string productId, string productKey, string systemInfo) { RefusedRequests++; updateURL = null; return false; }
 
         public Product[] ListProducts() { return new Product[0]; }
         public License GetLicense(string productId, string Key) { return null; }

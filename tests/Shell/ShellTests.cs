@@ -83,13 +83,21 @@ namespace Tests.Shell
         }
 
         [Fact]
-        public void EditorLoaderOpensNothingWhenTheLicenceIsRefused()
+        public void EditorLoaderOpensTheActivationWizardWhenTheLicenceIsRefused()
         {
-            // Nothing answers at the licence client's configured address, so the licence is refused.
-            new GarsaNex.LanteTro.PDF.UI.Loader().Load(new IntPtr(1));
+            using (LicenseServer.Program.Start(new Uri("net.tcp://127.0.0.1:8733/ClientServer")))
+            {
+                int refused = LicenseServer.RefusingLicenseServer.RefusedRequests;
 
-            Assert.False(GarsaNex.LanteTro.PDF.Infrastructure.Models.DocumentFactory.PDFLicenseManager.IsLicense);
-            Assert.Null(GarsaNex.LanteTro.PDF.Infrastructure.Models.DocumentFactory.STAThread);
+                // With no licence Load goes on only through the wizard, a WPF window, which Mono lacks.
+                var wizard = Record.Exception(() => new GarsaNex.LanteTro.PDF.UI.Loader().Load(new IntPtr(1)));
+
+                Assert.Contains("PresentationFramework", wizard.Message);
+                Assert.Contains("LicenseManager.NewLicense", wizard.StackTrace);
+                Assert.Equal(refused + 1, LicenseServer.RefusingLicenseServer.RefusedRequests);
+                Assert.False(GarsaNex.LanteTro.PDF.Infrastructure.Models.DocumentFactory.PDFLicenseManager.IsLicense);
+                Assert.Null(GarsaNex.LanteTro.PDF.Infrastructure.Models.DocumentFactory.STAThread);
+            }
         }
     }
 }
