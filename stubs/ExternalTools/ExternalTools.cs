@@ -1,6 +1,6 @@
 // Plain stand-in for the ExternalTools PDF tools (space inserter, font embedder, document
 // flattener) that the editor loader calls on the active document. They are not rebuilt here:
-// each one only reports on stderr what it would do and leaves the document as it is.
+// each one leaves the document as it is and says so through the error text its caller shows.
 using System;
 using System.Text;
 
@@ -18,7 +18,7 @@ namespace ExternalTools
 
         public void InsertSpacesAtEndOfLines(IntPtr pdDoc)
         {
-            Console.Error.WriteLine("SpaceInserter stand-in: would insert spaces at the ends of lines of document 0x{0:x} (save: {1})", pdDoc.ToInt64(), _saveFile);
+            _errors.AppendFormat("The space inserter is not part of this build: no spaces were inserted in document 0x{0:x} (save: {1}).", pdDoc.ToInt64(), _saveFile);
         }
     }
 
@@ -28,7 +28,7 @@ namespace ExternalTools
 
         public void EmbedFonts(IntPtr pdDoc)
         {
-            Console.Error.WriteLine("FontEmbedder stand-in: would embed the fonts of document 0x{0:x}", pdDoc.ToInt64());
+            _errors.AppendFormat("The font embedder is not part of this build: no fonts were embedded in document 0x{0:x}.", pdDoc.ToInt64());
         }
     }
 
@@ -36,9 +36,9 @@ namespace ExternalTools
     {
         public bool FlattenDocument(IntPtr pdDoc, bool flattenNonNavigationLinks, bool flattenStructureElementsWithLinks, ref string errorMessages)
         {
-            Console.Error.WriteLine("DocumentFlattener stand-in: would flatten document 0x{0:x} (non-navigation links: {1}, structure elements with links: {2})",
+            errorMessages = string.Format("The document flattener is not part of this build: document 0x{0:x} was not flattened (non-navigation links: {1}, structure elements with links: {2}).",
                 pdDoc.ToInt64(), flattenNonNavigationLinks, flattenStructureElementsWithLinks);
-            return true;
+            return false;
         }
     }
 }
