@@ -2,7 +2,12 @@
 // into rows, indented by depth, each with an expander. The roots come from ItemsSource, or from
 // Model.GetChildren(null) when a Model is set. Children of a node come from GetChildren(node) on the
 // Model (else on the node itself), or from the node's Children property. A node's IsExpanded and
-// IsSelected properties, when it has them, drive its expansion and its row's selection.
+// IsSelected properties, when it has them, drive its expansion and its row's selection; a row the
+// user clicks or reaches by key gets IsUserSelected set first. Rows drag the selected nodes (their
+// IsDraggable ones) as an IList<IDragSource>; the node dropped on takes them through CanDrop (each
+// node) and Drop, into it or before or after it, copied with Ctrl, under the names its tree's view
+// models give those places (Untagged: Node/Before/After, Bookmarks: Add/InsertBefore/InsertAfter,
+// Structure: Inside/Before/After).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,7 +23,9 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
+using System.Windows.Media;
 using System.Windows.Threading;
+using PropertyTools;
 
 namespace WpfTreeControl.Tree
 {
@@ -68,6 +75,12 @@ namespace WpfTreeControl.Tree
     public class TreeListItem : ListViewItem
     {
         public TreeNode Node { get; internal set; }
+
+        protected override void OnGotKeyboardFocus(KeyboardFocusChangedEventArgs e)
+        {
+            (ItemsControl.ItemsControlFromItemContainer(this) as TreeList)?.OnRowFocused(this);
+            base.OnGotKeyboardFocus(e);
+        }
     }
 
     public class TreeList : ListView
@@ -81,6 +94,10 @@ namespace WpfTreeControl.Tree
         private readonly List<INotifyPropertyChanged> _watchedItems = new List<INotifyPropertyChanged>();
         private IEnumerable _roots;
         private bool _refreshPending;
+        private bool _keyInput;
+        private Point _dragStart;
+        private TreeListItem _dragRow;
+        private TreeListItem _pendingClick;
 
         static TreeList()
         {
@@ -91,6 +108,7 @@ namespace WpfTreeControl.Tree
         {
             SelectionMode = SelectionMode.Extended;
             ItemsSource = _rows;
+            AllowDrop = true;
         }
 
         /// <summary>The tree source: an object with GetChildren(object parent); GetChildren(null) gives the roots.</summary>
@@ -238,7 +256,100 @@ namespace WpfTreeControl.Tree
                 e.Handled = true;
                 return;
             }
-            base.OnKeyDown(e);
+            _keyInput = true;
+            try { base.OnKeyDown(e); } finally { _keyInput = false; }
+        }
+
+        internal void OnRowFocused(TreeListItem row)
+        {
+            if (_keyInput)
+                MarkUserSelected(row.Node?.Tag);
+        }
+
+        private static void MarkUserSelected(object item)
+        {
+            var p = item?.GetType().GetProperty("IsUserSelected");
+            if (p != null && p.PropertyType == typeof(bool) && p.CanWrite)
+                p.SetValue(item, true);
+        }
+
+        private static T Ancestor<T>(object source) where T : DependencyObject
+        {
+            for (var d = source as DependencyObject; d != null; d = d is Visual ? VisualTreeHelper.GetParent(d) : LogicalTreeHelper.GetParent(d))
+                if (d is T found)
+                    return found;
+            return null;
+        }
+
+        protected override void OnPreviewMouseDown(MouseButtonEventArgs e)
+        {
+            var row = Ancestor<ToggleButton>(e.OriginalSource) == null ? Ancestor<TreeListItem>(e.OriginalSource) : null;
+            _dragRow = e.ChangedButton == MouseButton.Left ? row : null;
+            _dragStart = e.GetPosition(this);
+            MarkUserSelected(row?.Node?.Tag);
+            // A plain press on one of several selected rows keeps them selected for a drag; without
+            // a drag, the release selects the row alone, as the click would have.
+            _pendingClick = _dragRow != null && row.IsSelected && SelectedItems.Count > 1 && Keyboard.Modifiers == ModifierKeys.None ? row : null;
+            e.Handled = _pendingClick != null;
+            base.OnPreviewMouseDown(e);
+        }
+
+        protected override void OnPreviewMouseUp(MouseButtonEventArgs e)
+        {
+            if (_pendingClick?.Node != null)
+                SelectedItem = _pendingClick.Node.Tag;
+            _pendingClick = null;
+            base.OnPreviewMouseUp(e);
+        }
+
+        protected override void OnPreviewMouseMove(MouseEventArgs e)
+        {
+            base.OnPreviewMouseMove(e);
+            var moved = e.GetPosition(this) - _dragStart;
+            if (_dragRow == null || e.LeftButton != MouseButtonState.Pressed
+                || (Math.Abs(moved.X) < SystemParameters.MinimumHorizontalDragDistance && Math.Abs(moved.Y) < SystemParameters.MinimumVerticalDragDistance))
+                return;
+            var row = _dragRow;
+            _dragRow = _pendingClick = null;
+            var items = row.IsSelected ? SelectedItems.Cast<object>() : new[] { row.Node?.Tag };
+            var nodes = items.OfType<IDragSource>().Where(n => n.IsDraggable).ToList();
+            if (nodes.Count > 0)
+                DragDrop.DoDragDrop(this, new DataObject(typeof(IDragSource).FullName, nodes), DragDropEffects.Move | DragDropEffects.Copy);
+        }
+
+        // The drop's target node and the place under that target's names, or null when it refuses.
+        private IDropTarget DropTarget(DragEventArgs e, out List<IDragSource> nodes, out DropPosition mode, out bool copy)
+        {
+            nodes = e.Data.GetData(typeof(IDragSource).FullName) as List<IDragSource>;
+            copy = (e.KeyStates & DragDropKeyStates.ControlKey) != 0;
+            mode = DropPosition.Undefined;
+            var row = Ancestor<TreeListItem>(e.OriginalSource);
+            var target = row?.Node?.Tag as IDropTarget;
+            if (target == null || nodes == null)
+                return null;
+            var kinds = target.GetType().GetInterfaces().Select(i => i.Name).ToList();
+            var places = kinds.Contains("IUntaggedViewModel") ? new[] { DropPosition.Node, DropPosition.Before, DropPosition.After }
+                : kinds.Contains("IBookmarkViewModel") ? new[] { DropPosition.Add, DropPosition.InsertBefore, DropPosition.InsertAfter }
+                : new[] { DropPosition.Inside, DropPosition.Before, DropPosition.After };
+            double y = e.GetPosition(row).Y, h = row.ActualHeight;
+            mode = places[y < h / 4 ? 1 : y > h * 3 / 4 ? 2 : 0];
+            var m = mode;
+            var c = copy;
+            return nodes.All(n => target.CanDrop(n, m, c)) ? target : null;
+        }
+
+        protected override void OnDragOver(DragEventArgs e)
+        {
+            var target = DropTarget(e, out _, out _, out bool copy);
+            e.Effects = target == null ? DragDropEffects.None : copy ? DragDropEffects.Copy : DragDropEffects.Move;
+            e.Handled = true;
+        }
+
+        protected override void OnDrop(DragEventArgs e)
+        {
+            var target = DropTarget(e, out var nodes, out var mode, out bool copy);
+            target?.Drop(nodes, mode, copy);
+            e.Handled = true;
         }
 
         /// <summary>Indent + expander + the item's own template.</summary>
