@@ -24,6 +24,12 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
             ActionLogger.GetInstance.Log("Infrastructure", "TableToolsView", "TableToolsView", "Begin");
 
             InitializeComponent();
+            // The table commands are the Structure module's, which this assembly cannot reference;
+            // they are found by name, as TableToolsViewModel finds that module's cell styles.
+            foreach (var (button, type, command) in new[] { (InsertCell, "TableCellViewModel", "InsertCellCommand"), (InsertCellBefore, "TableCellViewModel", "InsertCellBeforeCommand"),
+                (InsertCellAfter, "TableCellViewModel", "InsertCellAfterCommand"), (ConvertTHRow, "TableCellViewModel", "ConvertTHRowCommand"), (ConvertTHColumn, "TableCellViewModel", "ConvertTHColumnCommand"),
+                (GenerateTD, "TableCellViewModel", "ConvertTDCommand"), (GenerateOneLevelheaders, "TableViewModel", "CreateOneLevelLinkedHeaderCommand"), (GenerateRecursiveheaders, "TableViewModel", "CreateRecursiveLinkedHeaderCommand") })
+                button.Command = Type.GetType("GarsaNex.LanteTro.PDF.Structure." + type + ", GarsaNex.LanteTro.PDF.Structure")?.GetProperty(command)?.GetValue(null) as ICommand;
             GenerateRecursiveheaders.Visibility = Visibility.Visible;
             DeleteReduanantTHs.Visibility = Visibility.Collapsed;
 
