@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Media.Imaging;
+using System.Windows.Input;
 using Microsoft.Practices.Prism.Commands;
 using System.Windows.Controls;
 using System.Windows;
@@ -57,6 +58,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     newLBody.Command = InsertLBodyCommand;
                     newLBody.AccessKey = "2";
                     newLBody.Shortcut = "(Ctrl+B)";
+                    newLBody.Key = Key.B;
+                    newLBody.Modifiers = ModifierKeys.Control;
                     newLBody.ToolTip = SataLiteResources.RibbonButtons.InsertLBodyToolTip;
                     newLBody.Image = new BitmapImage(new Uri(@"Images/LIBody.png", UriKind.RelativeOrAbsolute));
                     _operations.Add(newLBody);
@@ -65,6 +68,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     newLbl.Command = InsertLblCommand;
                     newLbl.AccessKey = "3";
                     newLbl.Shortcut = "(Ctrl+L)";
+                    newLbl.Key = Key.L;
+                    newLbl.Modifiers = ModifierKeys.Control;
                     newLbl.Image = new BitmapImage(new Uri(@"Images/Insert-Lbl.png", UriKind.RelativeOrAbsolute));
                     newLbl.ToolTip = SataLiteResources.RibbonButtons.InsertLblToolTip;
                     _operations.Add(newLbl);   

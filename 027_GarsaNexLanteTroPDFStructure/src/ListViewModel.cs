@@ -92,6 +92,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     op2.Command = InsertListItemCommand;
                     op2.AccessKey = "4";
                     op2.Shortcut = "(Ctrl+I)";
+                    op2.Key = Key.I;
+                    op2.Modifiers = ModifierKeys.Control;
                     op2.Image = new BitmapImage(new Uri("Images/LI.png", UriKind.RelativeOrAbsolute));
                     op2.ToolTip = RibbonButtons.InsertLIToolTip;
                     _operations.Add(op2);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media.Imaging;
+using System.Windows.Input;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.ComponentModel;
@@ -76,6 +77,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     insertReference.Command = InsertReferenceCommand;
                     insertReference.AccessKey = "1";
                     insertReference.Shortcut = "(CTRL+R)";
+                    insertReference.Key = Key.R;
+                    insertReference.Modifiers = ModifierKeys.Control;
                     insertReference.Image = new BitmapImage(new Uri("Images/Reference.png", UriKind.RelativeOrAbsolute));
                     insertReference.ToolTip = SataLiteResources.RibbonButtons.InsertReferenceToolTip;
                     _operations.Add(insertReference);
@@ -84,6 +87,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     insertLbl.Command = InsertLblCommand;
                     insertLbl.AccessKey = "2";
                     insertLbl.Shortcut = "(CTRL+L)";
+                    insertLbl.Key = Key.L;
+                    insertLbl.Modifiers = ModifierKeys.Control;
                     insertLbl.Image = new BitmapImage(new Uri("Images/Insert-Lbl.png", UriKind.RelativeOrAbsolute));
                     insertLbl.ToolTip = SataLiteResources.RibbonButtons.InsertTOCLblToolTip;
                     _operations.Add(insertLbl);
@@ -100,6 +105,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
 
                     insertP.AccessKey = "4";
                     insertP.Shortcut = "(CTRL+7)";
+                    insertP.Key = Key.D7;
+                    insertP.Modifiers = ModifierKeys.Control;
                     insertP.Image = new BitmapImage(new Uri("Images/paragraph.png", UriKind.RelativeOrAbsolute));
                     insertP.ToolTip = SataLiteResources.RibbonButtons.InsertPToolTip;
 

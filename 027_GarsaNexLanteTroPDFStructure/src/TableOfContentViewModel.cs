@@ -13,6 +13,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Media.Imaging;
+using System.Windows.Input;
 
 namespace GarsaNex.LanteTro.PDF.Structure {
    public class TableOfContentViewModel : LeaderContainerViewModel
@@ -50,6 +51,8 @@ namespace GarsaNex.LanteTro.PDF.Structure {
                insertTOCIO.Command = InsertTOCICommand;
                insertTOCIO.AccessKey = "6";
                insertTOCIO.Shortcut = "(CTRL+O)";
+               insertTOCIO.Key = Key.O;
+               insertTOCIO.Modifiers = ModifierKeys.Control;
                insertTOCIO.ToolTip = RibbonButtons.InsertTOCIToolTip;
                insertTOCIO.Image = new BitmapImage(new Uri("Images/TOCI.png", UriKind.RelativeOrAbsolute));
                _operations.Add(insertTOCIO);
