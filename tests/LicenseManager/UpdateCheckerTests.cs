@@ -35,12 +35,14 @@ namespace Tests.LicenseManager
         /// <summary>
         /// The editor's Setting.xml, where the licence manager keeps the update address and the
         /// automatic-update choice, is the one the automatic checker and the update manager read
-        /// (the address's server is down here, which the update manager reports).
+        /// (the address's server is down here, which the update manager reports). The domain loads its
+        /// own copies of the assemblies: Mono keeps a reference that failed to load (WPF, in other
+        /// tests) with the assembly, for every domain that shares it.
         /// </summary>
         [Fact]
         public void SettingsStoredByTheLicenceManager_ReadByTheAutomaticCheckerAndTheUpdateManager()
         {
-            var domain = AppDomain.CreateDomain("settings", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(UpdateCheckerTests).Assembly.Location) });
+            var domain = AppDomain.CreateDomain("settings", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(UpdateCheckerTests).Assembly.Location), ShadowCopyFiles = "true" });
             try
             {
                 domain.DoCallBack(ReadBackStoredSettings);
@@ -56,7 +58,8 @@ namespace Tests.LicenseManager
 
         private static void ReadBackStoredSettings()
         {
-            AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("PresentationFramework,") ? MessageBoxTypes() : null;
+            Assembly messageBoxes = MessageBoxTypes();
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("PresentationFramework,") ? messageBoxes : null;
             string file = new Settings("LanteTroPDF", null).FileName;
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllText(file, "<LanteTroPDF><Licensing /></LanteTroPDF>");
