@@ -121,9 +121,50 @@ namespace PropertyTools.Wpf
         }
     }
 
-    /// <summary>A list box (selection, SelectionChanged, focus) standing in for the tree list box.</summary>
+    /// <summary>A list box (selection, SelectionChanged, focus) standing in for the tree list box:
+    /// with ChildrenPath set, it lists each bound item followed by its children (read from the
+    /// property ChildrenPath names), each indented by its depth.</summary>
     public class TreeListBox : ListBox
     {
+        public static readonly DependencyProperty ChildrenPathProperty = DependencyProperty.Register(
+            nameof(ChildrenPath), typeof(string), typeof(TreeListBox), new PropertyMetadata(null, (d, e) => d.CoerceValue(ItemsSourceProperty)));
+
+        private readonly System.Collections.Generic.Dictionary<object, int> _depths = new System.Collections.Generic.Dictionary<object, int>();
+
+        static TreeListBox()
+        {
+            ItemsSourceProperty.OverrideMetadata(typeof(TreeListBox), new FrameworkPropertyMetadata(null, null, (d, v) => ((TreeListBox)d).Flatten((IEnumerable)v)));
+        }
+
+        public string ChildrenPath { get => (string)GetValue(ChildrenPathProperty); set => SetValue(ChildrenPathProperty, value); }
+
+        private IEnumerable Flatten(IEnumerable roots)
+        {
+            _depths.Clear();
+            if (roots == null || string.IsNullOrEmpty(ChildrenPath))
+                return roots;
+            var items = new ArrayList();
+            Add(roots, 0, items);
+            return items;
+        }
+
+        private void Add(IEnumerable nodes, int depth, ArrayList items)
+        {
+            foreach (var node in nodes)
+            {
+                items.Add(node);
+                _depths[node] = depth;
+                if (node.GetType().GetProperty(ChildrenPath)?.GetValue(node) is IEnumerable children)
+                    Add(children, depth + 1, items);
+            }
+        }
+
+        protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
+        {
+            base.PrepareContainerForItemOverride(element, item);
+            if (_depths.TryGetValue(item, out int depth))
+                ((Control)element).Padding = new Thickness(2 + 16 * depth, 0, 0, 0);
+        }
     }
 
     /// <summary>Wraps its content (a text box) and steps Value between Minimum and Maximum with

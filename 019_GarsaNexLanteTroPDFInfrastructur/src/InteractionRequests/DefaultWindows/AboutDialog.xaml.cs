@@ -13,6 +13,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "AboutDialog", "AboutDialog", "Begin");
             InitializeComponent();
+            OKButton.Click += DefaultConfirmationWindow.Confirm;
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "AboutDialog", "AboutDialog", "Finish");
         }
 

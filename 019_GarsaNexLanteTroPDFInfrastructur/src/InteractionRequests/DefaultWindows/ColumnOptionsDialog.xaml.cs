@@ -10,6 +10,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "ColumnOptionsDialog", "ColumnOptionsDialog", "Begin");
             InitializeComponent();
+            OKButton.Click += DefaultConfirmationWindow.Confirm;
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "ColumnOptionsDialog", "ColumnOptionsDialog", "Finish");
         }
 

@@ -14,6 +14,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "InsertCellsDialog", "InsertCellsDialog", "Begin");
             InitializeComponent();
+            // Added after OKButton_Click, so a click that handler marks handled (invalid count) does not confirm.
+            OKButton.Click += DefaultConfirmationWindow.Confirm;
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "InsertCellsDialog", "InsertCellsDialog", "Finish");
         }
 

@@ -11,6 +11,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "PaginationDialog", "PaginationDialog", "Begin");
             InitializeComponent();
+            OKButton.Click += DefaultConfirmationWindow.Confirm;
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "PaginationDialog", "PaginationDialog", "Finish");
         }
 

@@ -35,6 +35,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "StatusDialog", "StatusDialog", "Begin");
             // The InitializeComponent sets the Window Title based on the XAML definition
             InitializeComponent();
+            OKButton.Click += DefaultConfirmationWindow.Confirm;
 
             // Assign default focus to the main status control
             this.cbStatus.Focus();

@@ -35,6 +35,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "TagSimilarDialog", "TagSimilarDialog", "Begin");
             // The InitializeComponent sets the Window Title based on the XAML definition
             InitializeComponent();
+            OKButton.Click += DefaultConfirmationWindow.Confirm;
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "TagSimilarDialog", "TagSimilarDialog", "Finish");
         }
 

@@ -33,6 +33,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "UserPreferencesDialog", "UserPreferencesDialog", "Begin");
             // The InitializeComponent sets the Window Title based on the XAML definition
             InitializeComponent();
+            OKButton.Click += DefaultConfirmationWindow.Confirm;
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "UserPreferencesDialog", "UserPreferencesDialog", "Finish");
         }
     }
