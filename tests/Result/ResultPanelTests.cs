@@ -26,6 +26,11 @@ namespace Tests.Result
 
         public void Dispose() => TestDocument.Close();
 
+        // A panel's finalizer clears the command that all panels share (one panel lives as long as
+        // the program), so the panels the tests make are kept alive.
+        static readonly List<StandardsViewModel> panels = new List<StandardsViewModel>();
+        static StandardsViewModel NewPanel() { var panel = new StandardsViewModel(); panels.Add(panel); return panel; }
+
         static IEnumerable<IStandardViewModel> Tests(IStandardViewModel node) =>
             node.Profile != null ? new[] { node } : node.Children.SelectMany(Tests);
 
@@ -39,7 +44,7 @@ namespace Tests.Result
             IModel model = ValidationModel.Load("link", folder.Path + "result-link.xml");
             TestDocument.Open(model.GetDoc());
 
-            IValidator links = Checks(new StandardsViewModel(), Resources.PDF_UA_1).Select(c => c.Validator).Single(v => v.GetType().Name == "PDFUALinkAnnotationsStructural");
+            IValidator links = Checks(NewPanel(), Resources.PDF_UA_1).Select(c => c.Validator).Single(v => v.GetType().Name == "PDFUALinkAnnotationsStructural");
             Assert.Contains(folder.Manager.ValidateModel(model, new List<IValidator> { links }, null), r => r.Result == ValidationResult.FAILED);
         }
 
@@ -52,7 +57,7 @@ namespace Tests.Result
             IModel model = ValidationModel.Load("clean", folder.Path + "result-clean.xml");
             TestDocument.Open(model.GetDoc());
 
-            List<IStandardViewModel> checks = Checks(new StandardsViewModel(), Resources.PDF_UA_1);
+            List<IStandardViewModel> checks = Checks(NewPanel(), Resources.PDF_UA_1);
             List<IValidator> validators = checks.GroupBy(c => c.Validator.sID).Select(g => g.First().Validator).ToList();
             int counter = 0;
             List<ResultObject> rows = folder.Manager.ValidateModel(model, validators, DocumentFactory.TheEventAggregator)
@@ -70,7 +75,7 @@ namespace Tests.Result
             IModel model = ValidationModel.Load("title", folder.Path + "result-title.xml");
             TestDocument.Open(model.GetDoc()); // as DisplayDoc gives DocumentFactory the document; that hand-over needs the host
 
-            var panel = new StandardsViewModel();
+            var panel = NewPanel();
             IStandardViewModel root = panel.GetStandards.Single();
             Assert.Equal(new[] { Resources.STRUCTURAL, Resources.ACCESSIBILITY }, root.Children.Select(c => c.Name));
             IStandardViewModel pdfua = root.Children.SelectMany(c => c.Children).Single(s => s.Name == Resources.PDF_UA_1);
