@@ -404,19 +404,6 @@ namespace Remediation
                 
                 break;
 
-            // A heading numbered other than in arabic numerals is converted to the heading type chosen.
-            case (int)FixObjectIds.HEADING_ARABIC_NUMERALS:
-                if (ContainsParent(obj))
-                {
-                    fo = new ConvertTagFixObject(remediationServices, obj);
-                    fixObjects.Add(fo);
-                }
-                else
-                {
-                    objectsRequired = false;
-                }
-                break;
-
             case (int)FixObjectIds.HEADING_CONTAINS_HEADING:
                 if (ContainsParent(obj))
                 {
@@ -1093,6 +1080,8 @@ namespace Remediation
             #endregion
 
             #region NonstructurealElement
+            // A heading numbered other than in arabic numerals is converted to the heading type chosen.
+            case (int)FixObjectIds.HEADING_ARABIC_NUMERALS:
             case (int)FixObjectIds.TAG_NESTING_SEMATIC_APPROPRIATENESS:
                 if (ContainsParent(obj))
                 {
