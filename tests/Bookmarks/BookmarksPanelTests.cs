@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection.Metadata;
 using System.Reflection.PortableExecutable;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -13,13 +12,10 @@ namespace Tests.Bookmarks
     // binding path on the row at run time.
     public class BookmarksPanelTests
     {
-        static string RepoFile(string relative, [CallerFilePath] string here = "") =>
-            Path.Combine(Path.GetDirectoryName(here), "..", "..", relative);
-
         [Fact]
         public void RowTextIsBoundToTheBookmarkLabelAndRenamesInPlace()
         {
-            string row = Regex.Match(File.ReadAllText(RepoFile("017_GarsaNexLanteTroPDFBookmarks/src/BookmarksView.xaml")), "<DataTemplate>(.*?)</DataTemplate>", RegexOptions.Singleline).Groups[1].Value;
+            string row = Regex.Match(File.ReadAllText(TestDocument.RepoFile("017_GarsaNexLanteTroPDFBookmarks/src/BookmarksView.xaml")), "<DataTemplate>(.*?)</DataTemplate>", RegexOptions.Singleline).Groups[1].Value;
             string[] paths = Regex.Matches(row, @"\{Binding (\w+)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
 
             using (var pe = new PEReader(File.OpenRead(Path.Combine(Path.GetDirectoryName(typeof(BookmarksPanelTests).Assembly.Location), "GarsaNex.LanteTro.PDF.Bookmarks.dll"))))

@@ -4,7 +4,6 @@ using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using CyviDor.Model;
 using Xunit;
@@ -25,10 +24,6 @@ namespace Tests.Shell
                 return AggregateCatalog.Catalogs.OfType<AssemblyCatalog>().Select(c => c.Assembly).Distinct().ToArray();
             }
         }
-
-        // A file of the repository, found from where this source file was compiled.
-        static string RepoFile(string relative, [CallerFilePath] string here = "") =>
-            Path.Combine(Path.GetDirectoryName(here), "..", "..", relative);
 
         // The views derive from WPF controls, which Mono lacks, so MEF cannot load their types here;
         // their [ViewExport] metadata is read as MEF reads it, from the attribute data, with the
@@ -61,7 +56,7 @@ namespace Tests.Shell
         [Fact]
         public void EachRegionOfTheShellGetsOneViewFromTheCatalogs()
         {
-            var regions = Regex.Matches(File.ReadAllText(RepoFile("028_GarsaNexLanteTroPDFUI/src/shell2.xaml")), "RegionManager.RegionName=\"(\\w+)\"")
+            var regions = Regex.Matches(File.ReadAllText(TestDocument.RepoFile("028_GarsaNexLanteTroPDFUI/src/shell2.xaml")), "RegionManager.RegionName=\"(\\w+)\"")
                 .Cast<Match>().Select(m => m.Groups[1].Value).ToList();
 
             var views = ViewsPerRegion(new Catalogs().Assemblies());

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Xunit;
 
 namespace Tests.Start
@@ -22,9 +21,6 @@ namespace Tests.Start
             Assert.Equal(0, ExampleHost.Exports.Call(exports["InsertSpaces"], new IntPtr(1)));
         }
 
-        static string RepoFile(string relative, [CallerFilePath] string here = "") =>
-            Path.Combine(Path.GetDirectoryName(here), "..", "..", relative);
-
         /// <summary>
         /// The update checker starts the update manager from its own folder: wherever the host's
         /// build puts the checker (its folder and the loaders' product folders), the manager is there.
@@ -32,7 +28,7 @@ namespace Tests.Start
         [Fact]
         public void UpdateManagerLiesBesideTheUpdateCheckerInTheHostsFolders()
         {
-            var checkers = Directory.GetFiles(RepoFile("example/bin/Debug"), "GarsaNex.LanteTro.CLUpdateChecker.dll", SearchOption.AllDirectories);
+            var checkers = Directory.GetFiles(TestDocument.RepoFile("example/bin/Debug"), "GarsaNex.LanteTro.CLUpdateChecker.dll", SearchOption.AllDirectories);
 
             Assert.Equal(3, checkers.Length);
             Assert.All(checkers, c => Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(c), "GarsaNex.LanteTro.CLUpdateManager.exe")), c));

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using CyviDor.Model;
 using CyviDor.Model.Impl;
 using CyviDor.Model.Impl.Common;
@@ -29,6 +30,10 @@ namespace Tests
             Close();
             File.Delete(file);
         }
+
+        // A file of the repository, found from where this source file was compiled.
+        public static string RepoFile(string relative, [CallerFilePath] string here = "") =>
+            Path.Combine(Path.GetDirectoryName(here), "..", "..", relative);
 
         public static IInternalModelHandler Handler() =>
             (IInternalModelHandler)ModelHandlerProvider.GetModelHandlerImpl(ModelElementFactoryType.Xml);
