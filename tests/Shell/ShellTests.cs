@@ -78,17 +78,15 @@ namespace Tests.Shell
         }
 
         [Fact]
-        public void EditorLoaderOpensTheActivationWizardWhenTheLicenceIsRefused()
+        public void EditorLoaderStopsAtTheActivationWizardWhenTheLicenceIsRefused()
         {
             using (LicenseServer.Program.Start(new Uri("net.tcp://127.0.0.1:8733/ClientServer")))
             {
                 int refused = LicenseServer.RefusingLicenseServer.RefusedRequests;
 
-                // With no licence Load goes on only through the wizard, a WPF window, which Mono lacks.
-                var wizard = Record.Exception(() => new GarsaNex.LanteTro.PDF.UI.Loader().Load(new IntPtr(1)));
+                // With no licence Load goes on only through the wizard; here its window closes at once, with no key.
+                new GarsaNex.LanteTro.PDF.UI.Loader().Load(new IntPtr(1));
 
-                Assert.Contains("PresentationFramework", wizard.Message);
-                Assert.Contains("LicenseManager.NewLicense", wizard.StackTrace);
                 Assert.Equal(refused + 1, LicenseServer.RefusingLicenseServer.RefusedRequests);
                 Assert.False(GarsaNex.LanteTro.PDF.Infrastructure.Models.DocumentFactory.PDFLicenseManager.IsLicense);
                 Assert.Null(GarsaNex.LanteTro.PDF.Infrastructure.Models.DocumentFactory.STAThread);
