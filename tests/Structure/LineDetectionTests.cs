@@ -9,7 +9,6 @@ namespace Tests.Structure
 {
     // The line detection that the list, table and TOC builders run first on the selected content
     // (StructureViewModel.ElementsHasSameLine), over the text runs of a model loaded from XML.
-    // The panel's view models themselves cannot load here: their fields are WPF types (Mono has no WPF).
     public class LineDetectionTests : TestDocument
     {
         readonly List<BasicElement> runs;

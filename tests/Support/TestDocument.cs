@@ -48,9 +48,10 @@ namespace Tests
             return model;
         }
 
-        public static PDFDocument Open(IDoc doc)
+        // events: the aggregator already in use, as the shell's, when panels were made before the document
+        public static PDFDocument Open(IDoc doc, IEventAggregator events = null)
         {
-            DocumentFactory.TheEventAggregator = new EventAggregator();
+            DocumentFactory.TheEventAggregator = events ?? new EventAggregator();
             var document = (PDFDocument)typeof(PDFDocument).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(IDoc) }, null)
                 .Invoke(new object[] { doc });
             SetDocument(document);
