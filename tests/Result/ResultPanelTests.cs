@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
+using GarsaNex.LanteTro.PDF.Result;
 using GarsaNex.LanteTro.PDF.Result.Result;
+using GarsaNex.LanteTro.PDF.SataLiteResources;
 using Tests.Validation;
 using Validation;
 using Xunit;
@@ -14,10 +17,9 @@ using Resources = Validation.Properties.Resources;
 namespace Tests.Result
 {
     // The Result panel with no window, on a model loaded from XML. The standards tree and its
-    // selection are the panel's own code. Running the selection (StandardsViewModel.Validator sets
-    // the WPF wait cursor) and listing the results (ResultViewModel builds WPF grid columns and
-    // runs on the WPF dispatcher) need WPF, so the test does with the selected checks what
-    // ResultViewModel.OnValidate does: ValidationManager.ValidateModel, then one ResultObject each.
+    // selection are the panel's own code. Running the selection (ResultViewModel.OnValidate waits on
+    // the WPF application's dispatcher, which the inert WPF lacks) needs WPF, so Rows does with the
+    // selected checks what OnValidate does: ValidationManager.ValidateModel, then one ResultObject each.
     [Collection("validation")]
     public class ResultPanelTests : IDisposable
     {
@@ -48,25 +50,42 @@ namespace Tests.Result
             Assert.Contains(folder.Manager.ValidateModel(model, new List<IValidator> { links }, null), r => r.Result == ValidationResult.FAILED);
         }
 
-        // ResultViewModel.DocumentCompliantFlag (which Mono cannot load: the view model builds WPF
-        // grid columns) marks a standard compliant when each of its rows reads Passed or Not
-        // Applicable (or Warning, by a setting) and every validator of the standard gave a row.
-        [Fact]
-        public void EveryPdfUaValidatorGivesARowAndNotApplicableRowsReadAsTheComplianceRuleExpects()
+        List<ResultObject> Rows(IModel model, List<IStandardViewModel> checks)
         {
-            IModel model = ValidationModel.Load("clean", folder.Path + "result-clean.xml");
-            TestDocument.Open(model.GetDoc());
-
-            List<IStandardViewModel> checks = Checks(NewPanel(), Resources.PDF_UA_1);
             List<IValidator> validators = checks.GroupBy(c => c.Validator.sID).Select(g => g.First().Validator).ToList();
             int counter = 0;
-            List<ResultObject> rows = folder.Manager.ValidateModel(model, validators, DocumentFactory.TheEventAggregator)
+            return folder.Manager.ValidateModel(model, validators, DocumentFactory.TheEventAggregator)
                 .SelectMany(r => checks.Where(c => c.Validator.sID == r.ValidatorId).Select(c => new ResultObject(++counter, r, c))).ToList();
+        }
 
-            Assert.Equal(folder.Manager.GetValidatorsForStandard(Standards.PDF_UA_1).Count, rows.GroupBy(r => r.ValidateResult.ValidatorId).Count());
-            List<ResultObject> notApplicable = rows.Where(r => r.ValidateResult.Result == ValidationResult.NOT_APPLICABLE).ToList();
+        // Printing a report marks a standard compliant when each of its validators gave a row and every
+        // row reads Passed or Not Applicable. Print's save dialog needs a window, so the test calls what
+        // Print calls after it; the Status menu's choice is set on the rows as ChangeStatus sets it
+        // (it then reselects the row in the grid, which needs WPF).
+        [Fact]
+        public void PrintingMarksPdfUaCompliantOnlyWhenEveryCheckPassesOrIsNotApplicable()
+        {
+            IModel model = ValidationModel.Load("clean", folder.Path + "compliant.xml");
+            PDFDocument document = TestDocument.Open(model.GetDoc());
+            // the user keeps the columns whose cells need no style (the inert WPF's CellStyle stays null)
+            AppConfig.SetUserSettings("ColumnNames", "Result No.,Checkpoint,Test,Standard Name,Results");
+            var result = new ResultViewModel();
+            Assert.NotEmpty(result.Filters); // read as the view's filter list reads them
+            Rows(model, Checks(NewPanel(), Resources.PDF_UA_1)).ForEach(result.GetResult.Add);
+            Action print = () => typeof(ResultViewModel).GetMethod("DocumentCompliantFlag", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(result, null);
+
+            List<ResultObject> notApplicable = result.GetResult.Where(r => r.ValidateResult.Result == ValidationResult.NOT_APPLICABLE).ToList();
             Assert.NotEmpty(notApplicable);
-            Assert.All(notApplicable, r => Assert.Equal("Not Applicable", r.ValidationResultString));
+            ResultObject failed = result.GetResult.First(r => r.ValidateResult.Result == ValidationResult.FAILED);
+
+            // the user marks every other row passed, leaving one failed check
+            result.GetResult.Except(notApplicable).Where(r => r != failed).ToList().ForEach(r => r.ValidateResult.Result = ValidationResult.PASSED);
+            print();
+            Assert.False(document.MetaData.PdfUACompliant);
+
+            failed.ValidateResult.Result = ValidationResult.PASSED;
+            print();
+            Assert.True(document.MetaData.PdfUACompliant);
         }
 
         [Fact]
@@ -82,14 +101,9 @@ namespace Tests.Result
             pdfua.IsSelected = true;
             Assert.True(panel.FullValidatorCommand.CanExecute());
 
-            List<IStandardViewModel> checks = root.MultipleSelectionService.SelectedItems.SelectMany(Tests).ToList();
-            List<IValidator> validators = checks.GroupBy(c => c.Validator.sID).Select(g => g.First().Validator).ToList();
-            List<ValidationResultObject> results = folder.Manager.ValidateModel(model, validators, DocumentFactory.TheEventAggregator);
-            int counter = 0;
-            List<ResultObject> failed = results.SelectMany(r => checks.Where(c => c.Validator.sID == r.ValidatorId).Select(c => new ResultObject(++counter, r, c)))
-                .Where(o => o.ValidateResult.Result == ValidationResult.FAILED).ToList();
+            List<ResultObject> rows = Rows(model, root.MultipleSelectionService.SelectedItems.SelectMany(Tests).ToList());
 
-            ResultObject title = failed.Single(f => f.ValidateResult.ValidatorId == "ACCESS_6");
+            ResultObject title = rows.Single(r => r.ValidateResult.ValidatorId == "ACCESS_6" && r.ValidateResult.Result == ValidationResult.FAILED);
             Assert.Equal(Resources.PDF_UA_1, title.StandardName);
             Assert.False(string.IsNullOrEmpty(title.CheckpointName));
         }
