@@ -6,6 +6,7 @@ using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.FixedWizard;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Result.Result;
+using GarsaNex.LanteTro.PDF.Structure;
 using Remediation;
 using Tests.Validation;
 using Validation;
@@ -14,9 +15,9 @@ using Xunit;
 namespace Tests.FixedWizard
 {
     // Results fixed through the wizard and its RemediationServices on a model loaded from XML (no
-    // host), then validated again. DocumentFactory gets the document through tests/Support.
-    // The wizard's input steps and the tag fixes (alternate text, table headers) go through WPF
-    // types and the Structure panel's view models, which Mono cannot load.
+    // host), then validated again. DocumentFactory gets the document through tests/Support; tag fixes
+    // reach the tags through the Structure panel's view models. The wizard's input steps make their
+    // fields as WPF controls (the inert WPF makes none), so values are handed to the fix directly.
     [Collection("validation")]
     public class RemediationServicesTests : IDisposable
     {
@@ -68,6 +69,42 @@ namespace Tests.FixedWizard
 
             Assert.Equal("en", model.GetDoc().GetMetadata().GetLanguage());
             Assert.DoesNotContain(Check("ACCESS_161", Standards.WCAG2_0), r => r.Result == ValidationResult.FAILED);
+        }
+
+        [Fact]
+        public void AlternateTextEnteredForAFigureIsWrittenToItsTagAndTheCheckPasses()
+        {
+            Load("figure");
+            new StructureViewModel();
+            ValidationResultObject failed = Check("ACCESS_8", Standards.S508).Single(r => r.Result == ValidationResult.FAILED);
+            IFixObject fix = Fixes(failed).Single();
+            fix.SetFixParameters(fix.GetFixObjectGuiElements().Single().Label, "A chart");
+
+            Assert.True(FixObjectFactory.GetFixObject(fix, failed, UserFixOptions.USE_USER_PROVIDED_VALUES).Fix());
+
+            Assert.Equal("A chart", ((ITag)failed.GetElementsWithIssues()[0]).GetAltText());
+            Assert.DoesNotContain(Check("ACCESS_8", Standards.S508), r => r.Result == ValidationResult.FAILED);
+        }
+
+        [Fact]
+        public void TableHeadersChosenInTheWizardsNestedStepAreMadeAndTheCheckPasses()
+        {
+            Load("table");
+            new StructureViewModel();
+            ValidationResultObject failed = Check("ACCESS_14", Standards.S508).Single(r => r.Result == ValidationResult.FAILED);
+            List<IFixObject> fixes = Fixes(failed);
+            var wizard = new FixedWizardViewModel(new ResultObject(1, failed, new StandardViewModel()), fixes);
+
+            ((FixOptionsViewModel)wizard.CurrentPage).SelectedOption = fixes.Single(f => f.GetType().Name == "DataTableFixObject").GetDescription();
+            wizard.MoveNextCommand.Execute();
+            wizard.MoveNextCommand.Execute(); // the first nested fix: column headers
+
+            Assert.IsType<FixObjectGuiElementsViewModel>(wizard.CurrentPage); // its row count keeps the default, 1
+            var chosen = (IFixObject)wizard.FixElement.FixObject;
+            Assert.True(FixObjectFactory.GetFixObject(chosen, failed, UserFixOptions.USE_USER_PROVIDED_VALUES).Fix());
+            var firstRow = (ITag)((ITag)failed.GetElementsWithIssues()[0]).GetFirstChildElement();
+            Assert.Equal(ElementType.TH, firstRow.GetFirstChildElement().GetElementType());
+            Assert.DoesNotContain(Check("ACCESS_14", Standards.S508), r => r.Result == ValidationResult.FAILED);
         }
 
         [Fact]

@@ -10,8 +10,7 @@ namespace Tests.NamedDestination
 {
     // The named destinations panel over a model loaded from XML with no host; the document is handed
     // to DocumentFactory by reflection, as DisplayDoc would after the host opened it.
-    // Adding and renaming raise element changes that the panel handles in a method that also shows
-    // WPF message boxes, so they run only inside WPF; deleting runs here.
+    // The rename box's binding sets Name, as the tests do; the panel's warning boxes (inert WPF) show nothing.
     public class NamedDestinationPanelTests : TestDocument
     {
         NamedDestinationViewModel panel;
@@ -28,6 +27,41 @@ namespace Tests.NamedDestination
         public NamedDestinationPanelTests() : base(ModelXml) { }
 
         static string[] Names(IDoc d) => d.GetNamedDestinations().Cast<INamedDestination>().Select(n => n.GetName()).ToArray();
+
+        [Fact]
+        public void CreatedDestinationNamedInItsRowEntersTheModelAndUndoTakesItOut()
+        {
+            panel = new NamedDestinationViewModel();
+
+            panel.CreateNamedDestinationCommand.Execute();
+            Assert.False(panel.CreateNamedDestinationCommand.CanExecute()); // until the new row is named
+            panel.SelectedItem.Name = "Appendix";
+
+            Assert.Equal(new[] { "Intro", "Summary", "Appendix" }, Names(doc));
+            Assert.Same(document.NamedDestination[2], panel.SelectedItem);
+            Assert.True(panel.CreateNamedDestinationCommand.CanExecute());
+
+            UndoService.Current[document].Undo();
+
+            Assert.Equal(new[] { "Intro", "Summary" }, Names(doc));
+        }
+
+        [Fact]
+        public void RenamedDestinationKeepsItsNewNameUnlessTakenAndUndoPutsTheOldBack()
+        {
+            panel = new NamedDestinationViewModel();
+            panel.SelectedItem = panel.GetNamedDestinations[0];
+            panel.RenameNamedDestinationCommand.Execute();
+
+            panel.SelectedItem.Name = "Summary";
+            Assert.Equal(new[] { "Intro", "Summary" }, Names(doc));
+            panel.SelectedItem.Name = "Preface";
+
+            Assert.Equal(new[] { "Preface", "Summary" }, Names(doc));
+            Assert.False(panel.SelectedItem.IsEditingMode);
+            UndoService.Current[document].Undo();
+            Assert.Equal(new[] { "Intro", "Summary" }, Names(doc));
+        }
 
         [Fact]
         public void DeletedDestinationLeavesTheModelAndUndoPutsItBack()

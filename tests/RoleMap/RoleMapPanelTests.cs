@@ -5,6 +5,7 @@ using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
 using GarsaNex.LanteTro.PDF.RoleMap;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
+using GarsaNex.LanteTro.PDF.Structure;
 using MonitoredUndo;
 using Xunit;
 using Entry = GarsaNex.LanteTro.PDF.Infrastructure.RoleMap;
@@ -12,9 +13,8 @@ using Entry = GarsaNex.LanteTro.PDF.Infrastructure.RoleMap;
 namespace Tests.RoleMap
 {
     // The role map panel over a model loaded from XML with no host; the document is handed to
-    // DocumentFactory by reflection, as DisplayDoc would after the host opened it.
-    // The panel's own constructor finishes an added entry through the Structure panel's tag root,
-    // whose interface carries WPF types, so adding runs here through the fix-wizard constructor.
+    // DocumentFactory by reflection, as DisplayDoc would after the host opened it. The Structure
+    // panel is made first: the role map panel finishes an added entry through its tag root.
     public class RoleMapPanelTests : TestDocument
     {
         RoleMapViewModel panel;
@@ -31,12 +31,13 @@ namespace Tests.RoleMap
             GC.Collect();
             GC.WaitForPendingFinalizers();
             DocumentFactory.tagsList = new List<string>(); // DisplayDoc fills it with the document's custom types
+            new StructureViewModel();
+            panel = new RoleMapViewModel();
         }
 
         [Fact]
         public void AddedEntryHoldsItsMappingAndResolvesTheChainThroughIt()
         {
-            panel = new RoleMapViewModel(string.Empty);
             RoleMapViewModel.AddRoleMapCommand.Execute();
             Entry row = document.RoleMaps.Last();
             Assert.Equal(2, document.RoleMaps.Count);
@@ -47,6 +48,7 @@ namespace Tests.RoleMap
 
             Assert.Equal("Chapter", ((IEntry)row.ModelElement).GetCustomTag());
             Assert.Equal("Sect", ((IEntry)row.ModelElement).GetMappedTo());
+            Assert.Same(row.ModelElement, doc.GetRoleMap().GetLastChildElement());
             Assert.True(RoleMapViewModel.AddRoleMapCommand.CanExecute());
             Assert.Equal("Sect", document.RoleMapedTypes["Section1"]); // Section1 -> Chapter -> Sect
             Assert.Contains("Chapter", RoleMapViewModel.GetElementsType());
@@ -55,7 +57,6 @@ namespace Tests.RoleMap
         [Fact]
         public void EntryMappedToItselfIsRefused()
         {
-            panel = new RoleMapViewModel(string.Empty);
             RoleMapViewModel.AddRoleMapCommand.Execute();
             Entry row = document.RoleMaps.Last();
             row.From = "Chapter";
@@ -69,28 +70,11 @@ namespace Tests.RoleMap
         }
 
         [Fact]
-        public void EntryAddedWithTheAddButtonIsDeletedWithTheDeleteButtonOnceSelected()
-        {
-            panel = new RoleMapViewModel();
-            RoleMapViewModel.AddRoleMapCommand.Execute();
-            Entry row = document.RoleMaps.Last();
-            Assert.False(RoleMapViewModel.DeleteCommand.CanExecute());
-
-            panel.SelectedItems.Add(row); // the grid's selection, as the view hands it on
-            Assert.True(RoleMapViewModel.DeleteCommand.CanExecute());
-            RoleMapViewModel.DeleteCommand.Execute();
-
-            Assert.Equal("Section1", document.RoleMaps.Single().From);
-            Assert.Equal(1, doc.GetRoleMap().GetChildrenCount());
-            Assert.True(RoleMapViewModel.AddRoleMapCommand.CanExecute());
-        }
-
-        [Fact]
         public void DeletedEntryLeavesTheModelAndUndoPutsItBack()
         {
-            panel = new RoleMapViewModel();
             Entry entry = document.RoleMaps.Single();
-            panel.SelectedItems.Add(entry);
+            Assert.False(RoleMapViewModel.DeleteCommand.CanExecute());
+            panel.SelectedItems.Add(entry); // the grid's selection, as the view hands it on
 
             RoleMapViewModel.DeleteCommand.Execute();
 
