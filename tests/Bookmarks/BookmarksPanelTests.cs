@@ -1,33 +1,38 @@
 using System.IO;
 using System.Linq;
-using System.Reflection.Metadata;
-using System.Reflection.PortableExecutable;
 using System.Text.RegularExpressions;
+using CyviDor.Model;
+using GarsaNex.LanteTro.PDF.Bookmarks;
 using Xunit;
 
 namespace Tests.Bookmarks
 {
-    // The bookmark row view model implements an interface that carries a WPF type, which Mono cannot
-    // load, so the row's bindings are checked against its compiled metadata, the way WPF resolves a
-    // binding path on the row at run time.
-    public class BookmarksPanelTests
+    // The bookmarks panel over a model with one bookmark. The binding engine runs only inside WPF, so the
+    // row's binding paths are read from the view and the row's properties of those names are driven.
+    public class BookmarksPanelTests : TestDocument
     {
+        public BookmarksPanelTests() : base(Head.Replace("<Bookmarks id='14'/>", "<Bookmarks id='14'><Bookmark id='30' Type='GoTo' Title='Chapter 1' Dest=''/></Bookmarks>") +
+            "<RoleMap id='15'/><UntaggedContent id='17'><Pages id='16'/></UntaggedContent><Tags id='18'/><NamedDestinations id='19'/><ModelElementCollections><modelElementInfos>" +
+            "<Bookmark id='30' flatIndex='0' acrobatParentID='14' indexWithinAcrobatParent='0' modelParentID='14'/></modelElementInfos><rootTagDirectChildren/>" +
+            "<rootBookmarkDirectChildren><Bookmark id='30'/></rootBookmarkDirectChildren></ModelElementCollections></Doc>") { }
+
         [Fact]
-        public void RowTextIsBoundToTheBookmarkLabelAndRenamesInPlace()
+        public void RowShowsTheBookmarkLabelAndRenamesItInPlace()
         {
-            string row = Regex.Match(File.ReadAllText(TestDocument.RepoFile("017_GarsaNexLanteTroPDFBookmarks/src/BookmarksView.xaml")), "<DataTemplate>(.*?)</DataTemplate>", RegexOptions.Singleline).Groups[1].Value;
-            string[] paths = Regex.Matches(row, @"\{Binding (\w+)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+            string template = Regex.Match(File.ReadAllText(RepoFile("017_GarsaNexLanteTroPDFBookmarks/src/BookmarksView.xaml")), "<DataTemplate>(.*?)</DataTemplate>", RegexOptions.Singleline).Groups[1].Value;
+            string[] paths = Regex.Matches(template, @"\{Binding (\w+)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+            Assert.Equal(new[] { "Label", "IsEditingName", "IsEditingName" }, paths); // text; typing and focus
+            var row = (BookmarkViewModel)new BookmarksViewModel().BookmarkChildren.Single().Children.Single();
+            Assert.Equal("Chapter 1", row.Label);
 
-            using (var pe = new PEReader(File.OpenRead(Path.Combine(Path.GetDirectoryName(typeof(BookmarksPanelTests).Assembly.Location), "GarsaNex.LanteTro.PDF.Bookmarks.dll"))))
-            {
-                MetadataReader md = pe.GetMetadataReader();
-                TypeDefinition vm = md.TypeDefinitions.Select(md.GetTypeDefinition).Single(t => md.GetString(t.Name) == "BookmarkViewModel");
-                string[] properties = vm.GetProperties().Select(p => md.GetString(md.GetPropertyDefinition(p).Name)).ToArray();
+            // Rename in the row's menu (or F2) opens the text box; Return hands the typed text back.
+            var rename = row.MenuOptions.Single(o => o.Command == row.RenameBookmarkCommand);
+            rename.Command.Execute(rename.CommandParameter);
+            Assert.True(row.IsEditingName);
+            row.Label = "Introduction";
 
-                Assert.Equal("Label", paths[0]);
-                Assert.Contains("IsEditingName", paths);
-                Assert.All(paths, p => Assert.Contains(p, properties));
-            }
+            Assert.Equal("Introduction", ((IBookmark)doc.GetModel().GetModelElementById(30)).GetTitle());
+            Assert.False(row.IsEditingName);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
@@ -8,7 +7,8 @@ using Xunit;
 
 namespace Tests.Infrastructure
 {
-    // The bootstrapper's region behaviour fills each region with the [ViewExport] views named for it.
+    // The bootstrapper's region behaviour fills each region with the [ViewExport] views named for it. The
+    // panels' views are made by WPF from their XAML, so plain exported classes stand for them here.
     public class ExportedViewsTests
     {
         [ViewExport(RegionName = "TagRegion")]
@@ -17,26 +17,13 @@ namespace Tests.Infrastructure
         [ViewExport(RegionName = "UntaggedRegion")]
         public class UntaggedView { }
 
-        // A region without a WPF host (Mono has no WPF).
-        class ListRegion : IRegion
-        {
-            readonly List<object> views = new List<object>();
-            public string Name => "TagRegion";
-            public IRegionManager RegionManager => null;
-            public IEnumerable<object> Views => views;
-            public IEnumerable<object> ActiveViews => views;
-            public void Add(object view) => views.Add(view);
-            public void Remove(object view) => views.Remove(view);
-            public void Activate(object view) { }
-        }
-
         [Fact]
         public void RegionGetsOnlyTheViewsExportedForIt()
         {
             var container = new CompositionContainer(new TypeCatalog(typeof(TagView), typeof(UntaggedView)));
             var behavior = new AutoPopulateExportedViewsBehavior();
             container.SatisfyImportsOnce(behavior);
-            var region = new ListRegion();
+            var region = new Region("TagRegion", null, null);
             behavior.Region = region;
 
             behavior.Attach();

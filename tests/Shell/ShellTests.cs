@@ -1,68 +1,42 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Windows;
 using CyviDor.Model;
+using GarsaNex.LanteTro.PDF.Infrastructure;
+using Microsoft.Practices.Prism.Regions;
 using Xunit;
 
 namespace Tests.Shell
 {
-    // The shells as far as they run without WPF: the loaders find the shells' Loader by name, and
-    // the bootstrapper's module catalogs export one view for each region the shell names.
+    // The shells: the loaders find the shells' Loader by name, the bootstrapper gives each region the
+    // shell names one view, and the editor stops at the licence.
     public class ShellTests
     {
-        // The bootstrapper's own catalog, without running the shell.
-        class Catalogs : GarsaNex.LanteTro.PDF.UI.CLBootstrapper
+        // The editor's bootstrapper as the Loader runs it, without the shell window: the window and the views
+        // are made by WPF from their XAML (their constructors work on the controls it makes).
+        class Bootstrapper : GarsaNex.LanteTro.PDF.UI.CLBootstrapper
         {
-            public Assembly[] Assemblies()
-            {
-                AggregateCatalog = new AggregateCatalog();
-                ConfigureAggregateCatalog();
-                return AggregateCatalog.Catalogs.OfType<AssemblyCatalog>().Select(c => c.Assembly).Distinct().ToArray();
-            }
-        }
-
-        // The views derive from WPF controls, which Mono lacks, so MEF cannot load their types here;
-        // their [ViewExport] metadata is read as MEF reads it, from the attribute data, with the
-        // assemblies loaded for reflection only (WPF's reference assemblies resolve the base types).
-        static Dictionary<string, int> ViewsPerRegion(IEnumerable<Assembly> assemblies)
-        {
-            var folders = new[] { Path.GetDirectoryName(typeof(ShellTests).Assembly.Location) }.Concat(Directory.GetDirectories(
-                Path.Combine(Environment.GetEnvironmentVariable("NUGET_PACKAGES") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".nuget", "packages"),
-                    "microsoft.netframework.referenceassemblies.net48"), "v4.8", SearchOption.AllDirectories)).ToArray();
-            ResolveEventHandler resolve = (s, e) =>
-            {
-                var file = folders.Select(f => Path.Combine(f, new AssemblyName(e.Name).Name + ".dll")).FirstOrDefault(File.Exists);
-                return file != null ? Assembly.ReflectionOnlyLoadFrom(file) : Assembly.ReflectionOnlyLoad(e.Name);
-            };
-            AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve += resolve;
-            try
-            {
-                return assemblies.Select(a => AppDomain.CurrentDomain.ReflectionOnlyGetAssemblies().FirstOrDefault(r => r.FullName == a.FullName) ?? Assembly.ReflectionOnlyLoadFrom(a.Location))
-                    .SelectMany(a => a.GetTypes())
-                    .SelectMany(t => t.GetCustomAttributesData().Where(d => d.AttributeType.Name == "ViewExportAttribute"))
-                    .Select(d => (string)d.NamedArguments.Single(n => n.MemberName == "RegionName").TypedValue.Value)
-                    .GroupBy(r => r).ToDictionary(g => g.Key, g => g.Count());
-            }
-            finally
-            {
-                AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve -= resolve;
-            }
+            protected override DependencyObject CreateShell() => null;
         }
 
         [Fact]
-        public void EachRegionOfTheShellGetsOneViewFromTheCatalogs()
+        public void EachRegionOfTheShellGetsOneViewFromTheModules()
         {
             var regions = Regex.Matches(File.ReadAllText(TestDocument.RepoFile("028_GarsaNexLanteTroPDFUI/src/shell2.xaml")), "RegionManager.RegionName=\"(\\w+)\"")
                 .Cast<Match>().Select(m => m.Groups[1].Value).ToList();
 
-            var views = ViewsPerRegion(new Catalogs().Assemblies());
+            using (var bootstrapper = new Bootstrapper())
+            {
+                bootstrapper.Run();
 
-            Assert.Equal(14, regions.Count);
-            Assert.All(regions, r => Assert.Equal(1, views.TryGetValue(r, out var n) ? n : 0));
+                // the views the behaviour that the bootstrapper attaches to each region picks for it
+                var behavior = (AutoPopulateExportedViewsBehavior)RegionManager.DefaultRegionBehaviors.CreateFromKey("AutoPopulateExportedViewsBehavior");
+                Assert.Equal(14, regions.Count);
+                Assert.All(regions, r => Assert.Single(behavior.RegisteredViews, v => v.Metadata.RegionName == r));
+            }
         }
 
         [Theory]

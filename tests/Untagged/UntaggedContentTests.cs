@@ -1,17 +1,17 @@
+using System.Collections.Generic;
 using System.Linq;
 using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
+using GarsaNex.LanteTro.PDF.Structure;
+using GarsaNex.LanteTro.PDF.Untagged;
+using PropertyTools;
 using Xunit;
 
 namespace Tests.Untagged
 {
-    // The Untagged panel's view models cannot be loaded under Mono: ContainerViewModel has a static
-    // BitmapImage cache and IUntaggedViewModel/IStructureViewModel declare an ImageSource Image, so
-    // the type load itself fails without PresentationCore. These tests run, on a model loaded from
-    // XML, the model half of the panel's jobs: the wrapper calls that ContainerViewModel (dropping
-    // content on the Artifacts node) and the structure tree (tagging dropped untagged content)
-    // make when their child collections change.
+    // The Untagged and Structure panels' trees over a model loaded from XML; a dragged row is handed to
+    // the target row as the tree control hands it over.
     public class UntaggedContentTests : TestDocument
     {
         static string Text(int id, string text) =>
@@ -32,48 +32,39 @@ namespace Tests.Untagged
         static string[] Texts(IModelElement container) =>
             ((System.Collections.IEnumerable)container).Cast<IModelElement>().Select(e => ((IText)e).GetText()).ToArray();
 
-        [Fact]
-        public void ContentDroppedOnTheArtifactsNodeBecomesANewArtifact()
+        // page 0's Artifacts node in the Untagged panel
+        static IUntaggedViewModel Artifacts() => new UntaggedViewModel().TreeRoot.Children.Single().Children.Single(c => c.PDFElement is ArtifactsElement);
+
+        // as the tree control drops a dragged row on a target row
+        static void Drag(IUntaggedViewModel row, IDropTarget target, DropPosition place)
         {
-            PageElement page = document.UntaggedRoot.Pages.Single();
-            ArtifactsElement artifacts = page.Artifacts;
-            ArtifactElement pagination = artifacts.Artifacts.Single();
-            BasicElement draft = pagination.BasicElements[1];
-
-            // Detach from the old artifact, then the auto artifact is made for the page, placed
-            // in the Artifacts node and given the content.
-            pagination.RemoveChild(draft);
-            var made = new ArtifactElement(page);
-            artifacts.InsertChildAt(1, made);
-            made.InsertChildAt(0, draft);
-
-            IModelElement[] kids = ((IArtifacts)artifacts.ModelElement).Cast<IModelElement>().ToArray();
-            Assert.Equal(2, kids.Length);
-            Assert.Same(pagination.ModelElement, kids[0]);
-            Assert.Equal(new[] { "Page 1" }, Texts(kids[0]));
-            Assert.Equal(new[] { "Draft" }, Texts(kids[1]));
-            Assert.Equal(0, ((IArtifact)kids[1]).GetPageNumber());
-            Assert.Same(kids[1], draft.ModelElement.GetParent());
+            Assert.True(target.CanDrop(row, place, false));
+            target.Drop(new List<IDragSource> { (IDragSource)row }, place, false);
         }
 
         [Fact]
-        public void UntaggedContentIsTaggedAsANewTag()
+        public void ContentDroppedOnTheArtifactsNodeBecomesANewArtifact()
         {
-            ArtifactElement pagination = document.UntaggedRoot.Pages.Single().Artifacts.Artifacts.Single();
-            var root = (StructureElement)document.Structure.Children.Single();
-            // the artifact's text as the untagged tree wraps it
-            var draft = new TextElement(pagination.BasicElements[1].ModelElement, null);
+            IUntaggedViewModel artifacts = Artifacts();
 
-            // A new P tag under Document receives the content taken out of the untagged tree.
-            pagination.RemoveChild(draft);
-            var p = StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.P), root);
-            root.InsertChildAt(0, p);
-            p.InsertChildAt(0, draft);
+            Drag(artifacts.Children.Single().Children[1], (IDropTarget)artifacts, DropPosition.Node); // Draft
 
-            ITag tag = (ITag)((ITag)doc.GetModel().GetModelElementById(24)).GetFirstChildElement();
-            Assert.Equal(ElementType.P, tag.GetElementType());
+            IModelElement[] kids = ((IArtifacts)document.UntaggedRoot.Pages.Single().Artifacts.ModelElement).Cast<IModelElement>().ToArray();
+            Assert.Equal(new[] { "Page 1" }, Texts(kids[0]));
+            Assert.Equal(new[] { "Draft" }, Texts(kids[1]));
+            Assert.Equal(0, ((IArtifact)kids[1]).GetPageNumber());
+        }
+
+        [Fact]
+        public void UntaggedContentDroppedOnATagIsTagged()
+        {
+            var structure = new StructureViewModel();
+
+            Drag(Artifacts().Children.Single().Children[1], structure.TreeRoot.Children.Single(), DropPosition.Inside); // Draft on the Document tag
+
+            var tag = (ITag)doc.GetModel().GetModelElementById(24);
             Assert.Equal(new[] { "Draft" }, Texts(tag));
-            Assert.Equal(new[] { "Page 1" }, Texts(pagination.ModelElement));
+            Assert.Equal(new[] { "Page 1" }, Texts(document.UntaggedRoot.Pages.Single().Artifacts.Artifacts.Single().ModelElement));
         }
     }
 }
