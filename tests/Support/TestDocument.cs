@@ -51,6 +51,10 @@ namespace Tests
         // events: the aggregator already in use, as the shell's, when panels were made before the document
         public static PDFDocument Open(IDoc doc, IEventAggregator events = null)
         {
+            // A document's finalizer clears the undo history of every document, so earlier tests'
+            // documents are finalized before this one is made.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             DocumentFactory.TheEventAggregator = events ?? new EventAggregator();
             var document = (PDFDocument)typeof(PDFDocument).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(IDoc) }, null)
                 .Invoke(new object[] { doc });
