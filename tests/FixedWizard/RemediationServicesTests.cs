@@ -42,16 +42,21 @@ namespace Tests.FixedWizard
 
         static List<IFixObject> Fixes(ValidationResultObject result) => FixObjectFactory.GetFixObjects(result, new RemediationServices())[true];
 
+        // The value entered in the result's one fix's one field, applied as the Result panel applies the wizard's choice.
+        static bool FixWith(ValidationResultObject failed, string value)
+        {
+            IFixObject fix = Fixes(failed).Single();
+            fix.SetFixParameters(fix.GetFixObjectGuiElements().Single().Label, value);
+            return FixObjectFactory.GetFixObject(fix, failed, UserFixOptions.USE_USER_PROVIDED_VALUES).Fix();
+        }
+
         [Fact]
         public void TitleEnteredForTheFixIsWrittenAndTheCheckPasses()
         {
             Load("title");
             ValidationResultObject failed = Check("ACCESS_6").Single(r => r.Result == ValidationResult.FAILED);
-            IFixObject fix = Fixes(failed).Single();
-            fix.SetFixParameters(fix.GetFixObjectGuiElements().Single().Label, "Quarterly report");
 
-            // as the Result panel applies the wizard's choice to the result
-            Assert.True(FixObjectFactory.GetFixObject(fix, failed, UserFixOptions.USE_USER_PROVIDED_VALUES).Fix());
+            Assert.True(FixWith(failed, "Quarterly report"));
 
             Assert.Equal("Quarterly report", model.GetDoc().GetMetadata().GetTitle());
             Assert.DoesNotContain(Check("ACCESS_6"), r => r.Result == ValidationResult.FAILED);
@@ -62,10 +67,8 @@ namespace Tests.FixedWizard
         {
             Load("language");
             ValidationResultObject failed = Check("ACCESS_161", Standards.WCAG2_0).Single(r => r.Result == ValidationResult.FAILED && r.FixObjectId == FixObjectIds.DOCUMENT_LANGUAGE_MISSING);
-            IFixObject fix = Fixes(failed).Single();
-            fix.SetFixParameters(fix.GetFixObjectGuiElements().Single().Label, "en");
 
-            Assert.True(FixObjectFactory.GetFixObject(fix, failed, UserFixOptions.USE_USER_PROVIDED_VALUES).Fix());
+            Assert.True(FixWith(failed, "en"));
 
             Assert.Equal("en", model.GetDoc().GetMetadata().GetLanguage());
             Assert.DoesNotContain(Check("ACCESS_161", Standards.WCAG2_0), r => r.Result == ValidationResult.FAILED);
@@ -77,10 +80,8 @@ namespace Tests.FixedWizard
             Load("figure");
             new StructureViewModel();
             ValidationResultObject failed = Check("ACCESS_8", Standards.S508).Single(r => r.Result == ValidationResult.FAILED);
-            IFixObject fix = Fixes(failed).Single();
-            fix.SetFixParameters(fix.GetFixObjectGuiElements().Single().Label, "A chart");
 
-            Assert.True(FixObjectFactory.GetFixObject(fix, failed, UserFixOptions.USE_USER_PROVIDED_VALUES).Fix());
+            Assert.True(FixWith(failed, "A chart"));
 
             Assert.Equal("A chart", ((ITag)failed.GetElementsWithIssues()[0]).GetAltText());
             Assert.DoesNotContain(Check("ACCESS_8", Standards.S508), r => r.Result == ValidationResult.FAILED);
