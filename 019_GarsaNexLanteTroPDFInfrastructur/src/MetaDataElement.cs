@@ -144,7 +144,9 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
 
                                 if (document_languages.Count > 0)
                                 {
-                                    foreach (KeyValuePair<string, string> kvp in document_languages.Skip(1))
+                                    // An entry whose name is the whole value goes first, so that a name holding another
+                                    // (Norwegian Bokmål, Norwegian) finds its own entry.
+                                    foreach (KeyValuePair<string, string> kvp in document_languages.Skip(1).OrderBy(e => e.Value.ToLower() != value.ToLower()))
                                     {
                                         // Longer values are treated as display names. The value
                                         // must contain the entry's name, ignoring case, and the
@@ -308,7 +310,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
 
                                 if (document_countries.Count > 0)
                                 {
-                                    foreach (KeyValuePair<string, string> kvp in document_countries.Skip(1))
+                                    // As for languages, the entry whose name is the whole value goes first (Romania, Oman).
+                                    foreach (KeyValuePair<string, string> kvp in document_countries.Skip(1).OrderBy(e => e.Value.ToLower() != value.ToLower()))
                                     {
                                         if (value.ToLower().Contains(kvp.Value.ToString().ToLower()))
                                         {

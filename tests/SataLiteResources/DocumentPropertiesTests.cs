@@ -18,10 +18,15 @@ namespace Tests.SataLiteResources
         public DocumentPropertiesTests() : base(ModelXml) { }
 
         [Fact]
-        public void DocumentLanguageAndCountryCodesShowTheirNames()
+        public void DocumentLanguageAndCountryCodesShowTheirNamesAndChosenNamesStoreTheirCodes()
         {
             Assert.Equal("English", document.MetaData.Language);
             Assert.Equal("United States", document.MetaData.Country);
+
+            // names that hold other names of the lists (Norwegian, Oman)
+            document.MetaData.Language = "Norwegian Bokmål";
+            document.MetaData.Country = "Romania";
+            Assert.Equal("NB-RO", doc.GetMetadata().GetLanguage());
         }
 
         [Fact]
