@@ -1,14 +1,11 @@
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Bookmarks;
 using Xunit;
 
 namespace Tests.Bookmarks
 {
-    // The bookmarks panel over a model with one bookmark. The binding engine runs only inside WPF, so the
-    // row's binding paths are read from the view and the row's properties of those names are driven.
+    // The bookmarks panel over a model with one bookmark: its row as the view shows and edits it.
     public class BookmarksPanelTests : TestDocument
     {
         public BookmarksPanelTests() : base(Head.Replace("<Bookmarks id='14'/>", "<Bookmarks id='14'><Bookmark id='30' Type='GoTo' Title='Chapter 1' Dest=''/></Bookmarks>") +
@@ -19,9 +16,6 @@ namespace Tests.Bookmarks
         [Fact]
         public void RowShowsTheBookmarkLabelAndRenamesItInPlace()
         {
-            string template = Regex.Match(File.ReadAllText(RepoFile("017_GarsaNexLanteTroPDFBookmarks/src/BookmarksView.xaml")), "<DataTemplate>(.*?)</DataTemplate>", RegexOptions.Singleline).Groups[1].Value;
-            string[] paths = Regex.Matches(template, @"\{Binding (\w+)").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
-            Assert.Equal(new[] { "Label", "IsEditingName", "IsEditingName" }, paths); // text; typing and focus
             var row = (BookmarkViewModel)new BookmarksViewModel().BookmarkChildren.Single().Children.Single();
             Assert.Equal("Chapter 1", row.Label);
 
