@@ -135,6 +135,14 @@ namespace GarsaNex.LanteTro.PDF.Structure
         SplitColumnCommand.RaiseCanExecuteChanged();
         SplitRowCommand.RaiseCanExecuteChanged();
         CleanTableCommand.RaiseCanExecuteChanged();
+        TableCellViewModel.InsertCellCommand.RaiseCanExecuteChanged();
+        TableCellViewModel.InsertCellBeforeCommand.RaiseCanExecuteChanged();
+        TableCellViewModel.InsertCellAfterCommand.RaiseCanExecuteChanged();
+        TableCellViewModel.ConvertTHRowCommand.RaiseCanExecuteChanged();
+        TableCellViewModel.ConvertTHColumnCommand.RaiseCanExecuteChanged();
+        TableCellViewModel.ConvertTDCommand.RaiseCanExecuteChanged();
+        TableViewModel.CreateOneLevelLinkedHeaderCommand.RaiseCanExecuteChanged();
+        TableViewModel.CreateRecursiveLinkedHeaderCommand.RaiseCanExecuteChanged();
       }
 
       LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "StructureElementAbstractViewModel", "OnMultipleSelectionServicePropertyChanged", "Finish");

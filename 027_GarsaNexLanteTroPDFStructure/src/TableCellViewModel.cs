@@ -337,7 +337,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
 
             // TrueForAll on an empty selection returns true, so the Any checks below are what
             // disable the command when nothing is selected.
-            isCanConvert = TagsRootViewModel.CurrentTagRoot.MultipleSelectionService.SelectedItems.TrueForAll(l => l is TableCellViewModel);
+            isCanConvert = TagsRootViewModel.CurrentTagRoot != null && TagsRootViewModel.CurrentTagRoot.MultipleSelectionService.SelectedItems.TrueForAll(l => l is TableCellViewModel);
             if (isCanConvert)
             {
                 if (scope == TableHeaderScope.None)
@@ -671,7 +671,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
             // This returns true for an empty selection, since TrueForAll on an empty list is true.
             ActionLogger.GetInstance.Log("Structure", "TableCellViewModel", "CanInsert", "Begin");
 
-            bool result = TagsRootViewModel.CurrentTagRoot.MultipleSelectionService.SelectedItems.TrueForAll(l => l is TableCellViewModel);
+            bool result = TagsRootViewModel.CurrentTagRoot != null && TagsRootViewModel.CurrentTagRoot.MultipleSelectionService.SelectedItems.TrueForAll(l => l is TableCellViewModel);
 
             ActionLogger.GetInstance.Log("Structure", "TableCellViewModel", "CanInsert", "Finish");
 
