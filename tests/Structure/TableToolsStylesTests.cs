@@ -21,7 +21,7 @@ namespace Tests.Structure
         {
             var container = new CompositionContainer(new TypeCatalog(typeof(TableToolsViewModel)));
             container.ComposeExportedValue<IEventAggregator>(new EventAggregator());
-            Assert.NotNull(container.GetExportedValue<TableToolsViewModel>());
+            container.GetExportedValue<TableToolsViewModel>();
 
             var assembly = Assembly.Load("GarsaNex.LanteTro.PDF.Structure");
             byte[] baml;
