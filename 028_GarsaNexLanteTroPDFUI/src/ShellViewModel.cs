@@ -485,6 +485,13 @@ namespace GarsaNex.LanteTro.PDF.UI
             }
         }
 
+        /// <summary>
+        /// The standard tags with no ribbon button of their own, as the toggle tab's Standard Tags
+        /// menu lists them; the Insert and Convert tabs' Standard Tags menus both list these.
+        /// </summary>
+        public IList<string> StandardTagList { get; } = new List<string> { "Annot", "Art", "BibEntry", "BlockQuote", "Code", "Div", "Document", "Formula", "Index",
+            "NonStruct", "Part", "Private", "Quote", "RB", "RP", "RT", "Ruby", "Sect", "TBody", "TFoot", "THead", "Warichu", "WP", "WT" };
+
         public ObservableCollection<string> RoleMappedList
         {
             get
