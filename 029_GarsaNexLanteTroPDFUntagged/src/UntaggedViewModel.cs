@@ -669,7 +669,8 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 
 		/// <summary>
 		/// The tree's context menu: one item for each of TreeRoot's menu options; none without a
-		/// document.
+		/// document. Each item gets its parameter before its command, since WPF asks the command's
+		/// CanExecute with the parameter as soon as the command is set.
 		/// </summary>
 		public System.Windows.Controls.ContextMenu Menu
 		{
@@ -679,7 +680,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
 					return null;
 				var menu = new System.Windows.Controls.ContextMenu();
 				foreach (Operation operation in pageRoot.MenuOptions)
-					menu.Items.Add(new System.Windows.Controls.MenuItem { Header = operation.Text, Command = operation.Command, CommandParameter = operation.CommandParameter, InputGestureText = operation.Shortcut });
+					menu.Items.Add(new System.Windows.Controls.MenuItem { Header = operation.Text, CommandParameter = operation.CommandParameter, Command = operation.Command, InputGestureText = operation.Shortcut });
 				return menu;
 			}
 		}

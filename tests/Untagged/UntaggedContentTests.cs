@@ -5,6 +5,7 @@ using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Structure;
 using GarsaNex.LanteTro.PDF.Untagged;
+using Mono.Cecil;
 using PropertyTools;
 using Xunit;
 
@@ -53,6 +54,25 @@ namespace Tests.Untagged
             Assert.Equal(new[] { "Page 1" }, Texts(kids[0]));
             Assert.Equal(new[] { "Draft" }, Texts(kids[1]));
             Assert.Equal(0, ((IArtifact)kids[1]).GetPageNumber());
+        }
+
+        // WPF asks a menu item's command CanExecute with the item's parameter as soon as the command is set
+        // (the inert WPF does not): the Menu getter's two setters are followed in the order it calls them.
+        [Fact]
+        public void MenuItemsGetTheirParameterBeforeTheirCommand()
+        {
+            string[] setters;
+            using (var module = ModuleDefinition.ReadModule(typeof(UntaggedViewModel).Assembly.Location))
+                setters = module.GetType(typeof(UntaggedViewModel).FullName).Properties.Single(p => p.Name == "Menu").GetMethod.Body.Instructions
+                    .Select(i => (i.Operand as MethodReference)?.Name).Where(n => n == "set_Command" || n == "set_CommandParameter").ToArray();
+
+            foreach (Operation operation in new UntaggedViewModel().TreeRoot.MenuOptions)
+            {
+                object parameter = null;
+                foreach (string setter in setters)
+                    if (setter == "set_CommandParameter") parameter = operation.CommandParameter;
+                    else operation.Command.CanExecute(parameter); // Expand and Collapse parse their parameter
+            }
         }
 
         [Fact]
