@@ -1,5 +1,7 @@
+using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Windows;
+using GarsaNex.LanteTro.PDF.SataLiteResources;
 
 namespace GarsaNex.LanteTro.Checker
 {
@@ -13,6 +15,13 @@ namespace GarsaNex.LanteTro.Checker
         {
             base.ConfigureAggregateCatalog();
             this.AggregateCatalog.Catalogs.Add(new AssemblyCatalog(typeof(CLBootstrapper).Assembly));
+        }
+
+        protected override void ConfigureContainer()
+        {
+            base.ConfigureContainer();
+            // The Help panel shows the checker's help page, not the editor's.
+            Container.ComposeExportedValue("HelpUrl", CheckerAppConfig.GetUserSettings("HelpUrl"));
         }
 
         protected override DependencyObject CreateShell()

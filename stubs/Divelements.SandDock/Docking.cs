@@ -195,7 +195,8 @@ namespace Divelements.SandDock
             return root.ToString(System.Xml.Linq.SaveOptions.DisableFormatting);
         }
 
-        /// <summary>Applies a layout from GetLayout; windows it does not name keep their state.</summary>
+        /// <summary>Applies a layout from GetLayout; windows it does not name keep their state. A window it
+        /// opens is not selected, so each group goes on showing the window it shows.</summary>
         public void SetLayout(string layout)
         {
             System.Xml.Linq.XElement root;
@@ -218,7 +219,7 @@ namespace Divelements.SandDock
                     window.Pinned = pinned;
                 if (bool.TryParse((string)element.Attribute("Open"), out bool open))
                 {
-                    if (open) window.Open(WindowOpenMethod.OnScreenActivate);
+                    if (open) { window.Visibility = Visibility.Visible; window.Group?.UpdateVisibility(); }
                     else window.Close();
                 }
             }
