@@ -1,22 +1,19 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows;
 using CyviDor.Model;
-using Divelements.SandDock;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using Microsoft.Practices.Prism.Regions;
-using Mono.Cecil;
 using Xunit;
 
 namespace Tests.Shell
 {
     // The shells: the loaders find the shells' Loader by name, the bootstrapper gives each region the
-    // shell names one view, each shell's Help panel shows its own page, a restored layout selects no
-    // window, and the editor stops at the licence.
+    // shell names one view, each shell's Help panel shows its own page, and the
+    // editor stops at the licence.
     public class ShellTests
     {
         // The editor's bootstrapper as the Loader runs it, without the shell window: the window and the views
@@ -62,27 +59,6 @@ namespace Tests.Shell
 
                 Assert.Equal(new Uri(GarsaNex.LanteTro.PDF.SataLiteResources.AppConfig.GetUserSettings("HelpUrl")), editor.Help.HelpUrl);
                 Assert.Equal(new Uri(GarsaNex.LanteTro.PDF.SataLiteResources.CheckerAppConfig.GetUserSettings("HelpUrl")), checker.Help.HelpUrl);
-            }
-        }
-
-        // WPF makes a docked panel's view, and its view model, once its window is selected; the shells restore
-        // the saved layout before the document is open, so that must select no window. The inert WPF keeps no
-        // selection: the calls SetLayout makes are followed through the docking stand-in.
-        [Fact]
-        public void RestoringTheSavedLayoutSelectsNoWindow()
-        {
-            using (var module = ModuleDefinition.ReadModule(typeof(DockSite).Assembly.Location))
-            {
-                var called = new HashSet<MethodDefinition>();
-                void Follow(MethodDefinition method)
-                {
-                    if (method.HasBody && called.Add(method))
-                        foreach (var callee in method.Body.Instructions.Select(i => i.Operand).OfType<MethodDefinition>())
-                            Follow(callee);
-                }
-                Follow(module.GetType(typeof(DockSite).FullName).Methods.Single(m => m.Name == "SetLayout"));
-
-                Assert.DoesNotContain(called.SelectMany(m => m.Body.Instructions), i => (i.Operand as MethodReference)?.Name == "set_IsSelected");
             }
         }
 

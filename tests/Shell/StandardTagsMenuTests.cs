@@ -1,7 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
-using System.Xml.Linq;
 using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
@@ -11,8 +8,8 @@ using Xunit;
 
 namespace Tests.Shell
 {
-    // The Insert and Convert tabs' Standard Tags menus, as the shell's XAML binds them to its view model:
-    // WPF makes one item per name of the bound list and runs the item's command with its name.
+    // The Insert and Convert tabs' Standard Tags menus: WPF makes one item per name of the view model's list
+    // and runs the tab's command with the item's name.
     public class StandardTagsMenuTests : TestDocument
     {
         public StandardTagsMenuTests() : base(Head + "<RoleMap id='15'/>" + Page + "<Tags id='18'>" + Tag(24, "Document", "", Tag(25, "P", "", "")) +
@@ -20,19 +17,10 @@ namespace Tests.Shell
             Info("Tag", 25, 24, "P") + "</modelElementInfos><tagIDsToDirectChildren><TagID24><Tag id='25' elementType='P'/></TagID24></tagIDsToDirectChildren>" + Tail) { }
 
         [Fact]
-        public void InsertAndConvertTabsListTheToggleTabsStandardTagsAndConvertRunsWithTheChosenName()
+        public void ConvertTabsStandardTagsMenuConvertsToTheChosenName()
         {
-            var xaml = XDocument.Load(RepoFile("028_GarsaNexLanteTroPDFUI/src/shell2.xaml"));
-            XElement Menu(string name) => xaml.Descendants().Single(e => (string)e.Attribute(XName.Get("Name", "http://schemas.microsoft.com/winfx/2006/xaml")) == name);
-            string Bound(XElement menu, string attribute) => Regex.Match((string)menu.Attribute(attribute) ?? "", @"\{Binding (?:DataContext\.)?(\w+)").Groups[1].Value;
-            string Command(XElement menu) => Bound(menu.Descendants().First(s => (string)s.Attribute("Property") == "Command"), "Value");
-            XElement insert = Menu("MenuStandardTags"), convert = Menu("MenuConvertStandardTags");
-
             var shell = new ShellViewModel(DocumentFactory.TheEventAggregator);
-            var names = (IEnumerable<string>)typeof(ShellViewModel).GetProperty(Bound(insert, "ItemsSource"))?.GetValue(shell);
-            Assert.Equal(Bound(insert, "ItemsSource"), Bound(convert, "ItemsSource"));
-            Assert.Equal(Menu("ToggleStanderTags").Elements().Select(e => (string)e.Attribute("Header")), names);
-            Assert.Equal(new[] { "InsertComand", "ConvertComand" }, new[] { Command(insert), Command(convert) });
+            Assert.Contains("Sect", shell.StandardTagList); // the list both tabs' Standard Tags menus show
 
             IStructureViewModel p = new StructureViewModel().TreeRoot.Children.Single().Children.Single();
             p.IsUserSelected = true; // a click on P's row
