@@ -190,4 +190,5 @@ EXPORT uint16_t PDBookmarkIsValid_f(CosObj b) { (void)b; return 0; }
 EXPORT CosObj PDBookmarkGetFirstChild_f(CosObj b) { CosObj o = { 0, 0 }; (void)b; return o; }
 EXPORT CosObj PDBookmarkGetNext_f(CosObj b) { CosObj o = { 0, 0 }; (void)b; return o; }
 EXPORT int16_t PDDocPermRequest_f(void *doc, int32_t obj, int32_t opr, void *auth) { (void)doc; (void)obj; (void)opr; (void)auth; return -1; }
+EXPORT int16_t PDDocPermRequestCL_f(void *doc, uint32_t obj, uint32_t opr, const uint16_t *password) { (void)doc; (void)obj; (void)opr; (void)password; return -1; }
 EXPORT int32_t ASFixedRoundToInt32_f(int32_t f) { return (int32_t)((f + 0x8000) >> 16); }

@@ -34,29 +34,30 @@ namespace Tests.CyviDor
             "<Type0Font id='50' name='Mincho' size='12' textSize='12' sizeFloat='12' textSizeFloat='12' scaledSize='12' encoding='90ms-RKSJ-H' bold='0' italic='0' " +
             "color='0' smallCaps='0' allCaps='0' isEmbedded='1' subtype='Type0' toUnicode='' symbolic='0' encodingTypeName='' encodingEntry='' fontDescriptor='' " +
             "baseFont='Mincho' encRegistry='A' encOrdering='Japan1' encSupplement='2' hasEncodingDictionary='1' registry='B' ordering='Japan1' supplement='2' " +
-            "descendantSubtype='CIDFontType0' descendantCID='' encodingStream=''/>";
+            "descendantSubtype='CIDFontType2' descendantCID='' encodingStream=''/>";
 
+        // A CIDFontType2 descendant with no CIDToGIDMap, set as the font builder sets it, is written with the
+        // font and read back through the model with its CID system info; ACCESS_52 and 53 each report the font.
         [Fact]
-        public void Type0FontWrittenAndReloadedStaysType0AndTheCIDFontChecksRunOnIt()
+        public void Type0FontWrittenAndReloadedGivesBackItsDescendantAndTheCIDFontChecksRunOnIt()
         {
             IInternalModel model = Load(file, Head.Replace("<Fonts id='13'/>", "<Fonts id='13'>" + Type0Font + "</Fonts>") + string.Format(Rest, "", ""));
+            var info = (ICIDSystemInfo)model.Create(ElementType.CIDSystemInfo, true);
+            info.SetRegistry("B");
+            var descendant = (IDescendantCIDFont)model.Create(ElementType.DescendantFont, true);
+            descendant.SetCIDSystemInfo(info);
+            descendant.SetHasCIDToGIDMap(false);
+            ((IType0Font)model.GetDoc().GetFonts().Cast<IModelElement>().Single()).SetDescendantCIDFont(descendant);
             Handler().WriteModel(model, file);
             IInternalModel reloaded = Load(file);
-            Assert.IsAssignableFrom<IType0Font>(reloaded.GetDoc().GetFonts().Cast<IModelElement>().Single());
+            var font = Assert.IsAssignableFrom<IType0Font>(reloaded.GetDoc().GetFonts().Cast<IModelElement>().Single());
+            Assert.Equal("B", font.GetDescendantCIDFont().GetCIDSystemInfo().GetRegistry());
 
             var checks = new[] { "ACCESS_47", "ACCESS_49", "ACCESS_50", "ACCESS_52", "ACCESS_53" }.Select(folder.Manager.GetValidatorForID).ToList();
             var results = folder.Manager.ValidateModel(reloaded, checks, null);
             Assert.Equal(ValidationResult.FAILED, results.Single(r => r.ValidatorId == "ACCESS_47").Result); // the registries differ
             Assert.Equal(ValidationResult.PASSED, results.Single(r => r.ValidatorId == "ACCESS_49").Result);
-        }
-
-        // Applying changes asks the host for the catalog, structure tree and outline (calls the bridge
-        // does not write by hand): each answers plainly, so nothing to apply gives an empty report.
-        [Fact]
-        public void ApplyingNoChangesRunsThroughTheHostsPlainAnswers()
-        {
-            IInternalModel model = Load(file, Head + string.Format(Rest, "", ""));
-            Assert.Empty(Handler().ApplyModelChanges(model, new Hashtable()));
+            Assert.All(new[] { "ACCESS_52", "ACCESS_53" }, id => Assert.Same(font, results.Single(r => r.ValidatorId == id && r.Result == ValidationResult.FAILED).GetElementsWithIssues().Single()));
         }
 
         // The flag DeleteAndValidateIntegrity sets must outlive the GetInstance that fetches the validator

@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using CyviDor.Acrobat.Sdk.Enums;
+using CyviDor.Acrobat.Sdk.Functions;
 using Xunit;
 
 namespace Tests.Start
@@ -19,6 +23,19 @@ namespace Tests.Start
                 .Except(exports.Keys));
             // The bridge reports no active document, so InsertSpaces returns before any tool or dialog.
             Assert.Equal(0, ExampleHost.Exports.Call(exports["InsertSpaces"], new IntPtr(1)));
+        }
+
+        // Every import of the model (its SDK layers and the plug-in class) binds to an export of the bridge,
+        // and the bridge refuses the permission request the integrity validator's UnprotectDocument makes.
+        [Fact]
+        public void BridgeExportsEveryImportOfTheModelAndRefusesThePasswordPermissionRequest()
+        {
+            var imports = typeof(PDLayer).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(m => m.IsDefined(typeof(DllImportAttribute))).ToList();
+
+            Assert.Contains(imports, m => m.Name == "SetSelectionType");
+            Assert.Empty(imports.Where(m => Record.Exception(() => Marshal.Prelink(m)) != null).Select(m => m.Name));
+            Assert.NotEqual(0, PDLayer.PDDocPermRequestCL(IntPtr.Zero, 1, (uint)ePDPermReqOpr.PDPermReqOprModify, "secret"));
         }
 
         /// <summary>

@@ -200,17 +200,15 @@ namespace CyviDor.Model.Impl.Xml
 
     public ICIDSystemInfo GetCIDSystemInfo()
     {
-      XmlSerializer serializer = new XmlSerializer(typeof(ICIDSystemInfo));
-
       // The bytes are produced with ASCII encoding, so any non-ASCII character in the stored
       // markup becomes '?' before parsing.
       byte[] bytes = UTF8Encoding.ASCII.GetBytes(
           Attributes[CIDSystemInfoAttributeName].Value);
 
-      // The stream is disposed once deserialisation returns or throws.
+      // The stream is disposed once ReadNode returns or throws.
       using (MemoryStream stream = new MemoryStream(bytes))
       {
-        return (ICIDSystemInfo)serializer.Deserialize(stream);
+        return (ICIDSystemInfo)OwnerDocument.ReadNode(XmlReader.Create(stream));
       }
     }
     #endregion

@@ -305,16 +305,14 @@ namespace CyviDor.Model.Impl.Xml
         /// </summary>
         public IDescendantCIDFont GetDescendantCIDFont()
         {
-            XmlSerializer serializer = new XmlSerializer(typeof(IDescendantCIDFont));
-
             // The stored XML is turned into bytes with ASCII, so any non-ASCII character becomes
-            // '?' before parsing. The empty default from Init gives no document, and Deserialize
+            // '?' before parsing. The empty default from Init gives no document, and ReadNode
             // throws.
             byte[] byteArray = System.Text.Encoding.ASCII.GetBytes(this.Attributes[DescendantCIDAttibuteName].Value);
-            // The stream is disposed when the using block ends, including when Deserialize throws.
+            // The stream is disposed when the using block ends, including when ReadNode throws.
             using (MemoryStream myST = new MemoryStream(byteArray))
             {
-                return (IDescendantCIDFont)serializer.Deserialize(myST);
+                return (IDescendantCIDFont)OwnerDocument.ReadNode(XmlReader.Create(myST));
             }
         }
 
