@@ -15,8 +15,8 @@ namespace GarsaNex.LanteTro.CLUpdateChecker {
   /// </summary>
   public static class AutomaticChecker {
     /// <summary>
-    /// Set by CheckPDFInstalled: 13 when the "CommonLook PDF" key is found, 12 when only the
-    /// "CommonLook GlobalAccess" key is found, otherwise left unchanged.
+    /// Set by CheckPDFInstalled: 13 when the "LanteTro PDF" key is found, 12 when only the
+    /// "LanteTro GlobalAccess" key is found, otherwise left unchanged.
     /// </summary>
     public static int PDFBuildNo = 0;
     /// <summary>
@@ -28,14 +28,14 @@ namespace GarsaNex.LanteTro.CLUpdateChecker {
       bool isInstalled = false;
 
       RegistryKey root = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default);
-      string subKeyName = @"SOFTWARE\GarsaNex\CommonLook PDF\";
+      string subKeyName = @"SOFTWARE\GarsaNex\LanteTro PDF\";
       RegistryKey subKey = root.OpenSubKey(subKeyName);
       if (subKey != null && subKey.GetValue("ConfigurationPath") != null) {
         PDFBuildNo = 13;
         isInstalled = true;
       }
       else {
-        subKeyName = @"SOFTWARE\GarsaNex\CommonLook GlobalAccess\";
+        subKeyName = @"SOFTWARE\GarsaNex\LanteTro GlobalAccess\";
         subKey = root.OpenSubKey(subKeyName);
         if (subKey != null && subKey.GetValue("ConfigurationPath") != null) {
           PDFBuildNo = 12;
@@ -51,7 +51,7 @@ namespace GarsaNex.LanteTro.CLUpdateChecker {
       bool isInstalled = false;
 
       RegistryKey root = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default);
-      string subKeyName = @"SOFTWARE\GarsaNex\CommonLook PDF Validator\";
+      string subKeyName = @"SOFTWARE\GarsaNex\LanteTro PDF Validator\";
       RegistryKey subKey = root.OpenSubKey(subKeyName);
       if (subKey != null && subKey.GetValue("ConfigurationPath") != null) 
         isInstalled = true;

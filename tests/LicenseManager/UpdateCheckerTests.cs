@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using GarsaNex.LanteTro.CLUpdateChecker;
 using GarsaNex.LanteTro.CLUpdateManager;
+using Microsoft.Win32;
 using Xunit;
 using Checker = GarsaNex.LanteTro.CLUpdateChecker.CLUpdateChecker;
 using CheckerResources = GarsaNex.LanteTro.CLUpdateChecker.Properties.Resources;
@@ -30,31 +33,59 @@ namespace Tests.LicenseManager
         }
 
         /// <summary>
-        /// The editor's Setting.xml, where the licence manager keeps the update address and the
-        /// automatic-update choice, is the one the automatic checker and the update manager read
-        /// (the address's server is down here, which the update manager reports).
+        /// One installation writes its install keys under one name, and the automatic checker and the
+        /// update manager read the same builds from them and the same Setting.xml, where the licence
+        /// manager keeps the update address (its server is down here, which the update manager
+        /// reports). The check boxes of the manager's view switch the automatic checks on, and the
+        /// checker then reads them on. What the test makes (keys, folders) it removes after.
         /// </summary>
         [Fact]
-        public void SettingsStoredByTheLicenceManager_ReadByTheAutomaticCheckerAndTheUpdateManager()
+        public void InstallKeysAndSettings_ReadAlikeByTheAutomaticCheckerAndTheUpdateManager()
         {
-            string file = new Settings("LanteTroPDF", null).FileName;
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, "<LanteTroPDF><Licensing /></LanteTroPDF>");
+            string file = new Settings("LanteTroPDF", null).FileName, folder = Path.GetDirectoryName(file);
+            string[] folders = { Path.GetDirectoryName(folder), folder, folder + " Validator" };
+            string[] keys = { @"SOFTWARE\GarsaNex", @"SOFTWARE\GarsaNex\LanteTro PDF", @"SOFTWARE\GarsaNex\LanteTro PDF Validator" };
+            folders = folders.Where(f => !Directory.Exists(f)).ToArray();
+            keys = keys.Where(k => Registry.LocalMachine.OpenSubKey(k) == null).ToArray();
             try
             {
-                Settings settings = new Manager("LanteTroPDF", "40023").SettingFile;
-                settings.SetUpdateURL("http://127.0.0.1:9/");
-                settings.SeAutomaticUpdate("True");
+                foreach (string product in new[] { "", " Validator" })
+                {
+                    using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\GarsaNex\LanteTro PDF" + product))
+                        key.SetValue("ConfigurationPath", folder + product);
+                    Directory.CreateDirectory(folder + product);
+                    File.WriteAllText(Path.Combine(folder + product, "Setting.xml"), "<LanteTroPDF><Licensing /></LanteTroPDF>");
+                }
+                new Manager("LanteTroPDF", "40023").SettingFile.SetUpdateURL("http://127.0.0.1:9/");
 
-                AutomaticChecker.PDFBuildNo = 13;
-                Assert.True(AutomaticChecker.CheckPDFAutomaticUpdate());
+                var viewModel = new CLUpdateManagerViewModel(null, null, false, false, false);
+                Assert.True(AutomaticChecker.CheckPDFInstalled() && AutomaticChecker.CheckValidatorInstalled());
+                Assert.True(viewModel.IsPDFInstalled && viewModel.IsValidatorInstalled);
+                Assert.Equal(13, AutomaticChecker.PDFBuildNo);
+                Assert.Equal(AutomaticChecker.PDFBuildNo, viewModel.PDFBuildNo);
                 string error = null;
-                new UpdateManager(new CLUpdateManagerViewModel(null, null, false, false, false) { PDFBuildNo = 13 }, "LanteTroPDF", "40023", ref error, false);
+                new UpdateManager(viewModel, "LanteTroPDF", "40023", ref error, false);
                 Assert.Equal(ManagerResources.ERR_SERVER_DOWN, error);
+
+                // each section's check box, as its binding names the view model's flag
+                string view = File.ReadAllText(TestDocument.RepoFile("016_GarsaNexLanteTroCLUpdateManager/src/CLUpdateManagerView.xaml"));
+                foreach (string section in new[] { "grdPDF", "grdValidator" })
+                {
+                    string grid = Regex.Match(view, "x:Name=\"" + section + "\".*?</Grid>", RegexOptions.Singleline).Value;
+                    string flag = Regex.Match(grid, "<CheckBox [^>]*IsChecked=\"{Binding (\\w+)}\"").Groups[1].Value;
+                    typeof(CLUpdateManagerViewModel).GetProperty(flag).SetValue(viewModel, true);
+                }
+                Assert.True(AutomaticChecker.CheckPDFAutomaticUpdate());
+                Assert.True(AutomaticChecker.CheckValidatorAutomaticUpdate());
             }
             finally
             {
-                File.Delete(file);
+                foreach (string product in new[] { "", " Validator" })
+                    File.Delete(Path.Combine(folder + product, "Setting.xml"));
+                foreach (string f in folders.Where(Directory.Exists))
+                    Directory.Delete(f, true);
+                foreach (string k in keys)
+                    Registry.LocalMachine.DeleteSubKeyTree(k, false);
             }
         }
     }
