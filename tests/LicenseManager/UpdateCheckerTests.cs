@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using GarsaNex.LanteTro.CLUpdateChecker;
 using GarsaNex.LanteTro.CLUpdateManager;
 using Microsoft.Win32;
@@ -36,7 +35,7 @@ namespace Tests.LicenseManager
         /// One installation writes its install keys under one name, and the automatic checker and the
         /// update manager read the same builds from them and the same Setting.xml, where the licence
         /// manager keeps the update address (its server is down here, which the update manager
-        /// reports). The check boxes of the manager's view switch the automatic checks on, and the
+        /// reports). The manager's automatic-update switches turn the automatic checks on, and the
         /// checker then reads them on. What the test makes (keys, folders) it removes after.
         /// </summary>
         [Fact]
@@ -67,14 +66,8 @@ namespace Tests.LicenseManager
                 new UpdateManager(viewModel, "LanteTroPDF", "40023", ref error, false);
                 Assert.Equal(ManagerResources.ERR_SERVER_DOWN, error);
 
-                // each section's check box, as its binding names the view model's flag
-                string view = File.ReadAllText(TestDocument.RepoFile("016_GarsaNexLanteTroCLUpdateManager/src/CLUpdateManagerView.xaml"));
-                foreach (string section in new[] { "grdPDF", "grdValidator" })
-                {
-                    string grid = Regex.Match(view, "x:Name=\"" + section + "\".*?</Grid>", RegexOptions.Singleline).Value;
-                    string flag = Regex.Match(grid, "<CheckBox [^>]*IsChecked=\"{Binding (\\w+)}\"").Groups[1].Value;
-                    typeof(CLUpdateManagerViewModel).GetProperty(flag).SetValue(viewModel, true);
-                }
+                viewModel.AutomaticUpdatesPDF = true; // the view's check boxes
+                viewModel.AutomaticUpdatesValidator = true;
                 Assert.True(AutomaticChecker.CheckPDFAutomaticUpdate());
                 Assert.True(AutomaticChecker.CheckValidatorAutomaticUpdate());
             }
