@@ -81,6 +81,9 @@ namespace GarsaNex.LanteTro.PDF.Structure
             ReplaceCommand = new DelegateCommand(Replace, CanFind);
             ReplaceAllCommand = new DelegateCommand(ReplaceAll, CanFind);
             CancelSearch = new DelegateCommand(Cancel);
+            // A double-clicked result is selected in the tag tree. With no result under the click
+            // there is nothing to select.
+            SelectedElementsCommand = new DelegateCommand<IStructureViewModel>(v => SelelctedStructures(new List<IStructureViewModel> { v }), v => v != null);
                         
             ResetValuesCommand = new DelegateCommand(ResetValues, () => { return true; });
             

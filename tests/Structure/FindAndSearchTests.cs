@@ -1,0 +1,48 @@
+using System.Linq;
+using GarsaNex.LanteTro.PDF.Infrastructure;
+using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
+using GarsaNex.LanteTro.PDF.Structure;
+using Xunit;
+
+namespace Tests.Structure
+{
+    // Find and replace and search tags over the Structure panel's tree of a model loaded from XML,
+    // driven as their views drive them: what the views bind (read in their compiled XAML) is set on
+    // the view models, and their commands are run as the bound buttons run them.
+    public class FindAndSearchTests : TestDocument
+    {
+        static string Font(int id, string name, int size) =>
+            $"<TrueTypeFont id='{id}' name='{name}' size='{size}' textSize='{size}' sizeFloat='{size}' textSizeFloat='{size}' scaledSize='{size}' encoding='WinAnsiEncoding' " +
+            $"bold='0' italic='0' color='0' smallCaps='0' allCaps='0' isEmbedded='1' subtype='TrueType' toUnicode='' symbolic='0' encodingTypeName='' encodingEntry='' " +
+            $"fontDescriptor='' baseFont='{name}'/>";
+
+        static string Run(int id, string text, int font) =>
+            $"<Text id='{id}'><TextRun id='{id + 1}' pageNum='0' BBox='0,0,10,10' optional='0' fontId='{font}' renderMode='0' splittable='0' " +
+            $"unicodeEncodingIssues='0' numChars='{text.Length}' orientation='Horizontal'>{text}</TextRun></Text>";
+
+        // Document > P "cat" in Arial 12, Sect > P "cat" in Times 10
+        static readonly string ModelXml =
+            Head.Replace("<Fonts id='13'/>", "<Fonts id='13'>" + Font(50, "Arial", 12) + Font(51, "Times", 10) + "</Fonts>") + "<RoleMap id='15'/>" + Page +
+            "<Tags id='18'>" + Tag(24, "Document", "", Tag(25, "P", "", Run(40, "cat", 50)) + Tag(26, "Sect", "", Tag(27, "P", "", Run(42, "cat", 51)))) + "</Tags>" +
+            "<NamedDestinations id='19'/><ModelElementCollections><modelElementInfos>" + Info("Page", 23, 16) + Info("Tag", 24, 18, "Document") +
+            Info("Tag", 25, 24, "P") + Info("Tag", 26, 24, "Sect") + Info("Tag", 27, 26, "P") + Info("Text", 40, 25) + Info("Text", 42, 27) + "</modelElementInfos>" +
+            "<tagIDsToDirectChildren><TagID24><Tag id='25' elementType='P'/><Tag id='26' elementType='Sect'/></TagID24><TagID26><Tag id='27' elementType='P'/></TagID26>" +
+            "</tagIDsToDirectChildren>" + Tail;
+
+        readonly StructureViewModel tree;
+
+        public FindAndSearchTests() : base(ModelXml) => tree = new StructureViewModel();
+
+        // The results list's double-click: WPF asks the command first with no result under the click.
+        [Fact]
+        public void DoubleClickedResultIsSelectedInTheTagTree()
+        {
+            var find = new FindReplaceViewModel();
+            IStructureViewModel p = tree.TreeRoot.Children.Single().Children[1].Children.Single();
+            Assert.False(find.SelectedElementsCommand.CanExecute(null));
+
+            find.SelectedElementsCommand.Execute(p);
+            Assert.Same(p, TagsRootViewModel.CurrentTagRoot.MultipleSelectionService.SelectedItems.Single());
+        }
+    }
+}
