@@ -88,6 +88,25 @@ namespace Tests.Result
             Assert.True(document.MetaData.PdfUACompliant);
         }
 
+        // The view's status filter box sets SelectedFilters to the statuses ticked in it. The rows are
+        // put in the panel's full list as OnValidate's continuation puts them (it runs on the WPF
+        // application's dispatcher).
+        [Fact]
+        public void StatusFilterBoxShowsOnlyTheRowsOfTheTickedStatus()
+        {
+            Assert.Contains("SelectedFilters", TestDocument.Baml("GarsaNex.LanteTro.PDF.Result", "src/resultview.baml"));
+            IModel model = ValidationModel.Load("clean", folder.Path + "result-filter.xml");
+            TestDocument.Open(model.GetDoc());
+            AppConfig.SetUserSettings("ColumnNames", "Result No.,Checkpoint,Test,Standard Name,Results"); // columns with no cell style, as above
+            var result = new ResultViewModel();
+            var all = (List<ResultObject>)typeof(ResultViewModel).GetField("_resultObjectslst", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result);
+            all.AddRange(Rows(model, Checks(NewPanel(), Resources.PDF_UA_1)));
+
+            result.SelectedFilters = result.Filters.Where(f => f.Key == "Failed").ToDictionary(f => f.Key, f => f.Value);
+            Assert.Equal(all.Where(r => r.ValidateResult.Result == ValidationResult.FAILED), result.GetResult);
+            Assert.NotEmpty(result.GetResult);
+        }
+
         [Fact]
         public void ValidatingAgainstPdfUaListsTheMissingTitleAsFailed()
         {

@@ -33,6 +33,24 @@ namespace Tests.Structure
 
         public FindAndSearchTests() : base(ModelXml) => tree = new StructureViewModel();
 
+        static string View(string name) => Baml("GarsaNex.LanteTro.PDF.Structure", name);
+
+        // The find itself needs Dispatcher.Invoke(Action), which Mono's WindowsBase lacks, so the test
+        // reads what a font ticked in the filter does before the find: the other filters keep only its
+        // entries.
+        [Fact]
+        public void FontTickedInTheFilterBoxReachesTheSearch()
+        {
+            string[] selections = { "SelectedFontName", "SelectedSubtype", "SelectedSize", "SelectedStyle", "SelectedColor" };
+            Assert.Equal(5, selections.Count(s => View("src/findreplacedialog.baml").Contains(s) && View("src/searchtagsview.baml").Contains("FindandReplace." + s)));
+
+            var find = new FindReplaceViewModel();
+            Assert.Equal(new[] { "10", "12" }, find.Sizes.Keys);
+            find.SearchCriteria.Font.Name = true;
+            find.SelectedFontName = find.FontsName.Where(f => f.Key == "Arial").ToDictionary(f => f.Key, f => f.Value);
+            Assert.Equal(new[] { "12" }, find.Sizes.Keys);
+        }
+
         // The results list's double-click: WPF asks the command first with no result under the click.
         [Fact]
         public void DoubleClickedResultIsSelectedInTheTagTree()
