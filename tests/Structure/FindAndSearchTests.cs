@@ -1,4 +1,6 @@
+using System.ComponentModel.Composition.Hosting;
 using System.Linq;
+using System.Threading;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Structure;
@@ -49,6 +51,29 @@ namespace Tests.Structure
             find.SearchCriteria.Font.Name = true;
             find.SelectedFontName = find.FontsName.Where(f => f.Key == "Arial").ToDictionary(f => f.Key, f => f.Value);
             Assert.Equal(new[] { "12" }, find.Sizes.Keys);
+        }
+
+        // The rule grid of each group sits in the view's advanced-search expander with the group and
+        // rule commands; its cells set the rule's property, operation and value.
+        [Fact]
+        public void RuleGroupSearchFindsOnlyTheTagsItsRuleNames()
+        {
+            Assert.Equal(6, new[] { "AdvancedSearchExpanded", "SearchDataGrid", "AddGroupCommand", "AddRuleCommand", "DeleteGroupCommand", "Groups" }.Count(View("src/searchtagsview.baml").Contains));
+            Assert.Contains("DeleteRuleCommand", View("src/searchdatagrid.baml"));
+
+            // made as the shell's container makes it (its importing constructor is internal)
+            var search = new CompositionContainer(new TypeCatalog(typeof(SearchTagsViewModel))).GetExportedValue<SearchTagsViewModel>();
+            search.SearchType = "P";
+            SearchTagsViewModel.AddGroupCommand.Execute(search.Groups.Single());
+            SearchGroupProperties group = search.Groups.Single().Groups.Single();
+            SearchTagsViewModel.AddRuleCommand.Execute(group);
+            SearchProperties rule = group.Properties.Single();
+            rule.SelectedProperty = rule.PropertiesNames.Single(p => (string)p.Key == "Parent Tag");
+            rule.Value = "Sect";
+
+            search.SearchTagsCommand.Execute();
+            Assert.True(SpinWait.SpinUntil(() => search.TreeVisability, 5000));
+            Assert.Equal(new[] { 27 }, search.TreeRoot.Children.Select(c => c.StructureElement.ModelElement.GetID()));
         }
 
         // The results list's double-click: WPF asks the command first with no result under the click.
