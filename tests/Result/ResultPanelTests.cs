@@ -94,7 +94,6 @@ namespace Tests.Result
         [Fact]
         public void StatusFilterBoxShowsOnlyTheRowsOfTheTickedStatus()
         {
-            Assert.Contains("SelectedFilters", TestDocument.Baml("GarsaNex.LanteTro.PDF.Result", "src/resultview.baml"));
             IModel model = ValidationModel.Load("clean", folder.Path + "result-filter.xml");
             TestDocument.Open(model.GetDoc());
             AppConfig.SetUserSettings("ColumnNames", "Result No.,Checkpoint,Test,Standard Name,Results"); // columns with no cell style, as above

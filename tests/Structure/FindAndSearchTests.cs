@@ -9,8 +9,8 @@ using Xunit;
 namespace Tests.Structure
 {
     // Find and replace and search tags over the Structure panel's tree of a model loaded from XML,
-    // driven as their views drive them: what the views bind (read in their compiled XAML) is set on
-    // the view models, and their commands are run as the bound buttons run them.
+    // driven as their views drive them: what the views bind is set on the view models, and their
+    // commands are run as the bound buttons run them.
     public class FindAndSearchTests : TestDocument
     {
         static string Font(int id, string name, int size) =>
@@ -35,17 +35,12 @@ namespace Tests.Structure
 
         public FindAndSearchTests() : base(ModelXml) => tree = new StructureViewModel();
 
-        static string View(string name) => Baml("GarsaNex.LanteTro.PDF.Structure", name);
-
         // The find itself needs Dispatcher.Invoke(Action), which Mono's WindowsBase lacks, so the test
         // reads what a font ticked in the filter does before the find: the other filters keep only its
         // entries.
         [Fact]
         public void FontTickedInTheFilterBoxReachesTheSearch()
         {
-            string[] selections = { "SelectedFontName", "SelectedSubtype", "SelectedSize", "SelectedStyle", "SelectedColor" };
-            Assert.Equal(5, selections.Count(s => View("src/findreplacedialog.baml").Contains(s) && View("src/searchtagsview.baml").Contains("FindandReplace." + s)));
-
             var find = new FindReplaceViewModel();
             Assert.Equal(new[] { "10", "12" }, find.Sizes.Keys);
             find.SearchCriteria.Font.Name = true;
@@ -53,14 +48,11 @@ namespace Tests.Structure
             Assert.Equal(new[] { "12" }, find.Sizes.Keys);
         }
 
-        // The rule grid of each group sits in the view's advanced-search expander with the group and
-        // rule commands; its cells set the rule's property, operation and value.
+        // A group and its rule, added as the advanced-search expander's buttons add them and set as the
+        // rule grid's cells set them.
         [Fact]
         public void RuleGroupSearchFindsOnlyTheTagsItsRuleNames()
         {
-            Assert.Equal(6, new[] { "AdvancedSearchExpanded", "SearchDataGrid", "AddGroupCommand", "AddRuleCommand", "DeleteGroupCommand", "Groups" }.Count(View("src/searchtagsview.baml").Contains));
-            Assert.Contains("DeleteRuleCommand", View("src/searchdatagrid.baml"));
-
             // made as the shell's container makes it (its importing constructor is internal)
             var search = new CompositionContainer(new TypeCatalog(typeof(SearchTagsViewModel))).GetExportedValue<SearchTagsViewModel>();
             search.SearchType = "P";

@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Resources;
 using System.Runtime.CompilerServices;
-using System.Text;
 using CyviDor.Model;
 using CyviDor.Model.Impl;
 using CyviDor.Model.Impl.Common;
@@ -36,15 +34,6 @@ namespace Tests
         // A file of the repository, found from where this source file was compiled.
         public static string RepoFile(string relative, [CallerFilePath] string here = "") =>
             Path.Combine(Path.GetDirectoryName(here), "..", "..", relative);
-
-        // The text of a view's compiled XAML, where WPF loads it from in its assembly's resources.
-        public static string Baml(string assembly, string view)
-        {
-            byte[] baml;
-            using (var reader = new ResourceReader(Assembly.Load(assembly).GetManifestResourceStream(assembly + ".g.resources")))
-                reader.GetResourceData(view, out _, out baml);
-            return Encoding.UTF8.GetString(baml);
-        }
 
         public static IInternalModelHandler Handler() =>
             (IInternalModelHandler)ModelHandlerProvider.GetModelHandlerImpl(ModelElementFactoryType.Xml);
