@@ -1,0 +1,43 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using GarsaNex.LanteTro.PDF.Infrastructure;
+using GarsaNex.LanteTro.PDF.Infrastructure.Models;
+using GarsaNex.LanteTro.PDF.UI;
+using GarsaNex.LanteTro.PDF.Untagged;
+using Xunit;
+
+namespace Tests.Shell
+{
+    // The shell's Operation tab: one button per operation of the rows selected in a panel.
+    public class OperationTabTests : TestDocument
+    {
+        public OperationTabTests() : base(Head + "<RoleMap id='15'/>" + Page + "<Tags id='18'>" + Tag(24, "Document", "", "") +
+            "</Tags><NamedDestinations id='19'/><ModelElementCollections><modelElementInfos>" + Info("Page", 23, 16) + Info("Tag", 24, 18, "Document") +
+            "</modelElementInfos><tagIDsToDirectChildren><TagID24/></tagIDsToDirectChildren>" + Tail) { }
+
+        // WPF sets the button's attributes in the order the XAML gives them and asks the command's CanExecute
+        // with the button's parameter as soon as the command is set (the inert WPF does not): that order is
+        // followed on the operations of a row selected in the Untagged panel.
+        [Fact]
+        public void OperationTabButtonsGetTheirParameterBeforeTheirCommand()
+        {
+            string button = Regex.Match(File.ReadAllText(RepoFile("028_GarsaNexLanteTroPDFUI/src/shell2.xaml")), "<RibbonGroup x:Name=\"groupOperation\"[\\s\\S]*?(<RibbonButton[^>]*>)").Groups[1].Value;
+            string[] setters = Regex.Matches(button, " (Command|CommandParameter)=").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+            var shell = new ShellViewModel(DocumentFactory.TheEventAggregator);
+            var page = new UntaggedViewModel().TreeRoot.Children.Single();
+            page.IsUserSelected = true; // a click on page 0's row
+            page.IsSelected = true;
+
+            Assert.Equal(2, setters.Length);
+            Assert.Contains(shell.MenuOptions, o => o.Text == GarsaNex.LanteTro.PDF.SataLiteResources.Operations.Expand);
+            foreach (Operation operation in shell.MenuOptions)
+            {
+                object parameter = null;
+                foreach (string setter in setters)
+                    if (setter == "CommandParameter") parameter = operation.CommandParameter;
+                    else operation.Command.CanExecute(parameter); // Expand and Collapse parse their parameter
+            }
+        }
+    }
+}
