@@ -41,7 +41,7 @@ namespace Tests.LicenseManager
         [Fact]
         public void InstallKeysAndSettings_ReadAlikeByTheAutomaticCheckerAndTheUpdateManager()
         {
-            string file = new Settings("LanteTroPDF", null).FileName, folder = Path.GetDirectoryName(file);
+            string folder = Path.GetDirectoryName(new Settings("LanteTroPDF", null).FileName);
             string[] folders = { Path.GetDirectoryName(folder), folder, folder + " Validator" };
             string[] keys = { @"SOFTWARE\GarsaNex", @"SOFTWARE\GarsaNex\LanteTro PDF", @"SOFTWARE\GarsaNex\LanteTro PDF Validator" };
             folders = folders.Where(f => !Directory.Exists(f)).ToArray();

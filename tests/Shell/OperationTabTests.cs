@@ -16,9 +16,8 @@ namespace Tests.Shell
             "</Tags><NamedDestinations id='19'/><ModelElementCollections><modelElementInfos>" + Info("Page", 23, 16) + Info("Tag", 24, 18, "Document") +
             "</modelElementInfos><tagIDsToDirectChildren><TagID24/></tagIDsToDirectChildren>" + Tail) { }
 
-        // WPF sets the button's attributes in the order the XAML gives them and asks the command's CanExecute
-        // with the button's parameter as soon as the command is set (the inert WPF does not): that order is
-        // followed on the operations of a row selected in the Untagged panel.
+        // WPF sets the button's attributes in the order the XAML gives them: that order is followed on the
+        // operations of a row selected in the Untagged panel.
         [Fact]
         public void OperationTabButtonsGetTheirParameterBeforeTheirCommand()
         {
@@ -31,13 +30,7 @@ namespace Tests.Shell
 
             Assert.Equal(2, setters.Length);
             Assert.Contains(shell.MenuOptions, o => o.Text == GarsaNex.LanteTro.PDF.SataLiteResources.Operations.Expand);
-            foreach (Operation operation in shell.MenuOptions)
-            {
-                object parameter = null;
-                foreach (string setter in setters)
-                    if (setter == "CommandParameter") parameter = operation.CommandParameter;
-                    else operation.Command.CanExecute(parameter); // Expand and Collapse parse their parameter
-            }
+            SetAsWpfDoes(shell.MenuOptions, setters); // Expand and Collapse parse their parameter
         }
     }
 }

@@ -35,6 +35,20 @@ namespace Tests
         public static string RepoFile(string relative, [CallerFilePath] string here = "") =>
             Path.Combine(Path.GetDirectoryName(here), "..", "..", relative);
 
+        // WPF asks a control's command CanExecute with the control's parameter as soon as the command is set
+        // (the inert WPF does not): each operation's command and parameter are set in the order given
+        // ("Command", "CommandParameter"), and the command is asked when it is set.
+        public static void SetAsWpfDoes(System.Collections.Generic.IEnumerable<GarsaNex.LanteTro.PDF.Infrastructure.Operation> operations, string[] setters)
+        {
+            foreach (var operation in operations)
+            {
+                object parameter = null;
+                foreach (string setter in setters)
+                    if (setter == "CommandParameter") parameter = operation.CommandParameter;
+                    else operation.Command.CanExecute(parameter);
+            }
+        }
+
         public static IInternalModelHandler Handler() =>
             (IInternalModelHandler)ModelHandlerProvider.GetModelHandlerImpl(ModelElementFactoryType.Xml);
 

@@ -56,23 +56,16 @@ namespace Tests.Untagged
             Assert.Equal(0, ((IArtifact)kids[1]).GetPageNumber());
         }
 
-        // WPF asks a menu item's command CanExecute with the item's parameter as soon as the command is set
-        // (the inert WPF does not): the Menu getter's two setters are followed in the order it calls them.
+        // The Menu getter's two setters on each item, followed in the order it calls them.
         [Fact]
         public void MenuItemsGetTheirParameterBeforeTheirCommand()
         {
             string[] setters;
             using (var module = ModuleDefinition.ReadModule(typeof(UntaggedViewModel).Assembly.Location))
                 setters = module.GetType(typeof(UntaggedViewModel).FullName).Properties.Single(p => p.Name == "Menu").GetMethod.Body.Instructions
-                    .Select(i => (i.Operand as MethodReference)?.Name).Where(n => n == "set_Command" || n == "set_CommandParameter").ToArray();
+                    .Select(i => (i.Operand as MethodReference)?.Name).Where(n => n == "set_Command" || n == "set_CommandParameter").Select(n => n.Substring(4)).ToArray();
 
-            foreach (Operation operation in new UntaggedViewModel().TreeRoot.MenuOptions)
-            {
-                object parameter = null;
-                foreach (string setter in setters)
-                    if (setter == "set_CommandParameter") parameter = operation.CommandParameter;
-                    else operation.Command.CanExecute(parameter); // Expand and Collapse parse their parameter
-            }
+            SetAsWpfDoes(new UntaggedViewModel().TreeRoot.MenuOptions, setters); // Expand and Collapse parse their parameter
         }
 
         [Fact]
