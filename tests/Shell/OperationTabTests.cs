@@ -12,9 +12,7 @@ namespace Tests.Shell
     // The shell's Operation tab: one button per operation of the rows selected in a panel.
     public class OperationTabTests : TestDocument
     {
-        public OperationTabTests() : base(Head + "<RoleMap id='15'/>" + Page + "<Tags id='18'>" + Tag(24, "Document", "", "") +
-            "</Tags><NamedDestinations id='19'/><ModelElementCollections><modelElementInfos>" + Info("Page", 23, 16) + Info("Tag", 24, 18, "Document") +
-            "</modelElementInfos><tagIDsToDirectChildren><TagID24/></tagIDsToDirectChildren>" + Tail) { }
+        public OperationTabTests() : base(EmptyDocument) { }
 
         // WPF sets the button's attributes in the order the XAML gives them: that order is followed on the
         // operations of a row selected in the Untagged panel.

@@ -11,10 +11,7 @@ namespace Tests.Shell
     // when DocumentFactory publishes it.
     public class PanelsFollowTheDocumentTests : TestDocument
     {
-        public PanelsFollowTheDocumentTests() : base(Head + "<RoleMap id='15'/>" + Page + "<Tags id='18'>" +
-            Tag(24, "Document", "", "") + "</Tags><NamedDestinations id='19'/><ModelElementCollections><modelElementInfos>" +
-            Info("Page", 23, 16) + Info("Tag", 24, 18, "Document") + "</modelElementInfos>" +
-            "<tagIDsToDirectChildren><TagID24/></tagIDsToDirectChildren>" + Tail) { }
+        public PanelsFollowTheDocumentTests() : base(EmptyDocument) { }
 
         [Fact]
         public void PanelsMadeBeforeTheDocumentShowItsTagsAndPages()

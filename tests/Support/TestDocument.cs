@@ -107,6 +107,11 @@ namespace Tests
             "<pages><Page id='23' pageNum='0'/></pages><rootTagDirectChildren><Tag id='24' elementType='Document'/></rootTagDirectChildren>" +
             "<rootBookmarkDirectChildren/></ModelElementCollections></Doc>";
 
+        // page 0 with no content and the Document tag 24 with no kids
+        public static readonly string EmptyDocument = Head + "<RoleMap id='15'/>" + Page + "<Tags id='18'>" + Tag(24, "Document", "", "") +
+            "</Tags><NamedDestinations id='19'/><ModelElementCollections><modelElementInfos>" + Info("Page", 23, 16) + Info("Tag", 24, 18, "Document") +
+            "</modelElementInfos><tagIDsToDirectChildren><TagID24/></tagIDsToDirectChildren>" + Tail;
+
         public static string Tag(int id, string type, string alt, string kids) =>
             $"<Tag id='{id}' elementType='{type}' tagTypeName='{type}' PdfID='' Title='' Alt='{alt}' ActualText='' E='' Lang='' " +
             $"hasTitle='0' hasAlt='{(alt == "" ? 0 : 1)}' hasActualText='0' hasE='0' hasLang='0'>{kids}</Tag>";
