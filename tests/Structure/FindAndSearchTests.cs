@@ -4,6 +4,8 @@ using System.Threading;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Structure;
+using GarsaNex.LanteTro.PDF.Untagged;
+using CyviDor.Model;
 using Xunit;
 
 namespace Tests.Structure
@@ -19,7 +21,7 @@ namespace Tests.Structure
             $"fontDescriptor='' baseFont='{name}'/>";
 
         static string Run(int id, string text, int font) =>
-            $"<Text id='{id}'><TextRun id='{id + 1}' pageNum='0' BBox='0,0,10,10' optional='0' fontId='{font}' renderMode='0' splittable='0' " +
+            $"<Text id='{id}'><TextRun id='{id + 1}' pageNum='0' BBox='0,0,10,10' optional='0' fontId='{font}' renderMode='0' splittable='1' " +
             $"unicodeEncodingIssues='0' numChars='{text.Length}' orientation='Horizontal'>{text}</TextRun></Text>";
 
         // Document > P "cat" in Arial 12, Sect > P "cat" in Times 10
@@ -35,17 +37,27 @@ namespace Tests.Structure
 
         public FindAndSearchTests() : base(ModelXml) => tree = new StructureViewModel();
 
-        // The find itself needs Dispatcher.Invoke(Action), which Mono's WindowsBase lacks, so the test
-        // reads what a font ticked in the filter does before the find: the other filters keep only its
-        // entries.
+        // Find all and replace all over the whole document, with Arial ticked in the font-name filter box,
+        // and the Untagged panel's tree made as the shell makes it before a find.
         [Fact]
-        public void FontTickedInTheFilterBoxReachesTheSearch()
+        public void FindAndReplaceAllTakeOnlyTheRunsInTheTickedFont()
         {
+            new UntaggedViewModel();
             var find = new FindReplaceViewModel();
-            Assert.Equal(new[] { "10", "12" }, find.Sizes.Keys);
+            find.TextToFind = "cat";
+            find.SearchCriteria.ReplacementText = "dog";
             find.SearchCriteria.Font.Name = true;
             find.SelectedFontName = find.FontsName.Where(f => f.Key == "Arial").ToDictionary(f => f.Key, f => f.Value);
-            Assert.Equal(new[] { "12" }, find.Sizes.Keys);
+
+            find.FindAllCommand.Execute();
+            Assert.True(SpinWait.SpinUntil(() => !document.IsBussy, 5000));
+            IStructureViewModel arial = tree.TreeRoot.Children.Single().Children[0], times = tree.TreeRoot.Children.Single().Children[1].Children.Single();
+            Assert.Equal(new[] { arial.Children.Single().Children.Single() }, find.AllSearchElements);
+
+            // a replaced run is wrapped in a new tag that carries the replacement as its alternate text
+            find.ReplaceAllCommand.Execute();
+            Assert.Equal("dog", ((ITag)arial.Children.Single().StructureElement.ModelElement).GetAltText());
+            Assert.IsType<TextViewModel>(times.Children.Single());
         }
 
         // A group and its rule, added as the advanced-search expander's buttons add them and set as the
