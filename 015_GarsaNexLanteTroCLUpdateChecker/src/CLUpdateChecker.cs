@@ -124,7 +124,8 @@ namespace GarsaNex.LanteTro.CLUpdateChecker
                 errorMessage = Resources.ERR_SERVER_DOWN;
                 return false;
             }
-            if (availableVersion.Length == 0)
+            Version version;
+            if (!Version.TryParse(availableVersion, out version))
             {
                 errorMessage = Resources.InvalidUpdateFile;
                 return false;

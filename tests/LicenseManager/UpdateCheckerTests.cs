@@ -36,7 +36,7 @@ namespace Tests.LicenseManager
         /// update manager read the same builds from them and the same Setting.xml, where the licence
         /// manager keeps the update address (its server is down here, which the update manager
         /// reports). The manager's automatic-update switches turn the automatic checks on, and the
-        /// checker then reads them on. What the test makes (keys, folders) it removes after.
+        /// checker then reads them on. What the test makes (keys, folders, the served answer) it removes after.
         /// </summary>
         [Fact]
         public void InstallKeysAndSettings_ReadAlikeByTheAutomaticCheckerAndTheUpdateManager()
@@ -46,6 +46,7 @@ namespace Tests.LicenseManager
             string[] keys = { @"SOFTWARE\GarsaNex", @"SOFTWARE\GarsaNex\LanteTro PDF", @"SOFTWARE\GarsaNex\LanteTro PDF Validator" };
             folders = folders.Where(f => !Directory.Exists(f)).ToArray();
             keys = keys.Where(k => Registry.LocalMachine.OpenSubKey(k) == null).ToArray();
+            string answer = Path.GetTempFileName();
             try
             {
                 foreach (string product in new[] { "", " Validator" })
@@ -66,6 +67,16 @@ namespace Tests.LicenseManager
                 new UpdateManager(viewModel, "LanteTroPDF", "40023", ref error, false);
                 Assert.Equal(ManagerResources.ERR_SERVER_DOWN, error);
 
+                // An answer whose first line is not a version (a server's error page) is an invalid
+                // update file, not "nothing newer", so the manager does not report it up to date.
+                File.WriteAllText(answer, "<html><body>Not Found</body></html>\n");
+                new Manager("LanteTroPDF", "40023").SettingFile.SetUpdateURL(new Uri(answer).AbsoluteUri);
+                bool pdfAllowed = false, validatorAllowed = false;
+                var checker = new Checker(true, ref pdfAllowed, ref validatorAllowed);
+                Assert.False(checker.ConnectPDFServer());
+                Assert.Equal(CheckerResources.InvalidUpdateFile, checker.PDFErrorMessage);
+                Assert.False(new CLUpdateManagerViewModel(checker.PDFErrorMessage, null, !checker.CheckAvailableUpdatesPDF(), false, false).IsPDFLatestVersion);
+
                 viewModel.AutomaticUpdatesPDF = true; // the view's check boxes
                 viewModel.AutomaticUpdatesValidator = true;
                 Assert.True(AutomaticChecker.CheckPDFAutomaticUpdate());
@@ -73,6 +84,7 @@ namespace Tests.LicenseManager
             }
             finally
             {
+                File.Delete(answer);
                 foreach (string product in new[] { "", " Validator" })
                     File.Delete(Path.Combine(folder + product, "Setting.xml"));
                 foreach (string f in folders.Where(Directory.Exists))
