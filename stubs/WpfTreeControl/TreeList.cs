@@ -3,11 +3,13 @@
 // Model.GetChildren(null) when a Model is set. Children of a node come from GetChildren(node) on the
 // Model (else on the node itself), or from the node's Children property. A node's IsExpanded and
 // IsSelected properties, when it has them, drive its expansion and its row's selection; a row the
-// user clicks or reaches by key gets IsUserSelected set first. Rows drag the selected nodes (their
-// IsDraggable ones) as an IList<IDragSource>; the node dropped on takes them through CanDrop (each
-// node) and Drop, into it or before or after it, copied with Ctrl, under the names its tree's view
-// models give those places (Untagged: Node/Before/After, Bookmarks: Add/InsertBefore/InsertAfter,
-// Structure: Inside/Before/After).
+// user clicks or reaches by key gets IsUserSelected set first. A node raising IsElementExpanded or
+// IsElementCollapsed is expanded or collapsed with every node under it; one raising
+// IsElementExpandedTag is expanded with the nodes under it, but no text node (TextViewModel) is
+// opened. Rows drag the selected nodes (their IsDraggable ones) as an IList<IDragSource>; the node
+// dropped on takes them through CanDrop (each node) and Drop, into it or before or after it, copied
+// with Ctrl, under the names its tree's view models give those places (Untagged: Node/Before/After,
+// Bookmarks: Add/InsertBefore/InsertAfter, Structure: Inside/Before/After).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -208,6 +210,17 @@ namespace WpfTreeControl.Tree
                 RefreshLater();
             else if (e.PropertyName == "BringIntoView")
                 ScrollIntoView(sender);
+            else if (e.PropertyName == "IsElementExpanded" || e.PropertyName == "IsElementCollapsed" || e.PropertyName == "IsElementExpandedTag")
+                ExpandAll(sender, e.PropertyName != "IsElementCollapsed", e.PropertyName == "IsElementExpandedTag");
+        }
+
+        private void ExpandAll(object item, bool expand, bool tagsOnly)
+        {
+            if (tagsOnly && item.GetType().Name == "TextViewModel")
+                return;
+            NodeOf(item).IsExpanded = expand;
+            foreach (var child in ChildrenOf(item)?.Cast<object>().ToList() ?? Enumerable.Empty<object>())
+                ExpandAll(child, expand, tagsOnly);
         }
 
         private static object CoerceItemsSource(DependencyObject d, object value)

@@ -10,9 +10,9 @@ using Xunit;
 
 namespace Tests.Structure
 {
-    // Find and replace and search tags over the Structure panel's tree of a model loaded from XML,
-    // driven as their views drive them: what the views bind is set on the view models, and their
-    // commands are run as the bound buttons run them.
+    // Find and replace, search tags and the tree's Expand commands over the Structure panel's tree of a
+    // model loaded from XML, driven as their views drive them: what the views bind is set on the view
+    // models, and their commands are run as the bound buttons run them.
     public class FindAndSearchTests : TestDocument
     {
         static string Font(int id, string name, int size) =>
@@ -58,6 +58,25 @@ namespace Tests.Structure
             find.ReplaceAllCommand.Execute();
             Assert.Equal("dog", ((ITag)arial.Children.Single().StructureElement.ModelElement).GetAltText());
             Assert.IsType<TextViewModel>(times.Children.Single());
+        }
+
+        // The tree control placed over the panel's tree as the view places it (Model bound to TreeRoot), and
+        // Expand, Collapse and Expand tags run on the selected Document row.
+        [Fact]
+        public void ExpandCollapseAndExpandTagsOpenAndCloseTheRowsUnderTheSelectedRow()
+        {
+            PlaceTreeControl(tree.TreeRoot);
+            IStructureViewModel root = tree.TreeRoot.Children.Single(), p = root.Children[0], sect = root.Children[1];
+            IStructureViewModel[] rows = { root, p, p.Children.Single(), sect, sect.Children.Single(), sect.Children.Single().Children.Single() };
+            root.IsUserSelected = true; // a click on the Document row
+            root.IsSelected = true;
+
+            StructureElementAbstractViewModel.ExpandCommand.Execute();
+            Assert.All(rows, r => Assert.True(r.IsExpanded));
+            StructureElementAbstractViewModel.CollapseCommand.Execute();
+            Assert.All(rows, r => Assert.False(r.IsExpanded));
+            StructureElementAbstractViewModel.ExpandTagCommand.Execute();
+            Assert.Equal(new[] { true, true, false, true, true, false }, rows.Select(r => r.IsExpanded));
         }
 
         // A group and its rule, added as the advanced-search expander's buttons add them and set as the

@@ -90,6 +90,17 @@ namespace Tests
                     body.InitLocals = true;
                     body.GetILProcessor().Emit(OpCodes.Ldloc, result);
                 }
+                // a constructor runs its base's parameterless one, so that Mono's WindowsBase sets up the
+                // DependencyObject (its values and dispatcher) under each inert one
+                MethodDefinition baseConstructor = method.IsConstructor && !method.IsStatic && !method.DeclaringType.IsValueType && !method.DeclaringType.BaseType.IsGenericInstance
+                    ? method.DeclaringType.BaseType.Resolve()?.Methods
+                    .FirstOrDefault(m => m.IsConstructor && !m.IsStatic && !m.HasParameters && (m.IsPublic || m.IsFamily || m.IsFamilyOrAssembly))
+                    : null;
+                if (baseConstructor != null)
+                {
+                    body.GetILProcessor().Emit(OpCodes.Ldarg_0);
+                    body.GetILProcessor().Emit(OpCodes.Call, module.ImportReference(baseConstructor));
+                }
                 body.GetILProcessor().Emit(OpCodes.Ret);
             }
             var bytes = new MemoryStream();

@@ -49,6 +49,19 @@ namespace Tests
             }
         }
 
+        // The tree control as a panel's view places it, over the panel's TreeRoot. The inert WPF registers
+        // no ItemsControl.ItemsSourceProperty, whose metadata the control overrides, so one is registered first.
+        // (WPF types stay out of the signature: xunit reads it before the inert WPF is installed.)
+        public static void PlaceTreeControl(object treeRoot)
+        {
+            var itemsSource = typeof(System.Windows.Controls.ItemsControl).GetField("ItemsSourceProperty");
+            if (itemsSource.GetValue(null) == null)
+                itemsSource.SetValue(null, System.Windows.DependencyProperty.Register("ItemsSource", typeof(System.Collections.IEnumerable), typeof(System.Windows.Controls.ItemsControl)));
+            // Mono's DependencyObject does not call a property's changed callback, which WPF calls on setting
+            // Model: the rows are made as it makes them. The rows it listens to keep the control.
+            new WpfTreeControl.Tree.TreeList { Model = treeRoot }.Refresh();
+        }
+
         public static IInternalModelHandler Handler() =>
             (IInternalModelHandler)ModelHandlerProvider.GetModelHandlerImpl(ModelElementFactoryType.Xml);
 

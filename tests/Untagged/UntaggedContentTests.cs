@@ -3,6 +3,7 @@ using System.Linq;
 using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
+using GarsaNex.LanteTro.PDF.SataLiteResources;
 using GarsaNex.LanteTro.PDF.Structure;
 using GarsaNex.LanteTro.PDF.Untagged;
 using Mono.Cecil;
@@ -66,6 +67,27 @@ namespace Tests.Untagged
                     .Select(i => (i.Operand as MethodReference)?.Name).Where(n => n == "set_Command" || n == "set_CommandParameter").Select(n => n.Substring(4)).ToArray();
 
             SetAsWpfDoes(new UntaggedViewModel().TreeRoot.MenuOptions, setters); // Expand and Collapse parse their parameter
+        }
+
+        // The menu's Expand and Collapse on the selected Artifacts row, with the tree control placed over the
+        // panel's tree as the view places it.
+        [Fact]
+        public void MenuExpandAndCollapseOpenAndCloseTheRowsUnderTheSelectedRow()
+        {
+            var panel = new UntaggedViewModel();
+            panel.TreeRoot.Children.Single().IsExpanded = true; // the page's row is open
+            PlaceTreeControl(panel.TreeRoot);
+            IUntaggedViewModel artifacts = panel.TreeRoot.Children.Single().Children.Single(c => c.PDFElement is ArtifactsElement);
+            IUntaggedViewModel[] rows = { artifacts, artifacts.Children.Single(), artifacts.Children.Single().Children[0] };
+            artifacts.IsUserSelected = true; // a click on the Artifacts row
+            artifacts.IsSelected = true;
+
+            foreach (bool expand in new[] { true, false })
+            {
+                Operation item = panel.TreeRoot.MenuOptions.Single(o => o.Text == (expand ? Operations.Expand : Operations.Collapse));
+                item.Command.Execute(item.CommandParameter);
+                Assert.All(rows, r => Assert.Equal(expand, r.IsExpanded));
+            }
         }
 
         [Fact]
