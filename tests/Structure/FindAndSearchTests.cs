@@ -1,11 +1,11 @@
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Threading;
+using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Structure;
 using GarsaNex.LanteTro.PDF.Untagged;
-using CyviDor.Model;
 using Xunit;
 
 namespace Tests.Structure
