@@ -66,7 +66,8 @@ namespace WpfTreeControl.Tree
                     p.SetValue(Tag, value);
                 else
                     _isExpanded = value;
-                _tree.Refresh();
+                if (!_tree._expandingAll)
+                    _tree.Refresh();
             }
         }
 
@@ -97,6 +98,7 @@ namespace WpfTreeControl.Tree
         private IEnumerable _roots;
         private bool _refreshPending;
         private bool _keyInput;
+        internal bool _expandingAll;
         private Point _dragStart;
         private TreeListItem _dragRow;
         private TreeListItem _pendingClick;
@@ -211,7 +213,13 @@ namespace WpfTreeControl.Tree
             else if (e.PropertyName == "BringIntoView")
                 ScrollIntoView(sender);
             else if (e.PropertyName == "IsElementExpanded" || e.PropertyName == "IsElementCollapsed" || e.PropertyName == "IsElementExpandedTag")
+            {
+                // the rows are made again once for the whole subtree, not once for each node
+                _expandingAll = true;
                 ExpandAll(sender, e.PropertyName != "IsElementCollapsed", e.PropertyName == "IsElementExpandedTag");
+                _expandingAll = false;
+                Refresh();
+            }
         }
 
         private void ExpandAll(object item, bool expand, bool tagsOnly)
