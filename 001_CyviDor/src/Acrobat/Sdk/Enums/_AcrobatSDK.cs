@@ -9,48 +9,47 @@ namespace CyviDor.Acrobat.Sdk.Enums
 {
     /// <summary>
     /// Underlying type is uint so the value keeps the same width as the native parameter it is
-    /// passed to. Members run in steps of one rather than single bits, so OR-ing two of them can
-    /// yield a third member's value.
+    /// passed to. Each member is a distinct bit, so members can be OR-ed together.
     /// </summary>
     public enum ePDPageDrawFlags : uint
     {
-        kPDPageDoLazyErase = 0x001,
-        kPDPageForceGDIPort = 0x002,
-        kPDPageIsPrintPreviewing = 0x003,
-        kPDPageIgnoreIsolatedAndKnockoutTransparencyGroup = 0x004,
-        kPDPageUseAnnotFaces = 0x005,
-        kPDPageIsPrinting = 0x006,
-        kPDPageDisplayOverPrintPreview = 0x007,
-        kPDPageUsePreciseColorConv = 0x008,
-        kPDPageUseTrapAnnots = 0x009,
-        kPDPageDirectlyImposed = 0x00A,
-        kPDPageIsPSPrinting = 0x00B,
-        kPDPageEmitPageGroup = 0x00C,
-        kPDPageUsePrinterMarkAnnots = 0x00D,
-        kPDPagePassOPItoAGMPort = 0x00E,    /* Pass overprint ink info to AGMPort */
-        kPDPagePassMetadatatoAGMPort = 0x00F,   /* Pass any document-level metadata to AGMPort */
-        kPDPagePassOCtoAGMPort = 0x010,
-        kPDPageUseSignatureAnnotsOnly = 0x011,
-        kPDPageDoNotDownloadFonts = 0x012,
-        kPDPageWritingToEMF = 0x013,
-        kPDPageDoNotSubstituteWorkingSpaces = 0x014,  /* PSEmitter client needs its original colorspace even if it has a working space associated with it (Gray/RGB/CMYK) */
-        kPDPageSwapComponents = 0x015,  /* If an edited color is a DeviceN and doesn't have enough components to be converted with the printer's DeviceN color model, swap in RGB values for only the first three components. */
-        kPDPageSuppressRasterAlpha = 0x016,     /* PDFL will draw on an opaque background if necessary when emitting any buffers with an opacity channel */
-        kPDPageWorkingSpacesOnlyForChange = 0x017,  /* Convert color trap annot colors to the working spaces only if their color is being changed. */
-        kPDPageUseStampAnnotsOnly = 0x018,      /* Only draw stamp annots */
-        kPDPageNoDither = 0x019,                /* Instructs the Core engines to no longer use dither when drawing to a device. */
+        kPDPageDoLazyErase = 0x0000001,
+        kPDPageForceGDIPort = 0x0000002,
+        kPDPageIsPrintPreviewing = 0x0000004,
+        kPDPageIgnoreIsolatedAndKnockoutTransparencyGroup = 0x0000008,
+        kPDPageUseAnnotFaces = 0x0000010,
+        kPDPageIsPrinting = 0x0000020,
+        kPDPageDisplayOverPrintPreview = 0x0000040,
+        kPDPageUsePreciseColorConv = 0x0000080,
+        kPDPageUseTrapAnnots = 0x0000100,
+        kPDPageDirectlyImposed = 0x0000200,
+        kPDPageIsPSPrinting = 0x0000400,
+        kPDPageEmitPageGroup = 0x0000800,
+        kPDPageUsePrinterMarkAnnots = 0x0001000,
+        kPDPagePassOPItoAGMPort = 0x0002000,    /* Pass overprint ink info to AGMPort */
+        kPDPagePassMetadatatoAGMPort = 0x0004000,   /* Pass any document-level metadata to AGMPort */
+        kPDPagePassOCtoAGMPort = 0x0008000,
+        kPDPageUseSignatureAnnotsOnly = 0x0010000,
+        kPDPageDoNotDownloadFonts = 0x0020000,
+        kPDPageWritingToEMF = 0x0040000,
+        kPDPageDoNotSubstituteWorkingSpaces = 0x0080000,  /* PSEmitter client needs its original colorspace even if it has a working space associated with it (Gray/RGB/CMYK) */
+        kPDPageSwapComponents = 0x0100000,  /* If an edited color is a DeviceN and doesn't have enough components to be converted with the printer's DeviceN color model, swap in RGB values for only the first three components. */
+        kPDPageSuppressRasterAlpha = 0x0200000,     /* PDFL will draw on an opaque background if necessary when emitting any buffers with an opacity channel */
+        kPDPageWorkingSpacesOnlyForChange = 0x0400000,  /* Convert color trap annot colors to the working spaces only if their color is being changed. */
+        kPDPageUseStampAnnotsOnly = 0x0800000,      /* Only draw stamp annots */
+        kPDPageNoDither = 0x1000000,                /* Instructs the Core engines to no longer use dither when drawing to a device. */
     }
 
     /// <summary>
-    /// Members run in steps of one; kPDPageDrawSmoothText | kPDPageDrawSmoothLineArt gives 3, which
-    /// equals kPDPageDrawSmoothImage.
+    /// Each member is a distinct bit; kPDPageDrawSmoothText | kPDPageDrawSmoothLineArt gives 3, which
+    /// equals no single member.
     /// </summary>
     public enum ePDPageDrawSmoothFlags : uint
     {
         kPDPageDrawSmoothText = 0x001,
         kPDPageDrawSmoothLineArt = 0x002,
-        kPDPageDrawSmoothImage = 0x003,
-        kPDPageDrawSmoothBicubicImage = 0x004
+        kPDPageDrawSmoothImage = 0x004,
+        kPDPageDrawSmoothBicubicImage = 0x008
     }
 
     /// <summary>
