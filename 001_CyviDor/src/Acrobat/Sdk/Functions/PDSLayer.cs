@@ -88,7 +88,7 @@ namespace CyviDor.Acrobat.Sdk.Functions
         /// end in a zero byte.
         /// </summary>
         [DllImport("CommonLookGA.api", EntryPoint = "PDSTreeRootGetElementFromID_f")]
-        public static extern void PDSTreeRootGetElementFromID(OPAQUE_64_BITS theTree, IntPtr key, int keyLen, ref OPAQUE_64_BITS element);
+        public static extern ushort PDSTreeRootGetElementFromID(OPAQUE_64_BITS theTree, IntPtr key, int keyLen, ref OPAQUE_64_BITS element);
 
         //PD_EXPORT ASUns16 PDSElementGetType(PDSElement element);
         [DllImport("CommonLookGA.api", EntryPoint = "PDSElementGetType_f")]
