@@ -17,7 +17,7 @@ namespace CyviDor.Acrobat.Sdk.Structs
     public AVFileFilterRec convFilter;	// deprecated from 5.0
     /// <summary>
     /// Set this to the marshaled size of the whole struct, including the inline 256-character
-    /// strings.
+    /// uniqueID string.
     /// </summary>
     public uint size;					// Must be set to sizeof( AVConversionFromPDFHandlerRec ).
 
@@ -88,7 +88,7 @@ namespace CyviDor.Acrobat.Sdk.Structs
     /// <summary>
     /// Set to 0 if you aren't supporting stream conversions.
     /// </summary>
-    [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
+    [MarshalAs(UnmanagedType.LPStr)]
     public string streamMimeTypes;		// (char *) Backslash-separated string of formats
 
     /// <summary>
