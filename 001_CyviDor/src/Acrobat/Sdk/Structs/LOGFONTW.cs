@@ -14,14 +14,13 @@ namespace CyviDor.Acrobat.Sdk.Structs
 	internal struct LOGFONTW
 	{
 		/// <summary>
-		/// Declared as 64-bit fields, so the five numeric fields take 40 bytes, not the 20 that
-		/// 32-bit fields would take.
+		/// Declared as 32-bit fields, so the five numeric fields take 20 bytes.
 		/// </summary>
-		public int64 lfHeight;
-		public int64 lfWidth;
-		public int64 lfEscapement;
-		public int64 lfOrientation;
-		public int64 lfWeight;
+		public LONG lfHeight;
+		public LONG lfWidth;
+		public LONG lfEscapement;
+		public LONG lfOrientation;
+		public LONG lfWeight;
 		public byte lfItalic;
 		public byte lfUnderline;
 		public byte lfStrikeOut;
