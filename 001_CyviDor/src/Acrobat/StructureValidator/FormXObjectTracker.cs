@@ -158,13 +158,24 @@ namespace CyviDor.Acrobat.StructureValidator
 			}
 
 			// Connect both instance and system
-			head.chain.Add(instance);
-			instance.chainHeads.Add(head);
+			AddToChain(head, instance);
 
 			// Add instance to children array in parent
 			immediateParentForm.children.Add(instance);
 
 			return retVal;
+		}
+
+		private static void AddToChain(FormXObjectHead head, FormXObjectInstance instance)
+		{
+			head.chain.Add(instance);
+			instance.chainHeads.Add(head);
+			foreach (var child in instance.children)
+			{
+				// A child already on this head's chain is skipped, so a form that reaches itself
+				// ends the walk.
+				if (!child.chainHeads.Contains(head)) AddToChain(head, child);
+			}
 		}
 
 		// Shared forms are those that either
