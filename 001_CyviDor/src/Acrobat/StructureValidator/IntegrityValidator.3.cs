@@ -391,7 +391,7 @@ namespace CyviDor.Acrobat.StructureValidator
                         int result = TryFixRootElement(this._pdsStructTreeRoot, i, ref commitLastAcquiredPDEContent);
                         switch(result)
                         {
-                            case  0:    retry = true; break;    //Root element fixed.
+                            case  0:    break;    //Root element fixed.
                             case -1:    //An additional root element was deleted.
                                         numKids = PDSLayer.PDSTreeRootGetNumKids(_pdsStructTreeRoot);
                                         // The following continue runs the loop's i++, so the same
@@ -410,18 +410,18 @@ namespace CyviDor.Acrobat.StructureValidator
                 }
 
                 // A direct kid cannot be repaired in place, so it is detached from its parent.
-                // numKids is then taken from the kid itself.
+                // numKids is then read again from the root.
                 if(CosLayer.CosObjIsIndirect(kid) == 0)
                 {
                     //If the element is not indirect, break the parent link by brute force.
                     Log("PDS Element is not an indirect dictionary, removing from parent using brute force!", "Debug", "Low");
-                    RemoveElementFromParent(kid, i);
+                    RemoveElementFromParent(_pdsStructTreeRoot, i);
 
                     //Since the element is not indirect, we cannot fix/restore it. So we can only remove from the tail.
                     //If there was no kid with index i , formerly then the PDSTreeRootGetKid throws an exception.
                     //So from now on, there exists a kid with index 'i', so changing the bounds of the loop is safe.
                     //Terminology: Head means i = 0, Tail means i = numKids.
-                    numKids = PDSLayer.PDSElementGetNumKids(kid);
+                    numKids = PDSLayer.PDSTreeRootGetNumKids(_pdsStructTreeRoot);
                     // Together with the loop increment, this revisits index i after the
                     // non-indirect kid has been detached.
                     i--;    //Retry the same element.
