@@ -92,11 +92,18 @@ namespace CyviDor.Acrobat.StructureValidator
         /// <summary>
         /// Removes transparency from a resource dictionary: soft masks, constant alpha and blend
         /// modes in graphics states, and transparency groups on form XObjects. It recurses into
-        /// each form's own Resources, so nested forms are handled too; a form that refers back to
-        /// itself would recurse without end.
+        /// each form's own Resources, so nested forms are handled too; a resources dictionary
+        /// already visited is skipped, so a form that refers back to itself ends the walk.
         /// </summary>
         private static void RemoveSoftMasksFromResources(OPAQUE_64_BITS resources)
         {
+            RemoveSoftMasksFromResources(resources, new HashSet<OPAQUE_64_BITS>());
+        }
+
+        private static void RemoveSoftMasksFromResources(OPAQUE_64_BITS resources, HashSet<OPAQUE_64_BITS> visited)
+        {
+            if (!visited.Add(resources))
+                return;
             OPAQUE_64_BITS extGState = CosLayer.CosDictGet(resources, ASLayer.ASAtomFromString("ExtGState"));
             if ((int)CosLayer.CosObjGetType(extGState) == (int)eCosType.CosDict)
             {
@@ -136,7 +143,7 @@ namespace CyviDor.Acrobat.StructureValidator
                         }
                         OPAQUE_64_BITS formResources = CosLayer.CosDictGet(value, ASLayer.ASAtomFromString("Resources"));
                         if ((int)CosLayer.CosObjGetType(formResources) == (int)eCosType.CosDict)
-                            RemoveSoftMasksFromResources(formResources);
+                            RemoveSoftMasksFromResources(formResources, visited);
                     }
                     return 1; // SUCCESS
                 }, IntPtr.Zero);
