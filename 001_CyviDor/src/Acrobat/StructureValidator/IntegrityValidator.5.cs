@@ -262,6 +262,7 @@ namespace CyviDor.Acrobat.StructureValidator
             if (!supportFormXObjectTagging)
             {
                 RemoveMCIDsFromFormXObject(pdeForm, cosPage, true);
+                PDELayer.PDERelease(formContent);
             }
             else
             {
@@ -277,6 +278,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 if (!formXObjHasContent)
                 {
                     RemoveMCIDsFromFormXObject(pdeForm, cosPage, true);
+                    PDELayer.PDERelease(formContent);
                     Log(String.Format("Removed empty/corrupt Form XObject from page {0}", pageNum + 1), "Debug", "Medium");
                 }
                 else
