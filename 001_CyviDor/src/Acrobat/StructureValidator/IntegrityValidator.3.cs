@@ -429,7 +429,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 else
                 {
                     // Validate and fix the parent entry
-                    if(!ValidateAndFixParentEntry(kid, _pdsStructTreeRoot))
+                    if(!_cosObjectsAndTags.ContainsKey(kid) && !ValidateAndFixParentEntry(kid, _pdsStructTreeRoot))
                     {
                         // Unable to fix the parent entry for the Tag root element; Throwing Exception.
                         throw new PDSElementInvalidParent("Unable to fix parent entry for a root tree tag (index = " + i + ").\nTry deleting the tags root and retagging the document.");

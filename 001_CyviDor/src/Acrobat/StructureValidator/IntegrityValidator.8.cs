@@ -238,9 +238,9 @@ namespace CyviDor.Acrobat.StructureValidator
                     }
                     else
                     {
-                        // The kid's parent entry is made to point at this element before
-                        // recursing, so checks inside the kid see the right parent.
-                        ValidateAndFixParentEntry(currK, pdsElement);
+                        // A kid not yet visited has its parent entry made to point at this element
+                        // before recursing, so checks inside the kid see the right parent.
+                        if (!_cosObjectsAndTags.ContainsKey(currK)) ValidateAndFixParentEntry(currK, pdsElement);
 
                         // The same ref flag is passed down, so the commit state follows the walk
                         // in order across pages.
