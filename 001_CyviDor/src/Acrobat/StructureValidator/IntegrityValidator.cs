@@ -470,6 +470,7 @@ namespace CyviDor.Acrobat.StructureValidator
                 }
                 catch
                 {
+                    activeDocumentTracker.CurrentAVDoc = AVLayer.AVDocOpenFromFile(acPathOfFile, defaultFileSys, IntPtr.Zero);
                     throw new ModelException(Properties.Resources.EXCEPTION_READONLY);
                 }
 
