@@ -98,8 +98,9 @@ namespace CyviDor.Model.Impl.Common{
 
         //returns true if there is no need to restore settings
         public bool StandardizePageViewSettings(int pageNum){
-			if (currentStandardizedPageNum!=pageNum)
-				RestorePageViewSettings();
+			if (currentStandardizedPageNum==pageNum)
+				return originalViewZoomLayoutSettingsStandard && currentStandardizedPageOriginalRotate==STANDARD_ROTATE;
+			RestorePageViewSettings();
 	        BeginOperation();
 	        currentStandardizedPageOriginalRotate=SetPageRotate(pageNum,STANDARD_ROTATE);
 	        currentStandardizedPageNum=pageNum;
