@@ -678,12 +678,12 @@ namespace CyviDor.Model.Impl.Common
                     // count, not by terminator.
                     if (cnt1 < bufSize - 1)
                     {
-                        Marshal.WriteInt32(pBuf, cnt1 - 1, 0);
+                        Marshal.WriteInt32(pBuf, cnt1, 0);
                     }
-                    // The array is cnt1 + 1 long but only cnt1 bytes are copied, so each chunk's
-                    // Base64 text also encodes one trailing zero byte; e.g. a 3-byte read becomes
-                    // 4 bytes and encodes to 8 characters, not 4.
-                    byte[] data = new byte[cnt1 + 1];
+                    // The array is cnt1 long and all cnt1 bytes are copied, so each chunk's
+                    // Base64 text encodes exactly the bytes read; e.g. a 3-byte read encodes to
+                    // 4 characters.
+                    byte[] data = new byte[cnt1];
                     Marshal.Copy(pBuf, data, 0, cnt1);
                     // Each chunk is encoded on its own and appended, so the result is a run of
                     // separate Base64 blocks; a reader has to split it the same way, because chunk
