@@ -559,8 +559,9 @@ namespace CyviDor.Model.Impl.Common
                         PDELayer.PDETextItemGetTextMatrix(pdeTextItem, 0, ref textMatrix);
 
                         // A nonzero c term in the text matrix shears the glyphs horizontally,
-                        // which looks like synthetic oblique text.
-                        if (ASLayer.ASFixedToFloat(textMatrix.c) != 0) fontInfo.italic = true;
+                        // which looks like synthetic oblique text. When a and d are both zero the
+                        // matrix is a quarter turn, not a shear.
+                        if ((textMatrix.a != 0 || textMatrix.d != 0) && ASLayer.ASFixedToFloat(textMatrix.c) != 0) fontInfo.italic = true;
                     }
                 }
             }
