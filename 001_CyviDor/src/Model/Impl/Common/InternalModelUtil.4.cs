@@ -235,9 +235,9 @@ namespace CyviDor.Model.Impl.Common
                 {
                     fontInfo.fontDescriptor.fontBBox = new InternalModelUtil.DoubleRect();
                     fontInfo.fontDescriptor.fontBBox.left = GetNumberValueFromCos(CosLayer.CosArrayGet(fontBBoxCos, 0));
-                    fontInfo.fontDescriptor.fontBBox.top = GetNumberValueFromCos(CosLayer.CosArrayGet(fontBBoxCos, 1));
+                    fontInfo.fontDescriptor.fontBBox.top = GetNumberValueFromCos(CosLayer.CosArrayGet(fontBBoxCos, 3));
                     fontInfo.fontDescriptor.fontBBox.right = GetNumberValueFromCos(CosLayer.CosArrayGet(fontBBoxCos, 2));
-                    fontInfo.fontDescriptor.fontBBox.bottom = GetNumberValueFromCos(CosLayer.CosArrayGet(fontBBoxCos, 3));
+                    fontInfo.fontDescriptor.fontBBox.bottom = GetNumberValueFromCos(CosLayer.CosArrayGet(fontBBoxCos, 1));
                 }
             }
             // Each metric is null when its key is absent and 0 when the key holds a non-numeric
