@@ -433,7 +433,7 @@ namespace CyviDor.Model.Impl.Common
             }
             else if (key == Keywords)
             {
-                SetKeywordsInPDFXMP(pdDoc, value);
+                SetKeywordsInPDFXMP(pdDoc, value ?? String.Empty);
             }
             ActionLogger.GetInstance.Log("CyviDor", nameof(InternalModelUtil), nameof(SetMetaDataKeyValue), "Finish");
         }
