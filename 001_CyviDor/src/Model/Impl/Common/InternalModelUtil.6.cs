@@ -127,7 +127,7 @@ namespace CyviDor.Model.Impl.Common
             pdAction = PDLayer.PDActionNew(pdDoc, ASLayer.ASAtomFromString("Named"));
             if (CosLayer.CosObjGetType(pdAction) == CosLayer.DICT)
             {
-                CosLayer.CosDictPut(pdAction, ASLayer.ASAtomFromString("N"), CosLayer.CosNewName(pdDoc, 0, ASLayer.ASAtomFromString(namedAction.GetNamedAction())));
+                CosLayer.CosDictPut(pdAction, ASLayer.ASAtomFromString("N"), CosLayer.CosNewName(PDLayer.PDDocGetCosDoc(pdDoc), 0, ASLayer.ASAtomFromString(namedAction.GetNamedAction())));
             }
             ActionLogger.GetInstance.Log("CyviDor", "InternalModelUtil", "CreateNamedDestinationAction", "Finish");
         }
