@@ -245,9 +245,9 @@ namespace CyviDor.Model.Impl.Common
                 initialFitType = ASLayer.ASAtomFromString("XYZ");
                 initialRect.left = ASLayer.ASCStringToFixed(viewDestinationParameters[2]);
                 initialRect.top = ASLayer.ASCStringToFixed(viewDestinationParameters[3]);
-                // The zoom goes through the fixed-point string conversion and is then stored in
-                // the float argument.
-                initialZoom = ASLayer.ASCStringToFixed(viewDestinationParameters[4]);
+                // The zoom goes through the fixed-point string conversion and is then scaled back
+                // from 16.16 fixed point into the float argument.
+                initialZoom = ASLayer.ASCStringToFixed(viewDestinationParameters[4]) / 65536f;
                 initialRect.bottom = 0;
                 initialRect.right = Int32.MaxValue;
                 //            0                                initialRect.top    initialength Int32.MaxVal x
