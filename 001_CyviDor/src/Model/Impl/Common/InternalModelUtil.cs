@@ -627,7 +627,7 @@ namespace CyviDor.Model.Impl.Common
             {
                 if (element is IEnumerableModelElement)
                 {
-                    CalculateBBoxUnion((IEnumerableModelElement)element, ref bboxUnion, initializeBBoxUnion);
+                    CalculateBBoxUnion((IEnumerableModelElement)element, ref bboxUnion, false);
                 }
                 else if (element is IPageElement)
                 {
