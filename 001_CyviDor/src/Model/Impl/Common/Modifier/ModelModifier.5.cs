@@ -448,6 +448,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
                                 {
                                     prevTextOwner = text;
                                     ModelElementInfo modelElementInfo = (ModelElementInfo)elementCollections.modelElementsInfo[text.GetID()];
+                                    structurallyChangedElements[text.GetParent().GetID()] = text.GetParent();
                                     ((IModelElementContainer)text.GetParent()).RemoveChildElement(text);
                                     newArtifact.InternalAppendChildElement(text);
                                     modelElementInfo.SetModelParentID(newArtifact.GetID());
