@@ -351,7 +351,7 @@ namespace CyviDor.Model.Impl.Common.Modifier
                     {
                         // When a deleted tag was a Figure, the ActualText entry it added to its
                         // marked content is cleared again.
-                        InternalModelUtil.UpdatePdeContainerActualTextEntry(cosDoc, objrRefPdeElement, false);
+                        InternalModelUtil.UpdatePdeContainerActualTextEntry(cosDoc, markedContainerElem, false);
                     }
                 }
                 else if (mcType == OBJRTag)
