@@ -83,9 +83,9 @@ namespace CyviDor.Model.Impl.Common
 				(yTextRun != null && yTextRun.GetTextOrientation() != TextOrientation.Horizontal)
 			)
 			{
-				// The orientation of x wins when x is a text run, so a horizontal x beside a
-				// rotated y leaves both rectangles unrotated.
-				TextOrientation rotation = (xTextRun != null) ? xTextRun.GetTextOrientation() : yTextRun.GetTextOrientation();
+				// A rotated text run decides the rotation, so a horizontal x beside a rotated y
+				// turns both rectangles; when both are rotated, x wins.
+				TextOrientation rotation = (xTextRun != null && xTextRun.GetTextOrientation() != TextOrientation.Horizontal) ? xTextRun.GetTextOrientation() : yTextRun.GetTextOrientation();
 				if (rotation == TextOrientation.VerticalACW)
 				{
 					isVerticalACW = true;
@@ -156,8 +156,8 @@ namespace CyviDor.Model.Impl.Common
 
 				case TextOrientation.VerticalCW :
 					// Saved first because the fields they come from are overwritten below.
-					leftToBottom = rect.right;
-					rightToTop = rect.left;
+					leftToBottom = rect.left;
+					rightToTop = rect.right;
 
 					rect.right  = rect.bottom;
 					rect.left   = rect.top;
