@@ -64,9 +64,12 @@ namespace CyviDor.Model.Impl
         public static void ResetModelHandler()
         {
             ActionLogger.GetInstance.Log("CyviDor", "ModelHandlerProvider", "ResetModelHandler", "Begin");
-            // Clears only the shared field outside the lock; the next GetModelHandlerImpl call
+            // Clears only the shared field under the lock; the next GetModelHandlerImpl call
             // still returns the cached handler.
-            modelHandler = null;
+            lock (syncObj)
+            {
+                modelHandler = null;
+            }
             ActionLogger.GetInstance.Log("CyviDor", "ModelHandlerProvider", "ResetModelHandler", "Finish");
         }
     }
