@@ -1,5 +1,6 @@
 using System;
 using System.Security;
+using System.Globalization;
 using LoggerLibrary;
 
 namespace CyviDor.Model.Impl.Obj
@@ -240,7 +241,7 @@ namespace CyviDor.Model.Impl.Obj
                 // The zoom uses alignment 4 with the F format, which gives two decimals by default
                 // and pads the value to four characters. For example, page 3, left 72, top 700,
                 // zoom 1.5 gives "[3 /XYZ 72 700 1.50]", and zoom 0.5 gives "0.50".
-                return String.Format("[{0} /XYZ {1} {2} {3,4:F}]", _pageNo, _left, _top, _zoom);
+                return String.Format(CultureInfo.InvariantCulture, "[{0} /XYZ {1} {2} {3,4:F}]", _pageNo, _left, _top, _zoom);
             }
             else if (_fitType == "Fit")
             {
