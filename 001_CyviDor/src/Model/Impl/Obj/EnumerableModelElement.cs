@@ -52,9 +52,9 @@ namespace CyviDor.Model.Impl.Obj
                 return false;
 			}
 			
-			// Walks from this element's parent up to the root. If newChild appears in that chain,
+			// Walks from this element up to the root. If newChild appears in that chain,
 			// making it a child would make it its own descendant.
-			for (IEnumerableModelElement parentElement = GetParent(); parentElement != null; parentElement = parentElement.GetParent())
+			for (IEnumerableModelElement parentElement = this; parentElement != null; parentElement = parentElement.GetParent())
 			{
 				if (parentElement == newChild)
 				{
@@ -337,13 +337,19 @@ namespace CyviDor.Model.Impl.Obj
 
             if (IsValidChild(newChild))
 			{
+				int oldIndex = GetChildElementIndex(newChild);
+
 				children.Insert(index, newChild);
 
                 // GetParent still returns the old parent at this point, because SetParent runs
                 // only after the removal.
                 IModelElementContainer container = (newChild.GetParent() as IModelElementContainer);
 
-                if (container != null)
+                if (oldIndex != -1)
+				{
+					RemoveChildElementAt(oldIndex < index ? oldIndex : oldIndex + 1);
+				}
+				else if (container != null)
 				{
 					container.RemoveChildElement(newChild);
 				}
