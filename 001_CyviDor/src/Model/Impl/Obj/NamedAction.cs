@@ -66,9 +66,9 @@ namespace CyviDor.Model.Impl.Obj
             ActionLogger.GetInstance.Log("CyviDor", "NamedAction", "GetElementType", "Begin");
 
             ActionLogger.GetInstance.Log("CyviDor", "NamedAction", "GetElementType", "Finish");
-            // This reports ElementType.Destination, not ElementType.NamedAction. Code that
-            // switches on the element type will treat this object as a destination.
-            return ElementType.Destination;
+            // This reports ElementType.NamedAction. Code that
+            // switches on the element type will treat this object as a named action.
+            return ElementType.NamedAction;
         }
 
         #region NamedAction Specific Definitions

@@ -62,8 +62,7 @@ namespace CyviDor.Model.Impl.Xml
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "NamedAction", "GetElementType", "Begin");
             LoggerLibrary.ActionLogger.GetInstance.Log("CyviDor", "NamedAction", "GetElementType", "Finish");
-            // Reports the Destination element type, not a NamedAction type.
-            return ElementType.Destination;
+            return ElementType.NamedAction;
         }
 
         public string GetNamedAction()
