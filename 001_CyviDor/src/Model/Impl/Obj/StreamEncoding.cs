@@ -42,7 +42,7 @@ namespace CyviDor.Model.Impl.Obj
         {
             ActionLogger.GetInstance.Log("CyviDor", "StreamEncoding", "GetElementType", "Begin");
             ActionLogger.GetInstance.Log("CyviDor", "StreamEncoding", "GetElementType", "Finish");
-            return ElementType.DictionaryEncoding;
+            return ElementType.StreamEncoding;
         }
 
         public int GetDictionaryWMode()
