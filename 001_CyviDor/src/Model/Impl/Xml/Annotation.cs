@@ -446,8 +446,8 @@ namespace CyviDor.Model.Impl.Xml
 			}
 
             /// <summary>
-            /// Adds only the map flag and target when they are absent, leaving existing values in
-            /// place.
+            /// Adds the map flag, target and target type when they are absent, leaving existing
+            /// values in place.
             /// </summary>
             protected override void AddExtendedAttributes()
             {
@@ -459,6 +459,10 @@ namespace CyviDor.Model.Impl.Xml
                 if (!modelElement.HasAttribute(TargetAttributeName))
                 {
                     modelElement.SetAttribute(TargetAttributeName, string.Empty);
+                }
+                if (!modelElement.HasAttribute(TargetTypeAttributeName))
+                {
+                    modelElement.SetAttribute(TargetTypeAttributeName, string.Empty);
                 }
 				logger.ActionLogger.GetInstance.Log("CyviDor", "LinkAnnotationExtendedAttributes", "AddExtendedAttributes", "Finish");
 			}
