@@ -46,7 +46,11 @@ namespace CyviDor.Model.Impl.Xml
         { return Attributes[RegistryAttributeName].Value; }
 
         public int? GetSupplement()
-        { return System.Xml.XmlConvert.ToInt32(Attributes[SupplementAttributeName].Value); }
+        {
+            var attribute = Attributes[SupplementAttributeName];
+            if (attribute == null || String.IsNullOrEmpty(attribute.Value)) return null;
+            return System.Xml.XmlConvert.ToInt32(attribute.Value);
+        }
 
         public void SetOrdering(string ordering)
         { SetAttribute(OrderingAttributeName, ordering); }
