@@ -24,10 +24,9 @@ namespace CyviDor.Model.Impl.Xml
     public static readonly string HasCIDToGIDMapAttributeName = "hasCIDToGIDMap";
     public static readonly string CIDToGIDMapTypeAttributeName = "cIDToGIDMapType";
     /// <summary>
-    /// This holds the same text as CIDToGIDMapTypeAttributeName, so both constants address one and
-    /// the same attribute.
+    /// Attribute that holds the map itself, separate from the map type attribute.
     /// </summary>
-    public static readonly string CIDToGIDMapAttributeName = "cIDToGIDMapType";
+    public static readonly string CIDToGIDMapAttributeName = "cIDToGIDMap";
     public static readonly string CIDSystemInfoAttributeName = "cidSystemInfo";
     #endregion
     #endregion
@@ -83,7 +82,7 @@ namespace CyviDor.Model.Impl.Xml
       // Optional Attributes
       SetAttribute(HasCIDToGIDMapAttributeName, String.Empty);
       SetAttribute(CIDToGIDMapTypeAttributeName, String.Empty);
-      // Because of the shared name, this resets the same attribute as the line above.
+      // Resets the attribute that holds the map itself.
       SetAttribute(CIDToGIDMapAttributeName, String.Empty);
       SetAttribute(CIDSystemInfoAttributeName, String.Empty);
       LoggerLibrary.ActionLogger.GetInstance.Log(
@@ -182,7 +181,7 @@ namespace CyviDor.Model.Impl.Xml
           "DescendantCIDFont",
           "SetCIDToGIDMap",
           "Begin");
-      Attributes[CIDToGIDMapTypeAttributeName].Value = map;
+      Attributes[CIDToGIDMapAttributeName].Value = map;
       LoggerLibrary.ActionLogger.GetInstance.Log(
           "CyviDor",
           "DescendantCIDFont",
