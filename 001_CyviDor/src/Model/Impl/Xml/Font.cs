@@ -670,7 +670,7 @@ namespace CyviDor.Model.Impl.Xml
 
             // The "G9" format keeps enough digits for a float to read back unchanged. For example
             // 0.1f is written as "0.100000001" rather than "0.1".
-            Attributes[SizeFloatAttributeName].Value = newSize.ToString("G9");
+            Attributes[SizeFloatAttributeName].Value = newSize.ToString("G9", System.Globalization.CultureInfo.InvariantCulture);
 
             ActionLogger.GetInstance.Log("CyviDor", nameof(Font), nameof(SetSizeAsFloat), "Finish");
         }
@@ -684,7 +684,7 @@ namespace CyviDor.Model.Impl.Xml
             ActionLogger.GetInstance.Log("CyviDor", nameof(Font), nameof(SetTextMatrixSizeAsFloat), "Begin");
 
             // Written with "G9" so GetTextMatrixSizeAsFloat reads back the same float value.
-            Attributes[TextSizeFloatAttributeName].Value = newSize.ToString("G9");
+            Attributes[TextSizeFloatAttributeName].Value = newSize.ToString("G9", System.Globalization.CultureInfo.InvariantCulture);
 
             ActionLogger.GetInstance.Log("CyviDor", nameof(Font), nameof(SetTextMatrixSizeAsFloat), "Finish");
         }
@@ -698,7 +698,7 @@ namespace CyviDor.Model.Impl.Xml
             ActionLogger.GetInstance.Log("CyviDor", nameof(Font), nameof(SetScaledFontSize), "Begin");
 
             // Written with "G9" so GetScaledFontSize reads back the same float value.
-            Attributes[ScaledSizeAttributeName].Value = newSize.ToString("G9");
+            Attributes[ScaledSizeAttributeName].Value = newSize.ToString("G9", System.Globalization.CultureInfo.InvariantCulture);
 
             ActionLogger.GetInstance.Log("CyviDor", nameof(Font), nameof(SetScaledFontSize), "Finish");
         }
