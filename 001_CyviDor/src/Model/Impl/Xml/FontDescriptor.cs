@@ -1,5 +1,6 @@
 using CyviDor.Model.Impl.Common;
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Linq;
 
@@ -159,11 +160,11 @@ namespace CyviDor.Model.Impl.Xml
 
 		/// <summary>
 		/// The stored text is parsed with XmlConvert, which is culture-independent; an empty
-		/// string, such as the Init default, makes the parse throw instead of returning null.
+		/// string, such as the Init default, is reported as null.
 		/// </summary>
 		public int? GetFontWeight()
         {
-            return Attributes[FontWeightAttributeName] == null || Attributes[FontWeightAttributeName].Value == null ?
+            return Attributes[FontWeightAttributeName] == null || string.IsNullOrEmpty(Attributes[FontWeightAttributeName].Value) ?
 				(int?)null : XmlConvert.ToInt32(Attributes[FontWeightAttributeName].Value);
         }
 
@@ -178,7 +179,7 @@ namespace CyviDor.Model.Impl.Xml
 
 		public int? GetFlags()
         {
-			return Attributes[FlagsAttributeName] == null || Attributes[FlagsAttributeName].Value == null ?
+			return Attributes[FlagsAttributeName] == null || string.IsNullOrEmpty(Attributes[FlagsAttributeName].Value) ?
 				(int?)null : XmlConvert.ToInt32(Attributes[FlagsAttributeName].Value); 
         }
 
@@ -202,12 +203,11 @@ namespace CyviDor.Model.Impl.Xml
         }
 
         /// <summary>
-        /// Returns null only when the attribute is missing or holds null; an empty string still
-        /// reaches the parser.
+        /// Returns null when the attribute is missing or holds null or an empty string.
         /// </summary>
         public double? GetItalicAngle()
         {
-            return Attributes[ItalicAngleAttributeName] == null || Attributes[ItalicAngleAttributeName].Value == null ?
+            return Attributes[ItalicAngleAttributeName] == null || string.IsNullOrEmpty(Attributes[ItalicAngleAttributeName].Value) ?
                 (double?)null : XmlConvert.ToDouble(Attributes[ItalicAngleAttributeName].Value);
         }
 
@@ -220,24 +220,24 @@ namespace CyviDor.Model.Impl.Xml
             // A null angle is skipped and the old value kept, while SetDescent and the later
             // setters write null instead.
             if (italicAngle != null && italicAngle.HasValue)
-                SetAttribute(ItalicAngleAttributeName, italicAngle.Value.ToString("G17"));
+                SetAttribute(ItalicAngleAttributeName, italicAngle.Value.ToString("G17", CultureInfo.InvariantCulture));
         }
 
         public double? GetAscent()
         {
-            return Attributes[AscentAttributeName] == null || Attributes[AscentAttributeName].Value == null ?
+            return Attributes[AscentAttributeName] == null || string.IsNullOrEmpty(Attributes[AscentAttributeName].Value) ?
                 (double?)null : XmlConvert.ToDouble(Attributes[AscentAttributeName].Value);
         }
 
         public void SetAscent(double? ascent)
         {
             if (ascent != null && ascent.HasValue)
-                SetAttribute(AscentAttributeName, ascent.Value.ToString("G17"));
+                SetAttribute(AscentAttributeName, ascent.Value.ToString("G17", CultureInfo.InvariantCulture));
         }
 
         public double? GetDescent()
         {
-            return Attributes[DescentAttributeName] == null || Attributes[DescentAttributeName].Value == null ?
+            return Attributes[DescentAttributeName] == null || string.IsNullOrEmpty(Attributes[DescentAttributeName].Value) ?
                 (double?)null : XmlConvert.ToDouble(Attributes[DescentAttributeName].Value);
         }
 
@@ -247,103 +247,103 @@ namespace CyviDor.Model.Impl.Xml
         public void SetDescent(double? descent)
         {
             SetAttribute(DescentAttributeName, descent != null && descent.HasValue ?
-                descent.Value.ToString("G17") : null);
+                descent.Value.ToString("G17", CultureInfo.InvariantCulture) : null);
         }
 
         public double? GetLeading()
         {
-            return Attributes[LeadingAttributeName] == null || Attributes[LeadingAttributeName].Value == null ?
+            return Attributes[LeadingAttributeName] == null || string.IsNullOrEmpty(Attributes[LeadingAttributeName].Value) ?
                 (double?)null : XmlConvert.ToDouble(Attributes[LeadingAttributeName].Value);
         }
 
         public void SetLeading(double? leading)
         {
             SetAttribute(LeadingAttributeName, leading != null && leading.HasValue ?
-                leading.Value.ToString("G17") : null);
+                leading.Value.ToString("G17", CultureInfo.InvariantCulture) : null);
         }
 
         public double? GetCapHeight()
         {
-            return Attributes[CapHeightAttributeName] == null || Attributes[CapHeightAttributeName].Value == null ?
+            return Attributes[CapHeightAttributeName] == null || string.IsNullOrEmpty(Attributes[CapHeightAttributeName].Value) ?
                 (double?)null : XmlConvert.ToDouble(Attributes[CapHeightAttributeName].Value);
         }
 
         public void SetCapHeight(double? capHeight)
         {
             SetAttribute(CapHeightAttributeName, capHeight != null && capHeight.HasValue ?
-                capHeight.Value.ToString("G17") : null);
+                capHeight.Value.ToString("G17", CultureInfo.InvariantCulture) : null);
         }
 
         public double? GetXHeight()
         {
-            return Attributes[XHeightAttributeName] == null || Attributes[XHeightAttributeName].Value == null ?
+            return Attributes[XHeightAttributeName] == null || string.IsNullOrEmpty(Attributes[XHeightAttributeName].Value) ?
                 (double?)null : XmlConvert.ToDouble(Attributes[XHeightAttributeName].Value);
         }
 
         public void SetXHeight(double? xHeight)
         {
             SetAttribute(XHeightAttributeName, xHeight != null && xHeight.HasValue ?
-                xHeight.Value.ToString("G17") : null);
+                xHeight.Value.ToString("G17", CultureInfo.InvariantCulture) : null);
         }
 
         public double? GetStemV()
         {
-            return Attributes[StemVAttributeName] == null || Attributes[StemVAttributeName].Value == null ?
+            return Attributes[StemVAttributeName] == null || string.IsNullOrEmpty(Attributes[StemVAttributeName].Value) ?
                 (double?)null : XmlConvert.ToDouble(Attributes[StemVAttributeName].Value);
         }
 
         public void SetStemV(double? stemV)
         {
             SetAttribute(StemVAttributeName, stemV != null && stemV.HasValue ?
-                stemV.Value.ToString("G17") : null);
+                stemV.Value.ToString("G17", CultureInfo.InvariantCulture) : null);
         }
 
         public double? GetStemH()
         {
-            return Attributes[StemHAttributeName] == null || Attributes[StemHAttributeName].Value == null ?
+            return Attributes[StemHAttributeName] == null || string.IsNullOrEmpty(Attributes[StemHAttributeName].Value) ?
                 (double?)null : XmlConvert.ToDouble(Attributes[StemHAttributeName].Value);
         }
 
         public void SetStemH(double? stemH)
         {
             SetAttribute(StemHAttributeName, stemH != null && stemH.HasValue ?
-                stemH.Value.ToString("G17") : null);
+                stemH.Value.ToString("G17", CultureInfo.InvariantCulture) : null);
         }
 
         public double? GetAvgWidth()
         {
-            return Attributes[AvgWidthAttributeName] == null || Attributes[AvgWidthAttributeName].Value == null ?
+            return Attributes[AvgWidthAttributeName] == null || string.IsNullOrEmpty(Attributes[AvgWidthAttributeName].Value) ?
                 (double?)null : XmlConvert.ToDouble(Attributes[AvgWidthAttributeName].Value);
         }
 
         public void SetAvgWidth(double? avgWidth)
         {
             SetAttribute(AvgWidthAttributeName, avgWidth != null && avgWidth.HasValue ?
-                avgWidth.Value.ToString("G17") : null);
+                avgWidth.Value.ToString("G17", CultureInfo.InvariantCulture) : null);
         }
 
         public double? GetMaxWidth()
         {
-            return Attributes[MaxWidthAttributeName] == null || Attributes[MaxWidthAttributeName].Value == null ?
+            return Attributes[MaxWidthAttributeName] == null || string.IsNullOrEmpty(Attributes[MaxWidthAttributeName].Value) ?
                 (double?)null : XmlConvert.ToDouble(Attributes[MaxWidthAttributeName].Value);
         }
 
         public void SetMaxWidth(double? maxWidth)
         {
             SetAttribute(MaxWidthAttributeName, maxWidth != null && maxWidth.HasValue ?
-                maxWidth.Value.ToString("G17") : null);
+                maxWidth.Value.ToString("G17", CultureInfo.InvariantCulture) : null);
         }
 
         public double? GetMissingWidth()
         {
-            return Attributes[MissingWidthAttributeName] == null || Attributes[MissingWidthAttributeName].Value == null ?
+            return Attributes[MissingWidthAttributeName] == null || string.IsNullOrEmpty(Attributes[MissingWidthAttributeName].Value) ?
                 (double?)null : XmlConvert.ToDouble(Attributes[MissingWidthAttributeName].Value);
         }
 
         public void SetMissingWidth(double? missingWidth)
         {
             SetAttribute(MissingWidthAttributeName, missingWidth != null && missingWidth.HasValue ?
-                missingWidth.Value.ToString("G17") : null);
+                missingWidth.Value.ToString("G17", CultureInfo.InvariantCulture) : null);
         }
 
         public string GetFontFile()
