@@ -107,7 +107,7 @@ namespace GarsaNex.LanteTro.Checker
                     targetDockableWindow.Pinned     = true;                        
 
                     // A window reopened while floating is docked back into its group.
-                    if (targetDockableWindow.DockSituation == DockSituation.Floating)
+                    if (host != null && targetDockableWindow.DockSituation == DockSituation.Floating)
                         host.Dock(WindowOpenMethod.OnScreenActivate);
                 }
                 // The window is already shown; bring its host back to the docked state
