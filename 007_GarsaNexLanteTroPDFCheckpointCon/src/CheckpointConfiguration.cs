@@ -25,10 +25,11 @@ namespace GarsaNex.LanteTro.PDF.CheckpointConfiguration
         #region Global fields
 
         /// <summary>
-        /// Static fields: each constructor overwrites them and any Dispose nulls them for every
-        /// instance still alive.
+        /// Static fields: each constructor overwrites them and the Dispose of the last live
+        /// instance nulls them.
         /// </summary>
         protected static IEventAggregator _eventAggregator;
+        private static int _instanceCount;
         protected static List<IConfigurable> _confValidators;
 
         protected static List<Validation.IConfigurable> _backupConfValidators;
@@ -61,6 +62,7 @@ namespace GarsaNex.LanteTro.PDF.CheckpointConfiguration
                 throw new ArgumentNullException("eventAggregator");
             }
             _eventAggregator = eventAggregator;
+            _instanceCount++;
             // New lists replace the ones the other instances hold, so afterwards all of them see
             // only the lists made here.
             _confValidators = new List<IConfigurable>();
@@ -448,8 +450,12 @@ namespace GarsaNex.LanteTro.PDF.CheckpointConfiguration
         public virtual void Dispose()
         {
             Logger.GetInstance.Log(Constants.CheckpointConfiguration, "CheckpointConfiguration", "Dispose", "Begin");
-            // Also clears the static fields for every other live instance.
-            _eventAggregator = null;
+            // Clears the static fields only when no other instance is still alive.
+            var isLast = --_instanceCount <= 0;
+            if (isLast)
+            {
+                _eventAggregator = null;
+            }
 
             if (_bag != null)
             {
@@ -464,15 +470,18 @@ namespace GarsaNex.LanteTro.PDF.CheckpointConfiguration
             }
             StandardsType = null;
 
-            OpenFolderCommand = null;
-
-            if (_confValidators != null)
+            if (isLast)
             {
-                _confValidators.Clear();
-            }
-            _confValidators = null;
+                OpenFolderCommand = null;
 
-            _validationManager = null;
+                if (_confValidators != null)
+                {
+                    _confValidators.Clear();
+                }
+                _confValidators = null;
+
+                _validationManager = null;
+            }
             Logger.GetInstance.Log(Constants.CheckpointConfiguration, "CheckpointConfiguration", "Dispose", "Finish");
         }
 
