@@ -103,14 +103,16 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
 
                 int result;
 
-                // Numeric chunks compare by value, so "file2" sorts before "file10". int.Parse
-                // throws for digit runs that overflow Int32, and also for digits outside 0-9 that
-                // char.IsDigit accepts.
+                // Numeric chunks compare by value, so "file2" sorts before "file10". Digit runs of
+                // any length compare without parsing: leading zeros are ignored, a longer run is
+                // larger, and runs of equal length compare digit by digit.
                 if (char.IsDigit(space1[0]) && char.IsDigit(space2[0]))
                 {
-                    int thisNumericChunk = int.Parse(str1);
-                    int thatNumericChunk = int.Parse(str2);
-                    result = thisNumericChunk.CompareTo(thatNumericChunk);
+                    string thisNumericChunk = str1.Substring(0, loc1).TrimStart('0');
+                    string thatNumericChunk = str2.Substring(0, loc2).TrimStart('0');
+                    result = thisNumericChunk.Length != thatNumericChunk.Length
+                        ? thisNumericChunk.Length.CompareTo(thatNumericChunk.Length)
+                        : Math.Sign(string.CompareOrdinal(thisNumericChunk, thatNumericChunk));
                 }
                 else
                 {
