@@ -194,12 +194,12 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                         float num = 0.0f;
                         if (fitType == Validation.FitTypes.XYZ)
                         {
-                            // XYZ needs two numbers after the fit type; only the last TryParse
-                            // decides fValid.
+                            // XYZ needs two numbers after the fit type; both must parse for
+                            // fValid.
                             if (strParams.Length >= 4)
                             {
                                 fValid = float.TryParse(strParams[2], out num);
-                                fValid = float.TryParse(strParams[3], out num);
+                                fValid &= float.TryParse(strParams[3], out num);
                             }
                             else
                             {
@@ -235,14 +235,14 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                         }
                         else if (fitType == Validation.FitTypes.FITR)
                         {
-                            // FitR needs four numbers; here too only the last parse result is
-                            // kept.
+                            // FitR needs four numbers; here too every parse result must
+                            // succeed.
                             if (strParams.Length >= 6)
                             {
                                 fValid = float.TryParse(strParams[2], out num);
-                                fValid = float.TryParse(strParams[3], out num);
-                                fValid = float.TryParse(strParams[4], out num);
-                                fValid = float.TryParse(strParams[5], out num);
+                                fValid &= float.TryParse(strParams[3], out num);
+                                fValid &= float.TryParse(strParams[4], out num);
+                                fValid &= float.TryParse(strParams[5], out num);
                             }
                             else
                             {
