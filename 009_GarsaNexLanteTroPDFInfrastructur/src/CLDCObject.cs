@@ -3,6 +3,7 @@ using GarsaNex.LanteTro.PDF.Infrastructure.Models;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace GarsaNex.LanteTro.PDF.Infrastructure
@@ -41,7 +42,10 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
 			
 			ImageGraphics = null;
 			BitmapImage = null;
-			CurrentCLDCObject = null;
+			if (CurrentCLDCObject == this)
+			{
+				CurrentCLDCObject = null;
+			}
 		}
 		public static CLDCObject CurrentCLDCObject
 		{
@@ -72,11 +76,22 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
 		{
 			get
 			{
-				return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(this.Hbitmap, IntPtr.Zero,
-																					System.Windows.Int32Rect.Empty,
-																					System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+				IntPtr hBitmap = this.Hbitmap;
+				try
+				{
+					return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero,
+																						System.Windows.Int32Rect.Empty,
+																						System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+				}
+				finally
+				{
+					DeleteObject(hBitmap);
+				}
 			}
 		}
+
+		[DllImport("gdi32.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
 
 	}
 }
