@@ -373,7 +373,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             set
             {
                 // Logic: if the value is changed only, then set the value
-                if (_namedAction != value && DocumentFactory.GetDocument() != null && _modelElement != null)
+                if (NamedAction != value && DocumentFactory.GetDocument() != null && _modelElement != null)
                 {
                     _namedAction = value;
                     // This assumes a named-action target exists. The TargetLink setter creates one
