@@ -170,7 +170,10 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                     if (!isSelectionFromPhysical)
                     {
                         this.pageNumToPageElementsCollections = new SortedDictionary<int, SelectedPageElementsCollections>();
-                        for (int pageNum = firstPageNum; pageNum <= lastPageNum; ++pageNum)
+                    }
+                    for (int pageNum = firstPageNum; pageNum <= lastPageNum; ++pageNum)
+                    {
+                        if (!this.pageNumToPageElementsCollections.Contains(pageNum))
                         {
                             this.pageNumToPageElementsCollections[pageNum] = new SelectedPageElementsCollections(pageNum);
                         }
@@ -183,8 +186,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                         IList list = (IList)enumerator.Value;
 
                         // The cast depends on every key of pageNumToPageElements having an entry
-                        // here. In the tree case the entries are created just above for
-                        // firstPageNum..lastPageNum. In the page case they come from
+                        // here. Any page in firstPageNum..lastPageNum without an entry gets one
+                        // just above. In the page case the other entries come from
                         // CollectOriginalPageElements over the visible range widened to the
                         // selection page.
                         SelectedPageElementsCollections pageElementsCollections = (SelectedPageElementsCollections)pageNumToPageElementsCollections[currentPageNum];
@@ -724,10 +727,10 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             ActionLogger.GetInstance.Log("Infrastructure", "ModelElementSelectionHandler", "HighlightSelection", "Begin");
 
             SelectionRec selectionRec = new SelectionRec();
-            selectionRec.pageSelectionRecsCount = pageNumToPageElementsCollections.Count;
-            // The buffer holds one PageSelectionRec per entry of pageNumToPageElementsCollections.
-            // The loop below writes one record per page from firstPageNum to lastPageNum, so that
-            // range must match the dictionary's entries.
+            selectionRec.pageSelectionRecsCount = lastPageNum - firstPageNum + 1;
+            // The buffer holds one PageSelectionRec per page from firstPageNum to lastPageNum.
+            // The loop below writes one record per page in that range, so each page in the
+            // range must have an entry in the dictionary.
             selectionRec.pageSelectionRecs = ASLayer.ASmalloc((uint)(sizeOfPageSelectionRec * selectionRec.pageSelectionRecsCount));
             IntPtr pageSelectionRecPtr = selectionRec.pageSelectionRecs;
             this.IsSelectionOnSinglePage = firstPageNum == lastPageNum;
@@ -825,9 +828,10 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             _currentlySelectedElements = null;
 
             this.CurrentAvPageView = IntPtr.Zero;
-            // The finalizer clears the collections obtained from the internal model. Anything else
-            // still sharing those collections will see them emptied.
-            if (this.modelElementCollections != null)
+            // The finalizer clears the collections obtained from the internal model, unless the
+            // active instance still uses the same collections.
+            ModelElementSelectionHandler current = activeInstance;
+            if (this.modelElementCollections != null && (current == null || !ReferenceEquals(current.modelElementCollections, this.modelElementCollections)))
             {
                 this.modelElementCollections.modelElementsInfo.Clear();
                 this.modelElementCollections.pages.Clear();
