@@ -376,7 +376,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                         // when both are set.
                         if (CurrentSelectionType.IncludeValue(SelectionType.Artifacts))
                         {
-                            if (untaggedViewModel.Parent != null && untaggedViewModel.Parent is T)
+                            if (untaggedViewModel.Parent != null && untaggedViewModel.Parent is T && !(untaggedViewModel.Parent is IUntaggedViewModel && ((IUntaggedViewModel)untaggedViewModel.Parent).PDFElement is PageElement))
                             {
                                 lstSelectedViewModels.AddRange(SelectAccordingtoCurrentSelectionType((T)untaggedViewModel.Parent));
                             }
