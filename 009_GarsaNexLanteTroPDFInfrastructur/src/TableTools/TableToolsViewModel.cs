@@ -163,8 +163,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
                 });
             }
 
-            // Only the field passed by ref is set to null here. The callers still set the property
-            // so that the change is raised.
+            // Only the field passed by ref is set to null here. The callers raise the property
+            // change or set the property to a new grid.
             grid = null;
         }
 
@@ -176,9 +176,9 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
         {
             ClearGrid(ref _headerTable);
 
-            SelectedHeaderTable = null;
+            RaisePropertyChanged(() => SelectedHeaderTable);
             ClearGrid(ref _dataTable);
-            SelectedDataTable = null;
+            RaisePropertyChanged(() => SelectedDataTable);
             if (closed)
             {
                 RaisePropertyChanged(() => Visability);
@@ -294,6 +294,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
                 header.RowDefinitions.Add(new RowDefinition());
             }
 
+            SelectedHeaderTable = header;
+            SelectedDataTable = grid;
             foreach (var r in tableStructure.Values)
             {
                 foreach (var c in r)
@@ -338,8 +340,6 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
                 }
             }
 
-            SelectedHeaderTable = header;
-            SelectedDataTable = grid;
             SelectedDataTable.UpdateLayout();
             SelectedHeaderTable.UpdateLayout();
         }
