@@ -379,9 +379,11 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
 			}
 			else if (fontcolor.Contains("DeviceGray"))
 			{
-				// Any '1' left in the string gives white. Every other gray value keeps the raw
+				// A gray value of 1 gives white. Every other gray value keeps the raw
 				// string.
-				if (fontcolor.Replace("DeviceGray", String.Empty).Contains("1"))
+				string grayPart = fontcolor.Replace("DeviceGray", String.Empty).Split(spliter, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault();
+				double grayVal;
+				if (double.TryParse(grayPart, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out grayVal) && grayVal == 1)
 				{
 					colorname = "#FFFFFFFF";
 				}
