@@ -30,6 +30,7 @@ namespace GarsaNex.LanteTro.PDF.Result.Result
         private ValidationManager _validationManager;
         private bool isEmptyResult;
         private Action<bool> _clearSelectionHandler;
+        private DelegateCommand<object> _expandandCollapsedCommand;
         #endregion
 
 
@@ -76,7 +77,7 @@ namespace GarsaNex.LanteTro.PDF.Result.Result
 
             // ExpandandCollapsedCommand is static, so each new instance replaces it with a command
             // bound to its own selection.
-            ExpandandCollapsedCommand = new DelegateCommand<object>(ExpandandCollapse,CanExpandandCollapse);
+            _expandandCollapsedCommand = ExpandandCollapsedCommand = new DelegateCommand<object>(ExpandandCollapse,CanExpandandCollapse);
             FullValidatorCommand = new DelegateCommand(FullValidator, CanValidator);
             IncrementalValidatorCommand = new DelegateCommand(IncrementalValidator, CanValidator);
 
@@ -345,7 +346,9 @@ namespace GarsaNex.LanteTro.PDF.Result.Result
                 _eventAggregator.GetEvent<CompositePresentationEvent<bool>>().Unsubscribe(_clearSelectionHandler);
             }
             GetStandards = null;
-            StandardsViewModel.ExpandandCollapsedCommand = null;
+            if (StandardsViewModel.ExpandandCollapsedCommand == _expandandCollapsedCommand)
+                StandardsViewModel.ExpandandCollapsedCommand = null;
+            _expandandCollapsedCommand = null;
             FullValidatorCommand = null;
             IncrementalValidatorCommand = null;
             _standardsRoot = null;
