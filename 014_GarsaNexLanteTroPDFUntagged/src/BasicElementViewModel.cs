@@ -77,7 +77,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
                 _basicElement = temp;
             }
             //Set the BasicVeiwModel Type.
-            Type = temp.SubType;
+            Type = temp != null ? temp.SubType : _basicElement.Type.ToString();
 
             //If Type equals LINK use this image.
             //else use a generic annotation image.
