@@ -396,8 +396,8 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
             ActionLogger.GetInstance.Log("Bookmarks", "BookmarkViewModel", "CanDrop", "Begin");
             int dropAllowed = 1;
             IBookmarkViewModel cvm = node as IBookmarkViewModel;
-            // A drop is refused when the dragged node is this node's parent or any further
-            // ancestor.
+            // A drop is refused when the dragged node is this node itself, its parent or any
+            // further ancestor.
             dropAllowed = dropAllowed & (CheckInsertParentInChildern(cvm) ? 0 : 1);
             ActionLogger.GetInstance.Log("Bookmarks", "BookmarkViewModel", "CanDrop", "Finish");
             return dropAllowed == 1;
@@ -406,8 +406,8 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
         private bool CheckInsertParentInChildern(IBookmarkViewModel view)
         {
             ActionLogger.GetInstance.Log("Bookmarks", "BookmarkViewModel", "CheckInsertParentInChildern", "Begin");
-            // The walk starts at Parent, so dropping a node onto itself is not caught here.
-            for (var cvm = Parent; cvm != null; cvm = cvm.Parent)
+            // The walk starts at this node, so dropping a node onto itself is caught here.
+            for (IBookmarkViewModel cvm = this; cvm != null; cvm = cvm.Parent)
             {
                 if (ReferenceEquals(cvm, view))
                 {
@@ -1054,6 +1054,7 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
                 using (new UndoBatch(this, "Add Bookmark", false))
                 {
                     BookmarkViewModel newBookmark;
+                    int siblingOffset = 0;
                     foreach (var tag in tagDeepCopy)
                     {
                         if (asChild)
@@ -1064,14 +1065,14 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
                         else
                         {
                             // A bookmark created as a sibling is appended to the end of the
-                            // parent's children and then moved to the position just after this
-                            // bookmark.
+                            // parent's children and then moved to the position after this
+                            // bookmark and the siblings created before it.
                             newBookmark = rootHolder.CreateBookmarkFromSelection(Parent, tag.StructureElement, false);
                             if (newBookmark != null)
                             {
                                 var source = Parent.Children.IndexOf(this);
-                                var target = Parent.Children.IndexOf(newBookmark);
-                                Parent.Children.Move(target, source + 1);
+                                Parent.InsertViewAt(source + 1 + siblingOffset, newBookmark);
+                                siblingOffset++;
                             }
                         }
                         if (newBookmark != null)
@@ -1554,9 +1555,9 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
 
             enable = MultipleSelectionService.SelectedItems.Count > 0 && MultipleSelectionService.SelectedItems.GroupBy(a => a.Parent).Count() == 1;
 
-            // This overwrites the single-parent selection test on the line above, so only this
-            // node's Parent is checked.
-            enable = Parent != null;
+            // The single-parent selection test above is combined with a check on this node's
+            // Parent.
+            enable = enable && Parent != null;
             if (enable)
             {
                 IBookmarkViewModel selectedBookmark = isUp ? MultipleSelectionService.SelectedItems.FirstOrDefault() : MultipleSelectionService.SelectedItems.LastOrDefault();
