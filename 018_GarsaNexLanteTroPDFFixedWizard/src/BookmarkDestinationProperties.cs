@@ -421,9 +421,9 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             get
             {
                 // The cached field is refreshed from the element on each read, so values restored
-                // by an undo show here. When the element has no named destination, the last cached
-                // value is returned.
-                if (_modelElement != null && _element.NamedDestinationTarget != null)
+                // by an undo show here. Without an IBookmark model, the last cached value is
+                // returned.
+                if (_modelElement != null)
                 {
                     _namedDestinationTarget = _element.NamedDestinationTarget;
                 }
@@ -432,7 +432,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             set
             {
                 // Choosing the same value again opens no undo batch and raises no notification.
-                if (_namedDestinationTarget != value)
+                if (NamedDestinationTarget != value)
                 {
                     // Without an open document or an IBookmark model, the choice is not stored and
                     // the cached value stays unchanged.

@@ -631,9 +631,9 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
         {
             get
             {
-                // The last known value is cached, so a null on the element still returns the last
-                // value that was selected or read.
-                if (_modelElement != null && _element.NamedDestinationTarget != null)
+                // The cached field is refreshed from the element on each read, so a value cleared
+                // by an undo shows here. Without model attributes, the last cached value is returned.
+                if (_modelElement != null)
                 {
                     _namedDestinationTarget = _element.NamedDestinationTarget;
                 }
@@ -643,7 +643,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             {
                 // Setting the same value again does nothing. Without a document or model
                 // attributes the change is ignored, with no undo batch and no notification.
-                if (_namedDestinationTarget != value && DocumentFactory.GetDocument() != null && _modelElement != null)
+                if (NamedDestinationTarget != value && DocumentFactory.GetDocument() != null && _modelElement != null)
                 {
                     if (!MonitoredUndo.UndoService.Current[DocumentFactory.GetDocument()].IsInBatch)
                     {
