@@ -28,10 +28,13 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
         /// </summary>
         List<GuiParameter> Values;
         /// <summary>
-        /// Holds the bookmark element of the last row built. IsValid reads its destination for
-        /// every parameter.
+        /// Holds the bookmark element of the last row built.
         /// </summary>
         BookMarkElement ViewModel;
+        /// <summary>
+        /// Holds the bookmark element of each row, in the same order as Values.
+        /// </summary>
+        List<BookMarkElement> _valueElements = new List<BookMarkElement>();
         List<BookmarkDestinationProperties> _SelectedItems;
 
         #endregion
@@ -82,6 +85,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     GuiParameter.PropertyChanged -= guiParameter_PropertyChanged;
                     GuiParameter.PropertyChanged += guiParameter_PropertyChanged;
                     Values.Add(GuiParameter);
+                    _valueElements.Add(tagElement);
                     ViewModel = tagElement;
                     Items.Add(new BookmarkDestinationProperties(tagElement, GuiParameter));
                 }
@@ -155,10 +159,16 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             {
                 // A parameter the user left without a value takes the bookmark's current
                 // destination, so the repair step gets a value for each one.
-                foreach (var param in Values)
+                for (int i = 0; i < Values.Count; i++)
                 {
-                    var Value = ((IBookmark)ViewModel.ModelElement).GetDestination();
-                    if (ViewModel != null && param.Value == null && param.Value != Value)
+                    var param = Values[i];
+                    var element = _valueElements[i];
+                    if (element == null)
+                    {
+                        continue;
+                    }
+                    var Value = ((IBookmark)element.ModelElement).GetDestination();
+                    if (param.Value == null && param.Value != Value)
                     {
                         param.Value = Value;
                     }
