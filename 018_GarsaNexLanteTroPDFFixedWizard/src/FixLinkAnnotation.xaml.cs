@@ -45,6 +45,11 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
         private LinkAnnotationElement ViewModel;
 
         /// <summary>
+        /// Link Annotation element of each GUI parameter.
+        /// </summary>
+        private Dictionary<GuiParameter, LinkAnnotationElement> _parameterElements = new Dictionary<GuiParameter, LinkAnnotationElement>();
+
+        /// <summary>
         /// Fix Object
         /// </summary>
         private FixObjImpl _fixObject;
@@ -144,9 +149,10 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                     guiParameter.PropertyChanged -= guiParameter_PropertyChanged;
                     guiParameter.PropertyChanged += guiParameter_PropertyChanged;
                     Values.Add(guiParameter);
-                    // Only the last processed element is kept here, and IsValid reads the fallback
-                    // target from it.
+                    // Only the last processed element is kept here; IsValid reads the fallback
+                    // target from the element of each parameter.
                     ViewModel = element;
+                    _parameterElements[guiParameter] = element;
                     existing.Add(new LinkAnnotationProperties(element, guiParameter));
                 }
             }
@@ -199,10 +205,11 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                 {
                     // This reads the link's current target from the model, which is the value used
                     // when the user never edited the field.
-                    object attr = (((ILinkAnnotationExtendedAttributes)((IExtensibleModelElement)(IAnnotation)((PDFElement)ViewModel).ModelElement).GetExtendedAttributes()).GetTarget());
+                    LinkAnnotationElement linkElement = _parameterElements[value];
+                    object attr = (((ILinkAnnotationExtendedAttributes)((IExtensibleModelElement)(IAnnotation)((PDFElement)linkElement).ModelElement).GetExtendedAttributes()).GetTarget());
                     // Only parameters that are still null get the model target, so values the user
                     // typed are kept.
-                    if (ViewModel != null && value.Value == null && value.Value != attr)
+                    if (linkElement != null && value.Value == null && value.Value != attr)
                     {
                         value.Value = attr;
                     }
