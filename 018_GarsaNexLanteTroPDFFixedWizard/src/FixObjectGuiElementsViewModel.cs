@@ -160,7 +160,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard {
                             // "None", so the field passes IsValid without user input.
                             case Remediation.DropDownType.SCOPE:
                                 parameter.ComboBoxSource = GetScopesList();
-                                if (String.IsNullOrWhiteSpace(parameter.Value.ToString())) {
+                                if (parameter.Value == null || String.IsNullOrWhiteSpace(parameter.Value.ToString())) {
                                     parameter.Value = "None";
                                 }
                                 break;
@@ -270,7 +270,8 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard {
 
         /// <summary>
         /// The spinner hosts its own TextBox bound to IntValue, so typed text goes through the
-        /// TextChanged check below. The label is found in the same row, one column to the left.
+        /// TextChanged check below. The label is found in the same row, one column to the left,
+        /// or one row above in the same column when the layout is stacked.
         /// First() throws if no element sits there, so the label must already be in the grid.
         /// </summary>
         private PropertyTools.Wpf.SpinControl CreateSpinControl(int row, int column, Remediation.FixObjectGUIElement element) {
@@ -286,7 +287,9 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard {
 
             // Links the input to its visible label for screen readers, which matters in an
             // accessibility tool.
-            UIElement label = rootGrid.Children.Cast<UIElement>().First(e => Grid.GetRow(e) == row && Grid.GetColumn(e) == (column - 1));
+            UIElement label = rootGrid.Children.Cast<UIElement>().First(e => column > 0
+                ? Grid.GetRow(e) == row && Grid.GetColumn(e) == (column - 1)
+                : Grid.GetRow(e) == (row - 1) && Grid.GetColumn(e) == column);
             AutomationProperties.SetLabeledBy(pspin, label);
 
             Grid.SetRow(pspin, row);
