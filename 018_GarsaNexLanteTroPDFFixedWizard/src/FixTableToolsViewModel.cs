@@ -238,9 +238,11 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                         tableViewModel.ReloadTable(tableViewmodel);
 
                         tableViewmodel.MultipleSelectionService.Clear();
-                        // This expects at least one item to be selected already, or itemToSelect
-                        // is null here.
-                        itemToSelect.IsSelected = itemToSelect.IsUserSelected = true;
+                        // The first item is reselected only when one was selected before.
+                        if (itemToSelect != null)
+                        {
+                            itemToSelect.IsSelected = itemToSelect.IsUserSelected = true;
+                        }
 
                     }
                 }
