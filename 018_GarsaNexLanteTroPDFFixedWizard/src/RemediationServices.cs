@@ -2005,7 +2005,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                 // The as cast gives null when the object is not a structure view.
                 Infrastructure.Interfaces.IStructureViewModel structView = viewObject as Infrastructure.Interfaces.IStructureViewModel;
 
-                if (structView.StructureElement is Infrastructure.RoleMappedElement)
+                if (structView != null && structView.StructureElement is Infrastructure.RoleMappedElement)
                 {
                     Infrastructure.RoleMappedElement element = structView.StructureElement as Infrastructure.RoleMappedElement;
                     using (new MonitoredUndo.UndoBatch(element, GarsaNex.LanteTro.PDF.SataLiteResources.Operations.SetTagID))
@@ -2535,7 +2535,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             Infrastructure.Interfaces.IStructureViewModel structureView = element.GetObject() as Infrastructure.Interfaces.IStructureViewModel;
             List<Infrastructure.Behaviors.TagAnnotations> elementsToTag = new List<Infrastructure.Behaviors.TagAnnotations>();
             List<Infrastructure.BasicElement> annotations = new List<Infrastructure.BasicElement>();
-            if (structureView.StructureElement is Infrastructure.AnnotationElement)
+            if (structureView != null && structureView.StructureElement is Infrastructure.AnnotationElement)
             {
                 annotations.Add(structureView.StructureElement as Infrastructure.BasicElement);
             }
@@ -2551,10 +2551,13 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                 }
             }
 
-            // Send to the Marshalling service
-            Infrastructure.Models.DocumentFactory.TheEventAggregator.GetEvent<Infrastructure.Behaviors.TagAnnotationsCompositePresentationEvent>().Publish(elementsToTag);
-
-            bool success = true;
+            bool success = false;
+            if (Infrastructure.Models.DocumentFactory.TheEventAggregator != null && elementsToTag.Count > 0)
+            {
+                // Send to the Marshalling service
+                Infrastructure.Models.DocumentFactory.TheEventAggregator.GetEvent<Infrastructure.Behaviors.TagAnnotationsCompositePresentationEvent>().Publish(elementsToTag);
+                success = true;
+            }
 
             LoggerLibrary.ActionLogger.GetInstance.Log("FixedWizard", "RemediationServices", "TagAnnotation", "Finish");
 
