@@ -231,6 +231,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                 if (_modelElement != null)
                 {
                     var attachedList = Enum.GetValues(typeof (ArtifactAttached)).Cast<ArtifactAttached>().ToList();
+                    _selectedAttached = null;
 
                     if (!string.IsNullOrWhiteSpace(_modelElement.GetAttached()))
                     {
@@ -252,7 +253,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                                        _selectedAttached = new Dictionary<string, object>();
                                    }
 
-                                   // The dictionary is cached across reads, so a value already
+                                   // The dictionary is rebuilt on each read, and a value already
                                    // present is skipped rather than added again, which would
                                    // otherwise throw on the duplicate key.
                                    if (_selectedAttached.ContainsKey(Utilities.GetEnumResourceString(typeof(ArtifactAttached), item)))
