@@ -73,7 +73,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             index = (index < 0) ? 0 : index;
             // An index one past the last child is kept; larger ones become count minus one. For
             // example, with 3 children, 3 stays 3 and 7 becomes 2.
-            index = (index > _modelElement.GetChildrenCount()) ? (_modelElement.GetChildrenCount() - 1) : index;
+            index = (index > _modelElement.GetChildrenCount()) ? System.Math.Max(_modelElement.GetChildrenCount() - 1, 0) : index;
             _modelElement.InsertChildElementAt(index, child.ModelElement);
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "AnnotationsElement", "InsertChildAt", "Finish");
         }

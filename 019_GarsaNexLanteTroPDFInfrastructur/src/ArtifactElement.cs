@@ -465,7 +465,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             // with 3 children, index 7 becomes 2 and index -4 becomes 0, while index 3 is left as
             // is.
             index = (index < 0) ? 0 : index;
-            index = (index > _modelElement.GetChildrenCount()) ? _modelElement.GetChildrenCount() - 1 : index;
+            index = (index > _modelElement.GetChildrenCount()) ? Math.Max(_modelElement.GetChildrenCount() - 1, 0) : index;
             _modelElement.InsertChildElementAt(index, child.ModelElement);
             ActionLogger.GetInstance.Log("Infrastructure", "ArtifactElement", "InsertChildAt", "Finish");
         }

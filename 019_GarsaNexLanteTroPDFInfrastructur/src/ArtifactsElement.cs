@@ -73,9 +73,9 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "ArtifactsElement", "InsertChildAt", "Begin");
             // The index is clamped so a negative position inserts at the start.
             index = (index < 0) ? 0 : index;
-            // An index equal to the count still appends; larger values become count minus one, so
-            // with 4 children an index of 9 inserts at 3, before the last child.
-            index = (index > _modelElement.GetChildrenCount()) ? (_modelElement.GetChildrenCount() - 1) : index;
+            // An index equal to the count still appends; larger values become count minus one (never
+            // below zero), so with 4 children an index of 9 inserts at 3, before the last child.
+            index = (index > _modelElement.GetChildrenCount()) ? System.Math.Max(_modelElement.GetChildrenCount() - 1, 0) : index;
             _modelElement.InsertChildElementAt(index, child.ModelElement);
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "ArtifactsElement", "InsertChildAt", "Finish");
         }
