@@ -60,7 +60,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
 			}
 			else if (_modelElement.GetDestination() is IDestination)
 			{
-				TargetLink = Enums.Target_LocalURL;
+				TargetLink = Enums.Destination_LocalURL;
 			}
 
 			_IsCreate = false;
@@ -780,7 +780,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
 		{
 			get
 			{
-				return TargetLink == Enums.Destination_NamedDestination;
+				return TargetLink == Enums.Target_NamedDestination;
 			}
 		}
         /// <summary>
