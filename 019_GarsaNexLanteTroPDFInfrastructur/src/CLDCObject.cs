@@ -1,5 +1,6 @@
 using LoggerLibrary;
 using System;
+using System.Runtime.InteropServices;
 using System.Windows.Media.Imaging;
 using WinFormsCORE = System.Windows.Forms;
 
@@ -45,9 +46,11 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
         {
             ImageGraphics = null;
             BitmapImage = null;
-            // This clears the shared reference even when a newer surface has become the current
-            // one.
-            CurrentCLDCObject = null;
+            // This clears the shared reference only when this surface is still the current one.
+            if (CurrentCLDCObject == this)
+            {
+                CurrentCLDCObject = null;
+            }
         }
 
         public System.Drawing.Bitmap BitmapImage { get; set; }
@@ -78,9 +81,20 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             {
                 // Each read creates a new GDI bitmap through Hbitmap and hands it to WPF, so every
                 // access costs a fresh copy of the pixels.
-                return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(Hbitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                IntPtr hBitmap = Hbitmap;
+                try
+                {
+                    return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                }
+                finally
+                {
+                    DeleteObject(hBitmap);
+                }
             }
         }
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         public static CLDCObject CurrentCLDCObject { get; private set; }
     }
