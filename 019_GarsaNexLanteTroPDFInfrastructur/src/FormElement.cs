@@ -227,6 +227,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                             {
                                 MonitoredUndo.DefaultChangeFactory.Current.OnChanging(this, "Checked", Checked, value);
                                 _modelElement.SetChecked(value);
+                                break;
                             }
                         }
                     }
