@@ -72,6 +72,11 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             }
             set
             {
+                if (ErrorMessage != null && (value > 0 || !value.HasValue))
+                {
+                    ErrorMessage = null;
+                    this.RaisePropertyChanged(() => ErrorMessage);
+                }
                 if (_intValue != value)
                 {
                     // Null is accepted so the input can be cleared. A null value fails value > 0,
