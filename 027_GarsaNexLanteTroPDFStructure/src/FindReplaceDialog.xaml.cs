@@ -65,7 +65,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
             LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "FindReplaceDialog", "TextBox_PreviewTextInput", "Begin");
             // Only digit characters reach the page-range boxes; any other input is marked handled
             // and dropped.
-            if (char.IsNumber(Convert.ToChar(e.Text)))
+            if (e.Text.Length == 1 && char.IsNumber(e.Text[0]))
                 e.Handled = false;
             else
                 e.Handled = true;

@@ -36,7 +36,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "PaginationDialog", "TextBox_PreviewTextInput", "Begin");
             // Only characters that Char.IsNumber accepts reach the box. Letters, minus signs and
             // separators are swallowed, so typed input holds no sign.
-            if (Char.IsNumber(Convert.ToChar(e.Text)))
+            if (e.Text.Length == 1 && Char.IsNumber(e.Text[0]))
             {
                 e.Handled = false;
             }
@@ -68,6 +68,11 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
                     if (from < 1)
                     {
                         txtFrom.Text = txtTo.Text = "1";
+                    }
+
+                    if (from > numberOfPages && numberOfPages > 0)
+                    {
+                        txtFrom.Text = numberOfPages.ToString();
                     }
 
                     //Must be <= number of pages.
