@@ -44,7 +44,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "TagSimilarDialog", "TextBox_PreviewTextInput", "Begin");
             // Setting Handled drops the typed text. Only text that Char.IsNumber accepts reaches
             // txtFrom and txtTo.
-            if (Char.IsNumber(Convert.ToChar(e.Text)))
+            if (e.Text.Length == 1 && Char.IsNumber(e.Text[0]))
             {
                 e.Handled = false;
             }
@@ -73,12 +73,16 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
                     int.TryParse(txtFrom.Text, out from);
                     int.TryParse(txtPages.Text, out maxPages);
 
-                    // All three checks use the numbers parsed above, not the text rewritten here.
+                    // All four checks use the numbers parsed above, not the text rewritten here.
                     // For From "0", To "7", Pages "5", the result is 1 to 5.
                     if(from < 1)
                     {
                         // A From value below 1 also resets To to 1.
                         txtFrom.Text = txtTo.Text = "1";
+                    }
+                    if(from > maxPages && maxPages > 0)
+                    {
+                        txtFrom.Text = maxPages.ToString();
                     }
                     // A page count of 0 (empty or not a number) means no upper bound.
                     if(to > maxPages && maxPages > 0)
