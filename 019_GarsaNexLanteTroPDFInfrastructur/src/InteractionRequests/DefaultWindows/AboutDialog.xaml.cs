@@ -22,7 +22,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         /// Dependency property for AboutTemplate.
         /// </summary>
         public static readonly DependencyProperty AboutTemplateProperty
-            = DependencyProperty.Register("AboutTemplate", typeof(DataTemplate), typeof(DefaultConfirmationWindow));
+            = DependencyProperty.Register("AboutTemplate", typeof(DataTemplate), typeof(AboutDialog));
 
         /// <summary>
         /// Gets/sets the data template for the AboutDetails.

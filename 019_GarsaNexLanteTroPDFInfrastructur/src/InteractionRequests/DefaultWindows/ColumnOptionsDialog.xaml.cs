@@ -19,7 +19,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         /// Dependency property for ColumnOptionsTemplate.
         /// </summary>
         public static readonly DependencyProperty ColumnOptionsTemplateProperty
-            = DependencyProperty.Register("ColumnOptionsTemplate", typeof(DataTemplate), typeof(DefaultConfirmationWindow));
+            = DependencyProperty.Register("ColumnOptionsTemplate", typeof(DataTemplate), typeof(ColumnOptionsDialog));
 
         /// <summary>
         /// Gets/sets the data template for the ColumnOptionsDetails.

@@ -23,7 +23,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         /// Dependency property for PopUpTemplate.
         /// </summary>
         public static readonly DependencyProperty PopUpTemplateProperty
-            = DependencyProperty.Register("PopUpTemplate", typeof(DataTemplate), typeof(DefaultNotificationWindow));
+            = DependencyProperty.Register("PopUpTemplate", typeof(DataTemplate), typeof(DialogPopup));
 
         /// <summary>
         /// Gets/sets the data template for the popup.

@@ -24,7 +24,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         /// Dependency property for InsertCellsTemplate.
         /// </summary>
         public static readonly DependencyProperty InsertCellsTemplateProperty
-            = DependencyProperty.Register("InsertCellsTemplate", typeof(DataTemplate), typeof(DefaultConfirmationWindow));
+            = DependencyProperty.Register("InsertCellsTemplate", typeof(DataTemplate), typeof(InsertCellsDialog));
 
         /// <summary>
         /// Gets/sets the data template for the InsertCellsDetails.

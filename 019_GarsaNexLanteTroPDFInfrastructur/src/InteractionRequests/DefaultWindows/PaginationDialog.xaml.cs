@@ -20,7 +20,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         /// Dependency property for PaginationTemplate.
         /// </summary>
         public static readonly DependencyProperty PaginationTemplateProperty
-            = DependencyProperty.Register("PaginationTemplate", typeof(DataTemplate), typeof(DefaultConfirmationWindow));
+            = DependencyProperty.Register("PaginationTemplate", typeof(DataTemplate), typeof(PaginationDialog));
 
         /// <summary>
         /// Gets/sets the data template for the PaginationDetails.

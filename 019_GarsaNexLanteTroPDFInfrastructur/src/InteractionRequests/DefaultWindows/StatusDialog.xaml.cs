@@ -17,7 +17,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         /// sets it.
         /// </summary>
         public static readonly DependencyProperty StatusTemplateProperty =
-            DependencyProperty.Register("StatusTemplate", typeof(DataTemplate), typeof(DefaultConfirmationWindow), new PropertyMetadata(null));
+            DependencyProperty.Register("StatusTemplate", typeof(DataTemplate), typeof(StatusDialog), new PropertyMetadata(null));
 
         public DataTemplate StatusTemplate
         {

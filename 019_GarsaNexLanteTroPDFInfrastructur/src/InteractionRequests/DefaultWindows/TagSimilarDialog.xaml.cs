@@ -15,7 +15,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         /// Template for the tag-similar content. It is null until set.
         /// </summary>
         public static readonly DependencyProperty TagSimilarTemplateProperty =
-            DependencyProperty.Register("TagSimilarTemplate", typeof(DataTemplate), typeof(DefaultConfirmationWindow), new PropertyMetadata(null));
+            DependencyProperty.Register("TagSimilarTemplate", typeof(DataTemplate), typeof(TagSimilarDialog), new PropertyMetadata(null));
 
         public DataTemplate TagSimilarTemplate
         {

@@ -13,7 +13,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         /// Template for the update content. It is null until set.
         /// </summary>
         public static readonly DependencyProperty UpdateTemplateProperty =
-            DependencyProperty.Register("UpdateTemplate", typeof(DataTemplate), typeof(DefaultConfirmationWindow), new PropertyMetadata(null));
+            DependencyProperty.Register("UpdateTemplate", typeof(DataTemplate), typeof(UpdatesWindow), new PropertyMetadata(null));
 
         public DataTemplate UpdateTemplate
         {
