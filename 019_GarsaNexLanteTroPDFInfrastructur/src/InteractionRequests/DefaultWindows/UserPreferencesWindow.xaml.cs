@@ -13,7 +13,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.InteractionRequests.DefaultWindow
         /// Template for the preferences content. It is null until set.
         /// </summary>
         public static readonly DependencyProperty UserPreferencesTemplateProperty =
-            DependencyProperty.Register("UserPreferencesTemplate", typeof(DataTemplate), typeof(DefaultConfirmationWindow), new PropertyMetadata(null));
+            DependencyProperty.Register("UserPreferencesTemplate", typeof(DataTemplate), typeof(UserPreferencesDialog), new PropertyMetadata(null));
 
         public DataTemplate UserPreferencesTemplate
         {
