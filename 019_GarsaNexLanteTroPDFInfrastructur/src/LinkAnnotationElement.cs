@@ -546,9 +546,9 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             }
             set
             {
-                // The comparison uses the cached field, not the getter. The field is refreshed
-                // from the model only when the getter is read.
-                if (_namedAction != value)
+                // The comparison uses the getter, which first refreshes the cached field from the
+                // current action target.
+                if (NamedAction != value)
                 {
                     if (DocumentFactory.GetDocument() != null)
                     {
