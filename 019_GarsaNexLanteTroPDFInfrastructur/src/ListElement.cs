@@ -4,6 +4,7 @@ using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
 using GarsaNex.LanteTro.PDF.SataLiteResources;
 using PropertyTools.DataAnnotations;
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
@@ -65,13 +66,24 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             {
                 if (ListNumbering != value && null != DocumentFactory.GetDocument() && null != _modelElement)
                 {
-                    // The chosen string is stored exactly as given, with no mapping back to an
-                    // enum name.
+                    // The chosen localized string is mapped back to its enum name before storing.
                     MonitoredUndo.DefaultChangeFactory.Current.OnChanging(this, "ListNumbering", ListNumbering, value);
-                    _modelElement.SetListNumbering(value);
+                    _modelElement.SetListNumbering(ToListNumberingName(value));
                     RaisePropertyChanged(() => ListNumbering);
                 }
             }
+        }
+
+        private static string ToListNumberingName(string text)
+        {
+            foreach (string name in Enum.GetNames(typeof(ListNumbering)))
+            {
+                if (text == Enums.ResourceManager.GetString("ListNumbering_" + name))
+                {
+                    return name;
+                }
+            }
+            return text;
         }
     }
 }
