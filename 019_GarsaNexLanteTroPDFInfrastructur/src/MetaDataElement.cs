@@ -117,7 +117,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                 }
                 else
                 {
-                    return _language;
+                    return _language ?? string.Empty;
                 }
             }
             set
