@@ -60,10 +60,9 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
 
             set
             {
-                // Accepts only 1 to the page count; with 10 pages, 0 and 11 are ignored. The
-                // document is read here before the null check below, so this line assumes an open
-                // document.
-                if (this.Page != value && value > 0 && value < DocumentFactory.GetDocument().UntaggedRoot.Pages.Count + 1)
+                // Accepts only 1 to the page count; with 10 pages, 0 and 11 are ignored. With no
+                // open document the page count is not read and the value is ignored.
+                if (this.Page != value && value > 0 && DocumentFactory.GetDocument() != null && value < DocumentFactory.GetDocument().UntaggedRoot.Pages.Count + 1)
                 {
                     if (this.co != null && DocumentFactory.GetDocument() != null)
                     {
