@@ -841,6 +841,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
 			LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "PDFDocument", "ApplyChanges", "Begin");
 			if (ChangesManager != null)
 			{
+				bool saved = false;
 				try
 				{
 					IsBussy = true;
@@ -864,6 +865,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
 							return false;
 					}
 					while (saveStatus == false);
+					saved = true;
 
 					// Only a partial save refreshes the views from the change reports; a full save
 					// publishes nothing here.
@@ -921,6 +923,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
 				catch (Exception ex)
 				{
 					LogManager.WriteMessage(ex, true);
+					if (!saved)
+						return false;
 				}
 				finally
 				{
