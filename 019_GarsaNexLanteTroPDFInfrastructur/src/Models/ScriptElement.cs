@@ -19,8 +19,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
         #region Constructor(s)
 
         /// <summary>
-        /// With no document open, _modelElement is null here, and reading ScriptType would then
-        /// throw, because that getter has no null check.
+        /// With no document open, _modelElement is null here, and reading ScriptType then
+        /// returns an empty string.
         /// </summary>
         public ScriptElement() : base(ScriptElement.Create())
         {
@@ -46,8 +46,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
         [VisibleByAttribute("IsScriptSelected")]
         public string ScriptType
         {
-            // Unlike Script, this getter has no null guard.
-            get { return this._modelElement.GetScriptType(); }
+            // Like Script, this getter returns an empty string when there is no model element.
+            get { return this._modelElement != null ? this._modelElement.GetScriptType() : string.Empty; }
         }
 
         [VisibleByAttribute("IsScriptSelected")]
