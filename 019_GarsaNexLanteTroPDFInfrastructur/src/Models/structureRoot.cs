@@ -145,9 +145,14 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
                 // elsewhere is never removed and the call returns false.
                 if (iModelElement != null && _modelElement != null && _modelElement.GetChildElementById(iModelElement.GetID()) != null)
                 {
-                    // Success is judged by RemoveChildElement returning a non-null value. Unlike
-                    // the add and insert methods, no Children change is raised here.
+                    // Success is judged by RemoveChildElement returning a non-null value. Like
+                    // the add and insert methods, a Children change is raised on success.
                     result = _modelElement.RemoveChildElement(iModelElement) != null;
+                    if (result)
+                    {
+                        // Notify Change in the Children to listeners
+                        this.RaisePropertyChanged(() => Children);
+                    }
                 }
             }
 
@@ -233,10 +238,10 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
 
             // Negative indexes are clamped to the front of the list.
             index = index < 0 ? 0 : index;
-            // An index above the count becomes count - 1, so it lands before the last child, not
-            // at the end. An index equal to the count is passed through unchanged. Example: with 3
-            // children, index 5 becomes 2 and index 3 stays 3.
-            index = index > _modelElement.GetChildrenCount() ? _modelElement.GetChildrenCount() - 1 : index;
+            // An index above the count becomes the count, so the child goes at the end. An index
+            // equal to the count is passed through unchanged. Example: with 3 children, index 5
+            // becomes 3 and index 3 stays 3.
+            index = index > _modelElement.GetChildrenCount() ? _modelElement.GetChildrenCount() : index;
 
             // No null checks here, unlike the other edit methods; a null model or child throws.
             _modelElement.InsertChildElementAt(index, child.ModelElement);
