@@ -113,7 +113,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                     {
                         MonitoredUndo.DefaultChangeFactory.Current.OnChanging(this, nameof(BoundingBox), this.BoundingBox, value);
                         _boundingBox = value;
-                        _modelElement.SetBoundingBox(_boundingBox);
+                        _modelElement?.SetBoundingBox(_boundingBox);
                         RaisePropertyChanged(() => this.BoundingBox);
                     }
                     else
