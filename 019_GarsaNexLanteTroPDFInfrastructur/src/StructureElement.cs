@@ -377,10 +377,9 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "StructureElement", "InsertChildAt", "Begin");
             // Negative indexes are clamped to 0.
             index = index < 0 ? 0 : index;
-            // Only an index strictly greater than the count is clamped, and it becomes count - 1.
-            // For example, with 3 children, index 3 stays 3 but index 5 becomes 2, which is before
-            // the last child.
-            index = index > _modelElement.GetChildrenCount() ? _modelElement.GetChildrenCount() - 1 : index;
+            // An index greater than the count is clamped to the count, so the child goes at the end.
+            // For example, with 3 children, index 3 stays 3 and index 5 becomes 3.
+            index = index > _modelElement.GetChildrenCount() ? _modelElement.GetChildrenCount() : index;
 
             _modelElement.InsertChildElementAt(index, child.ModelElement);
             RaisePropertyChanged(() => Children);
