@@ -45,7 +45,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
         /// <summary>
         /// The _widges
         /// </summary>
-        private List<Control> _widges;
+        private List<Control> _widges = new List<Control>();
 
         /// <summary>
         /// The _images

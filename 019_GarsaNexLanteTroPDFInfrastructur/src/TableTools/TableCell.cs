@@ -27,7 +27,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
 
         private ResourceDictionary _resource;
 
-        List<Control> _widges;
+        List<Control> _widges = new List<Control>();
 
         public TextBlock TextControl { get; set; }
 
