@@ -286,10 +286,13 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.TableTools
         #region Distructor
         ~TableToolsView()
         {
-            // The static instance is cleared only if the finalizer runs, and then whatever view
-            // was last assigned is dropped.
+            // The static instance is cleared only if the finalizer runs, and only when it still
+            // refers to this view.
             IsVisibleChanged -= TableToolsView_IsVisibleChanged;
-            TableToolsView.GetInstance = null;
+            if (ReferenceEquals(TableToolsView.GetInstance, this))
+            {
+                TableToolsView.GetInstance = null;
+            }
         }
         #endregion
     }
