@@ -148,9 +148,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
 
             // A negative index is clamped to 0.
             index = index < 0 ? 0 : index;
-            // An index past the end is set to count - 1, so with 3 children an index of 5 inserts
-            // at 2, before the last child, not after it.
-            index = (index > _modelElement.GetChildrenCount()) ? _modelElement.GetChildrenCount() - 1 : index;
+            // An index past the end is set to count, so the child is appended after the last one.
+            index = (index > _modelElement.GetChildrenCount()) ? _modelElement.GetChildrenCount() : index;
 
             _modelElement.InsertChildElementAt(index, child.ModelElement);
 
