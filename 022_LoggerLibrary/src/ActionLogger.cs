@@ -110,7 +110,13 @@ namespace LoggerLibrary
 				// The logger keeps any fields that were set before the exception.
 				string msg = "Exception creating Verbose logger: \n" + ex.Message + "\n" + ex.StackTrace;
 				// write to windows event log.
-				EventLog.WriteEntry("CommonLook", msg, EventLogEntryType.Error);
+				try
+				{
+					EventLog.WriteEntry("CommonLook", msg, EventLogEntryType.Error);
+				}
+				catch
+				{
+				}
 			}
 		}
 
@@ -124,9 +130,15 @@ namespace LoggerLibrary
 				// first call will create a new instance of this singleton class.
 				if (instance == null)
 				{ 
-					// Settings are read only here, so later configuration changes are not picked
-					// up.
-					instance = new ActionLogger();
+					lock (_mutex)
+					{
+						if (instance == null)
+						{
+							// Settings are read only here, so later configuration changes are not picked
+							// up.
+							instance = new ActionLogger();
+						}
+					}
 				}
 				return instance;
 			}
@@ -198,8 +210,10 @@ namespace LoggerLibrary
 				
 		~ActionLogger()
 		{
-			instance = null;
-			_mutex = null;
+			if (ReferenceEquals(instance, this))
+			{
+				instance = null;
+			}
 		}
 	}
 }
