@@ -73,6 +73,7 @@ namespace GarsaNex.LanteTro.PDF.NamedDestination
                 {
                     // Explicit trigger: pressing Return is one of the two points where the typed
                     // name reaches the item.
+                    (this.DataContext as NamedDestinationViewModel).DuplicatedDestination = null;
                     System.Windows.Data.BindingExpression bindingExpression = (sender as System.Windows.Controls.TextBox).GetBindingExpression(System.Windows.Controls.TextBox.TextProperty);
                     if (bindingExpression != null)
                     { bindingExpression.UpdateSource(); }
