@@ -374,8 +374,8 @@ namespace GarsaNex.LanteTro.PDF.NamedDestination
                                 }
                                 GetNamedDestinations.CollectionChanged += OnNamedDestinationsChanged;
                                 var dest = new NamedDestinationElement();
-                                dest.PropertyChanged += OnPropertyChanged;
                                 dest.Name = name;
+                                dest.PropertyChanged += OnPropertyChanged;
                                 // IsNew must be false before the Add below. Otherwise the
                                 // collection handler skips appending the model element and
                                 // recording the undo step.
@@ -488,12 +488,12 @@ namespace GarsaNex.LanteTro.PDF.NamedDestination
             {
                 if (SelectedItems != null && SelectedItems.Count > 0)
                 {
-                    // The item just after the last selected one is remembered so it can be
+                    // The item just after the selected one latest in list order is remembered so it can be
                     // selected once deletion finishes. With five items and the last selection at
                     // index 2, the item at index 3 is kept. When the last selection is the final
                     // item, nothing is kept. If the element is not found, IndexOf returns -1 and
                     // the item at index 0 is kept.
-                    Infrastructure.NamedDestinationElement tempLastElement = SelectedItems.LastOrDefault();
+                    Infrastructure.NamedDestinationElement tempLastElement = SelectedItems.OrderBy(item => GetNamedDestinations.IndexOf(item)).LastOrDefault();
                     var currentIndex = GetNamedDestinations.IndexOf(tempLastElement);
                     if (GetNamedDestinations.Count > currentIndex + 1)
                     {
