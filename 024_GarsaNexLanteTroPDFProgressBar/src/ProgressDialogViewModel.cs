@@ -118,10 +118,10 @@ namespace GarsaNex.LanteTro.PDF.ProgressBar
             _eventAggregator = eventAggregator;
             // With keepSubscriberReferenceAlive false, Prism holds these handlers weakly, so the
             // subscriptions do not keep this view model alive. This overload delivers on the
-            // publisher's thread.
-            _eventAggregator.GetEvent<global::ProgressBar.Events.ChangeProgressMessageEvent>().Subscribe(ChangeProgressMessage, false);
-            _eventAggregator.GetEvent<global::ProgressBar.Events.IncrementProgressEvent>().Subscribe(IncrementProgress, false);
-            _eventAggregator.GetEvent<global::ProgressBar.Events.AdditionalInfoChangedEvent>().Subscribe(SetAdditionalInfo, false);
+            // UI thread.
+            _eventAggregator.GetEvent<global::ProgressBar.Events.ChangeProgressMessageEvent>().Subscribe(ChangeProgressMessage, ThreadOption.UIThread, false);
+            _eventAggregator.GetEvent<global::ProgressBar.Events.IncrementProgressEvent>().Subscribe(IncrementProgress, ThreadOption.UIThread, false);
+            _eventAggregator.GetEvent<global::ProgressBar.Events.AdditionalInfoChangedEvent>().Subscribe(SetAdditionalInfo, ThreadOption.UIThread, false);
 
             // Runs after the subscriptions, so an event published during Initialize can already
             // reach the handlers.
@@ -305,7 +305,7 @@ namespace GarsaNex.LanteTro.PDF.ProgressBar
             LoggerLibrary.ActionLogger.GetInstance.Log("ProgressBar", "ProgressDialogViewModel", "ChangeProgressMessage", "Begin");
 
             // Dispatcher.CurrentDispatcher is the dispatcher of the thread running this handler,
-            // which is the publisher's thread.
+            // which is the UI thread.
             Dispatcher.CurrentDispatcher.Invoke(() =>
             {
                 ProgressMessage = message;

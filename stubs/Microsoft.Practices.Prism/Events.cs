@@ -26,6 +26,14 @@ namespace Microsoft.Practices.Prism.Events
         }
     }
 
+    /// <summary>The thread a subscriber's handler runs on.</summary>
+    public enum ThreadOption
+    {
+        PublisherThread,
+        /// <summary>The application's dispatcher, asynchronously; the publisher's thread where there is no application.</summary>
+        UIThread
+    }
+
     public class CompositePresentationEvent<TPayload>
     {
         // A subscriber taken with keepSubscriberReferenceAlive false is held weakly and dropped once collected.
@@ -35,8 +43,11 @@ namespace Microsoft.Practices.Prism.Events
             private readonly WeakReference target;
             private readonly MethodInfo method;
 
-            public Subscription(Action<TPayload> action, bool keepAlive)
+            public readonly ThreadOption Thread;
+
+            public Subscription(Action<TPayload> action, ThreadOption thread, bool keepAlive)
             {
+                Thread = thread;
                 if (keepAlive || action.Target == null) strong = action;
                 else { target = new WeakReference(action.Target); method = action.Method; }
             }
@@ -53,10 +64,13 @@ namespace Microsoft.Practices.Prism.Events
 
         public void Subscribe(Action<TPayload> action) => Subscribe(action, true);
 
-        public void Subscribe(Action<TPayload> action, bool keepSubscriberReferenceAlive)
+        public void Subscribe(Action<TPayload> action, bool keepSubscriberReferenceAlive) =>
+            Subscribe(action, ThreadOption.PublisherThread, keepSubscriberReferenceAlive);
+
+        public void Subscribe(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive)
         {
             if (action == null) throw new ArgumentNullException(nameof(action));
-            lock (subscriptions) subscriptions.Add(new Subscription(action, keepSubscriberReferenceAlive));
+            lock (subscriptions) subscriptions.Add(new Subscription(action, threadOption, keepSubscriberReferenceAlive));
         }
 
         public void Unsubscribe(Action<TPayload> subscriber)
@@ -72,17 +86,24 @@ namespace Microsoft.Practices.Prism.Events
 
         public void Publish(TPayload payload)
         {
-            var actions = new List<Action<TPayload>>();
+            var actions = new List<KeyValuePair<Action<TPayload>, ThreadOption>>();
             lock (subscriptions)
             {
                 subscriptions.RemoveAll(s =>
                 {
                     var a = s.GetAction();
-                    if (a != null) actions.Add(a);
+                    if (a != null) actions.Add(new KeyValuePair<Action<TPayload>, ThreadOption>(a, s.Thread));
                     return a == null;
                 });
             }
-            foreach (var action in actions) action(payload);
+            var application = System.Windows.Application.Current;
+            foreach (var action in actions)
+            {
+                if (action.Value == ThreadOption.UIThread && application != null)
+                    application.Dispatcher.BeginInvoke(action.Key, payload);
+                else
+                    action.Key(payload);
+            }
         }
     }
 }
