@@ -39,6 +39,7 @@ namespace GarsaNex.LanteTro.PDF.Result.Result {
 		IStandardViewModel _standardsRoot;
 		ValidationManager _validationManager;
 		bool isEmptyResult;
+		DelegateCommand<object> _expandandCollapsedCommand;
 		/// <summary>
 		/// Ctor
 		/// </summary>
@@ -76,7 +77,7 @@ namespace GarsaNex.LanteTro.PDF.Result.Result {
 		
 			// This property is static, so each new instance replaces the command that the previous
 			// one exposed.
-			ExpandandCollapsedCommand = new DelegateCommand<object>(ExpandandCollapse, CanExpandandCollapse);
+			ExpandandCollapsedCommand = _expandandCollapsedCommand = new DelegateCommand<object>(ExpandandCollapse, CanExpandandCollapse);
 			FullValidatorCommand = new DelegateCommand(FullValidator, CanValidator);
 			IncrementalValidatorCommand = new DelegateCommand(IncrementalValidator, CanValidator);
 			// Built after the root is in GetStandards and the commands exist.
@@ -361,7 +362,8 @@ namespace GarsaNex.LanteTro.PDF.Result.Result {
 				_standardsRoot.MultipleSelectionService.PropertyChanged -= new PropertyChangedEventHandler(OnMultipleSelectionServicePropertyChanged);
 			}
 			GetStandards = null;
-			ExpandandCollapsedCommand = null;
+			if (ExpandandCollapsedCommand == _expandandCollapsedCommand)
+				ExpandandCollapsedCommand = null;
             FullValidatorCommand = null;
             IncrementalValidatorCommand = null;
 			_standardsRoot = null;
