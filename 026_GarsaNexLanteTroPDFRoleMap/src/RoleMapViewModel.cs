@@ -46,13 +46,16 @@ namespace GarsaNex.LanteTro.PDF.RoleMap
 
         /// <summary>
         /// The commands are static, so every construction replaces them for all instances, and the
-        /// finalizer sets them to null for everyone.
+        /// finalizer sets them to null only while they are still the ones this instance created.
         /// </summary>
         public static DelegateCommand AddRoleMapCommand { get; private set; }
 
         ObservableCollection<Infrastructure.RoleMap> selectedItems = new ObservableCollection<Infrastructure.RoleMap>();
 
         ITagRootViewModel tagRoot;
+
+        private DelegateCommand ownAddRoleMapCommand;
+        private DelegateCommand ownDeleteCommand;
 
         [ImportingConstructor]
         public RoleMapViewModel()
@@ -88,8 +91,8 @@ namespace GarsaNex.LanteTro.PDF.RoleMap
                 }
             }
 
-            AddRoleMapCommand = new DelegateCommand(AddRoleMapElement, CanAddRoleMapElement);
-            DeleteCommand = new DelegateCommand(Delete, CanDelete);
+            AddRoleMapCommand = ownAddRoleMapCommand = new DelegateCommand(AddRoleMapElement, CanAddRoleMapElement);
+            DeleteCommand = ownDeleteCommand = new DelegateCommand(Delete, CanDelete);
 
             // This lambda is a separate delegate instance, so the matching removal in the
             // finalizer does not detach it.
@@ -116,8 +119,8 @@ namespace GarsaNex.LanteTro.PDF.RoleMap
 				}
 			}
 
-			AddRoleMapCommand = new DelegateCommand(AddRoleMapElement, CanAddRoleMapElement);
-			DeleteCommand = new DelegateCommand(Delete, CanDelete);
+			AddRoleMapCommand = ownAddRoleMapCommand = new DelegateCommand(AddRoleMapElement, CanAddRoleMapElement);
+			DeleteCommand = ownDeleteCommand = new DelegateCommand(Delete, CanDelete);
 
             ActionLogger.GetInstance.Log("RoleMap", "RoleMapViewModel", "RoleMapViewModel", "Finish");
         }
@@ -169,9 +172,9 @@ namespace GarsaNex.LanteTro.PDF.RoleMap
                                 // record the Add inside this batch and append the entry's
                                 // ModelElement to the document role map.
                                 GetRoleMaps.Add(entry);
-                                // tagRoot is used here without a null check, so this path expects
-                                // the constructor to have found a CurrentTagRootViewModel.
-                                tagRoot.PropertyChange("Image");
+                                // The image is refreshed only when the constructor found a
+                                // CurrentTagRootViewModel.
+                                if (tagRoot != null) tagRoot.PropertyChange("Image");
                                 //Notify the DDLElements Type dropdown.
                                 RaisePropertyChanged(() => DDLElementType);
                             }
@@ -570,8 +573,8 @@ namespace GarsaNex.LanteTro.PDF.RoleMap
 			}
 			roleMapTags = null;
 			selectedItems = null;
-			AddRoleMapCommand = null;
-			DeleteCommand = null;
+			if (ReferenceEquals(AddRoleMapCommand, ownAddRoleMapCommand)) AddRoleMapCommand = null;
+			if (ReferenceEquals(DeleteCommand, ownDeleteCommand)) DeleteCommand = null;
 			tagRoot = null;
 		}
     }
