@@ -215,6 +215,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
             if (tags != null && tags.Count > 0 && AffectedElements != null && AffectedElements.Count > 0)
 			{
 				StopHighlight = false;
+				_contextMenuDefault = null;
+				_contextMenuParentChild = null;
 				RaisePropertyChanged(() => KeyBindings);
 				RaisePropertyChanged(() => MenuOptions);
 				RaisePropertyChanged("Selected");
