@@ -657,7 +657,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                 // and FirstTime is turned on again so that the next call starts a
                                 // new pass; TextNotFound is reported when nothing was found in the
                                 // pass.
-                                MatchOnly = criteria.SearchUp ? MatchOnlySingleTagSearchRangeParent.Count  : 0;
+                                MatchOnly = criteria.SearchUp ? MatchOnlySingleTagSearchRangeParent.Count - 1 : 0;
                                 EndReached = true;
                                 FindResultMessage = FirstTime ? FindResultMessages.TextNotFound : FindResultMessages.EndSearchReached;
                                 FirstTime = true;
@@ -988,7 +988,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                     }
                                     else
                                     {
-                                        removedText = RoleMappedElement.AltText.Substring(toBeReplaced.StartIndex, RoleMappedElement.AltText.Length);
+                                        removedText = RoleMappedElement.AltText.Substring(toBeReplaced.StartIndex, RoleMappedElement.AltText.Length - toBeReplaced.StartIndex);
                                         leftTextWhole = toBeReplaced.StartIndex + RoleMappedElement.AltText.Length <= RoleMappedElement.AltText.Length ? RoleMappedElement.AltText.Remove(toBeReplaced.StartIndex, RoleMappedElement.AltText.Length) : RoleMappedElement.AltText;
                                     }
 
@@ -999,7 +999,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                     string removedAltSpan = string.IsNullOrWhiteSpace(leftTextWhole) ? removedText : RoleMappedElement.AltText;
                                     RoleMappedElement.AltText = leftTextWhole.Insert(toBeReplaced.StartIndex > RoleMappedElement.AltText.Length ? RoleMappedElement.AltText.Length : toBeReplaced.StartIndex, replacementText);
 
-                                    if (toBeReplaced.Length <= RoleMappedElement.ActualText.Length)
+                                    if (toBeReplaced.StartIndex + toBeReplaced.Length <= RoleMappedElement.ActualText.Length)
                                     {
                                         string removedSpan = RoleMappedElement.ActualText.Substring(toBeReplaced.StartIndex, toBeReplaced.Length);
                                         leftTextWhole = toBeReplaced.StartIndex + toBeReplaced.Length <= RoleMappedElement.ActualText.Length ? RoleMappedElement.ActualText.Remove(toBeReplaced.StartIndex, toBeReplaced.Length) : RoleMappedElement.ActualText;
@@ -1011,7 +1011,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                         }
                                     }
 
-                                    if (toBeReplaced.Length <= RoleMappedElement.ExpansionText.Length)
+                                    if (toBeReplaced.StartIndex + toBeReplaced.Length <= RoleMappedElement.ExpansionText.Length)
                                     {
                                         string removedSpan = RoleMappedElement.ExpansionText.Substring(toBeReplaced.StartIndex, toBeReplaced.Length);
                                         leftTextWhole = toBeReplaced.StartIndex + toBeReplaced.Length <= RoleMappedElement.ExpansionText.Length ? RoleMappedElement.ExpansionText.Remove(toBeReplaced.StartIndex, toBeReplaced.Length) : RoleMappedElement.ExpansionText;
@@ -1034,7 +1034,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                 {
                                     string leftTextWhole = string.Empty;
                                     string removedText = string.Empty;
-                                    if (toBeReplaced.Length <= RoleMappedElement.ActualText.Length)
+                                    if (toBeReplaced.StartIndex + toBeReplaced.Length <= RoleMappedElement.ActualText.Length)
                                     {
                                         string removedSpan = RoleMappedElement.ActualText.Substring(toBeReplaced.StartIndex, toBeReplaced.Length);
                                         leftTextWhole = toBeReplaced.StartIndex + toBeReplaced.Length <= RoleMappedElement.ActualText.Length ? RoleMappedElement.ActualText.Remove(toBeReplaced.StartIndex, toBeReplaced.Length) : RoleMappedElement.ActualText;
@@ -1043,7 +1043,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                         RoleMappedElement.ActualText = leftTextWhole.Insert(toBeReplaced.StartIndex > RoleMappedElement.ActualText.Length ? RoleMappedElement.ActualText.Length : toBeReplaced.StartIndex, replacementText);
                                     }
 
-                                    if (toBeReplaced.Length <= RoleMappedElement.ExpansionText.Length)
+                                    if (toBeReplaced.StartIndex + toBeReplaced.Length <= RoleMappedElement.ExpansionText.Length)
                                     {
                                         string removedSpan = RoleMappedElement.ExpansionText.Substring(toBeReplaced.StartIndex, toBeReplaced.Length);
                                         leftTextWhole = toBeReplaced.StartIndex + toBeReplaced.Length <= RoleMappedElement.ExpansionText.Length ? RoleMappedElement.ExpansionText.Remove(toBeReplaced.StartIndex, toBeReplaced.Length) : RoleMappedElement.ExpansionText;
@@ -1239,9 +1239,9 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                         // EnableIndividualParents is forced to false while the
                                         // CreateTagAsParent operation is published, so that the
                                         // selected runs get one shared Span parent. The value read
-                                        // here is overwritten and is not restored afterwards.
+                                        // here is restored afterwards.
                                         bool enableIndvidualOption = DocumentFactory.GetDocument().EnableIndividualParents;
-                                        enableIndvidualOption = false;
+                                        DocumentFactory.GetDocument().EnableIndividualParents = false;
                                         // The published operation wraps the current selection in a
                                         // new Span; the selection set just above decides which
                                         // runs end up inside it.
@@ -1481,7 +1481,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                     // single Span by the same CreateTagAsParent operation that the
                                     // single-run branch uses.
                                     bool enableIndvidualOption = DocumentFactory.GetDocument().EnableIndividualParents;
-                                    enableIndvidualOption = false;
+                                    DocumentFactory.GetDocument().EnableIndividualParents = false;
                                     DocumentFactory.TheEventAggregator.GetEvent<Microsoft.Practices.Prism.Events.CompositePresentationEvent<GarsaNex.LanteTro.PDF.Infrastructure.Operation>>().Publish(wrapParagraph);
                                     DocumentFactory.GetDocument().EnableIndividualParents = enableIndvidualOption;
 
