@@ -393,6 +393,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 StopHighlight = false;
                 RaisePropertyChanged("TagSelected");
                 RaisePropertyChanged(() => this.KeyBindings);
+                _contextMenuDefault = null;
+                _contextMenuParentChild = null;
                 RaisePropertyChanged(() => MenuOptions);
             }
             else

@@ -566,6 +566,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 StopHighlight = false;
                 RaisePropertyChanged("Selected");
                 RaisePropertyChanged(() => this.KeyBindings);
+                _contextMenuDefault = null;
+                _contextMenuParentChild = null;
                 RaisePropertyChanged(() => this.MenuOptions);
 
             }
