@@ -57,7 +57,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 IsList = true;
                 return;
             }
-            if (Anchor == null)
+            if (Anchor == null || prev.Anchor == null)
             {
                 return;
             }
