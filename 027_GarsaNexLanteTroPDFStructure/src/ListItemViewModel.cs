@@ -124,7 +124,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                 {
                                     //If no Lbody exist to append the list to 
                                     IStructureViewModel lBody = li.Children
-                                        .Where(l => l.StructureElement.ModelElement.GetElementType() == ElementType.LBody || l.StructureElement.ModelElement.GetElementType() == ElementType.Lbl)
+                                        .Where(l => l.StructureElement.ModelElement.GetElementType() == ElementType.LBody)
                                         .LastOrDefault();
                                     if (lBody == null)
                                         lBody = CreateLBody(li);
