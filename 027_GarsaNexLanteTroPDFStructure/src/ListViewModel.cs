@@ -409,7 +409,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
             // and then set back to the list-creation label. This makes the split show up under the
             // list operation in the undo history.
             var rr = UndoService.Current[DocumentFactory.GetDocument()].UndoStack.FirstOrDefault();
-            rr.Description = Operations.SplitTextRun;
+            if (rr != null) rr.Description = Operations.SplitTextRun;
 
             // SplitTextRun(remainIndex, true) is expected to return the label part first and the
             // body part last; the label takes the first remainIndex characters. For example, "1.
@@ -428,7 +428,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 lbl.Add(txtrun);
             }
 
-            rr.Description = Operations.CreateList;
+            if (rr != null) rr.Description = Operations.CreateList;
 
             ActionLogger.GetInstance.Log("Structure", "ListViewModel", "SplitTextRun", "Finish");
         }
@@ -670,7 +670,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
             var lastBasic = lbls.LastOrDefault();
             // The anchor is the horizontal extent of the label, so right-to-left text takes its
             // left and right edges from the opposite ends of the label list.
-            return new Anchor(isLeft ? firstBasic.LocationInformation.Left : lastBasic.LocationInformation.Right, isLeft ? lastBasic.LocationInformation.Right : firstBasic.LocationInformation.Left);
+            return new Anchor(isLeft ? firstBasic.LocationInformation.Left : lastBasic.LocationInformation.Left, isLeft ? lastBasic.LocationInformation.Right : firstBasic.LocationInformation.Right);
         }
 
         private static void UpdateKeyAndCheckList(Dictionary<Tuple<Anchor, PDFList>, List<PDFList>> mainList, ref Tuple<Anchor, PDFList> key, Anchor anchor, bool isLeft)
