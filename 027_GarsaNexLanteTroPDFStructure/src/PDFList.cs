@@ -39,13 +39,13 @@ namespace GarsaNex.LanteTro.PDF.Structure
             return result;
         }
         /// <summary>
-        /// Hash comes from the base object, so two equal lists can hash differently; hash-based
-        /// lookups cannot rely on Equals.
+        /// Hash comes from Left, so two equal lists hash alike and hash-based lookups agree with
+        /// Equals.
         /// </summary>
         public override int GetHashCode()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "PDFList", nameof(GetHashCode), "Begin");
-            var result = base.GetHashCode();
+            var result = Left.GetHashCode();
             LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "PDFList", nameof(GetHashCode), "Finish");
             return result;
         }
