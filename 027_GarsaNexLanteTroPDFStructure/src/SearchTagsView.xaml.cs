@@ -236,9 +236,9 @@ namespace GarsaNex.LanteTro.PDF.Structure
         private void TextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             ActionLogger.GetInstance.Log("Structure", "SearchTagsView", "TextBox_PreviewTextInput", "Begin");
-            // Convert.ToChar throws unless e.Text is exactly one character, so the handler assumes
-            // single-character input. Char.IsNumber accepts any Unicode number, not only 0–9.
-            if (Char.IsNumber(Convert.ToChar(e.Text)))
+            // Every character of e.Text must be a number, so input of several characters is
+            // checked whole. Char.IsNumber accepts any Unicode number, not only 0–9.
+            if (e.Text.All(Char.IsNumber))
                 e.Handled = false;
             else
                 e.Handled = true;
