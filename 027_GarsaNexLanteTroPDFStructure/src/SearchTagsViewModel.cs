@@ -56,6 +56,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
 
         ObservableCollection<IStructureViewModel> _selectedTagsElements;
         CancellationTokenSource _token;
+        private Task _searchTask;
         private int _counter;
         private Options _options;
         private int _pageFrom;
@@ -716,6 +717,14 @@ namespace GarsaNex.LanteTro.PDF.Structure
         private void SearchTags()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "SearchTagsViewModel", "SearchTags", "Begin");
+            // A search that is still finishing shares the result list and token, so the new one
+            // starts once it has completed.
+            if (_searchTask != null && !_searchTask.IsCompleted)
+            {
+                _searchTask.ContinueWith(t => SearchTags(), TaskScheduler.FromCurrentSynchronizationContext());
+                LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "SearchTagsViewModel", "SearchTags", "Finish");
+                return;
+            }
             EnableSearch = false;
             TreeVisability = false;
             WaitForResultVisablitiy = false;
@@ -738,7 +747,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 WaitForResultVisablitiy = true;
                 _token = new CancellationTokenSource();
                 //Start search long running process
-                Task.Factory.StartNew(() =>
+                _searchTask = Task.Factory.StartNew(() =>
                 {
                     try
                     {
@@ -1609,8 +1618,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     newName = property.PropertyName.Replace(" ", string.Empty);
                 }
                 // The property is read by reflection from the element's runtime type. A name that
-                // type lacks, or a null property value, throws here.
-                string _val = structureElement.StructureElement.GetType().GetProperty(newName).GetValue(structureElement.StructureElement, null).ToString();
+                // type lacks throws here, and a null property value is read as an empty string.
+                string _val = System.Convert.ToString(structureElement.StructureElement.GetType().GetProperty(newName).GetValue(structureElement.StructureElement, null));
                 // Properties whose type name starts with "Int" are compared as numbers. Both sides
                 // go through int.Parse, so a rule value that is not an integer throws
                 // FormatException. An operation not listed here leaves the result false.
