@@ -241,12 +241,12 @@ namespace GarsaNex.LanteTro.PDF.Structure
                         result = mv.CutList.Count > 0 && mvc.SelectedItems.Count == 1 && !mv.CutList.Contains(mvc.SelectedItems.First());
                         if (result)
                         {
-                            // A sibling is dropped under the target's parent, so the drop rules
-                            // are checked against that parent with DropPosition.After.
+                            // A sibling is dropped beside the target, so the drop rules are
+                            // checked against the target with DropPosition.After.
                             var vParent = mvc.SelectedItems.FirstOrDefault().Parent;
                             if (vParent != null)
                             {
-                                result = mv.CutList.All(c => { return vParent.CanDrop(c, DropPosition.After, false); });
+                                result = mv.CutList.All(c => { return mvc.SelectedItems.First().CanDrop(c, DropPosition.After, false); });
                             }
                             else
                             {
