@@ -286,7 +286,9 @@ namespace GarsaNex.LanteTro.PDF.Structure
         {
             ActionLogger.GetInstance.Log("Structure", "StructureElementAbstractViewModel", "CanSplitColumn", "Begin");
             bool retVal = false;
-            List<IStructureViewModel> selection = TagsRootViewModel.CurrentTagRoot.MultipleSelectionService.SelectedItems.OfType<IStructureViewModel>().ToList();
+            List<IStructureViewModel> selection = TagsRootViewModel.CurrentTagRoot != null
+                ? TagsRootViewModel.CurrentTagRoot.MultipleSelectionService.SelectedItems.OfType<IStructureViewModel>().ToList()
+                : new List<IStructureViewModel>();
             if (selection.Count > 0 && cols != null)
             {
                 // Every selected item must lie inside a table cell.
