@@ -207,7 +207,11 @@ namespace GarsaNex.LanteTro.PDF.Structure
             {
                 foreach (var child in vm.Children)
                 {
-                    viewModel.Children.Add(CopyStructureViewModel(child));
+                    var childCopy = CopyStructureViewModel(child);
+                    childCopy.Detach();
+                    childCopy.Parent = viewModel;
+                    childCopy.StructureElement.Parent = (PDFElement)viewModel.StructureElement;
+                    viewModel.Children.Add(childCopy);
                 }
             }
             ActionLogger.GetInstance.Log("Structure", "StructureElementAbstractViewModel", "CopyStructureViewModel", "Finish");
@@ -255,8 +259,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
                                 {
                                     // The element is not being dropped into a figure tag, wrap it in a figure and drop into that
                                     var pargraph = TagsRootViewModel.CreateViewModel(Infrastructure.StructureElement.CreateStructureElement(RoleMappedElement.Create(ElementType.Figure), droppedInto.StructureElement), droppedInto);
-                                    (droppedInto as StructureElementAbstractViewModel).DropModeSwitch(pargraph, mode);
-                                    (pargraph as StructureElementAbstractViewModel).DropModeSwitch(newSelectedChild, mode);
+                                    DropModeSwitch(pargraph, mode);
+                                    (pargraph as StructureElementAbstractViewModel).DropModeSwitch(newSelectedChild, DropPosition.Body);
                                 }
                                 else
                                    DropModeSwitch(newSelectedChild, mode);
