@@ -470,14 +470,14 @@ namespace GarsaNex.LanteTro.PDF.Structure {
                   //   currentContent---|-------last---> current Line
 
                   if (lastOfPreRefer != null && last != null && lastOfPreRefer.LocationInformation.Left > last.LocationInformation.Left &&
-                     currentTOC.LeftRight > currentLeftRight)
+                     currentTOC.LeftRight > currentLeftRight + 65536)
                   {
                      currentTOC.Reference.AddRange(lst);
                      continue;
                   }
 
                   // case new tab bigger than 0.998 inches~header
-                  if (currentTOC.LeftRight > currentLeftRight)
+                  if (currentTOC.LeftRight > currentLeftRight + 65536)
                   {
                      tempTuple = new Tuple<int, PDFTOC>(currentLeftRight, currentTOC);
                      currentTOC = new PDFTOC(lst) { Parent = currentTOC, LeftRight = currentLeftRight };
