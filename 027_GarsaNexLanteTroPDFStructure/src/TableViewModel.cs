@@ -532,12 +532,12 @@ namespace GarsaNex.LanteTro.PDF.Structure
                         if (rows == null)
                         {
                             // The first child's result may be null, and a later child may then
-                            // start the list. A later null is passed to AddRange.
+                            // start the list. A later null adds nothing.
                             rows = GetRows(r);
                         }
                         else
                         {
-                            rows.AddRange(GetRows(r));
+                            rows.AddRange(GetRows(r) ?? new List<IStructureViewModel>());
                         }
                     });
                 }
@@ -1692,7 +1692,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                         // width. Every box across all rows that overlaps it by more than 10% of
                         // the box's own width joins a new column. A wide box can join several
                         // columns, and its column span is counted from that later.
-                        while (handled.Count() < elementsUsedAsColumn.Count)
+                        while (handled.Distinct().Count() < elementsUsedAsColumn.Count)
                         {
                             BoundingBox bbox = elementsUsedAsColumn.Where(b => !handled.Contains(b) && (b.Right - b.Left) > 0).OrderBy(a => a.Left).FirstOrDefault();
                             if (bbox == null)
