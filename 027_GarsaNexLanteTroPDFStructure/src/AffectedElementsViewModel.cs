@@ -368,7 +368,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
 			{
 				// Uses the last selected item as the base set of options.
 				var view = selectedList.LastOrDefault();
-				lstMenuOption  = view.MenuOptions;
+				lstMenuOption  = view.MenuOptions.ToList();
 
 				// For a mixed selection, only options whose Text is offered by every selected item
 				// are kept.

@@ -575,7 +575,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
             if (tags != null && tags.Count > 0)
             {
                 IStructureViewModel view = tags.FirstOrDefault();
-                List<Operation> lstMenuOption = view.MenuOptions;
+                List<Operation> lstMenuOption = view.MenuOptions.ToList();
                 // When the selected tags are of different types, only options whose Text appears
                 // in every tag's menu are kept. The loop goes over a copy made with ToList, so
                 // items can be removed from the list while it runs.

@@ -1964,7 +1964,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
             {
                 //This is ok, since at least one always exists thus view will never get invoked as null
                 IStructureViewModel view = lst.OrderBy(vv => vv.MenuOptions.Count).LastOrDefault();
-                List<Operation> lstMenuOption = view.MenuOptions;
+                List<Operation> lstMenuOption = view.MenuOptions.ToList();
                 if (!lst.All(t => t.GetType() == view.GetType()))
                     lst.ForEach(v =>
                     {

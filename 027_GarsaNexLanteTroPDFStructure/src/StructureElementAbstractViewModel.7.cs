@@ -276,10 +276,9 @@ namespace GarsaNex.LanteTro.PDF.Structure
             if (items.Count > 0)
             {
                 var view = items.FirstOrDefault();
-                // Filtering works on this list from the first selected node. MenuOptions builds a
-                // fresh list on every read, so removing entries here never changes any node's own
-                // menu.
-                var lstMenuOption = view.MenuOptions;
+                // Filtering works on a copy of the first selected node's list. A node may cache its
+                // MenuOptions list, so removing entries here must not change any node's own menu.
+                var lstMenuOption = view.MenuOptions.ToList();
 
                 // Operations are only intersected when the selection mixes view model types. A
                 // selection of a single type keeps the first node's full list as is.

@@ -278,9 +278,9 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     var viewModel = selectedObject.FirstOrDefault();
                     if (selectedObject.Any(t => t.GetType() != viewModel.GetType()))
                     {
-                        // This filters the first item's own MenuOptions list in place. Iterating
+                        // This filters a copy of the first item's MenuOptions list. Iterating
                         // over a copy made with ToList is what allows Remove during the loop.
-                        operationTobeAdded = viewModel.MenuOptions;
+                        operationTobeAdded = viewModel.MenuOptions.ToList();
                         selectedObject.ForEach((v) =>
                         {
                             operationTobeAdded.ToList().ForEach((o) =>
