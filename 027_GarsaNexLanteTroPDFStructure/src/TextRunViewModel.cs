@@ -213,7 +213,7 @@ namespace GarsaNex.LanteTro.PDF.Structure
                         int i = 0;
                         for (; i < Caption.Length; i++)
                         {
-                            if (oldValue[i] != newValue[i])
+                            if (i >= oldValue.Length || oldValue[i] != newValue[i])
                             {
                                 SplitTextRun(i, true);
                                 // The -1 marks that a split already happened, so the
