@@ -158,11 +158,11 @@ namespace GarsaNex.LanteTro.PDF.UI
                     // Every change made for every page goes into one undo step named "Pagination".
                     using (UndoBatch undo = new UndoBatch(DocumentFactory.GetDocument(), "Pagination", false))
                     {
-                        if (currentPage && SelectionHandler.CurrentlySelectedElements() != null)
+                        if (currentPage)
                         {
                             List<IDragSource> listArtifact = new List<IDragSource>();
                             List<IDragSource> listAnnot = new List<IDragSource>();
-                            foreach (DictionaryEntry entry in SelectionHandler.CurrentlySelectedElements())
+                            foreach (DictionaryEntry entry in (IEnumerable)SelectionHandler.CurrentlySelectedElements() ?? new Hashtable())
                             {
                                 // If the key does not parse, currentPg is 0.
                                 int.TryParse(entry.Key.ToString(), out currentPg);
