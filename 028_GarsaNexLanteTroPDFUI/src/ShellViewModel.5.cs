@@ -350,9 +350,9 @@ namespace GarsaNex.LanteTro.PDF.UI
                 bIndividualParents = true;
                 DocumentFactory.GetDocument().EnableIndividualParents = bIndividualParents;
                 DocumentFactory.TheEventAggregator.GetEvent<CompositePresentationEvent<Operation>>().Publish(operation);
-                Parallel.ForEach(tagViewModel.MultipleSelectionService.SelectedItems.ToList(), (item, state) =>
+                foreach (var item in tagViewModel.MultipleSelectionService.SelectedItems.ToList())
                 {
-                    Parallel.ForEach(dict, (i, vstate) =>
+                    foreach (var i in dict)
                     {
                         // The first grandchild of each selected item is matched against the group
                         // keys. When it matches, the rest of that group's runs are dropped into
@@ -360,17 +360,17 @@ namespace GarsaNex.LanteTro.PDF.UI
                         IStructureViewModel vm = item.Children?.FirstOrDefault()?.Children?.FirstOrDefault();
                         if (vm.StructureElement.ID == i.Key)
                         {
-                            // Drops into the same parent can come from parallel iterations.
+                            // Drops run one at a time on the calling thread.
                             // Locking on the parent keeps them from running at the same time.
                             lock (vm.Parent)
                             {
                                 ((IDropTarget)vm.Parent).Drop(i.Value, DropPosition.Add, false);
                             }
                         }
-                        if (cts.IsCancellationRequested) { vstate.Break(); }
-                    });
-                    if (cts.IsCancellationRequested) { state.Break(); }
-                });
+                        if (cts.IsCancellationRequested) { break; }
+                    }
+                    if (cts.IsCancellationRequested) { break; }
+                }
             }
             generatedSpans.AddRange(tagViewModel.MultipleSelectionService.SelectedItems.ToList());
             if (generatedSpans.Count > 0)
@@ -547,6 +547,12 @@ namespace GarsaNex.LanteTro.PDF.UI
                         rootNode.AppendChild(spanElement);
                         logicalText = textRun.Text;
                         textRunSelectedElement = textRun;
+                        if (lastcount != textRun.FontID && lastcount != 0 && item == eleList.LastOrDefault())
+                        {
+                            XmlElement lastSpanElement = CreateXMLElement(xmlDoc, textRun, fonts.FirstOrDefault(t => t.ID == textRun.FontID));
+                            lastSpanElement.InnerText = logicalText;
+                            rootNode.AppendChild(lastSpanElement);
+                        }
                     }
                     // The font is taken after the write, so a span written on a font change
                     // carries the previous run's font.
