@@ -211,8 +211,11 @@ namespace GarsaNex.LanteTro.PDF.UI
                             foreach (var childElem in roleMapElement.Children.ToList())
                             {
                                 var foundTableorListElem = CheckChildrenTableList(childElem);
-                                ActionLogger.GetInstance.Log(Constants.CommonLook_Editor, "ShellViewModel", "CheckChildrenTableList", "Finish");
-                                return foundTableorListElem;
+                                if (foundTableorListElem != null)
+                                {
+                                    ActionLogger.GetInstance.Log(Constants.CommonLook_Editor, "ShellViewModel", "CheckChildrenTableList", "Finish");
+                                    return foundTableorListElem;
+                                }
                             }
                     }
                 }
