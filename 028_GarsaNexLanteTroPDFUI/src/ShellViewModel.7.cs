@@ -556,7 +556,8 @@ namespace GarsaNex.LanteTro.PDF.UI
                         // "3" navigates to index 2. Navigation runs even when the text equals the
                         // stored value, which moves the viewer back to that page after scrolling
                         // elsewhere.
-                        if (PageViewHandler.GetPageNum(Document.ModelDocument.GetModel()) != pageNumber - 1)
+                        if (pageNumber > 0 && pageNumber <= Document.ModelDocument.GetModel().GetNumberOfPages() &&
+                            PageViewHandler.GetPageNum(Document.ModelDocument.GetModel()) != pageNumber - 1)
                             PageViewHandler.GoTo(Document.ModelDocument.GetModel(), pageNumber - 1, false);                           
                     }
                 }
@@ -669,7 +670,7 @@ namespace GarsaNex.LanteTro.PDF.UI
             }
             else if (tag == PageTab.PreviousPage)
             {
-                if (pageNumber >= 0)
+                if (pageNumber > 0)
                     PageNumber = pageNumber.ToString();
             }
 
