@@ -279,7 +279,7 @@ namespace GarsaNex.LanteTro.PDF.UI
 				}
 				if (pageLayoutMenu != IntPtr.Zero)
 				{
-					AVLayer.AVMenuItemRelease(pageLayoutMenu);
+					AVLayer.AVMenuRelease(pageLayoutMenu);
 				}
 				if (showGapsItem != IntPtr.Zero)
 				{
