@@ -37,9 +37,9 @@ namespace GarsaNex.LanteTro.PDF.UI
 			ActionLogger.GetInstance.Log("CommonLook Editor", "Splasher", "CloseSplash", "Begin");
 			if (mSplash != null)
 			{
-				// Only a window still shown or active is closed. The reference is cleared either
-				// way, so ShowSplash does nothing until Splash is set again.
-				if (mSplash.IsVisible || mSplash.IsActive)
+				// Only a window still shown, active, or hidden with a live handle is closed. The reference
+				// is cleared either way, so ShowSplash does nothing until Splash is set again.
+				if (mSplash.IsVisible || mSplash.IsActive || PresentationSource.FromVisual(mSplash) != null)
 				{
 					mSplash.Close();
 				}
