@@ -302,8 +302,13 @@ namespace GarsaNex.LanteTro.PDF.UI
                                 ActionLogger.GetInstance.Log("LanteTro Editor", "Shell2", "RibbonWindow_Closing", "Finish");
                             }
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            LogManager.WriteMessage("Shell2.RibbonWindow_Closing " + ex.Message, EventLogEntryType.Error, false, true);
+                            document.IsBussy = false;
+                            IsEnabled = true;
+                            e.Cancel = true;
+                            ActionLogger.GetInstance.Log("LanteTro Editor", "Shell2", "RibbonWindow_Closing", "Finish");
                             return;
                         }
                     }
