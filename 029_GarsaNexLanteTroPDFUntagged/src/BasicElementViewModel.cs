@@ -123,8 +123,8 @@ namespace GarsaNex.LanteTro.PDF.Untagged
                 this.PDFElement.PropertyChanged -= OnPropertyChanged;
                 this.PDFElement.PropertyChanged += OnPropertyChanged;
             }
-            // SubType is read even when the factory returned null, which would throw here.
-            Type = newAnnotationElement.SubType;
+            // SubType is used when the factory returned an element; otherwise the enum name is the label.
+            Type = newAnnotationElement != null ? newAnnotationElement.SubType : _basicElement.Type.ToString();
             //Image file
             this._imageName = Type.Equals(UI.LINK) ? "LinkAnnotation.png" : "OtherAnnotation.png";
             LoggerLibrary.ActionLogger.GetInstance.Log("Untagged", "BasicElementViewModel", "Annotation", "Finish");
