@@ -23,6 +23,7 @@ namespace Remediation
             this.ValidationResu = vObj;
             // The fix defaults to on, so Fix acts even if no parameter is ever supplied.
             _fixIt = true;
+            InitializeFixObjectGUI();
             ActionLogger.GetInstance.Log("Remediation", "FigureWithoutCaptionFixObject", "FigureWithoutCaptionFixObject", "Finish");
         }
 
@@ -75,8 +76,8 @@ namespace Remediation
         {
             ActionLogger.GetInstance.Log("Remediation", "FigureWithoutCaptionFixObject", "Fix", "Begin");
             bool success = false;
-            // This Fix never calls SetFixParameters, so _fixIt keeps the value it was given in the
-            // constructor.
+            // Reads the user's checkbox choice from the parameters into _fixIt.
+            SetFixParameters();
             if (_fixIt)
             {
                 List<IModelElement> elementsWithIssues = ValidationResu.GetElementsWithIssues();
