@@ -93,10 +93,10 @@ namespace Remediation
                     var tag = element as ITag;
                     var att = tag.GetExtendedAttributes() as ITableCellTagExtendedAttributes;
 
-                    // The cell's current linked headers are handed to the service as a fresh list,
+                    // The cell's current linked headers, without the invalid ID, are handed to the service as a fresh list,
                     // so the service never works on the attribute object's own list.
                     List<string> lh = att.GetLinkedHeaders();
-                    bool result = RemediationServices.SetLinkedHeadersForCell(tag, lh.ToList());
+                    bool result = RemediationServices.SetLinkedHeadersForCell(tag, lh.Where(h => h != _invalidID).ToList());
 
                     ActionLogger.GetInstance.Log("Remediation", "InvalidLinkedHeadersFixObject", "Fix", "Finish");
                     return result;
