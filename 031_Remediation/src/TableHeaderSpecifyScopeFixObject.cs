@@ -42,7 +42,7 @@ namespace Remediation
             ActionLogger.GetInstance.Log("Remediation", "TableHeaderSpecifyScopeFixObject", "HasDefaultValue", "Begin");
 
             ActionLogger.GetInstance.Log("Remediation", "TableHeaderSpecifyScopeFixObject", "HasDefaultValue", "Finish");
-            return true;
+            return _defaultValueProvided;
         }
 
         protected void InitializeFixObjectGUI()
