@@ -70,8 +70,8 @@ namespace Remediation
         }
 
         /// <summary>
-        /// Offers the flagged word as the editable default, so this dereferences _textObj and needs
-        /// it set.
+        /// Offers the flagged word as the editable default, or an empty default when _textObj is
+        /// not set.
         /// </summary>
         protected void InitializeFixObjectGUI()
         {
@@ -81,7 +81,7 @@ namespace Remediation
             {
                 Label = Properties.Resources.CORRECT_WORD,
                 GUIType = GUIElementType.GUI_ELEMENT_TEXT_AREA,
-                DefaultValue = _textObj.Word
+                DefaultValue = _textObj != null ? _textObj.Word : string.Empty
             };
             _fixObjectGuiElements.Add(guiElement);
            
