@@ -54,6 +54,11 @@ namespace Validation.Accessibility
             return true;
         }
 
+        /// <summary>
+        /// Whether the parent tag's Alt text stands in for a missing tooltip.
+        /// </summary>
+        protected virtual bool AcceptsParentAlt { get { return true; } }
+
         public ElementType[] GetElementSpecificName()
         {
             Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "GetElementSpecificName", Constants.LOG_BEGIN);
@@ -100,8 +105,8 @@ namespace Validation.Accessibility
         }
 
         /// <summary>
-        /// Per-widget check: a non-empty tooltip (TU) gives a user verification entry, otherwise a
-        /// failure. This method never returns PASSED.
+        /// Per-widget check: a non-empty tooltip (TU) or parent tag Alt text gives a user
+        /// verification entry, otherwise a failure. This method never returns PASSED.
         /// </summary>
         public override ValidationResult Validate(IModelElement tag, ref List<ValidationResultObject> resList)
         {
@@ -116,8 +121,8 @@ namespace Validation.Accessibility
                 //examine the extended attributes of  the annotation, TU can be under widget annotation
                 formTooltip = ((IWidgetAnnotationExtendedAttributes)anno.GetExtendedAttributes()).GetTooltip();
             }
-            // A missing tooltip fails even when the parent tag has Alt text; ValidateParentTag is
-            // not consulted here.
+            // A missing tooltip falls back to the parent tag's Alt text through ValidateParentTag,
+            // and fails only when that is missing too.
             if (string.IsNullOrEmpty(formTooltip))
             {
                 ITag parentTag = null;
@@ -131,6 +136,11 @@ namespace Validation.Accessibility
                     {
                         parentFormId = ValidationUtilities.GetLogicalText(parentTag, "");
                     }
+                }
+                if (AcceptsParentAlt && parentTag != null && !string.IsNullOrEmpty(parentTag.GetAltText()))
+                {
+                    Logger.GetInstance.Log(Constants.APP_NAME, "WidgetAnnotationsTooltipOrAlt", "Validate", Constants.LOG_FINISH);
+                    return ValidateParentTag(parentTag, ref resList, false);
                 }
                 validationResult = ValidationResult.FAILED;
                 ValidationResultObject resultObject = ValidationUtilities.CreateFailedEntry(sID, String.Format(Resources.FAILED_NO_ATTRIBUTE, "Form Annotation", "TU"), tag, Constants.ERROR_CODE_28_005);

@@ -42,5 +42,8 @@ namespace Validation.Accessibility
         }
 
         #endregion
+
+        // Tooltips are required: the parent tag's Alt text does not stand in for one.
+        protected override bool AcceptsParentAlt { get { return false; } }
     }
 }
