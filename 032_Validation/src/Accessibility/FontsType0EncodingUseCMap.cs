@@ -8,7 +8,7 @@ using LoggerLibrary;
 namespace Validation.Accessibility {
     /// <summary>
     /// Applies only to Type0 fonts with an embedded CMap stream that names a parent through
-    /// UseCMap. It fails when that parent is a predefined CMap.
+    /// UseCMap. It fails when that parent is not a predefined CMap.
     /// </summary>
     class FontsType0EncodingUseCMap : AccessibilityValidatorImpl, IAccessibilityValidator {
         public override bool Initialize() {
@@ -39,9 +39,9 @@ namespace Validation.Accessibility {
                 return ValidationResult.SKIPPED;
             }
 
-            // GetUseCMap is compared with string.Empty, so a null result still counts as having a
-            // UseCMap and is passed on to IsPredefinedCMap.
-            List<IFont> fonts = getMethod(model).Cast<IFont>().Where((IFont font) => { return font.GetFontSubtype() == "Type0" && font.GetEncodingEntry() is IStreamEncoding && (font.GetEncodingEntry() as IStreamEncoding).GetUseCMap() != string.Empty; }).ToList<IFont>();
+            // GetUseCMap is checked with string.IsNullOrEmpty, so a null or empty result counts as
+            // having no UseCMap.
+            List<IFont> fonts = getMethod(model).Cast<IFont>().Where((IFont font) => { return font.GetFontSubtype() == "Type0" && font.GetEncodingEntry() is IStreamEncoding && !string.IsNullOrEmpty((font.GetEncodingEntry() as IStreamEncoding).GetUseCMap()); }).ToList<IFont>();
             if (fonts.Count == 0) {
                 var resultObject = ValidationUtilities.CreateNotApplicableEntry(sID, NotApplicableMessage);
                 resList.Add(resultObject);
@@ -63,9 +63,9 @@ namespace Validation.Accessibility {
                     // line.
                     IEncoding encoding = f.GetEncodingEntry();
                     string useCmap = (f.GetEncodingEntry() as IStreamEncoding).GetUseCMap();
-                    // Failing when the name is predefined is the reverse of ACCESS_169, where a
+                    // Failing when the name is not predefined matches ACCESS_169, where a
                     // predefined name is what passes.
-                    if (PredefinedCMaps.IsPredefinedCMap(useCmap)) {
+                    if (!PredefinedCMaps.IsPredefinedCMap(useCmap)) {
                         distinctFonts.Add(f);
                         // The message gets two arguments, the font name and then the UseCMap name,
                         // in that order.
