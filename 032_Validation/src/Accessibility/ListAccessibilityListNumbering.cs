@@ -154,6 +154,7 @@ namespace Validation.Accessibility {
       var labels = tag.Cast<IModelElement>().Where(elem => elem.GetElementType() == ElementType.LI).Select(elem => (ITag)elem).ToList();
       var contents = "";
       var prevBasis = "";
+      var seeded = false;
       for (var i = 0; i < labels.Count; i++) {
         var label = labels.ElementAt(i);
         var basis = "";
@@ -183,10 +184,10 @@ namespace Validation.Accessibility {
         // break the sequence check.
         prevBasis = basis;
 
-        // The first item's style seeds the result only when that item is index 0. If item 0 was
-        // skipped for blank text, listNumbering stays "Unknown" and every later item counts as a
-        // mismatch.
-        if (i == 0) {
+        // The first item that reaches this point seeds the result, so items skipped for blank text
+        // do not cause later items to count as a mismatch.
+        if (!seeded) {
+          seeded = true;
           listNumbering = numbering;
         }
         else {
@@ -226,6 +227,7 @@ namespace Validation.Accessibility {
       var hasLabels = false;
       // The label result is kept, but later branches return their own outcome and can drop a label
       // failure. For example, a matched numbering returns PASSED.
+      var entries = resList.Count;
       var listLabelsResult = ValidateListLbls(tag, ref resList, ref hasLabels);
       if (listLabelsResult != ValidationResult.PASSED) {
         if (result == ValidationResult.PASSED) {
@@ -239,9 +241,9 @@ namespace Validation.Accessibility {
       // Without labels, the only accepted numbering is None or absent.
       if (!hasLabels) {
         if (listNumbering == "None" || string.IsNullOrEmpty(listNumbering)) {
-          // no labels AND list numbering = None: PASS
+          // no labels AND list numbering = None: the label check result when it reported its failure
           ActionLogger.GetInstance.Log("Validation", "ListAccessibilityListNumbering", "Validate", "Finish");
-          return ValidationResult.PASSED;
+          return resList.Count > entries ? result : ValidationResult.PASSED;
         }
         else {
           // no labels AND list numbering is specified: FAILED
