@@ -116,11 +116,11 @@ namespace Validation.Accessibility
                 MatterhornIndex = "03-002";
                 ValidationResultObject res = ValidationUtilities.CreateUserVerifyEntry(sID, custMessage, (IModelElement)tag);
                 resList.Add(res);
+                status = ValidationResult.USER_VERIFICATION;
             }
 
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_MultimediaAutoPlay", "Validate", "Finish");
-            // status is never changed after its initial value, so this returns NOT_APPLICABLE even
-            // though user-verify entries were added.
+            // status is USER_VERIFICATION once user-verify entries have been added.
             return status;
         }
     }
