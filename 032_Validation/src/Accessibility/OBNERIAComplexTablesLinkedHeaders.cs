@@ -63,10 +63,10 @@ namespace Validation.Accessibility
 
             foreach (ITag tag in complexTables)
             {
-                // Only TH cells are examined here; data cells are not checked for linked headers.
-                List<IModelElement> tableCells = ValidationUtilities.GetElementsOfType(tag, ElementType.TH, true);
+                // Only TD cells are examined here; each data cell is checked for linked headers.
+                List<IModelElement> tableCells = ValidationUtilities.GetElementsOfType(tag, ElementType.TD, true);
 
-                // Missing-header failures are held back per table. If no header in the table links
+                // Missing-header failures are held back per table. If no data cell in the table links
                 // anywhere, one table-level failure replaces them all.
                 List<ValidationResultObject> invalidIdList = new List<ValidationResultObject>();
                 TableUtilitiesHelper tableUtilsHelper = new TableUtilitiesHelper();
@@ -103,7 +103,7 @@ namespace Validation.Accessibility
                         }
                     }
                 }
-                //no header cell in the table has linked headers
+                //no data cell in the table has linked headers
                 if (!hasAtLeastOneID)
                 {
                     ValidationResultObject entry = ValidationUtilities.CreateFailedEntry(sID, Properties.Resources.COMPLEX_TABLE_NO_LINKED_HEADERS, tag);
