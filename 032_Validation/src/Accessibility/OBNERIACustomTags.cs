@@ -132,9 +132,9 @@ namespace Validation.Accessibility
                 result = ValidationResult.FAILED;
             }
 
-            // Any custom tag forces USER_VERIFICATION, even if the earlier stages set the result
+            // Any custom tag forces USER_VERIFICATION, unless the earlier stages set the result
             // to FAILED.
-            if (ValidateCustomTags(model, ref resList) != ValidationResult.NOT_APPLICABLE)
+            if (ValidateCustomTags(model, ref resList) != ValidationResult.NOT_APPLICABLE && result != ValidationResult.FAILED)
             {
                 result = ValidationResult.USER_VERIFICATION;
             }
