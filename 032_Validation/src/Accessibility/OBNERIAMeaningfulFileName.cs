@@ -120,12 +120,12 @@ namespace Validation.Accessibility
                     result = ValidationResult.WARNING;
                 }
             }
-            // Any earlier FAILED or WARNING is turned into USER_VERIFICATION. A clean length check
-            // stays PASSED even though a verify entry was added.
+            // An earlier FAILED or WARNING is kept. A clean length check becomes USER_VERIFICATION
+            // because a verify entry was added.
             if (WarnUserToVerifyMeaningfulFileName)
             {
                 resList.Add(ValidationUtilities.CreateUserVerifyEntry(sID, string.Format(Resources.OBNERIA_USER_VERIFY_MEANINGFUL_FILE_NAME, moduleName), model));
-                if (result != ValidationResult.PASSED)
+                if (result == ValidationResult.PASSED)
                 {
                     result = ValidationResult.USER_VERIFICATION;
                 }
