@@ -94,8 +94,9 @@ namespace Validation.Accessibility
                 {
                     ActionLogger.GetInstance.Log("Validation", "OBNERIANonstandardGlyphs",
                         "ValidateSpecialTextRun", "Finish");
+                    return validationResult;
                 }
-                return validationResult;
+                iModelElement = itag.GetParent();
             }
             //The text run is not enclosed in a tag
             resList.Add(ValidationUtilities.CreateFailedEntry(sID, 
