@@ -245,8 +245,8 @@ namespace Validation.Accessibility
             ValidationResult result = ValidateText(texts, ref resList);
 
             // ValidateText returns only passed or user verification, so isValid stays passed
-            // unless text was flagged as failed.
-            if (result == ValidationResult.FAILED)
+            // unless text was flagged for user verification.
+            if (result != ValidationResult.PASSED)
             {
                 isValid = result;
             }
