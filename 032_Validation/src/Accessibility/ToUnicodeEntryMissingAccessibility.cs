@@ -190,9 +190,9 @@ namespace Validation.Accessibility
                             // The cast assumes every Type0 subtype implements IType0Font; if it
                             // does not, type0Font is null and the next line throws.
                             var type0Font = font as IType0Font;
-                            // The supplement is appended with no separator to match the names in
-                            // _standardCharacterCollections.
-                            var characterCollection = type0Font.GetRegistry() + "-" + type0Font.GetOrdering() + type0Font.GetSupplement();
+                            // The ordering already carries the collection number, so registry and
+                            // ordering alone match the names in _standardCharacterCollections.
+                            var characterCollection = type0Font.GetRegistry() + "-" + type0Font.GetOrdering();
                             if (!_standardCharacterCollections.Contains(characterCollection))
                             {
                                 ValidationResultObject resultEntry = ValidationUtilities.CreateFailedEntry(
