@@ -144,10 +144,12 @@ namespace Validation.Accessibility
                         }
 
                         resList.Add(validationResult);
-                        // The loop keeps the status of the most recent action, so a later
-                        // user-verify result overwrites an earlier FAILED; for example, failed
-                        // then user-verify returns USER_VERIFICATION.
-                        valRes = ValidationResult.USER_VERIFICATION;
+                        // A user-verify result never replaces an earlier FAILED; for example,
+                        // failed then user-verify still returns FAILED.
+                        if (valRes != ValidationResult.FAILED)
+                        {
+                            valRes = ValidationResult.USER_VERIFICATION;
+                        }
                     }
                     else
                     {
