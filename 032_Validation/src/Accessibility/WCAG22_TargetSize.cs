@@ -86,8 +86,8 @@ namespace Validation.Accessibility
             return _supportedElements;
         }
         /// <summary>
-        /// A link goes through the size and spacing check in HandleAnnot first. If it is also small
-        /// in both dimensions, every unchecked link with the same target is grouped with it, and
+        /// A link that is not small in both dimensions goes through the size and spacing check in
+        /// HandleAnnot. If it is small in both, every unchecked link with the same target is grouped with it, and
         /// the group is flagged only when none of its members meets the minimum size.
         /// </summary>
         protected ValidationResult HandleLink(IModel model, IAnnotation annot, ValidationResult retVal, ref List<IModelElement> pageAnnots, 
@@ -97,7 +97,8 @@ namespace Validation.Accessibility
                 int minimumHeight = Settings.Default.MinimumAnnotationHeight;
                 int minimumWidth = Settings.Default.MinimumAnnotationWidth;
             GetAnnotationBBox(annot, out int height, out int width);
-            retVal = HandleAnnot(model, annot, pageAnnots, retVal, ref resList);
+            if (!(height < minimumHeight && width < minimumWidth))
+                retVal = HandleAnnot(model, annot, pageAnnots, retVal, ref resList);
             // Requires both dimensions to be under the minimum, whereas HandleAnnot flags when
             // either one is.
             if (height < minimumHeight && width < minimumWidth)
@@ -108,8 +109,8 @@ namespace Validation.Accessibility
                 string target = ((linkExAtts != null && linkExAtts.GetTarget() != null) ? linkExAtts.GetTarget().ToString() : string.Empty);
                 List<IAnnotation> sameLinkerAnnots = new List<IAnnotation>();
 
-                // HandleAnnot has just added undersized annotations to checkedAnnotations, so this
-                // block only runs for links that HandleAnnot did not already flag.
+                // Links already placed in a group are in checkedAnnotations, so this block only
+                // runs for links that have not been grouped yet.
                 if (!checkedAnnotations.Contains(annot))
                 {
                     // The search covers linkElements from the whole document, not just the current
@@ -200,9 +201,9 @@ namespace Validation.Accessibility
                     // Centres are rounded to whole units. For example, left 100 and width 30 gives
                     // a midpoint X of 115.
                     int annotToMidX = Math.Abs(CyviDor.Acrobat.Sdk.Functions.ASLayer.ASFixedRoundToInt32(annot.GetBBox().left + (annot.GetBBox().GetWidth() / 2)));
-                    int annotToMidY = Math.Abs(CyviDor.Acrobat.Sdk.Functions.ASLayer.ASFixedRoundToInt32(annot.GetBBox().top + (annot.GetBBox().GetHeight() / 2)));
+                    int annotToMidY = Math.Abs(CyviDor.Acrobat.Sdk.Functions.ASLayer.ASFixedRoundToInt32(annot.GetBBox().GetMidPointY()));
                     int annotLoopMidX = Math.Abs(CyviDor.Acrobat.Sdk.Functions.ASLayer.ASFixedRoundToInt32(annotationToCheck.GetBBox().left + (annotationToCheck.GetBBox().GetWidth() / 2)));
-                    int annotLoopMidY = Math.Abs(CyviDor.Acrobat.Sdk.Functions.ASLayer.ASFixedRoundToInt32(annotationToCheck.GetBBox().top + (annotationToCheck.GetBBox().GetHeight() / 2)));
+                    int annotLoopMidY = Math.Abs(CyviDor.Acrobat.Sdk.Functions.ASLayer.ASFixedRoundToInt32(annotationToCheck.GetBBox().GetMidPointY()));
                    // Euclidean distance between centres, compared against minimumWidth. With a
                    // minimum of 24, centres at (115,200) and (130,200) lie 15 apart and are
                    // flagged.
@@ -252,8 +253,9 @@ namespace Validation.Accessibility
                         break;
                     default:
                         ActionLogger.GetInstance.Log(ActionLogger.Category.Validation, "WCAG22_TargetSize", "Validate", "Finish");
-                        // Any unlisted subtype resets the running result to PASSED.
-                        retVal = ValidationResult.PASSED; //Kept this as Passed to be in sync with ValidatorPanel, although Skipped would have been ideal. 
+                        // Any unlisted subtype counts as PASSED without overriding a result already raised.
+                        if (retVal != ValidationResult.USER_VERIFICATION && retVal != ValidationResult.WARNING && retVal != ValidationResult.FAILED)
+                            retVal = ValidationResult.PASSED; //Kept this as Passed to be in sync with ValidatorPanel, although Skipped would have been ideal. 
                         break;
                 }
             }
