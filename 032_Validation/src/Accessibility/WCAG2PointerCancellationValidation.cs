@@ -167,9 +167,10 @@ namespace Validation.Accessibility
 
                         resList.Add(r);
 
-                        // A later user-verify entry replaces an earlier FAILED result. The
-                        // returned value follows the last action in the list, not the worst one.
-                        result = ValidationResult.USER_VERIFICATION;
+                        // A user-verify entry never replaces an earlier FAILED result, so the
+                        // returned value follows the worst action in the list.
+                        if (result != ValidationResult.FAILED)
+                            result = ValidationResult.USER_VERIFICATION;
                     }
                     else
                     {
