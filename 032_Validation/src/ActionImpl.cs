@@ -90,9 +90,20 @@ namespace Validation
         {
             LoggerLibrary.ActionLogger.GetInstance.Log(Constants.APP_NAME, "ActionImpl", "resolveActionType", "Begin");
             
-            // The subtype is looked up from the owner, not from _Action, so with an explicit
-            // dictionary it may describe the owner's action rather than this one.
-            _ActionType = _actionUtilities.GetActionSubtype(_Owner);
+            // The subtype is read from _Action's S entry; the owner is only consulted when there
+            // is no action dictionary.
+            if (CosLayer.CosObjEqual(CosLayer.CosNewNull(), _Action) == 1)
+            {
+                _ActionType = _actionUtilities.GetActionSubtype(_Owner);
+            }
+            else
+            {
+                OPAQUE_64_BITS subtype = CosLayer.CosDictGet(_Action, ASLayer.ASAtomFromString("S"));
+                if (CosLayer.CosObjEqual(CosLayer.CosNewNull(), subtype) != 1)
+                {
+                    _ActionType = CosLayer.CosNameValue(subtype);
+                }
+            }
 
             LoggerLibrary.ActionLogger.GetInstance.Log(Constants.APP_NAME, "ActionImpl", "resolveActionType", "Finish");
         }
