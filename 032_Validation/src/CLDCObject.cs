@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Interop;
+using System.Runtime.InteropServices;
 using LoggerLibrary;
 
 namespace Validation
@@ -89,7 +90,23 @@ namespace Validation
 		/// </summary>
 		public IntPtr Hbitmap { get { return BitmapImage.GetHbitmap(); } }
 		
+		[DllImport("gdi32.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
+
 		public System.Windows.Media.Imaging.BitmapSource ImageSource
-		{ get { return Imaging.CreateBitmapSourceFromHBitmap(Hbitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());} }
+		{
+			get
+			{
+				IntPtr hBitmap = Hbitmap;
+				try
+				{
+					return Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+				}
+				finally
+				{
+					DeleteObject(hBitmap);
+				}
+			}
+		}
 	}
 }
