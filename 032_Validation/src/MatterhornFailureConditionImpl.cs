@@ -143,32 +143,32 @@ namespace Validation
 			rets.Append("<MatterhornFailureCondition>");
 
 			rets.Append("<Index>");
-			rets.Append(_index);
+			rets.Append(SecurityElement.Escape(_index));
 			rets.Append("</Index>");
 			
 			rets.Append("<Section>");
-			rets.Append(_section);
+			rets.Append(SecurityElement.Escape(_section));
 			rets.Append("</Section>");
 
 			rets.Append("<Checkpoint>");
-			rets.Append(_checkpoint);
+			rets.Append(SecurityElement.Escape(_checkpoint));
 			rets.Append("</Checkpoint>");
 
 			rets.Append("<FailureCondition>");
-			rets.Append(_failureCondition);
+			rets.Append(SecurityElement.Escape(_failureCondition));
 			rets.Append("</FailureCondition>");
 
 			rets.Append("<Type>");
-			rets.Append(_type);
+			rets.Append(SecurityElement.Escape(_type));
 			rets.Append("</Type>");
 
 			rets.Append("<How>");
-			rets.Append(_how);
+			rets.Append(SecurityElement.Escape(_how));
 			rets.Append("</How>");
 
 			rets.Append("<Path>");
-			// Only the path goes through SecurityElement.Escape, turning characters such as < and
-			// & into entities; the other fields are written as given. A null path gives an empty
+			// Every field goes through SecurityElement.Escape, turning characters such as < and
+			// & into entities. A null path gives an empty
 			// Path element.
 			rets.Append(SecurityElement.Escape(_path));
 			rets.Append("</Path>");
