@@ -66,11 +66,13 @@ namespace Validation
             ActionLogger.GetInstance.Log("Validation", "SoundActionImpl", "SetVolume", "Begin");
             OPAQUE_64_BITS volCos = CosLayer.CosDictGet(_Action, ASLayer.ASAtomFromString("Volume"));
             int volType = CosLayer.CosObjGetType(volCos);
-            // Reals and integers both pass the check, yet both are read with CosIntegerValue and
-            // then converted as a fixed-point value.
+            // Reals and integers both pass the check; each is read with the accessor for its type.
             if ((volType == CosTypeReal) || (volType == CosTypeInteger))
             {
-                _Volume = (Decimal)ASLayer.ASFixedToFloat(CosLayer.CosIntegerValue(volCos));
+                if (volType == CosTypeInteger)
+                    _Volume = CosLayer.CosIntegerValue(volCos);
+                else
+                    _Volume = (Decimal)ASLayer.ASFixedToFloat(CosLayer.CosFixedValue(volCos));
             }
             ActionLogger.GetInstance.Log("Validation", "SoundActionImpl", "SetVolume", "Finish");
         }
