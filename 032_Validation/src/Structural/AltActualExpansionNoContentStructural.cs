@@ -82,13 +82,12 @@ namespace Validation.Structural
 
 		/// <summary>
 		/// Builds the message from whichever replacement texts the tag has, for example "Alt,Actual
-		/// Text" with "attributes". It returns NOT_APPLICABLE after an entry is added, and returns
-		/// Status itself when no entry is created.
+		/// Text" with "attributes". It returns Status itself, whether or not an entry is created.
 		/// </summary>
 		protected ValidationResult LogIssue(ITag tag, ref List<ValidationResultObject> resList)
 		{
 			ActionLogger.GetInstance.Log("Validation", "AltActualExpansionNoContentStructural", "LogIssue", "Begin");
-			ValidationResult result = ValidationResult.NOT_APPLICABLE;
+			ValidationResult result = this.Status;
 			ValidationResultObject newRes = null;
 			string type = "";
 			if (tag.HasAltText())
