@@ -45,7 +45,7 @@ namespace Validation.Structural
         _standardProfiles.Add(Standards.PDF_UA_1, profile);
 
         // The two counts are 1 and 1, the same bounds the Ruby check uses for its tags.
-        _tagRestrictions.Add(new TagCountRestriction(ElementType.Warichu, 1, 1));
+        _tagRestrictions.Add(new TagCountRestriction(ElementType.WT, 1, 1));
 
       ActionLogger.GetInstance.Log("Validation", "PDFUAWarichuStructural", "Initialize", "Finish");
       return true;

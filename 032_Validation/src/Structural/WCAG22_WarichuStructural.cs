@@ -35,7 +35,7 @@ namespace Validation.Structural
                 _standardProfiles.Add(Standards.WCAG2_2, profile);
                 // Both count arguments are 1, the same restriction as in the WCAG 2.1 warichu
                 // check.
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.Warichu, 1, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.WT, 1, 1));
             }
             ActionLogger.GetInstance.Log("Validation", "WCAG2WarichuStructural", "Initialize", "Finish");
             return true;

@@ -36,7 +36,7 @@ namespace Validation.Structural
                 _standardProfiles.Add(Standards.WCAG2_1, profile);
                 // Both count arguments are 1, so this restriction is built with a minimum and a
                 // maximum that are equal.
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.Warichu, 1, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.WT, 1, 1));
             }
             ActionLogger.GetInstance.Log("Validation", "WCAG2WarichuStructural", "Initialize", "Finish");
             return true;
