@@ -71,11 +71,11 @@ namespace Validation.Structural
             ActionLogger.GetInstance.Log("Validation", "TOCStructural", "Validate", "Begin");
             ValidationResult result = ValidateChildren(tag, ref resList);
 
-            // Tags every entry this validator added with index 09-005. This must run after
+            // Tags every entry this validator added with index 09-006. This must run after
             // ValidateChildren, because that call creates the entries.
             foreach (ValidationResultObject resultObject in resList.Cast<ValidationResultObject>().Where(obj => obj.ValidatorId == sID).ToList())
             {
-                resultObject.MatterhornIndex = "09-005";
+                resultObject.MatterhornIndex = "09-006";
             }
 
             ActionLogger.GetInstance.Log("Validation", "TOCStructural", "Validate", "Finish");
