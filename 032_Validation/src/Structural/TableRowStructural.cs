@@ -12,7 +12,7 @@ namespace Validation.Structural
     class TableRowStructural : StructuralValidatorImpl, IStructuralValidator
     {
         #region IValidator Members
-        protected ElementType[] _supportedElements;
+        protected ElementType[] _supportedElements = new[] { ElementType.TR };
         protected ElementType[] allowedChildren = new[] { ElementType.TH, ElementType.TD };
         protected ElementType[] allowedParents = new [] {
                 ElementType.Table, ElementType.THead,
