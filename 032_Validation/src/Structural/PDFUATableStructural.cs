@@ -46,9 +46,9 @@ namespace Validation.Structural
             _standardProfiles.Add(Standards.PDF_UA_1, profile);
 
             // These use the one-count constructor, unlike the Ruby and Warichu checks that pass
-            // two counts; each of THead, TBody and TFoot gets the count 1.
+            // two counts; THead and TFoot get the count 1, and TBody has no limit.
             _tagRestrictions.Add(new TagCountRestriction(ElementType.THead, 1));
-            _tagRestrictions.Add(new TagCountRestriction(ElementType.TBody, 1));
+            _tagRestrictions.Add(new TagCountRestriction(ElementType.TBody, int.MaxValue));
             _tagRestrictions.Add(new TagCountRestriction(ElementType.TFoot, 1));
 
             ActionLogger.GetInstance.Log("Validation", "PDFUATableStructural", "Initialize", "Finish");

@@ -38,7 +38,7 @@ namespace Validation.Structural
                 // are added here again.
                 _tagRestrictions.Add(new TagCountRestriction(ElementType.THead, 1));
                 _tagRestrictions.Add(new TagCountRestriction(ElementType.TFoot, 1));
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.TBody, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.TBody, int.MaxValue));
             }
             ActionLogger.GetInstance.Log("Validation", "WCAG2TableStructural", "Initialize", "Finish");
             return true;

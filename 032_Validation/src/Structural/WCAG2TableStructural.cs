@@ -37,10 +37,10 @@ namespace Validation.Structural
                 };
                 _standardProfiles.Add(Standards.WCAG2_1, profile);
                 // Each of the THead, TFoot and TBody restrictions is built with a single count
-                // argument of 1, unlike the warichu and ruby rules, which pass two.
+                // argument (1, or no limit for TBody), unlike the warichu and ruby rules, which pass two.
                 _tagRestrictions.Add(new TagCountRestriction(ElementType.THead, 1));
                 _tagRestrictions.Add(new TagCountRestriction(ElementType.TFoot, 1));
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.TBody, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.TBody, int.MaxValue));
             }
             ActionLogger.GetInstance.Log("Validation", "WCAG2TableStructural", "Initialize", "Finish");
             return true;

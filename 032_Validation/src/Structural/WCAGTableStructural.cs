@@ -35,9 +35,9 @@ namespace Validation.Structural
                 _tagRestrictions.Add(new TagCountRestriction(ElementType.THead, 1));
                 // At most one TFoot is allowed, and none is also acceptable.
                 _tagRestrictions.Add(new TagCountRestriction(ElementType.TFoot, 1));
-                // At most one TBody is allowed here, and a table with none passes this
+                // Any number of TBody sections is allowed here, and a table with none passes this
                 // restriction.
-                _tagRestrictions.Add(new TagCountRestriction(ElementType.TBody, 1));
+                _tagRestrictions.Add(new TagCountRestriction(ElementType.TBody, int.MaxValue));
             }
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "WCAGTableStructural", "Initialize", "Finish");
             return true;
