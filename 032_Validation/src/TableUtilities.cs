@@ -290,6 +290,10 @@ namespace Validation
                         // Each spanned row restarts at the cell's first column. After the last
                         // spanned row, c points just past the cell, so the next cell in the TR
                         // starts there.
+                        while (_tableAsHash[string.Format("{0},{1}", r, c)] != null)
+                        {
+                            c++;
+                        }
                         int tempC = c;
 
                         for (int j = 0; j < rowSpan; j++) // for each row covered by table
