@@ -431,6 +431,9 @@ namespace Validation
                 return false;
             }
 
+            bool bDataInFirstColumn = false;
+            bool bDataInFirstRow = false;
+
             foreach (IModelElement elem in tableCells)
             {
                 // Every cell, header or data, must hold at least one basic content element
@@ -462,12 +465,16 @@ namespace Validation
                     if (cellIndex != null)
                     {
                         // table has header row and at least one row for column 1
-                        if (cellIndex[0] > 0 && cellIndex[1] != 0)
+                        if (cellIndex[0] > 0 && cellIndex[1] == 0)
                         {
-                            ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "IsSimpleTable", "Finish");
-                            return false;
+                            bDataInFirstColumn = true;
                         }
-                        else if (cellIndex[0] != 0 && cellIndex[1] > 0) //  table has header column and at least one column for row 1
+                        else if (cellIndex[0] == 0 && cellIndex[1] > 0) //  table has header column and at least one column for row 1
+                        {
+                            bDataInFirstRow = true;
+                        }
+
+                        if (bDataInFirstColumn && bDataInFirstRow)
                         {
                             ActionLogger.GetInstance.Log("Validation", "ValidationUtilities", "IsSimpleTable", "Finish");
                             return false;
