@@ -295,6 +295,8 @@ namespace Validation
                     string filename = parameterFile.Name.Replace("DictionaryFile-", "").Replace(".txt", "");
                     int langCodeLength = filename.Contains('_') ? filename.IndexOf('_') : filename.Length;
                     var language = filename.Substring(0, langCodeLength);
+                    if (!_nhunspellDic.Contains(language))
+                        continue;
                     foreach (var word in allWords)
                     {
                         // The word list relies on its language having already been added from an
