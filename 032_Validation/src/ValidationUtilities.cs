@@ -61,7 +61,7 @@ namespace Validation
                         retVal.AddRange(elemList);
 
                         // Now get all pageElementContent in Annotations and add to retVal
-                        elemList = selectedPage.GetAnnotations().Cast<IModelElement>().Where(mod => mod is IPageContentElement).
+                        elemList = selectedPage.GetAnnotations() == null ? new List<IPageContentElement>() : selectedPage.GetAnnotations().Cast<IModelElement>().Where(mod => mod is IPageContentElement).
                             Select(mod => (IPageContentElement)mod).ToList();
                         // The page's annotations that are page content elements go last, so the
                         // order is tagged elements, then artifacts, then runs, then annotations.
@@ -191,6 +191,7 @@ namespace Validation
 					foreach (IPage page in untaggedContent.GetPages().Cast<IPage>().Select(page => page).ToList()) {
 
 						IAnnotations annots = page.GetAnnotations();
+						if (annots == null) continue;
 						// A null annotType keeps every annotation on the page.
 						List<IAnnotation> typedUntaggedList = ((annotType == null) ? annots.Cast<IAnnotation>().Select(mod => mod).ToList() : 
 							annots.Cast<IAnnotation>().Where(mod => mod.GetSubtype() == annotType).ToList());
@@ -233,6 +234,7 @@ namespace Validation
 					
 					// Get an untagged Annot of type
 					foreach (IPage page in untagged.GetPages().Cast<IPage>().Select(page => page).ToList()) {
+						if (page.GetAnnotations() == null) continue;
 						// A null annotType matches every subtype, and annotations are kept in page
 						// order.
 						List <IModelElement> annots = page.GetAnnotations().Cast<IAnnotation>().Where(mod => 
