@@ -64,8 +64,8 @@ namespace Validation
             _properties = new List<CProperties>();
             foreach (IConfigurable cfg in _objects)
             {
-                // Takes a snapshot of current property values, so SaveConfiguration writes the
-                // values as they stood when SetConfigurableObjects was last called.
+                // Takes a snapshot of current property values; SaveConfiguration refreshes it so
+                // the values written are those current when it is called.
                 CProperties cProp = new CProperties { checkpointID = cfg.sID};
                 foreach (string prop in cfg.GetPropertiesNames())
                 {
@@ -170,6 +170,7 @@ namespace Validation
         public void SaveConfiguration(String fileName)
         {
             ActionLogger.GetInstance.Log("Validation", "XMLConfigurationPersistanceManager", "SaveConfiguration", "Begin");
+            populateProperties();
             XmlSerializer serializer = new XmlSerializer(typeof(List<CProperties>));
             XmlWriterSettings xmlWriterSettings = new XmlWriterSettings();
             xmlWriterSettings.Encoding = System.Text.Encoding.UTF8;
