@@ -1,6 +1,7 @@
 using System.Linq;
 using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Bookmarks;
+using PropertyTools;
 using Xunit;
 
 namespace Tests.Bookmarks
@@ -27,6 +28,16 @@ namespace Tests.Bookmarks
 
             Assert.Equal("Introduction", ((IBookmark)doc.GetModel().GetModelElementById(30)).GetTitle());
             Assert.False(row.IsEditingName);
+        }
+
+        // The tree control asks the row under the drop for each dragged row: a row dropped on itself
+        // would become its own child.
+        [Fact]
+        public void RowDraggedOntoItselfIsRefused()
+        {
+            var row = (BookmarkViewModel)new BookmarksViewModel().BookmarkChildren.Single().Children.Single();
+
+            Assert.False(row.CanDrop(row, DropPosition.Add, false));
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using CyviDor.Acrobat.StructureValidator;
 using CyviDor.Model;
+using CyviDor.Model.Impl;
 using CyviDor.Model.Impl.Common;
 using CyviDor.Model.Impl.Common.Modifier;
 using Tests.Validation;
@@ -58,6 +59,54 @@ namespace Tests.CyviDor
             Assert.Equal(ValidationResult.FAILED, results.Single(r => r.ValidatorId == "ACCESS_47").Result); // the registries differ
             Assert.Equal(ValidationResult.PASSED, results.Single(r => r.ValidatorId == "ACCESS_49").Result);
             Assert.All(new[] { "ACCESS_52", "ACCESS_53" }, id => Assert.Same(font, results.Single(r => r.ValidatorId == id && r.Result == ValidationResult.FAILED).GetElementsWithIssues().Single()));
+        }
+
+        // A descendant whose CIDToGIDMap is the name Custom, set in the font builder's order (type, then map),
+        // keeps both: ACCESS_53 reports the font.
+        [Fact]
+        public void DescendantKeepsItsMapTypeAndMapAndACCESS_53ReportsANameOtherThanIdentity()
+        {
+            IInternalModel model = Load(file, Head.Replace("<Fonts id='13'/>", "<Fonts id='13'>" + Type0Font + "</Fonts>") + string.Format(Rest, "", ""));
+            var descendant = (IDescendantCIDFont)model.Create(ElementType.DescendantFont, true);
+            descendant.SetHasCIDToGIDMap(true);
+            descendant.SetCIDToGIDMapType("name");
+            descendant.SetCIDToGIDMap("Custom");
+            Assert.Equal("name", descendant.GetCIDToGIDMapType());
+            var font = (IType0Font)model.GetDoc().GetFonts().Cast<IModelElement>().Single();
+            font.SetDescendantCIDFont(descendant);
+
+            var results = folder.Manager.ValidateModel(model, new[] { folder.Manager.GetValidatorForID("ACCESS_53") }.ToList(), null);
+            Assert.Same(font, results.Single(r => r.ValidatorId == "ACCESS_53" && r.Result == ValidationResult.FAILED).GetElementsWithIssues().Single());
+        }
+
+        // On a machine whose culture writes a decimal comma, a fractional font size reads back (the font
+        // builder reads it when it looks for a font it has made).
+        [Fact]
+        public void FractionalFontSizeReadsBackUnderACommaCulture()
+        {
+            IInternalModel model = Load(file, Head.Replace("<Fonts id='13'/>", "<Fonts id='13'>" + Type0Font + "</Fonts>") + string.Format(Rest, "", ""));
+            var font = (IFont)model.GetDoc().GetFonts().Cast<IModelElement>().Single();
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                font.SetSizeAsFloat(12.5f);
+                Assert.Equal(12.5f, font.GetSizeAsFloat());
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        // In the host-backed (Obj) model, a bookmark moved to the front of its own parent is moved there,
+        // and a bookmark cannot become its own child.
+        [Fact]
+        public void BookmarkPrependedInItsOwnParentMovesToTheFrontAndCannotBeItsOwnChild()
+        {
+            IInternalModel model = ((IInternalModelHandler)ModelHandlerProvider.GetModelHandlerImpl(ModelElementFactoryType.Obj)).GetModelElementFactory().CreateModel();
+            var parent = (IModelElementContainer)model.Create(ElementType.Bookmark, true);
+            var kids = Enumerable.Range(0, 3).Select(i => parent.AppendChildElement(model.Create(ElementType.Bookmark, true))).ToList();
+            parent.PrependChildElement(kids[2]);
+            Assert.Equal(new[] { 2, 0, 1 }.Select(i => kids[i].GetID()), parent.Cast<IModelElement>().Select(kid => kid.GetID()));
+            Assert.Throws<ArgumentException>(() => parent.AppendChildElement(parent));
         }
 
         // The flag DeleteAndValidateIntegrity sets must outlive the GetInstance that fetches the validator

@@ -90,6 +90,19 @@ namespace Tests.CyviDor
             Assert.Same(reloaded.GetModelElementById(23), reloaded.GetPage(0));
         }
 
+        // The union of a tag's boxes takes in the boxes before a nested tag as well as the nested tag's.
+        [Fact]
+        public void BBoxUnionKeepsTheBoxesBeforeANestedTag()
+        {
+            string Image(int id, string box) => $"<Image id='{id}' pageNum='0' BBox='{box}' optional='0'/>";
+            IInternalModel model = Load(EmptyDocument.Replace(Tag(24, "Document", "", ""), Tag(24, "Document", "",
+                Tag(25, "P", "", Image(44, "0,0,10,10") + Tag(26, "Span", "", Image(45, "20,20,30,30")))))
+                .Replace("</modelElementInfos>", Info("Tag", 25, 24, "P") + Info("Tag", 26, 25, "Span") + "</modelElementInfos>"));
+            var union = new InternalModelUtil.PDFRect();
+            InternalModelUtil.CalculateBBoxUnion((IEnumerableModelElement)model.GetModelElementById(25), ref union, true);
+            Assert.Equal("0,0,30,30", union.ToString());
+        }
+
         [Fact]
         public void FileThatIsNotXmlIsRefusedAndLeavesTheModelUnloaded()
         {

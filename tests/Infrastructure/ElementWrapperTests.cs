@@ -3,6 +3,7 @@ using CyviDor.Model;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Behaviors;
 using GarsaNex.LanteTro.PDF.Infrastructure.Models;
+using GarsaNex.LanteTro.PDF.SataLiteResources;
 using MonitoredUndo;
 using Xunit;
 
@@ -84,6 +85,52 @@ namespace Tests.Infrastructure
             Assert.Same(doc.GetModel().GetModelElementById(24), doc.GetModel().GetModelElementById(26).GetParent());
 
             Assert.False(root.RemoveChild(root)); // not its own child
+        }
+
+        [Fact]
+        public void AChildInsertedPastTheEndGoesLast()
+        {
+            StructureElement root = Root;
+            var figure = root.Children[1];
+            Assert.True(root.RemoveChild(figure));
+
+            root.InsertChildAt(5, figure);
+            Assert.Equal(new[] { 25, 27, 26 }, root.Children.Select(k => k.ID));
+        }
+
+        [Fact]
+        public void TheStructureRootAppendsPastItsEndAndTellsOfARemoval()
+        {
+            StructureRoot top = document.Structure;
+            var figure = Root.Children[1];
+            Assert.True(Root.RemoveChild(figure));
+
+            top.InsertChildAt(5, figure);
+            Assert.Equal(new[] { 24, 26 }, top.Children.Select(k => k.ID));
+
+            var changed = new System.Collections.Generic.List<string>();
+            top.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+            Assert.True(top.RemoveChild(figure));
+            Assert.Contains("Children", changed);
+        }
+    }
+
+    // Document > L
+    public class ListElementTests : TestDocument
+    {
+        public ListElementTests() : base(Head + "<RoleMap id='15'/>" + Page + "<Tags id='18'>" + Tag(24, "Document", "", Tag(25, "L", "", "")) + "</Tags>" +
+            "<NamedDestinations id='19'/><ModelElementCollections><modelElementInfos>" + Info("Page", 23, 16) + Info("Tag", 24, 18, "Document") +
+            Info("Tag", 25, 24, "L") + "</modelElementInfos><tagIDsToDirectChildren><TagID24><Tag id='25' elementType='L'/></TagID24></tagIDsToDirectChildren>" + Tail) { }
+
+        [Fact]
+        public void TheNumberingChosenFromTheListIsStoredByItsName()
+        {
+            var list = (ListElement)((StructureElement)document.Structure.Children.Single()).Children.Single();
+
+            list.ListNumbering = list.ListNumberings.Single(n => n == Enums.ListNumbering_UpperRoman); // "Upper Roman"
+
+            var tag = (ITag)doc.GetModel().GetModelElementById(25);
+            Assert.Equal("UpperRoman", ((IListTagExtendedAttributes)tag.GetExtendedAttributes()).GetListNumbering());
         }
     }
 }

@@ -81,5 +81,21 @@ namespace Tests.NamedDestination
             Assert.Same(intro, document.NamedDestination[0]);
             Assert.Equal(new[] { "Intro", "Summary" }, Names(doc)); // back in its place
         }
+
+        [Fact]
+        public void DeletingRowsSelectedLaterRowFirstSelectsTheRowAfterThem()
+        {
+            panel = new NamedDestinationViewModel();
+            panel.CreateNamedDestinationCommand.Execute();
+            panel.SelectedItem.Name = "Appendix";
+            NamedDestinationElement intro = panel.GetNamedDestinations[0], summary = panel.GetNamedDestinations[1];
+            panel.SelectedItem = summary;
+            panel.SelectedItems = new List<NamedDestinationElement> { summary, intro }; // Summary clicked, then Intro
+
+            panel.DeleteNamedDestinationCommand.Execute();
+
+            Assert.Equal(new[] { "Appendix" }, Names(doc));
+            Assert.Same(panel.GetNamedDestinations.Single(), panel.SelectedItem);
+        }
     }
 }

@@ -125,5 +125,21 @@ namespace Tests.Result
             Assert.Equal(Resources.PDF_UA_1, title.StandardName);
             Assert.False(string.IsNullOrEmpty(title.CheckpointName));
         }
+
+        // An older panel collected while a newer one lives leaves the command that the newer one made.
+        [Fact]
+        public void SelectingAStandardAfterAnOlderPanelIsCollectedKeepsTheSharedCommand()
+        {
+            IModel model = ValidationModel.Load("title", folder.Path + "result-title.xml");
+            TestDocument.Open(model.GetDoc());
+            var older = new StandardsViewModel();
+            var panel = NewPanel();
+            typeof(StandardsViewModel).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(older, null);
+            GC.SuppressFinalize(older);
+
+            panel.GetStandards.Single().Children.SelectMany(c => c.Children).Single(s => s.Name == Resources.PDF_UA_1).IsSelected = true;
+
+            Assert.True(StandardsViewModel.ExpandandCollapsedCommand.CanExecute(true));
+        }
     }
 }

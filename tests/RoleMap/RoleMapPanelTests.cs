@@ -86,5 +86,21 @@ namespace Tests.RoleMap
             Assert.Same(entry, document.RoleMaps.Single());
             Assert.Same(entry.ModelElement, doc.GetRoleMap().GetFirstChildElement());
         }
+
+        // The fix wizard makes its own panel and lets it go; the shell's panel is made after it.
+        [Fact]
+        public void FinalizedWizardPanelLeavesTheLivePanelsCommands()
+        {
+            MakeWizardPanel();
+            panel = new RoleMapViewModel();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+
+            Assert.NotNull(RoleMapViewModel.AddRoleMapCommand);
+            Assert.NotNull(RoleMapViewModel.DeleteCommand);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static void MakeWizardPanel() => new RoleMapViewModel("fixWizard");
     }
 }

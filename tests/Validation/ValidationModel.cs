@@ -26,15 +26,18 @@ namespace Tests.Validation
             string Text(string text) =>
                 $"<Text id='{++id}'><TextRun id='{++id}' pageNum='0' BBox='0,0,10,10' optional='0' fontId='50' renderMode='0' splittable='0' " +
                 $"unicodeEncodingIssues='0' numChars='{text.Length}' orientation='Horizontal'>{text}</TextRun></Text>";
+            string Body(string row) => fault == "tbodies" ? Tag("TBody", row) : row;
+            string Cell(string type, string text) => Tag(type, Text(text)) + (fault == "wide" ? Tag(type, Text(text)) : "");
 
             string title = fault == "title" ? "" : "Report", lang = fault == "language" ? "" : "en-US";
             string tags = fault == "untagged" ? "" : Tag("Document",
                 Tag("H1", Text("Sales")) + Tag("P", Text(fault == "spelling" ? "Helo" : "Hello")) + Tag(fault == "headings" ? "H3" : "H2", Text("Part")) +
                 Tag("Figure", $"<Image id='{++id}' pageNum='0' BBox='0,0,100,100' optional='0'/>", fault == "figure" ? "" : "A chart") +
-                Tag("Table", Tag("TR", Tag(fault == "table" ? "TD" : "TH", Text("Name"))) + Tag("TR", Tag("TD", Text("Ann")))) +
+                Tag("Table", Body(Tag("TR", Cell(fault == "table" ? "TD" : "TH", "Name"))) + Body(Tag("TR", Cell("TD", "Ann")))) +
                 Tag(fault == "link" ? "P" : "Link", $"<Annotation id='{++id}' pageNum='0' BBox='0,0,4000000,4000000' optional='0' Subtype='Link' Title='' Hidden='0' N='1' " +
                     "Contents='Home page' hasContents='1' TU='' Ff='0' Parent='' FT='' hasTU='0' T='' hasT='0' hasFf='0' IsMap='0' Target='[0 /Fit]' TargetType='GotoDestination'/>" + Text("Home")) +
-                Tag("L", Tag("LI", Tag("Lbl", Text("1.")) + Tag("LBody", Text("one")))) + (fault == "list" ? Tag("LI", Tag("LBody", Text("two"))) : ""));
+                Tag("L", Tag("LI", Tag("Lbl", Text("1.")) + Tag("LBody", Text("one")))) + (fault == "list" ? Tag("LI", Tag("LBody", Text("two"))) : "") +
+                (fault == "warichu" ? Tag("P", Tag("Warichu", Tag("WP", Text("(")) + Tag("WT", Text("note")) + Tag("WP", Text(")")))) : ""));
             return "<Doc id='20' SessionID='s1' numPages='1' filePath='report.pdf' pdfVersion='1.7' layoutMode='0' zoom='0' zoomType='0' rotate='0' hasDefaultOCG='0' hasOCP='0'>" +
                 $"<MetaData id='9' hasDocLang='{(lang == "" ? 0 : 1)}' isPDFUACompliant='1' hasDispDocTitle='1' hasDCTitle='{(title == "" ? 0 : 1)}' isSection508Compliant='0' " +
                 "isWCAG2Compliant='0' isOBNERIACompliant='0' isOBNERIA2018Compliant='0' isWCAG2_1Compliant='0' isWCAG2_2Compliant='0' isMarked='1'>" +

@@ -43,6 +43,20 @@ namespace Tests.Validation
         static bool Fails(List<ValidationResultObject> results, string validatorId) =>
             results.Any(r => r.ValidatorId == validatorId && r.Result == ValidationResult.FAILED);
 
+        // The clean document with pieces of its XML replaced (from, to, ...), run through the given checks.
+        List<ValidationResultObject> ValidateChanged(string name, string[] checks, params string[] changes)
+        {
+            string file = folder.Path + name + ".xml";
+            ValidationModel.Load("clean", file);
+            string xml = File.ReadAllText(file);
+            for (int i = 0; i < changes.Length; i += 2)
+            {
+                Assert.Contains(changes[i], xml);
+                xml = xml.Replace(changes[i], changes[i + 1]);
+            }
+            return folder.Manager.ValidateModel(TestDocument.Load(file, xml), checks.Select(folder.Manager.GetValidatorForID).ToList(), null);
+        }
+
         // One fault per rule family and standard, with the check that must report it.
         [Theory]
         [InlineData(Standards.STRUCTURAL, "list", "Struct_8")]
@@ -64,6 +78,22 @@ namespace Tests.Validation
         {
             Assert.False(Fails(Validate(standard, "clean"), validatorId));
             Assert.True(Fails(Validate(standard, fault), validatorId));
+        }
+
+        // Well-formed structures that a check must not fail: a Warichu of WP, WT, WP, a table of two
+        // TBody sections, and a two-column table with a header row (simple: no linked headers needed).
+        [Theory]
+        [InlineData(Standards.WCAG2_0, "tbodies", "Struct_61")]
+        [InlineData(Standards.PDF_UA_1, "tbodies", "Struct_59")]
+        [InlineData(Standards.WCAG2_1, "tbodies", "Struct_85")]
+        [InlineData(Standards.WCAG2_2, "tbodies", "Struct_119")]
+        [InlineData(Standards.PDF_UA_1, "warichu", "Struct_64")]
+        [InlineData(Standards.WCAG2_1, "warichu", "Struct_86")]
+        [InlineData(Standards.WCAG2_2, "warichu", "Struct_120")]
+        [InlineData(Standards.OBNERIA, "wide", "ACCESS_93")]
+        public void WellFormedStructureIsNotFailed(Standards standard, string variant, string validatorId)
+        {
+            Assert.False(Fails(Validate(standard, variant), validatorId));
         }
 
         // Classes that were written with another class's check id; each is registered and runs for
@@ -122,6 +152,68 @@ namespace Tests.Validation
             folder.Manager.RevertConfiguration();
             Assert.True((bool)figures.GetProperty("Enabled"));
             Assert.Contains("<checkpointID>ACCESS_63</checkpointID>", File.ReadAllText(folder.Path + "Configuration.xml"));
+        }
+
+        // A widget with no tooltip in a Form tag with Alt text: the Alt stands in for the tooltip in the
+        // Section 508 check, not in the one that requires tooltips.
+        [Fact]
+        public void WidgetWithoutTooltipIsCoveredByItsFormTagsAltUnlessTooltipsAreRequired()
+        {
+            var results = ValidateChanged("widget", new[] { "ACCESS_4", "ACCESS_139" }, "Subtype='Link'", "Subtype='Widget'",
+                "elementType='Link' tagTypeName='Link' PdfID='' Title='' Alt=''", "elementType='Form' tagTypeName='Form' PdfID='' Title='' Alt='Home page'",
+                "elementType='Link' flatIndex", "elementType='Form' flatIndex");
+            Assert.Equal(ValidationResult.USER_VERIFICATION, results.Single(r => r.ValidatorId == "ACCESS_4").Result);
+            Assert.True(Fails(results, "ACCESS_139"));
+        }
+
+        // A list whose items mix labelled and unlabelled ones fails, and is not also reported as passed.
+        [Fact]
+        public void ListMixingLabelledAndUnlabelledItemsFailsWithNoPassedEntry()
+        {
+            var results = ValidateChanged("mixed-list", new[] { "ACCESS_10" }, "one</TextRun></Text></Tag></Tag>",
+                "one</TextRun></Text></Tag></Tag>" + TestDocument.Tag(900, "LI", "", ""), "<modelElementInfos>", "<modelElementInfos>" + TestDocument.Info("Tag", 900, 18, "LI"));
+            Assert.True(Fails(results, "ACCESS_10"));
+            Assert.DoesNotContain(results, r => r.Result == ValidationResult.PASSED);
+        }
+
+        // A Type0 font of the Adobe-Japan1 collection (ordering Japan1, supplement 2) has no ToUnicode
+        // and needs none.
+        [Fact]
+        public void Type0FontOfAStandardCollectionNeedsNoToUnicode()
+        {
+            var results = ValidateChanged("japan1", new[] { "ACCESS_54" }, "<TrueTypeFont id='50' name='Arial'",
+                "<Type0Font id='50' name='Mincho' registry='Adobe' ordering='Japan1' supplement='2' encRegistry='Adobe' encOrdering='Japan1' encSupplement='2' " +
+                "hasEncodingDictionary='1' descendantSubtype='CIDFontType2' descendantCID='' encodingStream=''",
+                "encoding='WinAnsiEncoding'", "encoding='90ms-RKSJ-H'", "subtype='TrueType'", "subtype='Type0'", "baseFont='Arial'/>", "baseFont='Mincho'/>");
+            Assert.Equal(ValidationResult.PASSED, results.Single(r => r.ValidatorId == "ACCESS_54").Result);
+        }
+
+        // All the text is in a Symbol font: runs in tags with no Alt, ActualText or E fail, and the
+        // list's label and body pass, as they are within a list item.
+        [Fact]
+        public void SymbolGlyphsFailOutsideAListItemAndPassWithinOne()
+        {
+            var failed = ValidateChanged("symbol", new[] { "ACCESS_217" }, "name='Arial'", "name='Symbol'")
+                .Where(r => r.Result == ValidationResult.FAILED).SelectMany(r => r.GetElementsWithIssues()).Cast<ITextRun>().Select(t => t.GetText()).ToList();
+            Assert.Contains("Hello", failed);
+            Assert.DoesNotContain("1.", failed);
+            Assert.DoesNotContain("one", failed);
+        }
+
+        [Fact]
+        public void ValueChangedAfterTheObjectsAreSetIsSaved()
+        {
+            var checkpoints = folder.Manager.GetValidatorsForValidatorType(0).Cast<IConfigurable>().ToList();
+            IConfigurable figures = checkpoints.Single(c => c.sID == "ACCESS_63");
+            var profile = new XMLConfigurationPersistanceManager(folder.Path + "changed.xml");
+            profile.SetConfigurableObjects(checkpoints);
+
+            figures.SetProperty("Enabled", false);
+            profile.SaveConfiguration();
+            figures.SetProperty("Enabled", true);
+            profile.LoadConfiguration();
+            Assert.False((bool)figures.GetProperty("Enabled"));
+            figures.SetProperty("Enabled", true);
         }
 
         class StartUp : ValidationManager
