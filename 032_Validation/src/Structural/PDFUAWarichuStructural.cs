@@ -7,7 +7,7 @@ using Validation.Utilities;
 namespace Validation.Structural
 {
   /// <summary>
-  /// PDF/UA variant of the Warichu child check, with a count limit on nested Warichu tags.
+  /// PDF/UA variant of the Warichu child check, requiring exactly one WT child.
   /// </summary>
   internal class PDFUAWarichuStructural : WarichuStructural
   {

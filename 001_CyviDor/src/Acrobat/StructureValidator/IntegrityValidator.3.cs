@@ -380,8 +380,8 @@ namespace CyviDor.Acrobat.StructureValidator
                     PDSLayer.PDSTreeRootGetKid(_pdsStructTreeRoot, i, ref kid);
                     if (CosLayer.CosObjGetType(kid) == 0)
                         throw new Exception();
-                    // The retry flag is cleared after each good kid. That way every index gets one
-                    // repair attempt, and a second failure at the same index aborts validation.
+                    // The retry flag is cleared after each good kid, so every index gets its own
+                    // repair attempt.
                     retry = false;
                 }
                 catch(Exception)

@@ -5,7 +5,6 @@ namespace CyviDor.Acrobat.Sdk.Structs
 {
 	using DWORD = System.UInt32;
 	using LONG = System.Int32;
-	using int64 = System.Int64;
 
 	/// <summary>
 	/// Unicode variant; CharSet makes the face name wide characters.
