@@ -12,7 +12,7 @@ namespace Tests.Validation
     {
         public static IModel Load(string fault, string file) => TestDocument.Load(file, Xml(fault));
 
-        static string Xml(string fault)
+        public static string Xml(string fault)
         {
             int id = 100;
             var infos = new List<string> { Info("Page", 23, 16) };

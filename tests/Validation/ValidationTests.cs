@@ -46,15 +46,13 @@ namespace Tests.Validation
         // The clean document with pieces of its XML replaced (from, to, ...), run through the given checks.
         List<ValidationResultObject> ValidateChanged(string name, string[] checks, params string[] changes)
         {
-            string file = folder.Path + name + ".xml";
-            ValidationModel.Load("clean", file);
-            string xml = File.ReadAllText(file);
+            string xml = ValidationModel.Xml("clean");
             for (int i = 0; i < changes.Length; i += 2)
             {
                 Assert.Contains(changes[i], xml);
                 xml = xml.Replace(changes[i], changes[i + 1]);
             }
-            return folder.Manager.ValidateModel(TestDocument.Load(file, xml), checks.Select(folder.Manager.GetValidatorForID).ToList(), null);
+            return folder.Manager.ValidateModel(TestDocument.Load(folder.Path + name + ".xml", xml), checks.Select(folder.Manager.GetValidatorForID).ToList(), null);
         }
 
         // One fault per rule family and standard, with the check that must report it.
