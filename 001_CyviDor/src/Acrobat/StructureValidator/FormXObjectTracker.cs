@@ -237,8 +237,7 @@ namespace CyviDor.Acrobat.StructureValidator
 						headChain[head] = headInstances;
 					}
 
-					var headInstance = head.headInstance;
-					headInstances.Add(headInstance);
+					foreach (var chainHead in instance.chainHeads) headInstances.Add(chainHead.headInstance);
 					// A head is captured only when a second distinct head instance joins its set
 					// for that page.
 					if (headInstances.Count <= 1) continue;
