@@ -26,7 +26,8 @@ namespace CyviDor.Acrobat.StructureValidator
 		}
 
 		/// <summary>
-		/// Recursion has no cycle check; a form that contains itself would never finish.
+		/// A child already on this head's chain is skipped, so a form that contains itself ends the
+		/// walk.
 		/// </summary>
 		private void PopulateChain(FormXObjectInstance instance)
 		{
@@ -34,7 +35,7 @@ namespace CyviDor.Acrobat.StructureValidator
 			instance.chainHeads.Add(this);
 			foreach (var child in instance.children)
 			{
-				PopulateChain(child);
+				if (!child.chainHeads.Contains(this)) PopulateChain(child);
 			}
 		}
 
