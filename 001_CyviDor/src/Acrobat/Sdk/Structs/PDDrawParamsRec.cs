@@ -14,10 +14,10 @@ namespace CyviDor.Acrobat.Sdk.Structs
         public ASFixedMatrix matrix; /* IN: page space to device space transformation to use */
         public uint flags; /* IN: PDDrawFlags */
         /// <summary>
-        /// Embedded by value, so this field cannot hold NULL; the clip rectangle is always present
-        /// here.
+        /// A pointer to an ASFixedRect that the caller keeps alive until the call returns, or
+        /// IntPtr.Zero for no clip.
         /// </summary>
-        public ASFixedRect updateRect; /* IN: page space rect (i.e. clip the rendering to the intersection of this rect and
+        public System.IntPtr updateRect; /* IN: page space rect (i.e. clip the rendering to the intersection of this rect and
                                     the annotation's appearance's BBox). NULL means don't clip to anything. */
         public ASCancelProc cancelProc; /* IN: optional, this function will be called periodically to check
                                     whether drawing should be cancelled. */
