@@ -80,9 +80,8 @@ namespace CyviDor.Acrobat.Sdk.Structs
     /// <summary>
     /// Application-defined, pointer-sized data. Set by converter and passed to conversion procedures. 
     /// Lets Acrobat pass data between consecutive calls to conversion procedures. 
-    /// Passed by reference using the AVConversionClientData;
     /// </summary>
-    public AVConversionClientData clientData;
+    public IntPtr clientData;
 
     // These next fields are used for conversions from PDF to Stream types
     /// <summary>
