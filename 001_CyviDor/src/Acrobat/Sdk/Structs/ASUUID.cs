@@ -3,8 +3,7 @@ namespace CyviDor.Acrobat.Sdk.Structs
   using System.Runtime.InteropServices;
   
   /// <summary>
-  /// The node field marshals as an inline six-character buffer, so longer strings are truncated to
-  /// fit.
+  /// The node field marshals as six raw bytes inline, zero bytes included.
   /// </summary>
   public struct ASUUID
   {
@@ -16,7 +15,7 @@ namespace CyviDor.Acrobat.Sdk.Structs
     /// <summary>
     /// Used to pass the node contained in ASUUID structure around.
     /// </summary>
-    [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 6)]
-    public string node;					  /* the name of the node */
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 6)]
+    public byte[] node;					  /* the name of the node */
   }
 }
