@@ -298,12 +298,12 @@ namespace CyviDor.Acrobat.Sdk.Functions
         public static extern System.IntPtr ASFileGetFileSys(System.IntPtr aFile);
         [DllImport("CommonLookGA.api", EntryPoint = "ASFileStmRdOpen_f")]
         public static extern System.IntPtr ASFileStmRdOpen(System.IntPtr afile, ushort bufSize);
+        /// <summary>
+        /// The stream reads data after this method returns, so the caller keeps the len bytes at
+        /// data allocated until ASStmClose.
+        /// </summary>
         [DllImport("CommonLookGA.api", EntryPoint = "ASMemStmRdOpen_f")]
-        public static extern System.IntPtr ASMemStmRdOpen(
-            [In]
-            [MarshalAs(UnmanagedType.LPStr)
-            ]
-             string data, uint len);
+        public static extern System.IntPtr ASMemStmRdOpen(System.IntPtr data, uint len);
         /// <summary>
         /// The stream calls readProc after this method returns. The delegate must stay referenced
         /// until ASStmClose.
