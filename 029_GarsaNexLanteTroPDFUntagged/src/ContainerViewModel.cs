@@ -734,7 +734,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
             {
                 cvm.Children.ToList().ForEach(c =>
                 {
-                    Parent.InsertViewAt(index, c);
+                    Parent.InsertViewAt(index++, c);
                 });
                 Clear(cvm);
             }
@@ -774,7 +774,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
                 {
                     cvm.Children.ToList().ForEach(c =>
                     {
-                        Parent.InsertViewAt(index + 1, c);
+                        Parent.InsertViewAt(++index, c);
                     });
                     Clear(cvm);
                 }

@@ -102,4 +102,37 @@ namespace Tests.Untagged
             Assert.Equal(new[] { "Page 1" }, Texts(document.UntaggedRoot.Pages.Single().Artifacts.Artifacts.Single().ModelElement));
         }
     }
+
+    // Page 0: Artifacts > Artifact 30 > Text 31 (run "1"), Text 33 (run "D"), Text 35 (runs "A", "B")
+    public class UntaggedMergeTests : TestDocument
+    {
+        static string Run(int id, string text) =>
+            $"<TextRun id='{id}' pageNum='0' BBox='' optional='0' fontId='-1' renderMode='0' splittable='0' unicodeEncodingIssues='0' numChars='1' orientation='Horizontal'>{text}</TextRun>";
+
+        static readonly string ModelXml =
+            Head + "<RoleMap id='15'/>" + PageStart + "<Artifacts id='21'>" +
+            "<Artifact id='30' pageNum='0' BBox='' optional='0' ocgMember='' Type='Pagination' Subtype='' Attached='' actual='1' nestedTagged='0'>" +
+            "<Text id='31' pageNum='0' BBox='' optional='0'>" + Run(32, "1") + "</Text><Text id='33' pageNum='0' BBox='' optional='0'>" + Run(34, "D") + "</Text>" +
+            "<Text id='35' pageNum='0' BBox='' optional='0'>" + Run(36, "A") + Run(37, "B") + "</Text></Artifact></Artifacts><Annotations id='22'/></Page></Pages></UntaggedContent>" +
+            "<Tags id='18'>" + Tag(24, "Document", "", "") + "</Tags><NamedDestinations id='19'/>" +
+            "<ModelElementCollections><modelElementInfos>" + Info("Page", 23, 16) + Info("Tag", 24, 18, "Document") + "</modelElementInfos>" +
+            "<tagIDsToDirectChildren><TagID24/></tagIDsToDirectChildren>" + Tail;
+
+        public UntaggedMergeTests() : base(ModelXml) { }
+
+        [Theory]
+        [InlineData(DropPosition.Before, "ABD")]
+        [InlineData(DropPosition.After, "DAB")]
+        public void TextDroppedBesideARunKeepsTheOrderOfItsRuns(DropPosition place, string merged)
+        {
+            IUntaggedViewModel artifact = new UntaggedViewModel().TreeRoot.Children.Single().Children.Single(c => c.PDFElement is ArtifactsElement).Children.Single();
+            IUntaggedViewModel text = artifact.Children[1];
+            var target = (IDropTarget)text.Children.Single(); // the run "D"
+
+            Assert.True(target.CanDrop(artifact.Children[2], place, false));
+            target.Drop(new List<IDragSource> { (IDragSource)artifact.Children[2] }, place, false);
+
+            Assert.Equal(merged, ((IText)text.PDFElement.ModelElement).GetText());
+        }
+    }
 }
