@@ -904,8 +904,8 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             {
                 if (_isRoleMapRemoved != value && DocumentFactory.GetDocument() != null)
                 {
-                    this._isRoleMapRemoved = value;
                     MonitoredUndo.DefaultChangeFactory.Current.OnChanging(this, "IsRoleMapRemoved", this.IsRoleMapRemoved, value);
+                    this._isRoleMapRemoved = value;
                 }
             }
         }

@@ -57,6 +57,16 @@ namespace Tests.Infrastructure
         }
 
         [Fact]
+        public void MarkingAnElementRemovedByTheRoleMapIsUndone()
+        {
+            var p = (RoleMappedElement)Root.Children[0];
+            p.IsRoleMapRemoved = true;
+
+            UndoService.Current[document].Undo();
+            Assert.False(p.IsRoleMapRemoved);
+        }
+
+        [Fact]
         public void HeadingBeyondSixIsRoleMappedToH6WhenTheTypeChanges()
         {
             TagChangeType change = null;
