@@ -461,18 +461,15 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
             else if (fontcolor.Contains("DeviceGray"))
             {
                 var colorValue = fontcolor.Replace("DeviceGray", string.Empty);
-                // The checks look for the characters '1' and '0' anywhere in the remaining text.
-                // The '0' test runs second, so "0.1" contains both and ends as "#000000".
-                if (colorValue.Contains("1"))
+                var arrItems = colorValue.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                // The one gray level (0-1) is scaled to 0-255 for all three channels, so 0.5
+                // gives "#FF808080". Any other count returns the input string unchanged.
+                if (arrItems.Length == 1)
                 {
-                    ColorValue = "#FFFFFFFF";
+                    var gray = Convert.ToByte(double.Parse(arrItems[0], System.Globalization.NumberFormatInfo.InvariantInfo) * 255);
+                    ColorValue = string.Format("#{0}", Color.FromArgb(gray, gray, gray).Name.ToUpper());
                 }
                 else { ColorValue = tempColor; }
-
-                if (colorValue.Contains("0"))
-                {
-                    ColorValue = "#000000";
-                }
             }
             else
             {

@@ -66,6 +66,14 @@ namespace Tests.Infrastructure
             Assert.False(p.IsRoleMapRemoved);
         }
 
+        // The colour of a text run's font as the model gives it (colour space, then its components)
+        [Fact]
+        public void AGrayFontColourIsShownAtItsLevel()
+        {
+            Assert.Equal("#FF808080", TextRunElement.ColorName("DeviceGray,0.50"));
+            Assert.Equal("#FFFFFFFF", TextRunElement.ColorName("DeviceGray,1.00"));
+        }
+
         [Fact]
         public void HeadingBeyondSixIsRoleMappedToH6WhenTheTypeChanges()
         {
