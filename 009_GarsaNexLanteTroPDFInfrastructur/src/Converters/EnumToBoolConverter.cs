@@ -46,7 +46,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Converters {
             if( useValue )
                 return Enum.Parse( targetType, targetValue );
 
-            return null;
+            return Binding.DoNothing;
         }
     }
 }

@@ -67,8 +67,9 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Converters
                 return asEnum;
             }
             LoggerLibrary.ActionLogger.GetInstance.Log("Infrastructure", "EnumToBoolConverter", "ConvertBack", "Finish");
-            // Unchecking a radio button gives null. Only the checked button supplies a value.
-            return null;
+            // Unchecking a radio button leaves the source as it is. Only the checked button
+            // supplies a value.
+            return Binding.DoNothing;
         }
     }
 }
