@@ -115,6 +115,17 @@ namespace Tests.Validation
             }
         }
 
+        // A script check of OBNERIA 2021 is filed under its own criterion, with that criterion's messages.
+        [Theory]
+        [InlineData("ACCESS_352", "WCAG_3_3_1", "TOOLTIP_ERROR_IDENTIFICATION_PASSED")]
+        public void ScriptCheckIsFiledUnderItsOwnCriterion(string validatorId, string checkpoint, string passed)
+        {
+            IValidator validator = folder.Manager.GetValidatorForID(validatorId);
+            var results = folder.Manager.ValidateModel(ValidationModel.Load("clean", folder.Path + validatorId + ".xml"), new List<IValidator> { validator }, null);
+            Assert.Equal(ValidationUtilities.ResManager.GetString(checkpoint), validator.GetStandardProfiles()[Standards.OBNERIA_2021].CheckpointName);
+            Assert.Equal(ValidationUtilities.ResManager.GetString(passed), results.Single().Description);
+        }
+
         [Fact]
         public void ReportNamesEachFailedCheckAndMatterhornXmlIsWritten()
         {

@@ -47,18 +47,18 @@ namespace Validation.Accessibility
                 // GetForms is assigned here but is not called by Validate, which gathers scripts
                 // directly.
                 getMethod = ValidationUtilities.GetForms;
-                PassedMessage = Validation.Properties.Resources.TIMED_RESPONSE_PASSED;
-                NotApplicableMessage = Validation.Properties.Resources.TIMED_RESPONSE_NOT_APPLICABLE;
-                UserVerifyStatement = Validation.Properties.Resources.TIMED_RESPONSE_USER_VERIFY;
+                PassedMessage = ValidationUtilities.ResManager.GetString("TOOLTIP_ERROR_IDENTIFICATION_PASSED");
+                NotApplicableMessage = ValidationUtilities.ResManager.GetString("TOOLTIP_ERROR_IDENTIFICATION_NOT_APPLICABLE");
+                UserVerifyStatement = Validation.Properties.Resources.SCRIPTS_USER_VERIFY;
                 WhenScriptsEncountered = ValidationResult.USER_VERIFICATION;
 
                 StandardProfile profile = new StandardProfile
                 {
                     StandardCategory = Resources.ACCESSIBILITY_CATEGORY,
                     StandardName = Validation.Properties.OBNERIA21_Resources.OBNERIA_2021,
-                    CheckpointName = Validation.Properties.Resources.WCAG_2_1_3,
-                    TestName = Validation.Properties.Resources.WCAG_2_1_3_4_Orientation,
-                    Description = Validation.Properties.Resources.WCAG_2_1_3_4_Orientation_DESC
+                    CheckpointName = ValidationUtilities.ResManager.GetString("WCAG_3_3_1"),
+                    TestName = ValidationUtilities.ResManager.GetString("WCAG_3_3_1_TOOLTIP_ERROR_IDENTIFICATION"),
+                    Description = ValidationUtilities.ResManager.GetString("WCAG_3_3_1_TOOLTIP_ERROR_IDENTIFICATION_DESC")
                 };
 
                 _standardProfiles.Add(Standards.OBNERIA_2021, profile);
