@@ -118,6 +118,7 @@ namespace Tests.Validation
         // A script check of OBNERIA 2021 is filed under its own criterion, with that criterion's messages.
         [Theory]
         [InlineData("ACCESS_352", "WCAG_3_3_1", "TOOLTIP_ERROR_IDENTIFICATION_PASSED")]
+        [InlineData("ACCESS_351", "WCAG_2_3_3", "FORM_VALIDATION_PASSED")]
         public void ScriptCheckIsFiledUnderItsOwnCriterion(string validatorId, string checkpoint, string passed)
         {
             IValidator validator = folder.Manager.GetValidatorForID(validatorId);

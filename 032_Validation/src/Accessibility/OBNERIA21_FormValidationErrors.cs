@@ -41,9 +41,9 @@ namespace Validation.Accessibility
 
                 getMethod = null;
 
-                PassedMessage = Validation.Properties.Resources.TIMED_RESPONSE_PASSED;
-                NotApplicableMessage = Validation.Properties.Resources.TIMED_RESPONSE_NOT_APPLICABLE;
-                UserVerifyStatement = Validation.Properties.Resources.TIMED_RESPONSE_USER_VERIFY;
+                PassedMessage = Validation.Properties.Resources.FORM_VALIDATION_PASSED;
+                NotApplicableMessage = Validation.Properties.Resources.FORM_VALIDATION_NOT_APPLICABLE;
+                UserVerifyStatement = Validation.Properties.Resources.SCRIPTS_USER_VERIFY;
                 // This must be set before Validate runs, because the getter casts whatever is
                 // stored under WHEN_SCRIPTS_FOUND.
                 WhenScriptsEncountered = ValidationResult.USER_VERIFICATION;
@@ -52,9 +52,9 @@ namespace Validation.Accessibility
                 {
                     StandardCategory = Resources.ACCESSIBILITY_CATEGORY,
                     StandardName = Validation.Properties.OBNERIA21_Resources.OBNERIA_2021,
-                    CheckpointName = Validation.Properties.Resources.WCAG_2_1_3,
-                    TestName = Validation.Properties.Resources.WCAG_2_1_3_4_Orientation,
-                    Description = Validation.Properties.Resources.WCAG_2_1_3_4_Orientation_DESC
+                    CheckpointName = Validation.Properties.Resources.WCAG_2_3_3,
+                    TestName = Validation.Properties.Resources.WCAG_2_3_3_FORM_VALIDATION,
+                    Description = Validation.Properties.Resources.WCAG_2_3_3_FORM_VALIDATION_DESC
                 };
 
                 _standardProfiles.Add(Standards.OBNERIA_2021, profile);
