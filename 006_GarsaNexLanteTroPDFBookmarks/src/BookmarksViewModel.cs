@@ -42,9 +42,6 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
         [ImportingConstructor]
         public BookmarksViewModel(IEventAggregator eventAggregator)
         {
-            // Static flag shared by every BookmarkViewModel. It stays true while the whole tree is
-            // built and is cleared only after the events are wired.
-            BookmarkViewModel.isInitialization = true;
             if (eventAggregator == null)
                 throw new ArgumentNullException("eventAggregator");
             _document = DocumentFactory.GetDocument();
@@ -52,6 +49,9 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
             if (_document == null)
                 return;
             _eventAggregator = eventAggregator;
+            // Static flag shared by every BookmarkViewModel. It stays true while the whole tree is
+            // built and is cleared only after the events are wired.
+            BookmarkViewModel.isInitialization = true;
 
             // The root has no element and no parent, so it creates the selection service and cut
             // list that every descendant shares.

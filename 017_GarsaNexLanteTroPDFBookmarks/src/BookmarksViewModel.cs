@@ -53,13 +53,6 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
         public BookmarksViewModel()
         {
             ActionLogger.GetInstance.Log("Bookmarks", "BookmarksViewModel", "BookmarksViewModel", "Begin");
-            // The static isInitialization flag stays true while the tree is built from the
-            // document; it is reset only on the full path, so an early return with no document
-            // leaves it set.
-            BookmarkViewModel.isInitialization = true;
-
-            // The check happens after the flag is set, so a missing aggregator also leaves
-            // isInitialization true.
             if (null == DocumentFactory.TheEventAggregator)
                 throw new ArgumentNullException("eventAggregator");
 
@@ -72,6 +65,10 @@ namespace GarsaNex.LanteTro.PDF.Bookmarks
                 ActionLogger.GetInstance.Log("Bookmarks", "BookmarksViewModel", "BookmarksViewModel", "Finish");
                 return;
             }
+
+            // The static isInitialization flag stays true while the tree is built from the
+            // document, so an early return above leaves it as it was.
+            BookmarkViewModel.isInitialization = true;
 
             // The root has no element and no parent; it is a container whose Children are the
             // document's top-level bookmarks.

@@ -39,5 +39,20 @@ namespace Tests.Bookmarks
 
             Assert.False(row.CanDrop(row, DropPosition.Add, false));
         }
+
+        // A panel made while no document is open leaves the open document's panel editing its model.
+        [Fact]
+        public void RowDeletedAfterAPanelWasMadeWithNoDocumentLeavesTheModel()
+        {
+            var row = (BookmarkViewModel)new BookmarksViewModel().BookmarkChildren.Single().Children.Single();
+            Close();
+            new BookmarksViewModel();
+            Open(doc);
+
+            row.IsSelected = true;
+            BookmarkViewModel.DeleteBookmarkCommand.Execute();
+
+            Assert.False(((IEnumerableModelElement)doc.GetBookmarks()).HasChildren());
+        }
     }
 }
