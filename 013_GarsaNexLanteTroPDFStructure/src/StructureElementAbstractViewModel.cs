@@ -497,12 +497,13 @@ namespace GarsaNex.LanteTro.PDF.Structure
 				// a worker task that the document's token can cancel.
 				if (MultipleSelectionService.SelectedItems.Any(v=>v is TagsRootViewModel) == false)
 				{
+					// The selection is copied here, on the UI thread, so that selection changes made
+					// later do not reach the worker task.
+					var selected = MultipleSelectionService.SelectedItems.ToList();
 					Task.Factory.StartNew(() =>
 					{
 						List<IModelElement> lst = new List<IModelElement>();
-						// Reads the shared selection from the worker task, so it can see selection
-						// changes made later on the UI thread.
-						MultipleSelectionService.SelectedItems.ForEach((vm) => { lst.Add(vm.StructureElement.ModelElement); });
+						selected.ForEach((vm) => { lst.Add(vm.StructureElement.ModelElement); });
 						
 						ModelElementSelectionHandler handler = ModelElementSelectionHandler.GetActiveInstance();
 						if (handler == null) { handler = MultipleSelectionService.CreateSelectionHandler(this, handler); }

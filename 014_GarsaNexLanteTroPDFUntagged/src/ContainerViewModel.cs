@@ -314,13 +314,15 @@ namespace GarsaNex.LanteTro.PDF.Untagged
                 if (!MultipleSelectionService.SelectedItems.Any(v => v is PagesViewModel))
                 {
                     // Highlighting runs off the UI thread and can be cancelled through the
-                    // document's token.
+                    // document's token. The selection is copied here, on the UI thread, so that
+                    // selection changes made later do not reach the task.
+                    var selected = MultipleSelectionService.SelectedItems.ToList();
                     System.Threading.Tasks.Task.Factory.StartNew(() =>
                         {
                             List<IModelElement> lst = new List<IModelElement>();
                             // Every selected node must have a PDFElement, or this throws inside
                             // the task.
-                            MultipleSelectionService.SelectedItems.ForEach(vm => lst.Add(vm.PDFElement.ModelElement));
+                            selected.ForEach(vm => lst.Add(vm.PDFElement.ModelElement));
 
                             ModelElementSelectionHandler selectionHandler = ModelElementSelectionHandler.GetActiveInstance();
 

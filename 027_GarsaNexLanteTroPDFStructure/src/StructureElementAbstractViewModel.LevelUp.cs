@@ -238,11 +238,13 @@ namespace GarsaNex.LanteTro.PDF.Structure
           highlightPhysical)
         {
           // Highlighting runs on a background task that can be cancelled through the document's
-          // token. The root tag never gets page highlighting.
+          // token. The root tag never gets page highlighting. The selection is copied here, on the
+          // UI thread, so that selection changes made later do not reach the task.
+          var selected = MultipleSelectionService.SelectedItems.ToList();
           Task.Factory.StartNew(() =>
             {
               var lst = new List<IModelElement>();
-              MultipleSelectionService.SelectedItems.ToList().ForEach(vm => lst.Add(vm.StructureElement.ModelElement));
+              selected.ForEach(vm => lst.Add(vm.StructureElement.ModelElement));
               
               var handler = ModelElementSelectionHandler.GetActiveInstance();
               if (handler == null)

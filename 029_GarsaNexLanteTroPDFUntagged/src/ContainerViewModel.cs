@@ -418,12 +418,12 @@ namespace GarsaNex.LanteTro.PDF.Untagged
                 {
                     // Highlighting runs off the UI thread and is tied to the document's
                     // cancellation token, so closing or cancelling the document can stop it. The
-                    // list is read from the shared selection service at run time, not when the
-                    // task is queued.
+                    // selection is copied here, on the UI thread, when the task is queued.
+                    var selected = MultipleSelectionService.SelectedItems.ToList();
                     Task.Factory.StartNew(() =>
                     {
                         List<IModelElement> lst = new List<IModelElement>();
-                        MultipleSelectionService.SelectedItems.ForEach(vm =>
+                        selected.ForEach(vm =>
                         {
                             lst.Add(vm.PDFElement.ModelElement);
                         });
