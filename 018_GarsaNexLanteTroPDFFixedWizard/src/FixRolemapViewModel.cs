@@ -27,14 +27,14 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
         }
 
         /// <summary>
-        /// Every read builds a new role map view and view model, so any edits in the earlier view
-        /// are dropped each time the step title is rebound.
+        /// The first read builds the role map view and view model; later reads keep them.
         /// </summary>
         public override string DisplayName
         {
             get
             {
-                GetRolemapView();
+                if (rolemapView == null)
+                    GetRolemapView();
                 return PDF.SataLiteResources.UI.Step + " " + _pageCounter;
             }
         }
@@ -46,6 +46,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
             // The view model is given an empty string as its argument.
             RoleMapViewModel roleMapViewModel = new RoleMapViewModel(String.Empty);
             rolemapView.DataContext = roleMapViewModel;
+            RaisePropertyChanged(() => RolemapView);
             LoggerLibrary.ActionLogger.GetInstance.Log("FixedWizard", "FixRolemapViewModel", "GetRolemapView", "Finish");
         }
 

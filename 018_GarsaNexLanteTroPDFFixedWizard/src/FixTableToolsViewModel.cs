@@ -197,13 +197,15 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
         }
 
         /// <summary>
-        /// Reading the title rebuilds the table tools view each time, as a side effect.
+        /// The first read of the title builds the table tools view, as a side effect; later reads
+        /// keep it.
         /// </summary>
         public override string DisplayName
         {
             get
             {
-                GetGuiParameters();
+                if (tableToolsView == null)
+                    GetGuiParameters();
                 return UI.Step + " " + _pageCounter;
             }
         }
@@ -221,6 +223,7 @@ namespace GarsaNex.LanteTro.PDF.FixedWizard
                 tableToolsView = new TableToolsView();
                 TableToolsViewModel tableViewModel = new TableToolsViewModel();
                 tableToolsView.DataContext = tableViewModel;
+                RaisePropertyChanged(() => TableToolsView);
 
                 // Sets a value on the DocumentFactory type, so it is seen outside this wizard too.
                 DocumentFactory.ShowTableTools = true;

@@ -162,6 +162,18 @@ namespace Tests.FixedWizard
             Assert.Equal("", model.GetDoc().GetMetadata().GetTitle());
         }
 
+        // The wizard binds the step's title; a binding that reads it again keeps the role map editor the step shows.
+        [Fact]
+        public void RoleMapStepKeepsItsEditorWhenItsTitleIsReadAgain()
+        {
+            var step = new FixRolemapViewModel(new FixElement(), 2);
+            Assert.Equal(GarsaNex.LanteTro.PDF.SataLiteResources.UI.Step + " 2", step.DisplayName);
+            var editor = step.RolemapView;
+
+            Assert.Equal(GarsaNex.LanteTro.PDF.SataLiteResources.UI.Step + " 2", step.DisplayName);
+            Assert.Same(editor, step.RolemapView);
+        }
+
         [Fact]
         public void HeadingNotNumberedInArabicNumeralsIsOfferedTheConvertTagFix()
         {
