@@ -186,6 +186,13 @@ namespace Tests.Validation
             Assert.DoesNotContain(results, r => r.Result == ValidationResult.PASSED);
         }
 
+        // Text away from a link's box, in a tag of its own, need not be in the Link tag.
+        [Fact]
+        public void TextAwayFromALinksBoxNeedNotBeInTheLinkTag()
+        {
+            Assert.False(Fails(ValidateChanged("link-box", new[] { "ACCESS_180" }, "BBox='0,0,4000000,4000000'", "BBox='20,20,30,30'"), "ACCESS_180"));
+        }
+
         // A Type0 font of the Adobe-Japan1 collection (ordering Japan1, supplement 2) has no ToUnicode
         // and needs none.
         [Fact]

@@ -60,7 +60,7 @@ namespace Validation.Accessibility
 
         /// <summary>
         /// Content counts as covered by a link only when its overlap ratio with the annotation box
-        /// is at least this value.
+        /// is more than this value.
         /// </summary>
         protected int minimumIntersectionRatio;
 
@@ -117,7 +117,7 @@ namespace Validation.Accessibility
                 {
                     long num = 0L;
                     long num2 = 0L;
-                    if (ValidationUtilities.GetBoundingBoxesIntersectionRatio(o.GetBBox(), p.GetBBox(), ref num, ref num2) >= this.minimumIntersectionRatio)
+                    if (ValidationUtilities.GetBoundingBoxesIntersectionRatio(o.GetBBox(), p.GetBBox(), ref num, ref num2) > this.minimumIntersectionRatio)
                     {
                         if (p is ITextRun)
                         {
