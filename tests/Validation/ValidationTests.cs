@@ -122,7 +122,7 @@ namespace Tests.Validation
         public void ScriptCheckIsFiledUnderItsOwnCriterion(string validatorId, string checkpoint, string passed)
         {
             IValidator validator = folder.Manager.GetValidatorForID(validatorId);
-            var results = folder.Manager.ValidateModel(ValidationModel.Load("clean", folder.Path + validatorId + ".xml"), new List<IValidator> { validator }, null);
+            var results = ValidateChanged(validatorId, new[] { validatorId });
             Assert.Equal(ValidationUtilities.ResManager.GetString(checkpoint), validator.GetStandardProfiles()[Standards.OBNERIA_2021].CheckpointName);
             Assert.Equal(ValidationUtilities.ResManager.GetString(passed), results.Single().Description);
         }
