@@ -94,6 +94,18 @@ namespace Tests.Validation
             Assert.False(Fails(Validate(standard, variant), validatorId));
         }
 
+        // A header cell with no scope is given the scope its place in the table suggests; one
+        // outside any table is still checked, with no suggestion.
+        [Theory]
+        [InlineData("Table", "Both")]
+        [InlineData("Div", "")]
+        public void HeaderCellWithNoScopeIsGivenTheScopeItsPlaceSuggests(string parent, string scope)
+        {
+            var results = ValidateChanged("scope-" + parent, new[] { "ACCESS_80" }, "Scope='Column' hasScope='1'", "Scope='' hasScope='0'",
+                "elementType='Table' tagTypeName='Table'", $"elementType='{parent}' tagTypeName='{parent}'", "elementType='Table' flatIndex", $"elementType='{parent}' flatIndex");
+            Assert.Equal(scope, results.Single(r => r.Result == ValidationResult.FAILED).AdditionalInfo);
+        }
+
         // Classes that were written with another class's check id; each is registered and runs for
         // its own standard under an id of its own.
         [Fact]

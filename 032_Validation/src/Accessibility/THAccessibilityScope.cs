@@ -132,14 +132,14 @@ namespace Validation.Accessibility
             // We have to account for grouping element types
             while (
                       parent.GetElementType() != ElementType.Table &&
-                      parent.GetElementType() != ElementType.Table
+                      parent.GetElementType() != ElementType.Tags
                 )
             {
                 parent = parent.GetParent();
             }
-            // A table of the TYPE_NSTRUCTURE_TABLE kind yields null, which leaves the computed
-            // scope empty in Validate.
-            if (parent.GetElementType() != ElementType.Table)
+            // A cell with no table above it reaches the structure root and yields null, which
+            // leaves the computed scope empty in Validate.
+            if (parent.GetElementType() != ElementType.Tags)
             {
                 ActionLogger.GetInstance.Log("Validation", "THAccessibilityScope", "GetParentTable", "Finish");
                 return parent as ITag;
