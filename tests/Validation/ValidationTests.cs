@@ -198,6 +198,13 @@ namespace Tests.Validation
             Assert.DoesNotContain(results, r => r.Result == ValidationResult.PASSED);
         }
 
+        // A labelled list with no numbering given fails, with the numbering its items show.
+        [Fact]
+        public void LabelledListWithNoNumberingFailsWithTheNumberingItsItemsShow()
+        {
+            Assert.Equal("Decimal", ValidateChanged("unnumbered-list", new[] { "ACCESS_10" }).Single(r => r.Result == ValidationResult.FAILED).AdditionalInfo);
+        }
+
         // Text away from a link's box, in a tag of its own, need not be in the Link tag.
         [Fact]
         public void TextAwayFromALinksBoxNeedNotBeInTheLinkTag()

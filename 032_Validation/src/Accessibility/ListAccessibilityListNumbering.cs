@@ -257,8 +257,8 @@ namespace Validation.Accessibility {
         }
       }
       // at this point, hasLabels is guaranteed to be true
-      // if the list numbering is not specified at all, do not run the remainder of validation
-      if (listNumbering == "None" || string.IsNullOrEmpty(listNumbering)) {
+      // if the list numbering is None, do not run the remainder of validation
+      if (listNumbering == "None") {
         ActionLogger.GetInstance.Log("Validation", "ListAccessibilityListNumbering", "Validate", "Finish");
         return result;
       }
