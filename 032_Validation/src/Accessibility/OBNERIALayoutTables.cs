@@ -141,7 +141,7 @@ namespace Validation.Accessibility
         /// <summary>
         /// Tells the caller which element type this validator handles per tag.
         /// </summary>
-        protected ElementType[] _supportedElements = { ElementType.TH };
+        protected ElementType[] _supportedElements = { ElementType.Table };
         public ElementType[] GetElementSpecificName()
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Validation", "OBNERIALayoutTables", "GetElementSpecificName", "Begin");
