@@ -8,8 +8,8 @@ using Validation;
 namespace Remediation
 {
     /// <summary>
-    /// Mirror of the alternate text fix: the prompt asks whether actual text is the better choice,
-    /// and "Yes" replaces alt text with actual text.
+    /// Mirror of the alternate text fix: the prompt asks whether alt text is the better choice,
+    /// and "Yes" turns the actual text into alt text.
     /// </summary>
     internal class AppropriateActualTextFixObject : AppropriateAltTextFixObject
     {
@@ -28,8 +28,7 @@ namespace Remediation
         public override string GetDescription()
         {
             ActionLogger.GetInstance.Log("Remediation", "AppropriateActualTextFixObject", "GetDescription", "Begin");
-            // The argument order is swapped from the base class, so the question names actual text
-            // first.
+            // The argument order is swapped from the base class, so the question asks about alt text.
             string strReturn = string.Format(Resources.ACTUAL_OR_ALTERNATE_TEXT_MORE_APPROPERIATE, Resources.ACTUAL_TEXT, Resources.ALT_TEXT);
             ActionLogger.GetInstance.Log("Remediation", "AppropriateActualTextFixObject", "GetDescription", "Finish");
             return strReturn;

@@ -8,8 +8,8 @@ using Validation;
 namespace Remediation
 {
     /// <summary>
-    /// Fix action asking whether alternate text suits an element better than actual text. "Yes"
-    /// replaces actual text with alt text; "No" keeps the element as it is. Both answers mark the
+    /// Fix action asking whether actual text suits an element better than its alt text. "Yes"
+    /// turns the alt text into actual text; "No" keeps the element as it is. Both answers mark the
     /// issue as verified.
     /// </summary>
     internal class AppropriateAltTextFixObject : FixObjImpl
@@ -97,7 +97,7 @@ namespace Remediation
                 bReturn = false;
             else
             {
-                // "No" keeps the current actual text and still counts as a successful,
+                // "No" keeps the current alt text and still counts as a successful,
                 // user-confirmed outcome.
                 if (!_userResult.Value)
                 {

@@ -87,6 +87,22 @@ namespace Tests.FixedWizard
             Assert.DoesNotContain(Check("ACCESS_8", Standards.S508), r => r.Result == ValidationResult.FAILED);
         }
 
+        // Yes turns the figure's alt text into actual text, so the question asks whether actual text is more appropriate.
+        [Fact]
+        public void FigureAnsweredYesToActualTextBeingMoreAppropriateGetsItsAltTextAsActualText()
+        {
+            Load("clean");
+            new StructureViewModel();
+            ValidationResultObject verify = Check("ACCESS_98").Single(r => r.FixObjectId == FixObjectIds.FIGURE_AND_FORMULA_APPROPERIATE_ALTERNATIVE_TEXT);
+            Assert.Equal("Actual text is more appropriate than Alt text", Fixes(verify).Single().GetFixObjectGuiElements().Single().Label);
+
+            Assert.True(FixWith(verify, "Yes"));
+
+            var figure = (ITag)verify.GetElementsWithIssues()[0];
+            Assert.Equal("A chart", figure.GetActualText());
+            Assert.Equal("", figure.GetAltText());
+        }
+
         [Fact]
         public void TableHeadersChosenInTheWizardsNestedStepAreMadeAndTheCheckPasses()
         {
