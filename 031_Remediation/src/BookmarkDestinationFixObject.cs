@@ -55,9 +55,7 @@ namespace Remediation
         {
             ActionLogger.GetInstance.Log("Remediation", "BookmarkDestinationFixObject", "GetBookmark", "Begin");
             IModelElement element = ValidationResu.GetElementsWithIssues().FirstOrDefault();
-            // This throws when there are no elements with issues, because FirstOrDefault gives
-            // null.
-            if (element.GetElementType() == ElementType.Bookmark)
+            if (element != null && element.GetElementType() == ElementType.Bookmark)
             {
                 ActionLogger.GetInstance.Log("Remediation", "BookmarkDestinationFixObject", "GetBookmark", "Finish");
                 return element as IBookmark;

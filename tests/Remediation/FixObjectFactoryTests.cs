@@ -58,6 +58,17 @@ namespace Tests.Remediation
             Assert.Equal("Alt text", fix.GetFixObjectGuiElements().Single().Label);
         }
 
+        // The Result panel makes a chosen fix anew for each result with its fix id, as GetFixObject does.
+        [Fact]
+        public void BookmarkDestinationFixForAResultWithNoElementsIsMadeAndFixesNothing()
+        {
+            var result = new ValidationResultObject { FixObjectId = FixObjectIds.BOOKMARK_INCORRECT, AdditionalInfo = "#intro" };
+            var fix = (IFixObject)Activator.CreateInstance(typeof(IFixObject).Assembly.GetType("Remediation.BookmarkDestinationFixObject"), null, result);
+
+            Assert.Null(fix.GetFixObjectGuiElements().Single().DefaultValue);
+            Assert.False(fix.Fix());
+        }
+
         [Fact]
         public void ResultWithNoFixIdGetsNoFix()
         {
