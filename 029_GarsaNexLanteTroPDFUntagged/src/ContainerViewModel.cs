@@ -997,7 +997,7 @@ namespace GarsaNex.LanteTro.PDF.Untagged
                             (IModelElement)x.ModelElement.GetModel().GetPage(pageNo));
                         page = new PageViewModel(pageElem, pageRoot);
                         pageRoot.InsertViewAt(count, page);
-                        InsertAt(count, pageElem);
+                        ((ContainerViewModel)pageRoot).InsertAt(count, pageElem);
                         isInitialization = false;
                     }
                     // Auto containers are tied to one page and are dropped when the content moves

@@ -135,4 +135,32 @@ namespace Tests.Untagged
             Assert.Equal(merged, ((IText)text.PDFElement.ModelElement).GetText());
         }
     }
+
+    // Page 0 in the untagged content, page 1 in the model only; Tags: Document > P > Text (run "ab" on page 1)
+    public class UntaggedPagesTests : TestDocument
+    {
+        static readonly string ModelXml =
+            Head.Replace("numPages='1'", "numPages='2'") + "<RoleMap id='15'/>" + Page + "<Tags id='18'>" + Tag(24, "Document", "", Tag(25, "P", "",
+            "<Text id='40' pageNum='1' BBox='' optional='0'><TextRun id='41' pageNum='1' BBox='' optional='0' fontId='-1' renderMode='0' splittable='0' " +
+            "unicodeEncodingIssues='0' numChars='2' orientation='Horizontal'>ab</TextRun></Text>")) + "</Tags><NamedDestinations id='19'/>" +
+            "<ModelElementCollections><modelElementInfos>" + Info("Page", 23, 16) + Info("Tag", 24, 18, "Document") + Info("Tag", 25, 24, "P") + Info("Text", 40, 25) +
+            "<Page id='50' pageNum='1' Tabs='S' mediaBox='0,0,40108032,51904512' cropBox='' bleedBox='' artBox='' trimBox='' duration='0' hasTransition='0' rotate='0' " +
+            "flatIndex='0' acrobatParentID='-1' indexWithinAcrobatParent='0' modelParentID='16'><Artifacts id='51'/><Annotations id='52'/></Page>" +
+            Info("Artifacts", 51, 50) + Info("Annotations", 52, 50) + "</modelElementInfos><tagIDsToDirectChildren><TagID24><Tag id='25' elementType='P'/></TagID24></tagIDsToDirectChildren>" +
+            Tail.Replace("</pages>", "<Page id='50' pageNum='1'/></pages>");
+
+        public UntaggedPagesTests() : base(ModelXml) { }
+
+        [Fact]
+        public void ATagDroppedOnAPageNodeAddsItsContentsPageToThePages()
+        {
+            IStructureViewModel p = new StructureViewModel().TreeRoot.Children.Single().Children.Single();
+            var artifacts = (IDropTarget)new UntaggedViewModel().TreeRoot.Children.Single().Children.Single(c => c.PDFElement is ArtifactsElement);
+
+            Assert.True(artifacts.CanDrop(p, DropPosition.Node, false)); // P dragged from the Structure panel onto page 0's Artifacts
+            artifacts.Drop(new List<IDragSource> { (IDragSource)p }, DropPosition.Node, false);
+
+            Assert.Equal(new[] { 23, 50 }, ((IEnumerableModelElement)doc.GetModel().GetModelElementById(16)).Cast<IModelElement>().Select(e => e.GetID()));
+        }
+    }
 }
