@@ -1558,6 +1558,12 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 original = firstElementOlEelements;
             }
 
+            // A neighbour that is not a text run, such as a tag, is not split.
+            if (firstElementOlEelements == null)
+            {
+                return;
+            }
+
             double intersection = ValidationUtilities.GetBoundingBoxesIntersectionRatio(boundingBox, (firstElementOlEelements.StructureElement as TextRunElement).BoundingBox);
             // Runs at 80 percent or more, or with no overlap, are left whole.
             if (intersection > 0 && intersection < 80)
