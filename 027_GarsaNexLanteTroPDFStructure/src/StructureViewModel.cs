@@ -1315,7 +1315,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
                     {
                         if (tag.GetParent() == null || (vm).Parent == null)
                         {
-                            vm = ((vm.Parent).Children).Where(v => v.StructureElement.ID == vm.StructureElement.ID).FirstOrDefault();
+                            // A view model with no parent is in no tree, so there is nothing to remove.
+                            vm = vm.Parent?.Children.Where(v => v.StructureElement.ID == vm.StructureElement.ID).FirstOrDefault();
                             if (vm != null)
                             {
                                 StructureElementAbstractViewModel.isInitialization++;
