@@ -92,8 +92,8 @@ namespace GarsaNex.LanteTro.PDF.Structure
                 // Descending order then LastOrDefault picks the smallest Bottom among the text
                 // runs, e.g. bottoms 10, 40 and 25 give 10.
                 Bottom = Reference.OrderByDescending(b => b.LocationInformation.Bottom).LastOrDefault().LocationInformation.Bottom;
-                // The same pattern picks the smallest Top, e.g. tops 50, 30 and 70 give 30.
-                Top = Reference.OrderByDescending(b => b.LocationInformation.Top).LastOrDefault().LocationInformation.Top;
+                // FirstOrDefault picks the largest Top, e.g. tops 50, 30 and 70 give 70.
+                Top = Reference.OrderByDescending(b => b.LocationInformation.Top).FirstOrDefault().LocationInformation.Top;
             }
             ActionLogger.GetInstance.Log("Structure", "PDFTOC", "Initialization", "Finish");
         }

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using GarsaNex.LanteTro.PDF.Infrastructure;
 using GarsaNex.LanteTro.PDF.Infrastructure.Interfaces;
 using GarsaNex.LanteTro.PDF.Structure;
@@ -56,6 +58,17 @@ namespace Tests.Structure
 
             Assert.Equal(3, lines.Count);
             Assert.Same(runs[2], lines[1].Single());
+        }
+
+        // The TOC builder makes an entry (PDFTOC) of a line's runs; it reaches from the highest run's top to the lowest one's bottom.
+        [Fact]
+        public void ATocEntryReachesFromItsHighestTopToItsLowestBottom()
+        {
+            Type toc = typeof(StructureViewModel).Assembly.GetType("GarsaNex.LanteTro.PDF.Structure.PDFTOC");
+            object entry = Activator.CreateInstance(toc, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { new List<BasicElement> { runs[3], runs[1] } }, null); // C, A
+
+            Assert.Equal(712 * U, toc.GetProperty("Top", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(entry));
+            Assert.Equal(660 * U, toc.GetProperty("Bottom", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(entry));
         }
     }
 }
