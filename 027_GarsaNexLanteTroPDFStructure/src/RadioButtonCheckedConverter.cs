@@ -33,11 +33,11 @@ namespace GarsaNex.LanteTro.PDF.Structure
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "RadioButtonCheckedConverter", "ConvertBack", "Begin");
-            // Returns the button's own parameter as a bool, whatever value arrives; a null
-            // parameter throws.
+            // The checked button writes its own parameter as a bool; the button that becomes
+            // unchecked leaves the source as it is. A null parameter throws.
             var radioButtonValue = bool.Parse(parameter.ToString());
             LoggerLibrary.ActionLogger.GetInstance.Log("Structure", "RadioButtonCheckedConverter", "ConvertBack", "Finish");
-            return radioButtonValue;
+            return true.Equals(value) ? radioButtonValue : Binding.DoNothing;
         }
     }
 }
