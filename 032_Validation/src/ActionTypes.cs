@@ -140,9 +140,9 @@ namespace Validation
                 return "Go To a 3D View";
             }
 
-            // Any atom not listed here throws, so a newly supported action type must be added to
-            // this chain before callers can name it.
-            throw new ArgumentOutOfRangeException("action");            
+            // Any atom not listed here is named as an unknown action.
+            LoggerLibrary.ActionLogger.GetInstance.Log(Constants.APP_NAME, "ActionTypes", "GetActionName", "Finish");
+            return "Unknown action";
         }
         #endregion
     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using CyviDor.Acrobat.Sdk.Functions;
 using CyviDor.Model;
 using Microsoft.Win32;
 using Validation;
@@ -210,6 +211,13 @@ namespace Tests.Validation
         public void TextAwayFromALinksBoxNeedNotBeInTheLinkTag()
         {
             Assert.False(Fails(ValidateChanged("link-box", new[] { "ACCESS_180" }, "BBox='0,0,4000000,4000000'", "BBox='20,20,30,30'"), "ACCESS_180"));
+        }
+
+        // An action of a subtype that the list of names lacks is named as unknown.
+        [Fact]
+        public void ActionOfAnUnlistedSubtypeIsNamedUnknown()
+        {
+            Assert.Equal("Unknown action", ActionTypes.GetActionName(ASLayer.ASAtomFromString("RichMediaExecute")));
         }
 
         // A Type0 font of the Adobe-Japan1 collection (ordering Japan1, supplement 2) has no ToUnicode
