@@ -132,12 +132,13 @@ namespace Tests.Validation
         [Theory]
         [InlineData("ACCESS_352", "WCAG_3_3_1", "TOOLTIP_ERROR_IDENTIFICATION_PASSED")]
         [InlineData("ACCESS_351", "WCAG_2_3_3", "FORM_VALIDATION_PASSED")]
-        public void ScriptCheckIsFiledUnderItsOwnCriterion(string validatorId, string checkpoint, string passed)
+        [InlineData("ACCESS_315", "S508_L", "SCRIPTS_NOT_APPLICABLE")]
+        public void ScriptCheckIsFiledUnderItsOwnCriterion(string validatorId, string checkpoint, string message)
         {
             IValidator validator = folder.Manager.GetValidatorForID(validatorId);
             var results = ValidateChanged(validatorId, new[] { validatorId });
             Assert.Equal(ValidationUtilities.ResManager.GetString(checkpoint), validator.GetStandardProfiles()[Standards.OBNERIA_2021].CheckpointName);
-            Assert.Equal(ValidationUtilities.ResManager.GetString(passed), results.Single().Description);
+            Assert.Equal(ValidationUtilities.ResManager.GetString(message), results.Single().Description);
         }
 
         [Fact]

@@ -16,16 +16,16 @@ namespace Validation.Accessibility
                 base.Initialized = true;
                 _id = "ACCESS_315";
                 getMethod = null;
-                PassedMessage = Validation.Properties.Resources.Orientation_Passed;
+                PassedMessage = Validation.Properties.Resources.SCRIPTS_PASSED;
                 NotApplicableMessage = Validation.Properties.Resources.SCRIPTS_NOT_APPLICABLE;
 
                 StandardProfile profile = new StandardProfile
                 {
                     StandardCategory = Validation.Properties.Resources.ACCESSIBILITY_CATEGORY,
                     StandardName = Validation.Properties.OBNERIA21_Resources.OBNERIA_2021,
-                    CheckpointName = Validation.Properties.Resources.WCAG_2_1_3,
-                    TestName = Validation.Properties.Resources.WCAG_2_1_3_4_Orientation,
-                    Description = Validation.Properties.Resources.WCAG_2_1_3_4_Orientation_DESC
+                    CheckpointName = Validation.Properties.Resources.S508_L,
+                    TestName = Validation.Properties.Resources.S508_L_FUNCTIONAL_TEXT,
+                    Description = Validation.Properties.Resources.S508_L_FUNCTIONAL_TEXT_DESC
                 };
                 this._standardProfiles.Add(Standards.OBNERIA_2021, profile);
             }
