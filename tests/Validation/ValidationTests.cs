@@ -141,6 +141,15 @@ namespace Tests.Validation
             Assert.Equal(ValidationUtilities.ResManager.GetString(message), results.Single().Description);
         }
 
+        // The correct-contents check of OBNERIA 2021 asks for review, and does not say that it passed.
+        [Fact]
+        public void CorrectContentsCheckAsksForReview()
+        {
+            var result = ValidateChanged("ACCESS_349", new[] { "ACCESS_349" }).Single();
+            Assert.Equal(ValidationResult.USER_VERIFICATION, result.Result);
+            Assert.Equal(ValidationUtilities.ResManager.GetString("USER_VERIFICATION"), result.Description);
+        }
+
         [Fact]
         public void ReportNamesEachFailedCheckAndMatterhornXmlIsWritten()
         {

@@ -58,7 +58,7 @@ namespace Validation.Accessibility
             }
 
             // The entry has no element attached, so it applies to the document as a whole.
-            var entry = ValidationUtilities.CreateUserVerifyEntry(sID, PassedMessage, null);
+            var entry = ValidationUtilities.CreateUserVerifyEntry(sID, Validation.Properties.Resources.USER_VERIFICATION, null);
             resList.Add(entry);
             ActionLogger.GetInstance.Log("Validation", "OBNERIA21_CorrectContents", "Validate", "Finish");
             return res;
