@@ -56,6 +56,31 @@ namespace Tests.Infrastructure
             Assert.Equal("Sales by year", tag.GetAltText());
         }
 
+        // A document left behind by a newer one is finalized while the newer one is open.
+        [Fact]
+        public void AnEarlierDocumentFinalizedLaterLeavesTheOpenOnesUndo()
+        {
+            bool raised = false;
+            PDFDocument open = OpenAfterAnother(() => raised = true);
+            var figure = (RoleMappedElement)((StructureElement)open.Structure.Children.Single()).Children[1];
+            figure.AltText = "Sales by year";
+            System.GC.Collect();
+            System.GC.WaitForPendingFinalizers();
+
+            UndoService.Current[open].Undo();
+            Assert.Equal("A chart", figure.AltText);
+            Assert.False(raised);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        PDFDocument OpenAfterAnother(System.Action propertyChanged)
+        {
+            PDFDocument earlier = Open(doc);
+            var roleMaps = earlier.RoleMaps; // read, so that setting them to null is a change
+            earlier.PropertyChanged += (s, e) => propertyChanged();
+            return Open(doc);
+        }
+
         [Fact]
         public void MarkingAnElementRemovedByTheRoleMapIsUndone()
         {

@@ -78,8 +78,8 @@ namespace Tests
         // events: the aggregator already in use, as the shell's, when panels were made before the document
         public static PDFDocument Open(IDoc doc, IEventAggregator events = null)
         {
-            // A document's finalizer clears the undo history of every document, so earlier tests'
-            // documents are finalized before this one is made.
+            // Earlier tests' documents are finalized before this one is made, so their finalizers do
+            // not run during this test.
             GC.Collect();
             GC.WaitForPendingFinalizers();
             DocumentFactory.TheEventAggregator = events ?? new EventAggregator();

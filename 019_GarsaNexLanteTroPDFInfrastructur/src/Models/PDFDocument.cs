@@ -991,20 +991,24 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure.Models
 		// Dispose the Memory Resources
 		~PDFDocument()
 		{
-			// The finalizer runs on the finalizer thread and clears the global undo history, which
-			// may belong to a document opened later.
-			UndoService.Current[this].EndChangeSetBatch();
-			UndoService.Current[this].Clear();
-			MonitoredUndo.UndoRoot myRoot = MonitoredUndo.UndoService.Current[this] as MonitoredUndo.UndoRoot;
-			if (myRoot != null)
+			// The undo service is shared: a document opened later has cleared this one's history
+			// and holds its own, so the service is cleared only while this is the current document.
+			if (DocumentFactory.GetDocument() == this)
 			{
-				myRoot.OperationHappened -= new MonitoredUndo.UndoRedoOperationHandler(UndoRedoOperationHappened);
+				UndoService.Current[this].EndChangeSetBatch();
+				UndoService.Current[this].Clear();
+				MonitoredUndo.UndoRoot myRoot = MonitoredUndo.UndoService.Current[this] as MonitoredUndo.UndoRoot;
+				if (myRoot != null)
+				{
+					myRoot.OperationHappened -= new MonitoredUndo.UndoRedoOperationHandler(UndoRedoOperationHappened);
+				}
+				myRoot = null;
+				UndoService.Current.Clear();
 			}
-			myRoot = null;
-			UndoService.Current.Clear();
 			CurrentTagRootViewModel = null;
-			// Goes through the setter, which raises a property change from the finalizer.
-			RoleMaps = null;
+			// The field is set, not the property, so no property change is raised from the
+			// finalizer thread.
+			_roleMaps = null;
 			// Reading BookMarks here can build the list from the model when it has not been read
 			// yet.
 			if (BookMarks != null)
