@@ -359,10 +359,10 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                     foreach (var item in arrItems.ToList())
                     {
                         var number = double.Parse(item, System.Globalization.NumberFormatInfo.InvariantInfo);
-                        // Values below 1 are read as fractions and scaled to 0-255. For example
-                        // 0.5 becomes 128, because Convert.ToByte rounds to even. Values of 1 or
-                        // more are taken as byte values, so 1 itself stays 1 rather than 255.
-                        if ((number < 1))
+                        // Values up to 1 are read as fractions and scaled to 0-255, so 1 gives 255.
+                        // For example 0.5 becomes 128, because Convert.ToByte rounds to even.
+                        // Values above 1 are taken as byte values.
+                        if ((number <= 1))
                         {
                             arrbyte.Add(Convert.ToByte(number * 255));
                         }

@@ -100,6 +100,12 @@ namespace Tests.Infrastructure
         }
 
         [Fact]
+        public void AnRgbFontColourAtFullIntensityIsShownFull()
+        {
+            Assert.Equal("#FFFF0000", TextRunElement.ColorName("DeviceRGB,1.00,0.00,0.00"));
+        }
+
+        [Fact]
         public void HeadingBeyondSixIsRoleMappedToH6WhenTheTypeChanges()
         {
             TagChangeType change = null;
