@@ -398,9 +398,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                         i++;
                     }
                 }
-                // These parses use the current culture, unlike the RGB branch, which uses the
-                // invariant culture.
-                var cmyktoRgb = CMYKtoRGB(double.Parse(arrItems[0]), double.Parse(arrItems[1]), double.Parse(arrItems[2]), double.Parse(arrItems[3]));
+                var cmyktoRgb = CMYKtoRGB(double.Parse(arrItems[0], System.Globalization.NumberFormatInfo.InvariantInfo), double.Parse(arrItems[1], System.Globalization.NumberFormatInfo.InvariantInfo), double.Parse(arrItems[2], System.Globalization.NumberFormatInfo.InvariantInfo), double.Parse(arrItems[3], System.Globalization.NumberFormatInfo.InvariantInfo));
                 ColorValue = cmyktoRgb.Name;
                 ColorValue = string.Format("#{0}", ColorValue.ToUpper());
             }
@@ -429,7 +427,7 @@ namespace GarsaNex.LanteTro.PDF.Infrastructure
                 // encoding below rather than as fractions.
                 for (var i = 0; i < arrItems.Count; i++)
                 {
-                    var number = double.Parse(arrItems[i]);
+                    var number = double.Parse(arrItems[i], System.Globalization.NumberFormatInfo.InvariantInfo);
                     if ((number > 1 || number < 0))
                     {
                         baseColorValueExceeded = true;

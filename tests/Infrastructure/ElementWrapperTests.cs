@@ -105,6 +105,20 @@ namespace Tests.Infrastructure
             Assert.Equal("#FFFF0000", TextRunElement.ColorName("DeviceRGB,1.00,0.00,0.00"));
         }
 
+        // The model writes the components with a decimal point whatever the machine's culture.
+        [Fact]
+        public void FontColoursReadTheSameUnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("#FFFF0000", TextRunElement.ColorName("ICCBased,1.00,0.00,0.00"));
+                Assert.Equal("#FFFFF2FF", TextRunElement.ColorName("DeviceCMYK,0.00,0.05,0.00,0.00"));
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
         [Fact]
         public void HeadingBeyondSixIsRoleMappedToH6WhenTheTypeChanges()
         {

@@ -324,7 +324,7 @@ namespace CyviDor.Model.Impl.Common
             {
                 ASLayer.ASFixedToCString(pdeColorSpec.value.color[i], doubleAsCString, ASFixedToCStringBufferSize - 1, precision);
                 string doubleAsString = Marshal.PtrToStringAnsi(doubleAsCString);
-                double intensity = double.Parse(doubleAsString);
+                double intensity = double.Parse(doubleAsString, System.Globalization.NumberFormatInfo.InvariantInfo);
                 pdeColorSpecString.Append(doubleAsString);
                 // The comma is added only between components, so a space with one component gives
                 // "Name,value".
