@@ -7,5 +7,5 @@ namespace CyviDor.Acrobat.Sdk.Callbacks
     /// <summary>
     /// Callback given an ANSI name buffer and a maxLength for it.
     /// </summary>
-    public delegate int ASFileSysGetNameProc(IntPtr pathName, [MarshalAs(UnmanagedType.LPStr), In] string name, int maxLength);
+    public delegate int ASFileSysGetNameProc(IntPtr pathName, IntPtr name, int maxLength);
 }
