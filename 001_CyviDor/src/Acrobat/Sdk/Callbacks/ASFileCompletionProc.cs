@@ -7,5 +7,5 @@ namespace CyviDor.Acrobat.Sdk.Callbacks
     /// <summary>
     /// Read completion callback with requested offset and count, bytes read and error code.
     /// </summary>
-    public delegate void ASFileCompletionProc(IntPtr aFile, [MarshalAs(UnmanagedType.LPStr), In] string p, int fileOffsetRequested, int countRequested, int nBytesRead, int error, IntPtr compProcClientData);
+    public delegate void ASFileCompletionProc(IntPtr aFile, IntPtr p, int fileOffsetRequested, int countRequested, int nBytesRead, int error, IntPtr compProcClientData);
 }
